@@ -1,0 +1,25 @@
+using UnityEngine;
+using PellevoLib;
+using PellevoLib.CS;
+using ImageDataDefine;
+using ServerDataDefine;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using FiveRocksUnity;
+
+
+/// <summary>
+/// Has no behaviour of its own.
+/// </summary>
+public class BuyTicketButton : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

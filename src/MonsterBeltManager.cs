@@ -1,0 +1,9 @@
+using UnityEngine;
+using Newtonsoft.Json.Linq;
+using PellevoLib.CS;
+using RogueLib;
+using TouchScript.Gestures;
+using UniRx;
+
+public class MonsterBeltManager : MonoBehaviour {
+}

@@ -1,0 +1,8 @@
+using System.ComponentModel;
+using System;
+namespace Newtonsoft.Json.ObservableSupport {
+	
+	
+	[Serializable()]
+	public delegate void PropertyChangingEventHandler(object sender, PropertyChangingEventArgs e);
+}

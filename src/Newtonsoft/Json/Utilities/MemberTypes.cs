@@ -1,0 +1,7 @@
+using Newtonsoft.Json.Serialization;
+namespace Newtonsoft.Json.Utilities {
+    /// <summary>
+    /// Invokes a member on target with loosely typed arguments and returns TResult.
+    /// </summary>
+    internal delegate TResult MethodCall<T, TResult>(T target, params object[] args);
+}

@@ -1,0 +1,9 @@
+namespace SmartBeat
+{
+    /// <summary>
+    /// Declares no members, so nothing can be called on it.
+    /// </summary>
+    public class SmartBeatIOSBinding
+    {
+    }
+}
