@@ -1,0 +1,363 @@
+// Stands in for the game's server: rewards, presents, quests, draws, dungeons, fangs, PvP, friends and the shop.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+using static GameServer.Store;
+
+namespace GameServer
+{
+	public partial class Api
+	{
+		/// <summary>Grants a PresentCommand ({emerald, gold, scale, stack_items, cards}) and answers a PresentCommandResult.</summary>
+		JsonObject Grant(JsonObject u, JsonNode action)
+		{
+			foreach (var k in new[] { "gold", "emerald", "scale" })
+				u[k] = Int(u[k]) + Int(action[k]);
+			var items = new JsonArray();
+			foreach (var si in action["stack_items"] as JsonArray ?? new JsonArray()) {
+				AddStackItem(u, Int(si["id"]), Int(si["num"]));
+				items.Add(StackItem(u, Int(si["id"])));
+			}
+			var fangs = new JsonArray();
+			foreach (var card in action["cards"] as JsonArray ?? new JsonArray())
+				for (int i = 0; i < Int(card["num"], 1); i++) {
+					var fang = store.AddFang(u, Int(card["card_id"]));
+					fang["level"] = Int(card["level"], 1);
+					fangs.Add(fang.DeepClone());
+				}
+			var result = Pick(u, "emerald", "gold", "scale");
+			result["fangs"] = fangs;
+			result["stack_items"] = items;
+			result["action"] = action.DeepClone();
+			return result;
+		}
+
+		void GivePresent(JsonObject u, JsonNode action, string message)
+		{
+			int id = Int(u["next_present_id"], 1);
+			u["next_present_id"] = id + 1;
+			((JsonArray)u["presents"]).Add(new JsonObject {
+				["id"] = id, ["read"] = false, ["action"] = action.DeepClone(), ["created_at"] = Now(), ["message"] = message,
+			});
+		}
+
+		JsonNode LoginBonus(JsonObject u)
+		{
+			var sheets = (JsonArray)M["tables"]["login_sheets"];
+			var state = u["login_bonus"] as JsonObject ?? new JsonObject { ["sheet"] = 0, ["num"] = 0, ["date"] = "" };
+			string today = DateTimeOffset.Now.ToString("yyyy-MM-dd");
+			if (Str(state["date"]) == today || sheets.Count == 0)
+				return new JsonObject { ["has_bonus"] = false, ["login_sheets"] = new JsonArray(), ["bonuses"] = new JsonArray() };
+			int sheet = Int(state["sheet"]), num = Int(state["num"]) + 1;
+			if (num > ((JsonArray)sheets[sheet]["bonuses"]).Count) {
+				sheet = (sheet + 1) % sheets.Count;
+				num = 1;
+			}
+			u["login_bonus"] = new JsonObject { ["sheet"] = sheet, ["num"] = num, ["date"] = today };
+			var bonus = sheets[sheet]["bonuses"][num - 1];
+			GivePresent(u, bonus["action"], "ログインボーナス " + Str(bonus["name"]));
+			return new JsonObject {
+				["has_bonus"] = true, ["bonuses"] = new JsonArray(bonus.DeepClone()),
+				["login_sheets"] = new JsonArray(new JsonObject { ["sheet_id"] = sheets[sheet]["id"].DeepClone(), ["num"] = num }),
+			};
+		}
+
+		JsonNode RegisterInvite(JsonObject u, string inviteId)
+		{
+			var inviter = store.FindUser("invite_id", inviteId);
+			string result = inviter == null ? "not_found" : inviter == u ? "self" : u["invited_by"] != null ? "already_registered" : "success";
+			if (result != "success") return new JsonObject { ["result"] = result, ["message"] = "招待IDを登録できません (" + result + ")" };
+			u["invited_by"] = Int(inviter["id"]);
+			return new JsonObject { ["result"] = result, ["action_result"] = Grant(u, M["invite_reward"]["action"]) };
+		}
+
+		JsonNode MovingCreate(JsonObject u)
+		{
+			u["moving_code"] = (10000000 + store.Random(90000000)).ToString();
+			u["moving_expired_at"] = DateTimeOffset.Now.AddDays(7).ToString("yyyy-MM-dd'T'HH:mm:sszzz");
+			return new JsonObject { ["result"] = "success", ["moving_code"] = Str(u["moving_code"]), ["expired_at"] = Str(u["moving_expired_at"]) };
+		}
+
+		/// <summary>This device takes over the user that published the code; the user it had is left without a device.</summary>
+		JsonNode MovingExecute(JsonObject u, string code)
+		{
+			var from = store.FindUser("moving_code", code);
+			if (from == null || from == u || Time(from["moving_expired_at"]) < DateTimeOffset.Now)
+				return new JsonObject { ["result"] = "not_found", ["message"] = "引継ぎコードが見つかりません。" };
+			from["device_id"] = u["device_id"].DeepClone();
+			from["moving_code"] = null;
+			u["device_id"] = null;
+			return Success();
+		}
+
+		int Stat(JsonObject u, int id) { return Int(u["stats"][id.ToString()]); }
+
+		JsonObject StatTemplate(string name)
+		{
+			return ((JsonArray)M["tables"]["user_stat_templates"]).OfType<JsonObject>().FirstOrDefault(t => Str(t["name"]) == name);
+		}
+
+		JsonArray Stats(JsonObject u)
+		{
+			return new JsonArray(((JsonObject)u["stats"]).Select(kv => (JsonNode)new JsonArray(int.Parse(kv.Key), Int(kv.Value))).ToArray());
+		}
+
+		// A quest shows once the quest it requires is given; it is achieved when its stat reaches the count.
+		string QuestStatus(JsonObject u, JsonNode q)
+		{
+			var given = (JsonArray)u["quests_given"];
+			if (given.Any(g => Int(g) == Int(q["id"]))) return "Given";
+			var stat = StatTemplate(Str(q["cond_stat"]));
+			return stat != null && Stat(u, Int(stat["id"])) >= Int(q["cond_num"]) ? "Achieved" : "Opened";
+		}
+
+		JsonNode QuestList(JsonObject u)
+		{
+			var given = (JsonArray)u["quests_given"];
+			var quests = ((JsonArray)M["tables"]["quest_templates"])
+				.Where(q => Int(q["require_id"]) == 0 || given.Any(g => Int(g) == Int(q["require_id"])))
+				.Select(q => (JsonNode)new JsonObject { ["id"] = Int(q["id"]), ["quest_id"] = Int(q["id"]), ["status"] = QuestStatus(u, q) });
+			return new JsonObject { ["quests"] = new JsonArray(quests.ToArray()), ["stats"] = Stats(u) };
+		}
+
+		JsonNode GiveQuestReward(JsonObject u, int questId)
+		{
+			var q = ((JsonArray)M["tables"]["quest_templates"]).FirstOrDefault(t => Int(t["id"]) == questId);
+			if (q == null || QuestStatus(u, q) != "Achieved") throw new ApiError(400, "quest " + questId + " is not achieved");
+			((JsonArray)u["quests_given"]).Add(questId);
+			GivePresent(u, q["reward"], Str(q["title"]));
+			return Success();
+		}
+
+		/// <summary>Stats by name: "=name" sets the count, "+name" adds to it.</summary>
+		JsonNode UpdateUserStat(JsonObject u, JsonObject stats)
+		{
+			foreach (var kv in stats ?? new JsonObject()) {
+				var t = StatTemplate(kv.Key.Substring(1));
+				if (t == null) throw new ApiError(400, "unknown stat " + kv.Key);
+				string id = Int(t["id"]).ToString();
+				u["stats"][id] = (kv.Key[0] == '+' ? Int(u["stats"][id]) : 0) + Int(kv.Value);
+			}
+			return new JsonObject { ["stats"] = Stats(u) };
+		}
+
+		JsonObject DrawOne(JsonObject u, string lot)
+		{
+			var cards = (JsonArray)M["lots"][lot]["cards"];
+			return store.AddFang(u, Int(cards[store.Random(cards.Count)]));
+		}
+
+		/// <summary>
+		/// A draw of num fangs of a kind: its cost (scale, emerald, or a ticket for TICKET&lt;stack item id&gt;) is paid first.
+		/// </summary>
+		JsonNode Draw(JsonObject u, string kind, int num)
+		{
+			string lot = kind.StartsWith("TICKET") ? "TICKET" : kind;
+			var def = M["lots"][lot] ?? throw new ApiError(400, "unknown lot " + kind);
+			if (lot == "TICKET") AddStackItem(u, int.Parse(kind.Substring(6)), -num);
+			else if (def["bulk"] != null && Int(def["bulk"]["num"]) == num) Pay(u, "emerald", Int(def["bulk"]["emerald"]));
+			else foreach (var kv in (JsonObject)def["cost"]) Pay(u, kv.Key, Int(kv.Value) * num);
+			var fangs = Enumerable.Range(0, num).Select(_ => DrawOne(u, lot).DeepClone()).ToArray();
+			var o = Pick(u, "scale", "emerald");
+			if (def["as_presents"] != null)
+				o["presents"] = new JsonArray(fangs.Select(f => (JsonNode)new JsonObject {
+					["emerald"] = Int(u["emerald"]), ["gold"] = Int(u["gold"]), ["scale"] = Int(u["scale"]),
+					["fangs"] = new JsonArray(f), ["stack_items"] = new JsonArray(),
+					["action"] = new JsonObject { ["cards"] = new JsonArray(new JsonObject { ["card_id"] = Int(f["card_id"]), ["num"] = 1 }) },
+				}).ToArray());
+			else o["fangs"] = new JsonArray(fangs);
+			if (lot == "TICKET") o["stack_item"] = StackItem(u, int.Parse(kind.Substring(6)));
+			return o;
+		}
+
+		/// <summary>Each user in the room who bet draws one fang; every pair of them counts one more draw together.</summary>
+		JsonNode DrawWithFriend(JsonObject u, JsonObject users)
+		{
+			var drawers = (users ?? new JsonObject()).Where(kv => kv.Value["bet"]?.GetValue<bool>() == true)
+				.Select(kv => store.FindUser("user_code", kv.Key) ?? (Str(u["user_code"]) == kv.Key ? u : null))
+				.Where(x => x != null).Distinct().ToList();
+			var fangs = new JsonArray();
+			var result = new JsonObject();
+			foreach (var d in drawers) {
+				var fang = (JsonObject)DrawOne(d, "FRIEND").DeepClone();
+				fang["user_code"] = Int(d["user_code"]);
+				fangs.Add(fang);
+				result[Int(d["user_code"]).ToString()] = new JsonObject { ["fang_id"] = Int(fang["id"]), ["card_id"] = Int(fang["card_id"]) };
+				foreach (var other in drawers.Where(o => o != d)) {
+					var lots = d["friend_lots"] as JsonObject ?? (JsonObject)(d["friend_lots"] = new JsonObject());
+					lots[Int(other["id"]).ToString()] = Int(lots[Int(other["id"]).ToString()]) + 1;
+				}
+			}
+			return new JsonObject { ["fangs"] = fangs, ["users"] = result };
+		}
+
+		JsonNode CrossRelations(int[] ids)
+		{
+			var stats = new JsonObject();
+			var relations = new JsonObject();
+			foreach (int id in ids) {
+				var lots = store.FindUser(id)?["friend_lots"] as JsonObject ?? new JsonObject();
+				stats[id.ToString()] = new JsonObject { ["user_id"] = id, ["friend_lot_num"] = lots.Sum(kv => Int(kv.Value)) };
+				var row = new JsonObject();
+				foreach (int other in ids) row[other.ToString()] = new JsonObject { ["friend_lot_num"] = Int(lots[other.ToString()]) };
+				relations[id.ToString()] = row;
+			}
+			return new JsonObject { ["friend_stats"] = stats, ["relations"] = relations };
+		}
+
+		/// <summary>A present holding a draw ({"lot": kind, "num": n}) is read and drawn for free.</summary>
+		JsonNode ReadAndDraw(JsonObject u, int id)
+		{
+			var present = ((JsonArray)u["presents"]).FirstOrDefault(x => Int(x["id"]) == id);
+			if (present == null || present["read"].GetValue<bool>() || present["action"]["lot"] == null)
+				throw new ApiError(400, "present " + id + " holds no draw");
+			present["read"] = true;
+			string lot = Str(present["action"]["lot"]);
+			var fangs = Enumerable.Range(0, Int(present["action"]["num"], 1)).Select(_ => DrawOne(u, lot).DeepClone()).ToArray();
+			return new JsonObject { ["fangs"] = new JsonArray(fangs) };
+		}
+
+		JsonNode GameStart(JsonObject u, int dungeonId)
+		{
+			var dungeon = M["dungeons"][dungeonId.ToString()];
+			int cost = Int(dungeon?["stamina"], Int(M["dungeon_stamina"]));
+			int stamina = StaminaNow(u);
+			if (stamina < cost) throw new ApiError(400, "not enough stamina");
+			SetStamina(u, stamina - cost);
+			var o = Pick(u, "stamina", "last_stamina_changed_at");
+			o["now"] = Now();
+			o["drop_fangs"] = dungeon?["drop_fangs"]?.DeepClone() ?? new JsonArray();
+			o["dungeon_start_uuid"] = Guid.NewGuid().ToString();
+			return o;
+		}
+
+		JsonNode UnlockArea(JsonObject u, int areaId)
+		{
+			var area = M["areas"][areaId.ToString()] ?? throw new ApiError(400, "area " + areaId + " has no lock");
+			AddStackItem(u, Int(area["stack_item_id"]), -1);
+			((JsonArray)u["unlocked_areas"]).Add(areaId);
+			return Success();
+		}
+
+		JsonNode Sell(JsonObject u, int[] ids)
+		{
+			foreach (int id in ids) {
+				var fang = Fang(u, id);
+				if (fang["protected"]?.GetValue<bool>() == true) throw new ApiError(400, "fang " + id + " is protected");
+				u["gold"] = Int(u["gold"]) + Int(Template("fang_templates", Int(fang["card_id"]))?["gold"]);
+				((JsonArray)u["fangs"]).Remove(fang);
+			}
+			return new JsonObject { ["ids"] = new JsonArray(ids.Select(i => (JsonNode)i).ToArray()), ["gold"] = Int(u["gold"]) };
+		}
+
+		JsonArray Table(string name) { return (JsonArray)M["tables"][name]; }
+
+		JsonObject FangTemplate(JsonNode fang)
+		{
+			return Table("fang_templates").OfType<JsonObject>().FirstOrDefault(t => Int(t["id"]) == Int(fang["card_id"]))
+				?? throw new ApiError(400, "no fang template " + Int(fang["card_id"]));
+		}
+
+		/// <summary>
+		/// Feeds the fangs into base: it gains each feed's plus_exp times its level and levels up by the level table
+		/// (capped at its max level and 5 a limit break); with pskillIdx it takes the first feed's soul instead.
+		/// Only a merge of the user's own fangs is kept and costs gold.
+		/// </summary>
+		JsonNode Merge(JsonObject u, JsonObject fang, int[] feedIds, int pskillIdx, bool keep)
+		{
+			var feeds = feedIds.Select(id => keep ? Fang(u, id) : FindFang(u, id) ?? NewFang(id, Int(fang["card_id"]))).ToList();
+			if (feeds.Count == 0) throw new ApiError(400, "no feeds");
+			var template = FangTemplate(fang);
+			if (keep) Pay(u, "gold", Int(M["merge_gold"]) * Int(fang["level"]) * feeds.Count);
+			if (pskillIdx >= 0) {
+				var souls = (JsonArray)fang["custom_soul_ids"];
+				while (souls.Count <= pskillIdx) souls.Add(0);
+				souls[pskillIdx] = Int(FangTemplate(feeds[0])["pskill_id"]);
+			} else {
+				int exp = Int(fang["exp"]) + feeds.Sum(f => Int(FangTemplate(f)["plus_exp"]) * Int(f["level"]));
+				int max = Int(template["max_level"]) + 5 * Int(fang["limit_break_count"]);
+				var levels = Table("monster_levels");
+				int level = Int(fang["level"]);
+				while (level < max && level + 1 < levels.Count && Int(levels[level + 1]["exp_total"]) <= exp) level++;
+				fang["exp"] = exp;
+				fang["level"] = level;
+			}
+			if (keep) foreach (var f in feeds) ((JsonArray)u["fangs"]).Remove(f);
+			var o = new JsonObject {
+				["fang"] = fang.DeepClone(), ["gold_after"] = Int(u["gold"]), ["success_rate"] = 1, ["is_skill_success"] = false,
+				["merge_ids"] = new JsonArray(feedIds.Select(i => (JsonNode)i).ToArray()),
+			};
+			return o;
+		}
+
+		JsonObject PvpUser(string name, int userId, IEnumerable<JsonNode> fangs, JsonNode pvp)
+		{
+			return new JsonObject {
+				["user_id"] = userId, ["name"] = name, ["fangs"] = new JsonArray(fangs.Select(f => f.DeepClone()).ToArray()),
+				["grade"] = Int(pvp["grade"], 1), ["point"] = Int(pvp["point"]),
+			};
+		}
+
+		int Power(JsonObject side) { return side["fangs"].AsArray().Sum(f => Int(f["level"]) * 10 + Int(FangTemplate(f)["rarity"])); }
+
+		/// <summary>
+		/// A fight against a dummy (the debug pair, or one drawn from the dummies): the side with more levels and rarity
+		/// wins; the user's points move by pvp_point, and its grade rises or falls at the grade's promote/depromote points.
+		/// </summary>
+		JsonNode PvpBattle(JsonObject u, JsonObject p)
+		{
+			var dummies = ((JsonArray)M["pvp_dummies"]).OfType<JsonObject>().ToList();
+			var pick = Ids(p["debug_dummy_ids"]);
+			var sides = new List<JsonObject>();
+			var pvp = u["pvp"];
+			if (pick.Length >= 2) {
+				foreach (int id in pick.Take(2)) {
+					var d = dummies.First(x => Int(x["id"]) == id);
+					sides.Add(PvpUser(Str(d["name"]), -id, ((JsonArray)d["fangs"]).Select(c => (JsonNode)NewFang(0, Int(c))), d));
+				}
+			} else {
+				int dp = DpNow(u);
+				if (dp < 1) throw new ApiError(400, "not enough dp");
+				SetDp(u, dp - 1);
+				var party = ((JsonArray)pvp["parties"])[Int(pvp["current_party"])].AsArray().Select(x => Int(x)).Where(x => x != 0);
+				sides.Add(PvpUser(Str(u["name"]), Int(u["id"]), party.Select(id => (JsonNode)FindFang(u, id)).Where(f => f != null), pvp));
+				var d = dummies[store.Random(dummies.Count)];
+				sides.Add(PvpUser(Str(d["name"]), -Int(d["id"]), ((JsonArray)d["fangs"]).Select(c => (JsonNode)NewFang(0, Int(c))), d));
+			}
+			int winner = Power(sides[0]) >= Power(sides[1]) ? 0 : 1;
+			var grades = Table("pvp_grades");
+			bool firstPromote = false;
+			foreach (var (side, i) in sides.Select((s, i) => (s, i))) {
+				int point = Int(side["point"]) + (i == winner ? 1 : -1) * Int(M["pvp_point"]);
+				int grade = Int(side["grade"]);
+				if (grade + 1 < grades.Count && point >= Int(grades[grade]["promote_point"])) { grade++; point = 0; }
+				else if (grade > 1 && point < Int(grades[grade]["depromote_point"])) { grade--; point = 0; }
+				side["point_after"] = Math.Max(0, point);
+				side["grade_after"] = grade;
+				side["fangs_after"] = side["fangs"].DeepClone();
+				if (i == 0 && pick.Length < 2) {
+					firstPromote = grade > Int(pvp["best_grade"]);
+					pvp["point"] = Math.Max(0, point);
+					pvp["grade"] = grade;
+					pvp["best_grade"] = Math.Max(grade, Int(pvp["best_grade"]));
+				}
+			}
+			var histories = (JsonArray)u["pvp_histories"];
+			var history = new JsonObject {
+				["id"] = histories.Count + 1, ["winner"] = winner, ["created_at"] = Now(),
+				["data"] = new JsonObject { ["version"] = 1, ["is_first_promote"] = firstPromote, ["users"] = new JsonArray(sides.ToArray()) },
+			};
+			if (pick.Length < 2) histories.Add(history.DeepClone());
+			return new JsonObject { ["history"] = history };
+		}
+
+		JsonNode BuyShopItem(JsonObject u, string id)
+		{
+			var item = Table("emerald_shop_items").FirstOrDefault(i => Str(i["id"]) == id) ?? throw new ApiError(400, "no shop item " + id);
+			if (Int(u["home_level"]) < Int(item["require_home_level"])) throw new ApiError(400, "home level too low");
+			Pay(u, "emerald", Int(item["price"]));
+			return new JsonObject { ["present_result"] = Grant(u, item["action"]) };
+		}
+	}
+}
