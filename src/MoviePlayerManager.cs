@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Persistent singleton exposed to Lua. isPlay stays true from the Play call until the coroutine

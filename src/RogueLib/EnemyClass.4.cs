@@ -24,7 +24,6 @@ using RoomStoryLib;
 using RoomStoryLib.Backend;
 using System.Security.Cryptography;
 using RogueLib.Algorithm.AStar;
-using UnityEngine.UI;
 using RogueLib.STORY.TALK;
 
 namespace RogueLib {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using PellevoLib.CS;
-using UnityEngine.Networking;
 using LS = RogueLib.LOADSAVE;
 
 #pragma warning disable 162   // 経路なし警告 

@@ -3,7 +3,6 @@ namespace RogueLib {
   using UI;
   using UI.Windows;
   using UnityEngine;
-  using UnityEngine.UI;
   using UTIL = UTIL.UTIL;
   using UTIL_GRAPHIC = UTIL.UTIL_GRAPHIC;
   using UTIL_UI = UTIL.UTIL_UI;

@@ -1,0 +1,63 @@
+// Stand-in for the Unity engine: Resources, shipped files under src/Resources, else blank placeholders named after the path.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static partial class Resources
+	{
+		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		static readonly string[] textKinds = { ".txt", ".json", ".csv", ".xml", ".lua", ".bytes", ".html", ".yaml" };
+
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			string key = systemTypeInstance.FullName + ":" + path;
+			Object found;
+			if (loaded.TryGetValue(key, out found) && found) return found;
+			return loaded[key] = Make(path, systemTypeInstance);
+		}
+
+		static Object Make(string path, Type type)
+		{
+			string name = Path.GetFileName(path);
+			string file = Shipped(path);
+			if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
+				return new TextAsset(File.ReadAllBytes(file)) { name = name };
+			if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(name, true);
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				if (type.IsAbstract) return null;
+				GameObject go = new GameObject(name, true);
+				return type == typeof(Transform) ? go.transform : go.AddComponent(type);
+			}
+			if (type.IsAbstract) return null;
+			Object asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : (Object)Activator.CreateInstance(type, true);
+			asset.name = name;
+			return asset;
+		}
+
+		static string Shipped(string path)
+		{
+			string bare = Path.Combine(Application.dataPath, "Resources", path);
+			foreach (string ext in textKinds)
+				if (File.Exists(bare + ext)) return bare + ext;
+			return null;
+		}
+
+		public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
+		public static Object[] LoadAll(string path, Type systemTypeInstance) { return new Object[0]; }
+		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
+		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
+		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type), isDone = true }; }
+		public static void UnloadAsset(Object assetToUnload) { }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+	}
+
+	public partial class ResourceRequest : AsyncOperation
+	{
+		public Object asset { get; internal set; }
+	}
+}

@@ -1,0 +1,54 @@
+// Stand-in for the Unity engine: WWW, a web request handed on to .NET's HttpClient.
+using System;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public partial class WWW : CustomYieldInstruction, IDisposable
+	{
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		readonly Task<byte[]> task;
+		string failure;
+
+		public WWW(string url)
+		{
+			this.url = url;
+			task = Fetch(url);
+		}
+
+		async Task<byte[]> Fetch(string url)
+		{
+			try
+			{
+				using (HttpResponseMessage r = await client.GetAsync(url).ConfigureAwait(false))
+				{
+					byte[] body = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+					if (!r.IsSuccessStatusCode) failure = (int)r.StatusCode + " " + r.ReasonPhrase;
+					return body;
+				}
+			}
+			catch (Exception e)
+			{
+				failure = e.Message;
+				return new byte[0];
+			}
+		}
+
+		public string url { get; private set; }
+		public bool isDone { get { return task.IsCompleted; } }
+		public override bool keepWaiting { get { return !isDone; } }
+		public float progress { get { return isDone ? 1f : 0f; } }
+		public string error { get { return isDone ? failure : null; } }
+		public byte[] bytes { get { return isDone ? task.Result : new byte[0]; } }
+		public string text { get { return Encoding.UTF8.GetString(bytes); } }
+		// Images are not decoded: the texture is a blank placeholder of no size.
+		public Texture2D texture { get { Texture2D t = new Texture2D(0, 0) { name = url }; t.LoadImage(bytes); return t; } }
+
+		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
+		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
+
+		public void Dispose() { }
+	}
+}
