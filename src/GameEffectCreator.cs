@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using RogueLib;
 using PellevoLib.CS;
-using Nettention.Proud;
 using UniRx;
 
 using SLua;

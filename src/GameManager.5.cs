@@ -26,7 +26,6 @@ using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Tar;
 using Battle;
 using Newtonsoft.Json.Linq;
-using Tenjin;
 
 public partial class GameManager : MonoSingleton<GameManager> {
 

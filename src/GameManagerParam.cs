@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Nettention.Proud;
 using PellevoLib.CS;
 using RogueLib.NetData.StructData;
 using RogueLib.NetData;

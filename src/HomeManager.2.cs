@@ -15,7 +15,6 @@ using PlayerPrefs = PellevoLib.CS.PlayerPrefs;
 
 using RogueLib;
 using RogueLib.MAP.Spawn.Enemys;
-using Tapjoy;
 using Parts;
 using ModalPanelHelp;
 using ModalPanelPvp;

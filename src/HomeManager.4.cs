@@ -4,7 +4,6 @@ using PellevoLib.CS;
 using System.Collections.Generic;
 using LitJson;
 using Newtonsoft.Json.Linq;
-using Tapjoy;
 using FiveRocksUnity;
 
 public partial class HomeManager : MonoSingleton<HomeManager>

@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using SLua;
-using Spine;
 using Newtonsoft.Json.Linq;
 using FiveRocksUnity;
-using FiveRocksDotnet;
-using FiveRocksUnitySDK.Encoder.Json;
 using UniRx;
 
 public partial class HomeManager : MonoSingleton<HomeManager>{

@@ -1,6 +1,4 @@
 using UnityEngine;
-using TouchScript.Gestures;
-using BestHTTP;
 using UniRx;
 
 public class MissionNotifyDialogManager : MonoBehaviour {

@@ -2,7 +2,6 @@ using UnityEngine;
 using Newtonsoft.Json.Linq;
 using PellevoLib.CS;
 using RogueLib;
-using TouchScript.Gestures;
 using UniRx;
 
 public class MonsterBeltManager : MonoBehaviour {

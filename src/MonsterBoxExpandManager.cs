@@ -1,10 +1,8 @@
 using UnityEngine;
-using TouchScript.Gestures;
 using PellevoLib.CS;
 using PellevoLib.CS.Net;
 using Newtonsoft.Json.Linq;
 using FiveRocksUnity;
-using BestHTTP;
 
 public class MonsterBoxExpandManager : MonoBehaviour {
 	public MonsterManager _monsterManager;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using UniRx;
-using UniRx.Triggers;
 using PellevoLib.CS;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

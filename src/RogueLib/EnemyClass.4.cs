@@ -11,7 +11,6 @@ using PellevoLib;
 using PellevoLib.CoolTimeManagement;
 using RogueLib.PLAYER;
 using PellevoLib.CS;
-using DG.Tweening;
 using RogueLib.SKILL;
 using PellevoLib.Anima2D;
 using PellevoLib.Modas;

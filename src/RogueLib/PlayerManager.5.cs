@@ -8,8 +8,6 @@ using RogueLib.PLAYER;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Tapjoy;
-using I2.Loc;
 
 namespace RogueLib
 {
