@@ -1,5 +1,4 @@
 using System;
-using UnityEngine.Events;
 
 namespace LuaInterface{	
     public struct ReaderInfo
