@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Quest;
+using static Quest;
 using UnityEngine;
 using SLua;
 

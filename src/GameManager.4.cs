@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 
 using RogueLib;
+using MAP = RogueLib.MAP;
 using System.Linq;
 using ExcelData;
 using Newtonsoft.Json.Linq;

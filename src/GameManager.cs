@@ -2,6 +2,7 @@ using FiveRocksUnity;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RogueLib;
+using COMMAND = RogueLib.COMMAND;
 using System;
 using System.Collections;
 using System.Collections.Generic;

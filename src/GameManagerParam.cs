@@ -8,7 +8,7 @@ using RogueLib.NetData;
 using RogueLib.NetData.TRDialogs;
 using RogueLib;
 using RogueLib.MAP;
-using RogueLib.MAP.Spawn.Enemys;
+using static RogueLib.MAP.Spawn.Enemys;
 
 /// <summary>
 /// シーン遷移時に持っていくパラメータをまとめています.

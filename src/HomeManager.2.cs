@@ -14,7 +14,7 @@ using Hash = ExitGames.Client.Photon.Hashtable;
 using PlayerPrefs = PellevoLib.CS.PlayerPrefs;
 
 using RogueLib;
-using RogueLib.MAP.Spawn.Enemys;
+using static RogueLib.MAP.Spawn.Enemys;
 using Tapjoy;
 using Parts;
 using ModalPanelHelp;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Quest;
+using static Quest;
 using System;
 using SLua;
 using Newtonsoft.Json.Linq;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using RogueLib;
+using COMMAND = RogueLib.COMMAND;
 using PellevoLib.CS;
 
 namespace GameManagerCommandPresentation

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System;
 using ExcelData;
-using ExcelItems;
+using static ExcelItems;
 using ExcelCharacters;
 using ExcelCharactersSkins;
 using UnityEngine;

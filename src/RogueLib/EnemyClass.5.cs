@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 using UnityEngine;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ExcelEnemys;
+using static ExcelEnemys;
 
 namespace RogueLib
 {

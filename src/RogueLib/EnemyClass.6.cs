@@ -11,8 +11,6 @@ using PellevoLib.CS;
 
 using UnityEngine;
 
-using Random = RogueDataManager.Random;
-
 using RogueLib.Algorithm.AStar;
 
 namespace RogueLib
@@ -20,6 +18,7 @@ namespace RogueLib
     // 個体
     public partial class EnemyClass : ENEMY.DATA
     {
+        private static RogueLib.Random.RandomXS Random { get { return RogueDataManager.Random; } }
         /// <summary>
         /// Breath skill: turns toward the player and asks the player side to apply breath damage.
         /// Returns false only when the player is already dead, so a dead player never takes the

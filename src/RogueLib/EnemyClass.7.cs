@@ -1,6 +1,5 @@
-using ExcelEnemys;
+using static ExcelEnemys;
 using Newtonsoft.Json.Linq;
-using RogueDataManager;
 using RogueLib;
 using RogueLib.Algorithm.AStar;
 using RoguePVP;

@@ -1,5 +1,5 @@
 using System.Linq;
-using ExcelItems;
+using static ExcelItems;
 using Newtonsoft.Json.Linq;
 using RogueLib.COMMAND;
 using RogueLib.PLAYER;

@@ -2,7 +2,7 @@ namespace RogueLib
 {
     using UnityEngine;
     using System;
-    using PLAYER.DATA;
+    using static PLAYER.DATA;
     using ENEMY;
     using MAP;
     using Newtonsoft.Json;

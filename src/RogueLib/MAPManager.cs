@@ -1,8 +1,8 @@
 namespace RogueLib
 {
     using CodeStage.AntiCheat.ObscuredTypes;
-    using ExcelItems;
-    using ExcelTraps;
+    using static ExcelItems;
+    using static ExcelTraps;
     using MiniJSON;
     using RogueLib.FLOOR;
     using RogueLib.MAP;

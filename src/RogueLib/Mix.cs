@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
-using ExcelItems;
+using static ExcelItems;
 using RogueLib.COMMAND;
 using PellevoLib.CS;
 using PellevoLib.Extensions;

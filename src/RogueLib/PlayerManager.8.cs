@@ -7,7 +7,7 @@ using UnityEngine;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using ExcelItems;
+using static ExcelItems;
 using RogueEngine;
 using RogueLib.PLAYER;
 

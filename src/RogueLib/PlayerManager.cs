@@ -59,7 +59,7 @@ namespace RogueLib
 		}
 		
 		RogueLib.Algorithm.AStar.GridData[,] gridData = new RogueLib.Algorithm.AStar.GridData[42, 68];
-		RogueLib.Algorithm.AStar.PathFinder RoutePath = new RogueLib.Algorithm.AStar.PathFinder();
+		PathFinder RoutePath = new PathFinder();
 
 		public static bool isPlayerBagFree()
 		{

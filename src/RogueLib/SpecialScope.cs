@@ -1,5 +1,5 @@
 using Newtonsoft.Json.Linq;
-using PathFinder;
+using static RogueLib.PathFinder;
 using SLua;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 using PellevoLib.CS;
-using RogueLib.MAP.Spawn.Enemys;
+using static RogueLib.MAP.Spawn.Enemys;
 
 
 namespace RogueLib.PLAYER

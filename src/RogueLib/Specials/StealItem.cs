@@ -1,6 +1,6 @@
 using System.Linq;
 using Newtonsoft.Json.Linq;
-using ExcelItems;
+using static ExcelItems;
 using System;
 using RogueLib.COMMAND;
 using RogueLib.PLAYER;
