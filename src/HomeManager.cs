@@ -1,6 +1,5 @@
 using FileManager;
 using FiveRocksUnity;
-using LobiCoreSDK;
 using MiniJSON;
 using Newtonsoft.Json.Linq;
 using RogueLib.Runtime;
