@@ -3,7 +3,7 @@
 /// Lua stack is the receiver, later indices are the arguments in declaration order, and the int
 /// returned is the number of values pushed back to Lua.
 /// </summary>
-public class Lua_HomeManager : SLua.LuaObject {
+public partial class Lua_HomeManager : SLua.LuaObject {
 	public Lua_HomeManager() {}
 	/// <summary>
 	/// The MonoPInvokeCallback attribute is needed so these static methods can be handed to native

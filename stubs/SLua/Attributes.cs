@@ -24,7 +24,10 @@ namespace SLua
 			this.order = order;
 		}
 	}
+}
 
+namespace LuaInterface
+{
 	[AttributeUsage(AttributeTargets.Method)]
 	public class MonoPInvokeCallbackAttribute : Attribute
 	{

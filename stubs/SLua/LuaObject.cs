@@ -315,10 +315,14 @@ return { wrap = wrap, place = place, class = class, member = member, property = 
 			checkType(l, p, out v);
 		}
 
-		/// <summary>The values from p to the top, as one array.</summary>
+		/// <summary>The values from p to the top, as one array (or the one table there, as C# takes an array for params).</summary>
 		public static void checkParams<T>(IntPtr l, int p, out T[] v)
 		{
 			int top = lua(l).GetTop();
+			if (top == p && typeof(T) != typeof(object) && lua(l).Type(p) == LuaType.Table) {
+				checkType(l, p, out v);
+				return;
+			}
 			v = new T[Math.Max(0, top - p + 1)];
 			for (int i = 0; i < v.Length; i++)
 				checkType(l, p + i, out v[i]);
