@@ -183,7 +183,7 @@ public class ScriptMachine : MonoBehaviour
   {
     public bool Finished = false;
     public object Result;
-    public Subscriber(IObservable<object> observable)
+    public Subscriber(UniRx.IObservable<object> observable)
     {
       observable.Subscribe((r) => 
         { 
@@ -194,7 +194,7 @@ public class ScriptMachine : MonoBehaviour
   }
 
   // IObservable<Unit>をIObservable<object>に変換する luaからはUnit見えないので
-  public static IObservable<object> ConvertObservableUnitToObject(IObservable<Unit> observable)
+  public static UniRx.IObservable<object> ConvertObservableUnitToObject(UniRx.IObservable<Unit> observable)
   {
     return observable.Cast<Unit, object>();
   }
@@ -311,7 +311,7 @@ public class ScriptMachine : MonoBehaviour
     ExecuteThread(luaState.getFunction("ExecuteStringThread"), null, onFinished);
   }
 
-  public static IObservable<object> ExecuteThreadWithFunctionName(String funcName, params object[] param)
+  public static UniRx.IObservable<object> ExecuteThreadWithFunctionName(String funcName, params object[] param)
   {
     LuaFunction func = instance.luaState.getFunction(funcName);
     if (func != null)
@@ -325,7 +325,7 @@ public class ScriptMachine : MonoBehaviour
   /// スレッドで起動する
   /// </summary>
   /// <param name="onFinished">終了時のコールバック</param>
-  public static IObservable<object> ExecuteThreadWithFunction(LuaFunction func, params object[] param)
+  public static UniRx.IObservable<object> ExecuteThreadWithFunction(LuaFunction func, params object[] param)
   {
     return Observable.Create<object>((ob) =>
       {
@@ -349,7 +349,7 @@ public class ScriptMachine : MonoBehaviour
   /// </summary>
   /// <param name="sec"></param>
   /// <returns></returns>
-  public static IObservable<object> WaitForSecondL(float sec)
+  public static UniRx.IObservable<object> WaitForSecondL(float sec)
   {
     return Observable.Return(value: (object)null).Delay(TimeSpan.FromSeconds(sec));
   }

@@ -329,7 +329,7 @@ public class WindowManager : MonoSingleton<WindowManager>
 		}
 	}
 
-	IObservable<Unit> Fadein(FrameInfo newFrame, FrameInfo oldFrame)
+	UniRx.IObservable<Unit> Fadein(FrameInfo newFrame, FrameInfo oldFrame)
 	{
 		// Transition length in seconds, also used as the screen-lock delay.
 		var time = 0.2f;
@@ -369,7 +369,7 @@ public class WindowManager : MonoSingleton<WindowManager>
 		}
 	}
 
-	IObservable<Unit> Fadeout(FrameInfo newFrame, FrameInfo oldFrame)
+	UniRx.IObservable<Unit> Fadeout(FrameInfo newFrame, FrameInfo oldFrame)
 	{
 		var time = 0.2f;
 
@@ -539,7 +539,7 @@ public class WindowManager : MonoSingleton<WindowManager>
 	/// Loads a prefab by relative URL, sets its query string as opt.urlParam, and pushes it; the
 	/// result emits the panel once the push is done.
 	/// </summary>
-	static public IObservable<GameObject> PushFrame(string url, FrameOption opt = null)
+	static public UniRx.IObservable<GameObject> PushFrame(string url, FrameOption opt = null)
 	{
 		if (opt == null) {
 			opt = GetDefaultOption();
@@ -573,13 +573,13 @@ public class WindowManager : MonoSingleton<WindowManager>
 		DialogManager.Open (panel.GetComponent<UIPanel> ());
 	}
 
-	static public IObservable<GameObject> ShowModal(string url)
+	static public UniRx.IObservable<GameObject> ShowModal(string url)
 	{
 		return ResourceCache.Create<GameObject>(url).ScreenLock()
 			.Do(panel => DialogManager.Open(panel.GetComponent<UIPanel>()));
 	}
 
-	static public IObservable<int> ShowModalGenericDialog(string url)
+	static public UniRx.IObservable<int> ShowModalGenericDialog(string url)
 	{
 		return ResourceCache.CreateAsComponent<GenericDialog>(url)
 			.SelectMany((dialog, n) => {
@@ -613,7 +613,7 @@ public static class WindowManagerUniRxExtension
 	/// The lock is taken right away when called, not on subscribe; it is released on each item or
 	/// on error, so it suits single-item streams and stays held if nothing is emitted.
 	/// </summary>
-	public static IObservable<T> ScreenLock<T>(this IObservable<T> ob)
+	public static UniRx.IObservable<T> ScreenLock<T>(this UniRx.IObservable<T> ob)
 	{
 		WindowManager.LockScreen();
 		return ob.Do(_ => WindowManager.UnlockScreen(), ex => WindowManager.UnlockScreen());

@@ -68,48 +68,63 @@ namespace UniRx
 		}
 	}
 
+	/// <summary>The observers of a subject, and whether and how it has ended.</summary>
+	sealed class ObserverList<T>
+	{
+		readonly List<IObserver<T>> observers = new List<IObserver<T>>();
+		public bool Stopped;
+		public Exception Error;
+
+		public int Count { get { return observers.Count; } }
+		public IObserver<T>[] Current { get { return observers.ToArray(); } }
+
+		/// <summary>Ends the list and gives the observers it had.</summary>
+		public IObserver<T>[] Stop(Exception error)
+		{
+			Stopped = true;
+			Error = error;
+			var list = observers.ToArray();
+			observers.Clear();
+			return list;
+		}
+
+		public IDisposable Add(IObserver<T> observer)
+		{
+			observers.Add(observer);
+			return Disposable.Create(() => observers.Remove(observer));
+		}
+	}
+
 	/// <summary>Passes each value to every observer subscribed at that time.</summary>
 	public class Subject<T> : IObservable<T>, IObserver<T>
 	{
-		readonly List<IObserver<T>> observers = new List<IObserver<T>>();
-		bool completed;
-		Exception error;
+		readonly ObserverList<T> observers = new ObserverList<T>();
 
 		public bool HasObservers { get { return observers.Count > 0; } }
 
 		public void OnNext(T value)
 		{
-			if (completed) return;
-			foreach (var o in observers.ToArray()) o.OnNext(value);
+			if (observers.Stopped) return;
+			foreach (var o in observers.Current) o.OnNext(value);
 		}
 
-		public void OnError(Exception e)
+		public void OnError(Exception error)
 		{
-			if (completed) return;
-			completed = true;
-			error = e;
-			var list = observers.ToArray();
-			observers.Clear();
-			foreach (var o in list) o.OnError(e);
+			if (observers.Stopped) return;
+			foreach (var o in observers.Stop(error)) o.OnError(error);
 		}
 
 		public void OnCompleted()
 		{
-			if (completed) return;
-			completed = true;
-			var list = observers.ToArray();
-			observers.Clear();
-			foreach (var o in list) o.OnCompleted();
+			if (observers.Stopped) return;
+			foreach (var o in observers.Stop(null)) o.OnCompleted();
 		}
 
 		public IDisposable Subscribe(IObserver<T> observer)
 		{
-			if (completed) {
-				if (error != null) observer.OnError(error); else observer.OnCompleted();
-				return Disposable.Empty;
-			}
-			observers.Add(observer);
-			return Disposable.Create(() => observers.Remove(observer));
+			if (!observers.Stopped) return observers.Add(observer);
+			if (observers.Error != null) observer.OnError(observers.Error); else observer.OnCompleted();
+			return Disposable.Empty;
 		}
 	}
 
@@ -117,65 +132,53 @@ namespace UniRx
 	/// completes, also to those that subscribe later.</summary>
 	public class AsyncSubject<T> : IObservable<T>, IObserver<T>
 	{
-		readonly List<IObserver<T>> observers = new List<IObserver<T>>();
+		readonly ObserverList<T> observers = new ObserverList<T>();
 		T lastValue;
 		bool hasValue;
-		bool completed;
-		Exception error;
 
-		public bool IsCompleted { get { return completed; } }
+		public bool IsCompleted { get { return observers.Stopped; } }
 
 		public T Value
 		{
 			get
 			{
-				if (!completed) throw new InvalidOperationException("AsyncSubject is not completed yet");
-				if (error != null) throw error;
+				if (!observers.Stopped) throw new InvalidOperationException("AsyncSubject is not completed yet");
+				if (observers.Error != null) throw observers.Error;
 				return lastValue;
 			}
 		}
 
 		public void OnNext(T value)
 		{
-			if (completed) return;
+			if (observers.Stopped) return;
 			hasValue = true;
 			lastValue = value;
 		}
 
-		public void OnError(Exception e)
+		public void OnError(Exception error)
 		{
-			if (completed) return;
-			completed = true;
-			error = e;
-			var list = observers.ToArray();
-			observers.Clear();
-			foreach (var o in list) o.OnError(e);
+			if (observers.Stopped) return;
+			foreach (var o in observers.Stop(error)) o.OnError(error);
 		}
 
 		public void OnCompleted()
 		{
-			if (completed) return;
-			completed = true;
-			var list = observers.ToArray();
-			observers.Clear();
-			foreach (var o in list) Finish(o);
+			if (observers.Stopped) return;
+			foreach (var o in observers.Stop(null)) Finish(o);
 		}
 
 		void Finish(IObserver<T> o)
 		{
-			if (error != null) { o.OnError(error); return; }
+			if (observers.Error != null) { o.OnError(observers.Error); return; }
 			if (hasValue) o.OnNext(lastValue);
 			o.OnCompleted();
 		}
 
 		public IDisposable Subscribe(IObserver<T> observer)
 		{
-			if (completed) {
-				Finish(observer);
-				return Disposable.Empty;
-			}
-			observers.Add(observer);
-			return Disposable.Create(() => observers.Remove(observer));
+			if (!observers.Stopped) return observers.Add(observer);
+			Finish(observer);
+			return Disposable.Empty;
 		}
 	}
 
