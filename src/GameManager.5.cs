@@ -2,8 +2,10 @@ using UnityEngine;
 using System;
 using RogueTown2.MathHelper;
 using RogueLib;
+using MAP = RogueLib.MAP;
+using PLAYER = RogueLib.PLAYER;
 using RogueLib.STRUCT;
-using ExcelItems;
+using static ExcelItems;
 using ExcelUsageItems;
 using ExcelScrolls;
 using ExcelTreasureItems;
@@ -12,7 +14,7 @@ using ExcelFangs;
 using ExcelFabricItems;
 using ExcelContinueItems;
 using ExcelFishItems;
-using ExcelEnemys;
+using static ExcelEnemys;
 using ExcelEnemyGroups;
 using ExcelBossEnemys;
 using ExcelBossGroups;
@@ -26,7 +28,6 @@ using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Tar;
 using Battle;
 using Newtonsoft.Json.Linq;
-using Tenjin;
 
 public partial class GameManager : MonoSingleton<GameManager> {
 

@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-using Nettention.Proud;
 using PellevoLib.CS;
 using RogueLib.NetData.StructData;
 using RogueLib.NetData;
 using RogueLib.NetData.TRDialogs;
 using RogueLib;
 using RogueLib.MAP;
-using RogueLib.MAP.Spawn.Enemys;
+using static RogueLib.MAP.Spawn.Enemys;
 
 /// <summary>
 /// シーン遷移時に持っていくパラメータをまとめています.
