@@ -52,6 +52,7 @@ namespace SLua
 		internal readonly Dictionary<Type, int> metaRefs = new Dictionary<Type, int>();
 		internal readonly Dictionary<Type, int> classRefs = new Dictionary<Type, int>();
 		internal readonly Dictionary<Type, int> metaOfType = new Dictionary<Type, int>();
+		internal readonly System.Collections.Concurrent.ConcurrentQueue<int> released = new System.Collections.Concurrent.ConcurrentQueue<int>();
 
 		public LuaState()
 		{
@@ -106,6 +107,9 @@ namespace SLua
 		// more: an array), or its error thrown.
 		internal object pcall(int n)
 		{
+			int r;
+			while (released.TryDequeue(out r))
+				lua.Unref(LuaRegistry.Index, r);
 			int func = lua.GetTop() - n;
 			lua.RawGetInteger(LuaRegistry.Index, tracebackRef);
 			lua.Insert(func);

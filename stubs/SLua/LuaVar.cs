@@ -32,6 +32,14 @@ namespace SLua
 			if (valueref != 0)
 				state.lua.Unref(LuaRegistry.Index, valueref);
 			valueref = 0;
+			GC.SuppressFinalize(this);
+		}
+
+		// The collector's thread must not touch Lua: the state lets the reference go on its next call.
+		~LuaVar()
+		{
+			if (valueref != 0)
+				state.released.Enqueue(valueref);
 		}
 	}
 
