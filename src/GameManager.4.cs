@@ -7,10 +7,8 @@ using Newtonsoft.Json;
 using RogueLib;
 using MAP = RogueLib.MAP;
 using System.Linq;
-using ExcelData;
 using Newtonsoft.Json.Linq;
 using PellevoLib.CS;
-using Ext;
 using UniRx;
 
 public partial class GameManager : MonoSingleton<GameManager>

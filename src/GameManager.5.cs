@@ -1,32 +1,17 @@
 using UnityEngine;
 using System;
-using RogueTown2.MathHelper;
 using RogueLib;
 using MAP = RogueLib.MAP;
 using PLAYER = RogueLib.PLAYER;
 using RogueLib.STRUCT;
 using static ExcelItems;
-using ExcelUsageItems;
-using ExcelScrolls;
-using ExcelTreasureItems;
-using ExcelMaterialItems;
-using ExcelFangs;
-using ExcelFabricItems;
-using ExcelContinueItems;
-using ExcelFishItems;
 using static ExcelEnemys;
-using ExcelEnemyGroups;
-using ExcelBossEnemys;
-using ExcelBossGroups;
-using ExcelBreedDatas;
-using ExcelStickers;
 using SLua;
 using System.Collections.Generic;
 using PellevoLib.CS;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Tar;
-using Battle;
 using Newtonsoft.Json.Linq;
 
 public partial class GameManager : MonoSingleton<GameManager> {

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using PellevoLib.CS;
-using RogueLib.NetData.StructData;
-using RogueLib.NetData;
-using RogueLib.NetData.TRDialogs;
 using RogueLib;
 using RogueLib.MAP;
 using static RogueLib.MAP.Spawn.Enemys;

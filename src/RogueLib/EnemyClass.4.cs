@@ -1,30 +1,14 @@
 using System.Collections.Generic;
 using System;
-using ExcelData;
 using static ExcelItems;
-using ExcelCharacters;
-using ExcelCharactersSkins;
 using UnityEngine;
-using PellevoLib.StateMachine;
 using System.Linq;
 using PellevoLib;
-using PellevoLib.CoolTimeManagement;
 using RogueLib.PLAYER;
 using PellevoLib.CS;
-using RogueLib.SKILL;
-using PellevoLib.Anima2D;
-using PellevoLib.Modas;
-using Assets.Script.Common;
-using PellevoLib.Saving;
-using TalkLib.Backend;
-using TalkLib.Message;
 using System.Security.AccessControl;
-using RoomStoryLib;
-using RoomStoryLib.Backend;
 using System.Security.Cryptography;
 using RogueLib.Algorithm.AStar;
-using UnityEngine.UI;
-using RogueLib.STORY.TALK;
 
 namespace RogueLib {
     public partial class EnemyClass : ENEMY.DATA {

@@ -1,7 +1,5 @@
 namespace RogueLib {
   using System.IO;
-  using UI;
-  using UI.Windows;
   using UnityEngine;
   using UnityEngine.UI;
   using UTIL = UTIL.UTIL;

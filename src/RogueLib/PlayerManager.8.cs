@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using static ExcelItems;
-using RogueEngine;
+using static RogueLib.RogueEngine;
 using RogueLib.PLAYER;
 
 using PellevoLib.CS;
