@@ -135,8 +135,8 @@ public partial class GameManager : MonoSingleton<GameManager>
 		UpdateBraveCursor ();
 		SetLightMapMove ();
 
-		foreach (int int_buf in EnemyManager.Instance.actionList) {
-			EnemyClass enemy = EnemyManager.Instance.enemyClasses[int_buf];
+		foreach (int int_buf in RogueLib.EnemyManager.Instance.actionList) {
+			EnemyClass enemy = RogueLib.EnemyManager.Instance.enemyClasses[int_buf];
 			UpdateEnemyPosition (enemy, enemy.position);
 		}
 	}
@@ -205,7 +205,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 	}
 	public virtual void UpdateEnemy (int enemyNo, POINT from, POINT to)
 	{
-		EnemyClass enemy = EnemyManager.Instance.enemyClasses [enemyNo];
+		EnemyClass enemy = RogueLib.EnemyManager.Instance.enemyClasses [enemyNo];
 		if (enemyObjectArray [enemyNo] == null)
 			return;
 
@@ -572,9 +572,9 @@ public partial class GameManager : MonoSingleton<GameManager>
 		Resources.UnloadUnusedAssets();
 		int haveFangCount = 0;
 		int nextEnemyNo = 0;
-		foreach (int int_buf in EnemyManager.Instance.actionList)
+		foreach (int int_buf in RogueLib.EnemyManager.Instance.actionList)
 		{
-			EnemyClass enemy = EnemyManager.Instance.enemyClasses[int_buf];
+			EnemyClass enemy = RogueLib.EnemyManager.Instance.enemyClasses[int_buf];
 			if (!enemy.IsDead) {
 				if (enemy.haveFangNo > 0)
 					++haveFangCount;
@@ -619,8 +619,8 @@ public partial class GameManager : MonoSingleton<GameManager>
 		}
 		updateMap (true);
 		updateItemTrap ();
-		foreach (int int_buf in EnemyManager.Instance.actionList) {
-			EnemyClass enemy = EnemyManager.Instance.enemyClasses[int_buf];
+		foreach (int int_buf in RogueLib.EnemyManager.Instance.actionList) {
+			EnemyClass enemy = RogueLib.EnemyManager.Instance.enemyClasses[int_buf];
 			if (enemy.IsDriverParam ("TRAPGOLD")) {
 				if (enemy.IsRevelation) {
 					miniMapManager.changeEnemyFromItem (int_buf);
@@ -705,7 +705,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 
 	private EnemyClass SpawnEnemy(int enemyNo)
 	{
-		EnemyClass enemy = EnemyManager.Instance.enemyClasses [enemyNo];
+		EnemyClass enemy = RogueLib.EnemyManager.Instance.enemyClasses [enemyNo];
 		// An existing object is destroyed before recreating, because a recreated child loses its
 		// place under the parent and its render order.
 		if (enemyObjectArray [enemyNo] != null) {

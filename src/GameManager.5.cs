@@ -198,7 +198,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 
     public List<EnemyClass> GetLiveEnemys() {
         List<EnemyClass> list = new List<EnemyClass>();
-        EnemyManager em = EnemyManager.Instance;
+        EnemyManager em = RogueLib.EnemyManager.Instance;
         for(int i=0; i<em.enemyClasses.Length; i++) {
             // Every slot with hitPoint above 0 counts as alive, including slots not on the current
             // floor if their HP is left positive.

@@ -71,6 +71,8 @@ public class StageDataManager : ExcelDataBinder
 		public string animationName;
 		public string bgmName;
 		public string stepSoundName;
+		public string seeds = string.Empty;	// 固定シード（, 区切りから一つ）。空なら毎回新しい
+		public List<string> bgNameList = new List<string>();
 	}
 
 	public class RoomData

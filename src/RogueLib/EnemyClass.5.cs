@@ -152,7 +152,7 @@ namespace RogueLib
 				",\"enemyHitPoint\":" + this.hitPoint + "}";
 			cmdData.obj = damage;
 			cmdData.targetNo = enemyNo;
-			cmdData.FromDirection (PlayerData.position, PlayerData.direction.InvertDirection ());
+			cmdData.FromDirection (PlayerData.position, PlayerData.direction.Inverse ());
 			COMMAND.Helper.Add (cmdData);
 			// 自分が死亡していたら、ダメージ
 			if (IsDead) {

@@ -1316,14 +1316,14 @@ namespace RogueLib
                         FLOOR.TYPE nextFloorType = (FLOOR.TYPE)mapArray[p.x, p.y].floorBit;
                         if (WalkFlyType == WALKFLY.FLY)
                         {
-                            if (nextFloorType == FLOOR.TYPE.WALL || nextFloorType == FLOOR.TYPE.ROCKWALL || nextFloorType == FLOOR.TYPE.NEW)
+                            if (nextFloorType == FLOOR.TYPE.WALL || nextFloorType == FLOOR.TYPE.ROCKWALL || nextFloorType == FLOOR.TYPE.NONE)
                             {
                                 continue;
                             }
                         }
                         else
                         {
-                            if (nextFloorType == FLOOR.TYPE.WALL || nextFloorType == FLOOR.TYPE.ROCKWALL || nextFloorType == FLOOR.TYPE.NEW || nextFloorType == FLOOR.TYPE.WATER)
+                            if (nextFloorType == FLOOR.TYPE.WALL || nextFloorType == FLOOR.TYPE.ROCKWALL || nextFloorType == FLOOR.TYPE.NONE || nextFloorType == FLOOR.TYPE.WATER)
                             {
                                 continue;
                             }

@@ -5,6 +5,7 @@ using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
 using Newtonsoft.Json;
+using LibUnity;
 using LOADSAVE = RogueLib.LOADSAVE;
 using MAP = RogueLib.MAP;
 using FileManager;

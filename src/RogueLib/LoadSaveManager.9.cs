@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using RogueLib.MAP;
+using ROOM = RogueLib.MAP.ROOM;
 using RogueLib.LOADSAVE;
 
 namespace RogueLib

@@ -231,7 +231,7 @@ namespace RogueLib
 
 
             //マップ情報にモンスターが配置されていたら向きをデータクラス情報から設定する
-            if (MapManager.Instance.mapArray[targetpoint.x, targetpoint.y].enemyDirection != DIRECTION.NUM.NULL)
+            if (MapManager.Instance.mapArray[targetpoint.x, targetpoint.y].enemyDirection != DIRECTION.NONE)
             {
                 tclass.direction = MapManager.Instance.mapArray[targetpoint.x, targetpoint.y].enemyDirection;
             }
@@ -308,7 +308,7 @@ namespace RogueLib
             // map.
             enemyClasses[enemyNo].inRoomNo = MapManager.Instance.mapArray[position.x, position.y].roomNo;
             MapManager.Instance.mapArray[position.x, position.y].enemyNo = (byte)enemyNo;
-            if(MapManager.Instance.mapArray[position.x, position.y].enemyDirection != DIRECTION.NUM.NULL)
+            if(MapManager.Instance.mapArray[position.x, position.y].enemyDirection != DIRECTION.NONE)
             {
                 enemyClasses[enemyNo].direction = MapManager.Instance.mapArray[position.x, position.y].enemyDirection;
             }
@@ -438,7 +438,7 @@ namespace RogueLib
             {
                 for (int x = PVPMapConstant.LeftX; x <= PVPMapConstant.RightX; x++)
                 {
-                    if (currentMap.mapArray[x, y].enemyNo == ENEMY.NO_ENEMY)
+                    if (currentMap.mapArray[x, y].enemyNo == EnemyDefine.unUsedEnemyNo)
                     {
                         continue;
                     }
@@ -446,7 +446,7 @@ namespace RogueLib
 	                int enemyNo = currentMap.mapArray[x, y].enemyNo;
 	                if (enemyClasses[enemyNo].IsDead)
 	                {
-						currentMap.mapArray[x, y].enemyNo = ENEMY.NO_ENEMY;
+						currentMap.mapArray[x, y].enemyNo = EnemyDefine.unUsedEnemyNo;
 	                }
 	            }
             }
@@ -529,7 +529,7 @@ namespace RogueLib
                     {
                         case FLOOR.TYPE.FLOOR:
                         case FLOOR.TYPE.WATER:
-                            if (maparray[x, y].enemyNo != ENEMY.NO_ENEMY)
+                            if (maparray[x, y].enemyNo != EnemyDefine.unUsedEnemyNo)
                             {
                                 EnemyClass tclass = enemyClasses[maparray[x, y].enemyNo];
                                 // Rock持ちだったらだめ　
@@ -575,7 +575,7 @@ namespace RogueLib
                     floorType = (FLOOR.TYPE)maparray[x, y].floorBit;
                     if (floorType == FLOOR.TYPE.FLOOR)
                     {
-                        if (maparray[x, y].enemyNo != ENEMY.NO_ENEMY)
+                        if (maparray[x, y].enemyNo != EnemyDefine.unUsedEnemyNo)
                         {
                             EnemyClass tclass = enemyClasses[maparray[x, y].enemyNo];
                             //　Rock持ちだったらだめ　

@@ -5,6 +5,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using RogueLib.MAP;
+using ITEM = RogueLib.MAP.ITEM;
 
 namespace RogueLib
 {

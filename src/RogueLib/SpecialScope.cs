@@ -27,6 +27,7 @@ namespace RogueLib {
 			FLOOR,
 			BEAM,
 			CROSS,
+			UNSPECIFIED,
 		}
 
 		[CustomLuaClass]

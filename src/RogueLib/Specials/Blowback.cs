@@ -74,7 +74,7 @@ namespace RogueLib.Specials
                 // When the path is empty the target stays in place, but the damage still applies.
                 if (path.Count > 0)
                 {
-                    if (target.Type != CharacterData.CharacterType.PLAYER)
+                    if (target.Type != CharacterType.Player)
                     {
                         // Binding is cleared so a bound target can still be moved.
                         target.ClearBind();

@@ -18,7 +18,7 @@ namespace RogueLib.Specials
         {
             // Only the player gains the brave chain; turn is also shown as the count in the
             // message.
-            if (target.Type == CharacterData.CharacterType.PLAYER)
+            if (target.Type == CharacterType.Player)
             {
                 PlayerManager.Instance.AddBraveChain(turn);
                 SpecialUtil.ShowEffect(target.position, GetEffectName("54_EffectLight"), GetSoundName("defenseUp"), 0.5f, StringManager.Format("P183", turn.ToString()));

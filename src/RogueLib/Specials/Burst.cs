@@ -18,7 +18,7 @@ namespace RogueLib.Specials
         /// <param name="target">ターゲット</param>
         public override void EffectToCharacter(CharacterData target)
         {
-            if (target.Type == CharacterData.CharacterType.PLAYER)
+            if (target.Type == CharacterType.Player)
             {
                 SpecialUtil.ShowEffect(target.position, GetEffectName("40_EffectPowerup"), GetSoundName("charge"), 0.2f, StringManager.Format("P185", target.Name, amount));
                 RogueLib.PLAYER.FANG[] fangs = PlayerManager.Instance.playerClass.equippedFangs;

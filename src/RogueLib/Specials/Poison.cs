@@ -30,7 +30,7 @@ namespace RogueLib.Specials
             if (!target.IsProtected("POISON"))
             {
                 SpecialUtil.ShowEffect(target.position, GetEffectName("05_EffectDamagePoison"), GetSoundName("trapPitfall"), 0.2f);
-                if (target.Type == CharacterData.CharacterType.PLAYER)
+                if (target.Type == CharacterType.Player)
                 {
                     // An existing poison is not renewed, so its remaining turns stay unchanged.
                     if (!target.IsPoison)

@@ -22,7 +22,7 @@ namespace RogueLib.Specials
             if (!target.IsProtected("SLEEP_PARALYSIS"))
             {
                 // Sleep paralysis never applies to the player, only to other characters.
-                if (target.Type != CharacterData.CharacterType.PLAYER)
+                if (target.Type != CharacterType.Player)
                 {
                     string msg = StringManager.Format("P175", target.Name);
                     SpecialUtil.ShowEffect(target.position, GetEffectName("03_EffectTlapSleepGas"), GetSoundName("bindAttack"), 0.2f, msg);

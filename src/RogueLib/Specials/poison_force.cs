@@ -33,7 +33,7 @@ namespace RogueLib.Specials
             {
                 SpecialUtil.ShowEffect(target.position, GetEffectName("05_EffectDamagePoison"), GetSoundName("trapPitfall"), 0.2f);
                 // Unlike the plain poison, a sleeping player is not skipped here.
-                if (target.Type == CharacterData.CharacterType.PLAYER)
+                if (target.Type == CharacterType.Player)
                 {
                     // An existing poison is not renewed, so its remaining turns stay unchanged.
                     if (!target.IsPoison)

@@ -23,7 +23,7 @@ namespace RogueLib.Specials
             if (RogueDataManager.Random.Probability(param.GetOrDefault("rate", 50)) ||
                 !target.IsProtected("SLEEP_PARALYSIS"))
             {
-                if (target.Type != CharacterData.CharacterType.PLAYER)
+                if (target.Type != CharacterType.Player)
                 {
                     string msg = StringManager.Format("P175", target.Name);
                     SpecialUtil.ShowEffect(target.position, GetEffectName("03_EffectTlapSleepGas"), GetSoundName("bindAttack"), 0.2f, msg);

@@ -459,13 +459,13 @@ namespace RogueLib.MAP.Generator {
 				for( int x = 0; x < tmxData.width; x++) {
 					// スタート & ゴール座標
 					if( ( tmxData.mapChipDataList[ idx].startgoal & (int)enSWITCH_DATA.STARTGOAL.START_MASK) == (int)enSWITCH_DATA.STARTGOAL.START) {
-						rmm.startPointList.Add( new RogueLib.MAP.POINT( x, y));
-						rmm.teleportPointList.Add( new RogueLib.MAP.POINT( x, y));
+						rmm.startPointList.Add( new RogueLib.POINT( x, y));
+						rmm.teleportPointList.Add( new RogueLib.POINT( x, y));
 					} else
 					if( ( tmxData.mapChipDataList[ idx].startgoal & (int)enSWITCH_DATA.STARTGOAL.START_MASK) == (int)enSWITCH_DATA.STARTGOAL.START_FORCED) {
 						rmm.startForcedPoint.Set( x, y);
-						rmm.startPointList.Add( new RogueLib.MAP.POINT( x, y));
-						rmm.teleportPointList.Add( new RogueLib.MAP.POINT( x, y));
+						rmm.startPointList.Add( new RogueLib.POINT( x, y));
+						rmm.teleportPointList.Add( new RogueLib.POINT( x, y));
 					}
 					if( ( tmxData.mapChipDataList[ idx].startgoal & (int)enSWITCH_DATA.STARTGOAL.GOAL_MASK) != 0) {
 						POINTINT pointInt = new POINTINT();
@@ -542,7 +542,7 @@ namespace RogueLib.MAP.Generator {
 						if( !rmm.roomDict.ContainsKey( roomNo)) {
 							rmm.roomDict.Add( roomNo, new RogueLib.MAP.ROOM.DATA());
 						}
-						rmm.roomDict[ roomNo].position.Add( new RogueLib.MAP.POINT( x, y));
+						rmm.roomDict[ roomNo].position.Add( new RogueLib.POINT( x, y));
 					}
 					idx++;
 				}
@@ -637,11 +637,11 @@ namespace RogueLib.MAP.Generator {
 									rmm.mapArray[ roomX + x, roomY + y].roomNo = (byte)rmm.maxRoomNo;
 									// 強制部屋探索
 									if( ( tmxRoomData.mapChipDataList[ idx].startgoal & (int)enSWITCH_DATA.STARTGOAL.START_MASK) != 0 && isForcedSearch) {
-										rmm.startPointList.Add( new RogueLib.MAP.POINT( roomX + x, roomY + y));
+										rmm.startPointList.Add( new RogueLib.POINT( roomX + x, roomY + y));
 									}
 									// テレポートポイント
 									if( ( tmxRoomData.mapChipDataList[ idx].startgoal & (int)enSWITCH_DATA.STARTGOAL.START_MASK) != 0) {
-										rmm.teleportPointList.Add( new RogueLib.MAP.POINT( roomX + x, roomY + y));
+										rmm.teleportPointList.Add( new RogueLib.POINT( roomX + x, roomY + y));
 									}
 									if( ( tmxRoomData.mapChipDataList[ idx].startgoal & (int)enSWITCH_DATA.STARTGOAL.GOAL_MASK) != 0) {
 										POINTINT pointInt = new POINTINT();
@@ -708,13 +708,13 @@ namespace RogueLib.MAP.Generator {
 										}
 										rmm.eventPointDictList[ rmm.maxRoomNo].Add( pointString);
 									}
-									rmm.roomDict[ rmm.maxRoomNo].position.Add( new RogueLib.MAP.POINT( roomX + x, roomY + y));
+									rmm.roomDict[ rmm.maxRoomNo].position.Add( new RogueLib.POINT( roomX + x, roomY + y));
 								} else {
 									// 障害物マスや継ぎ目部分には、部屋Noを書き込む。無ければ破壊不可ドアに入り口を閉じられる。
 									if( rmm.mapArray[ roomX + x, roomY + y].isDoorBit == 0) {
 										if( tmxRoomData.mapChipDataList[ idx].roomId != 0) {
 											rmm.mapArray[ roomX + x, roomY + y].roomNo = (byte)rmm.maxRoomNo;
-											rmm.roomDict[ rmm.maxRoomNo].position.Add( new RogueLib.MAP.POINT( roomX + x, roomY + y));
+											rmm.roomDict[ rmm.maxRoomNo].position.Add( new RogueLib.POINT( roomX + x, roomY + y));
 										}
 										// A seam cell that is not a door keeps the room number
 										// only if the stock room gives it one. It always becomes

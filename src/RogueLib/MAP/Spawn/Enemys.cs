@@ -263,7 +263,7 @@ namespace RogueLib.MAP.Spawn
                         // An explicit direction stored on the map cell wins over the enemy's
                         // default. FIX_DIR is checked afterwards, so when both are present the
                         // random pick from FIX_DIR overrides the map direction.
-                        if (MapManager.Instance.mapArray[point.x, point.y].enemyDirection != DIRECTION.CENTER)
+                        if (MapManager.Instance.mapArray[point.x, point.y].enemyDirection != DIRECTION.NONE)
                         {
                             // 指定あり
                             PVPEngine.enemyManager.enemyClasses[MapManager.Instance.mapArray[point.x, point.y].enemyNo].direction =
@@ -415,7 +415,7 @@ namespace RogueLib.MAP.Spawn
 
                         if (!enemyManager.Create(point, enemy))
                             continue;
-                        if (mapManager.mapArray[point.x, point.y].enemyDirection != DIRECTION.CENTER)
+                        if (mapManager.mapArray[point.x, point.y].enemyDirection != DIRECTION.NONE)
                         {
                             // 指定あり
                             enemyManager.enemyClasses[mapManager.mapArray[point.x, point.y].enemyNo].direction =
@@ -443,7 +443,7 @@ namespace RogueLib.MAP.Spawn
                             POINT point = new POINT(enemyList[i].x, enemyList[i].y);
                             if (!enemyManager.Create(point, fang))
                                 continue;
-                            if (mapManager.mapArray[point.x, point.y].enemyDirection != DIRECTION.CENTER)
+                            if (mapManager.mapArray[point.x, point.y].enemyDirection != DIRECTION.NONE)
                             {
                                 // 指定あり
                                 enemyManager.enemyClasses[mapManager.mapArray[point.x, point.y].enemyNo].direction =
@@ -508,7 +508,7 @@ namespace RogueLib.MAP.Spawn
 		                    POINT point = new POINT(enemyList[en].x, enemyList[en].y);
 		                    if (!enemyManager.Create(point, enemy))
 		                        continue;
-		                    if (mapManager.mapArray[point.x, point.y].enemyDirection != DIRECTION.CENTER)
+		                    if (mapManager.mapArray[point.x, point.y].enemyDirection != DIRECTION.NONE)
 		                    {
 		                        // 指定あり
 		                        enemyManager.enemyClasses[mapManager.mapArray[point.x, point.y].enemyNo].direction =
@@ -581,7 +581,7 @@ namespace RogueLib.MAP.Spawn
 		                    POINT point = new POINT(pos.x, pos.y);
 		                    if (!enemyManager.Create(point, enemy))
 		                        continue;
-		                    if (mapManager.mapArray[point.x, point.y].enemyDirection != DIRECTION.CENTER)
+		                    if (mapManager.mapArray[point.x, point.y].enemyDirection != DIRECTION.NONE)
 		                    {
 		                        // 指定あり
 		                        enemyManager.enemyClasses[mapManager.mapArray[point.x, point.y].enemyNo].direction =
