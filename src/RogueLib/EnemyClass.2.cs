@@ -13,7 +13,7 @@ namespace RogueLib
 		/// IsExecuteAttack(false)：リクエストした際の処理。isCounterAttack は常に false.
 		/// IsExecuteAttack(true) ：ターン消化中の処理.isCounterAttack は、カウンター攻撃の場合のみ true
 		/// </summary>
-		public bool IsExecuteAttack(bool isCounterAttack)
+		public bool IsExecuteAttack(bool isCounterAttack = false)
 		{
 			// ランキングバトルなら攻撃を行っても良いか判定し一番先に処理して返す
 			if (Application.loadedLevelName != "03_Game" && IsProvidedPvpSkill())

@@ -17,7 +17,7 @@ namespace RogueLib
         /// 引　　数：isCounterAttack - 反撃の場合True
         /// 備　　考：
         /// </summary>
-        public bool TurnAttack(bool isCounterAttack)
+        public bool TurnAttack(bool isCounterAttack = false)
         {
             // When the player is already dead, only a special boot skill still goes ahead. Any
             // other attack marks the turn as completed and returns true, so the turn counts as
@@ -541,7 +541,7 @@ namespace RogueLib
                             bool isCtritical = false;
                             // Damage comes from a different calculation in each mode. Only the PvP
                             // path sets the element from this enemy.
-                            DamageInfo damageInfo = null;
+                            DamageInfo damageInfo = default(DamageInfo);
 
                             if (Application.loadedLevelName == "03_Game")
                             {

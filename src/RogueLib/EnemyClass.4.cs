@@ -490,7 +490,7 @@ namespace RogueLib {
         }
 
         // アイテム投擲に当たる
-        public void WasAttackedSlingItem(int itemId, int count) {
+        public void WasAttackedSlingItem(int itemId, int count = 1) {
             WasAttackedForItem(itemId, count);
         }
 

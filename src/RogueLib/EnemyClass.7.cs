@@ -848,7 +848,7 @@ namespace RogueLib
         /// </summary>
         /// <param name="funcName"></param>
         /// <param name="parameters"></param>
-        public bool ExecuteScript(string funcName, object[] parameters)
+        public bool ExecuteScript(string funcName, params object[] parameters)
         {
             Dictionary<string, string> includeColler = this.GetDriverParam("TYPE");
             if (includeColler.ContainsKey("TYPE"))
@@ -871,7 +871,7 @@ namespace RogueLib
         /// </summary>
         /// <param name="funcName"></param>
         /// <param name="parameters"></param>
-        public bool ExecuteScriptBool(string funcName, object[] parameters)
+        public bool ExecuteScriptBool(string funcName, params object[] parameters)
         {
             Dictionary<string, string> includeColler = this.GetDriverParam("TYPE");
             if (includeColler.ContainsKey("TYPE"))

@@ -542,7 +542,7 @@ namespace RogueLib
 		/// </summary>
 		/// <param name="onlyStatus">状態異常のみ反映 false=ダメージも反映 true=状態異常のみ</param>
 		/// <param name="callAfterAddDamage">after AddDamage() call or not</param>	
-		public void AfterDamaged(bool onlyStatus, bool callAfterAddDamage)
+		public void AfterDamaged(bool onlyStatus = false, bool callAfterAddDamage = false)
 		{
 			// ＨＰが１以上ある場合
 			if ((!this.IsDead) && (!onlyStatus))

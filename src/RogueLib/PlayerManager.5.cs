@@ -5,6 +5,7 @@ using RogueLib;
 using PellevoLib.CS;
 using RogueLib.COMMAND;
 using RogueLib.PLAYER;
+using DATA = RogueLib.COMMAND.DATA;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -824,7 +824,7 @@ namespace RogueLib {
 		/// </summary>
 		/// <param name="direction">変更する向き</param>
 		/// <param name="turnFlag">真でターン消費する</param>
-		public void PlayerDirection(DIRECTION direction, bool turnFlag)
+		public void PlayerDirection(DIRECTION direction, bool turnFlag = false)
 		{
 			playerManager.setPlayerDirection(direction, turnFlag);
 		}

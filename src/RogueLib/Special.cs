@@ -215,7 +215,7 @@ namespace RogueLib {
 			return default( AmplifyDamageInfo );
 		}
 
-		public virtual JToken OnEvent( JToken arg ) {
+		public virtual JToken OnEvent( JToken arg = null ) {
 			return null;
 		}
 

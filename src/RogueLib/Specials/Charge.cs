@@ -5,6 +5,7 @@ using RogueLib;
 using RogueLib.COMMAND;
 using RogueLib.MAP;
 using RogueLib.PLAYER;
+using DATA = RogueLib.COMMAND.DATA;
 using PellevoLib.CS;
 
 namespace RogueLib.Specials {

@@ -57,7 +57,7 @@ namespace RogueLib.Specials
                 COMMAND.Helper.Do(() =>
                 {
                     MonoSingleton<GameManager>.instance.AddMessage(StringManager.Format("P63", target.Name, plus_hp));
-                    MonoSingleton<GameEffectCreator>.instance.CreateEffectOnMapRoot(this.GetEffectName("22_EffectHpUp"), (float)pos.x, (float)pos.y, Vector3.one, null);
+                    MonoSingleton<GameEffectCreator>.instance.CreateEffectOnMapRoot(this.GetEffectName("22_EffectHpUp"), pos.x, pos.y, Vector3.one, null);
                     SoundManager.PlaySE(this.GetSoundName("recoveryHp"));
                     MonoSingleton<GameManager>.instance.UpdateStatus();
                     return 0.2f;

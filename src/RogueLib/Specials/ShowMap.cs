@@ -24,7 +24,7 @@ namespace RogueLib.Specials
             if (target.Type == CharacterType.Enemy)
             {
                 // Without "not_drop" the kill goes through PlayerManager.KilledEnemy, which is
-                // called with isNotDrop: true; with "not_drop" set the enemy just shows its death
+                // called with killByPlayer: true; with "not_drop" set the enemy just shows its death
                 // message and dies.
                 if (param.GetOrDefault("not_drop", false) == false)
                 {
@@ -76,7 +76,7 @@ namespace RogueLib.Specials
             if (target is PlayerClass)
             {
                 // The player is moved to a random spot and the map is shown.
-                PlayerManager.Instance.positionTeleport(isShowMap: true);
+                PlayerManager.Instance.positionTeleport(showMessage: true);
             }
             else if (target is EnemyClass)
             {
@@ -115,7 +115,7 @@ namespace RogueLib.Specials
 
             if (target is PlayerClass)
             {
-                PlayerManager.Instance.positionTeleport(isShowMap: true);
+                PlayerManager.Instance.positionTeleport(showMessage: true);
             }
             else if (target is EnemyClass)
             {
@@ -155,7 +155,7 @@ namespace RogueLib.Specials
             {
                 // Param "x" and "y" must exist and convert to int, or the cast throws. Enemies are
                 // not moved.
-                PlayerManager.Instance.positionTeleport((int)param["x"], (int)param["y"], isShowMap: true);
+                PlayerManager.Instance.positionTeleport((int)param["x"], (int)param["y"], showMessage: true);
             }
         }
     }

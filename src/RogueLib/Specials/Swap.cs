@@ -14,7 +14,7 @@ namespace RogueLib.Specials
 
         public override void ShowEffect()
         {
-            Delay = SpecialUtil.TestEffect(Scope, "54_EffectLight", effectType: "23_EffectFloorFlashWater");
+            Delay = SpecialUtil.TestEffect(Scope, "54_EffectLight", panelEffect: "23_EffectFloorFlashWater");
         }
 
         public override void EffectToCharacter(CharacterData target)

@@ -15,7 +15,7 @@ namespace RogueLib.Specials
 
         public override void ShowEffect()
         {
-            Delay = SpecialUtil.TestEffect(Scope, "54_EffectLight", effectType: "23_EffectFloorFlash");
+            Delay = SpecialUtil.TestEffect(Scope, "54_EffectLight", panelEffect: "23_EffectFloorFlash");
         }
 
         public override void EffectToCharacter(CharacterData target)

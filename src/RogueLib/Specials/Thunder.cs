@@ -22,7 +22,7 @@ namespace RogueLib.Specials
             }            
             else
             {
-                Delay = SpecialUtil.TestEffect(Scope, "47_EffectThunder", effectType: "23_EffectFloorFlash");
+                Delay = SpecialUtil.TestEffect(Scope, "47_EffectThunder", panelEffect: "23_EffectFloorFlash");
                 SoundManager.PlaySE("thunder");
             }
         }
