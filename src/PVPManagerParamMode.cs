@@ -1,0 +1,9 @@
+/// <summary>
+/// PVPシーンの戦闘モード
+/// </summary>
+public enum PVPManagerParamMode
+{
+	Battle,
+	Replay,
+	Debug,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// PVPシーンの録画モード
+/// </summary>
+public enum PVPManagerParamRecordMode
+{
+	None,
+	Record,
+	RecordNoMic,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// RecordCache に入るマスターデータ。GetId がキャッシュのキー。
+/// </summary>
+public interface RecordCacheItem
+{
+	long GetId();
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// フレーム切替の演出
+/// </summary>
+public enum TransitionStyle
+{
+	Slide,
+	None,
+}
