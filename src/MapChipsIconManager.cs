@@ -1,0 +1,5 @@
+/// <summary>
+/// アイテム・マップチップのアイコンのアトラス
+/// </summary>
+public class MapChipsIconManager : IconAtlasManager<MapChipsIconManager> {
+}
