@@ -1,60 +1,45 @@
 using System.Collections.Generic;
-using System.Text;
 
 /// <summary>
-/// メッセージログ。古い行から捨てて最大行数を保つ。
-/// addNewLine はターンの区切り（空行）で、履歴表示にだけ出る。
+/// The message log: lines in order, grouped in batches (one per turn's commands), at most
+/// capacity lines kept.
 /// </summary>
 public class LogBuffer
 {
-	private readonly List<string> lines = new List<string>();
-	private int maxLines = 100;
+	private List<string> lines = new List<string>();
+	private int batchStart;
+	private int capacity = 100;
 
-	/// <summary>
-	/// ログを空にして最大行数を設定する
-	/// </summary>
-	public void reset(int max)
+	public void reset(int capacity)
 	{
+		this.capacity = capacity;
 		lines.Clear();
-		maxLines = max;
+		batchStart = 0;
 	}
 
-	/// <summary>
-	/// 1行追加する。sameLine なら最後の行に続ける。
-	/// </summary>
-	public void add(string message, bool sameLine = false)
-	{
-		if (sameLine && lines.Count > 0) {
-			lines[lines.Count - 1] += message;
-			return;
-		}
-		lines.Add(message);
-		while (lines.Count > maxLines) {
-			lines.RemoveAt(0);
-		}
-	}
-
-	/// <summary>
-	/// ターンの区切り。続けて呼んでも区切りは1つ。
-	/// </summary>
+	// 次の add から新しいまとまり
 	public void addNewLine()
 	{
-		if (lines.Count > 0 && lines[lines.Count - 1] != string.Empty) {
-			add(string.Empty);
+		batchStart = lines.Count;
+	}
+
+	public void add(string message, bool newBatch = true)
+	{
+		if (newBatch)
+			addNewLine();
+		lines.Add(message);
+		if (lines.Count > capacity)
+		{
+			lines.RemoveAt(0);
+			if (batchStart > 0)
+				batchStart--;
 		}
 	}
 
-	/// <summary>
-	/// 新しい方から count 行を古い順に改行でつなぐ。history でなければ区切りの空行は数えない。
-	/// </summary>
-	public string getViewLog(int count, bool history = false)
+	// 最後の count 行。acrossBatches が false なら今のまとまりの中だけ
+	public string getViewLog(int count, bool acrossBatches = true)
 	{
-		var view = new List<string>();
-		for (int i = lines.Count - 1; i >= 0 && view.Count < count; i--) {
-			if (history || lines[i] != string.Empty) {
-				view.Insert(0, lines[i]);
-			}
-		}
-		return string.Join("\n", view.ToArray());
+		int from = System.Math.Max(lines.Count - count, acrossBatches ? 0 : batchStart);
+		return string.Join("\n", lines.GetRange(from, lines.Count - from).ToArray());
 	}
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System;
 using ExcelData;
-using ExcelItems;
+using static ExcelItems;
 using ExcelCharacters;
 using ExcelCharactersSkins;
 using UnityEngine;
@@ -23,7 +23,6 @@ using RoomStoryLib;
 using RoomStoryLib.Backend;
 using System.Security.Cryptography;
 using RogueLib.Algorithm.AStar;
-using UnityEngine.UI;
 using RogueLib.STORY.TALK;
 
 namespace RogueLib {
