@@ -8,7 +8,7 @@ public class GenericDialog : MonoBehaviour {
 
 	AsyncSubject<int> result;
 
-	public IObservable<int> Open() {
+	public UniRx.IObservable<int> Open() {
 		result = new AsyncSubject<int>();
 		gameObject.SetActive(true);
 		DialogManager.Open(GetComponent<UIPanel>() ?? gameObject.AddComponent<UIPanel>());

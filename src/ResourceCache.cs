@@ -38,7 +38,7 @@ public static class ResourceCache
 
 	static readonly Dictionary<string, Resource> cache = new Dictionary<string, Resource>();
 
-	public static IObservable<Resource> LoadBundle(string name)
+	public static UniRx.IObservable<Resource> LoadBundle(string name)
 	{
 		Resource res;
 		if (!cache.TryGetValue(name, out res)) {
@@ -51,7 +51,7 @@ public static class ResourceCache
 	/// <summary>
 	/// name のリソースを読む（複製はしない）
 	/// </summary>
-	public static IObservable<T> Load<T>(string name) where T : Object
+	public static UniRx.IObservable<T> Load<T>(string name) where T : Object
 	{
 		var parts = name.Split('#');
 		var assetName = (parts.Length > 1) ? parts[1] : null;
@@ -66,7 +66,7 @@ public static class ResourceCache
 	/// <summary>
 	/// name のリソースを複製して返す
 	/// </summary>
-	public static IObservable<T> Create<T>(string name) where T : Object
+	public static UniRx.IObservable<T> Create<T>(string name) where T : Object
 	{
 		return Load<T>(name).Select(original => {
 			var obj = Object.Instantiate(original) as T;
@@ -78,7 +78,7 @@ public static class ResourceCache
 	/// <summary>
 	/// name のプレハブを複製し、その T コンポーネントを返す
 	/// </summary>
-	public static IObservable<T> CreateAsComponent<T>(string name) where T : Component
+	public static UniRx.IObservable<T> CreateAsComponent<T>(string name) where T : Component
 	{
 		return Create<GameObject>(name).Select(obj => obj.GetComponent<T>() ?? obj.AddComponent<T>());
 	}

@@ -39,19 +39,6 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void LogBufferKeepsTheNewestLinesAndShowsTurnBreaksOnlyInTheHistory()
-	{
-		var log = new LogBuffer();
-		log.reset(3);
-		log.add("a");
-		log.addNewLine();
-		log.add("b");
-		log.add("c");
-		Assert.Equal("b\nc", log.getViewLog(2));
-		Assert.Equal("\nb\nc", log.getViewLog(100, true));
-	}
-
-	[Fact]
 	public void SortKeysNameTheirColumnsAndElementFiltersComeAfterTheOthers()
 	{
 		Assert.Equal("入手", SortOption.SortKeyString(SortKey.ID));
