@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System;
 using ExcelData;
-using ExcelItems;
+using static ExcelItems;
 using ExcelCharacters;
 using ExcelCharactersSkins;
 using UnityEngine;
@@ -11,7 +11,6 @@ using PellevoLib;
 using PellevoLib.CoolTimeManagement;
 using RogueLib.PLAYER;
 using PellevoLib.CS;
-using DG.Tweening;
 using RogueLib.SKILL;
 using PellevoLib.Anima2D;
 using PellevoLib.Modas;
@@ -24,7 +23,6 @@ using RoomStoryLib;
 using RoomStoryLib.Backend;
 using System.Security.Cryptography;
 using RogueLib.Algorithm.AStar;
-using UnityEngine.UI;
 using RogueLib.STORY.TALK;
 
 namespace RogueLib {
