@@ -1,8 +1,6 @@
 using UnityEngine;
 using PellevoLib;
 using PellevoLib.CS;
-using ImageDataDefine;
-using ServerDataDefine;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using FiveRocksUnity;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using PellevoLib;
 using PellevoLib.CS;
 using System;
-using ImageDataDefine;
-using ServerDataDefine;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using FiveRocksUnity;

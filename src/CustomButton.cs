@@ -1,5 +1,4 @@
 using UnityEngine;
-using ImageDataDefine;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections;

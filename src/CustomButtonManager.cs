@@ -2,8 +2,6 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using PellevoLib.CS;
-using PellevoLib.CS.Audio;
-using PellevoLib.CS.Download;
 using UnityEngine;
 using UniRx;
 

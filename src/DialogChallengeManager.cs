@@ -1,7 +1,5 @@
 using UnityEngine;
 using PellevoLib.CS;
-using PellevoLib.CS.Audio;
-using PellevoLib.CS.Download;
 
 using UniRx;
 

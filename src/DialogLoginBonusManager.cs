@@ -4,8 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using PellevoLib.CS;
-using PellevoLib.CS.Audio;
-using PellevoLib.CS.Download;
 using UnityEngine;
 using UniRx;
 

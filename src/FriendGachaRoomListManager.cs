@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using PellevoLib.CS;
+using PlayerPrefs = PellevoLib.CS.PlayerPrefs;
 
 using FriendGacha;
 using FiveRocksUnity;

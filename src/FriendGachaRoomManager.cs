@@ -7,6 +7,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using FriendGacha;
 using PellevoLib.CS;
+using PlayerPrefs = PellevoLib.CS.PlayerPrefs;
 
 public class FriendGachaRoomManager : MonoBehaviour
 {

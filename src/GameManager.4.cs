@@ -9,7 +9,6 @@ using System.Linq;
 using ExcelData;
 using Newtonsoft.Json.Linq;
 using PellevoLib.CS;
-using Ext;
 using UniRx;
 
 public partial class GameManager : MonoSingleton<GameManager>

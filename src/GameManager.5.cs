@@ -24,7 +24,6 @@ using PellevoLib.CS;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Tar;
-using Battle;
 using Newtonsoft.Json.Linq;
 using Tenjin;
 

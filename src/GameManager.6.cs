@@ -7,11 +7,8 @@ using UnityEngine;
 using RogueLib;
 using SLua;
 
-using Pellevo.Net;
-using Pellevo.Net.Listener;
 
 using PellevoLib.CS;
-using PellevoLib.UnityEngine;
 
 using JsonValue = System.Collections.Generic.Dictionary<string, object>;
 using JsonArray = System.Collections.Generic.IList<System.Collections.Generic.Dictionary<string, object>>;

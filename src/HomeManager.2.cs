@@ -16,9 +16,6 @@ using PlayerPrefs = PellevoLib.CS.PlayerPrefs;
 using RogueLib;
 using RogueLib.MAP.Spawn.Enemys;
 using Tapjoy;
-using Parts;
-using ModalPanelHelp;
-using ModalPanelPvp;
 
 /// <summary>
 /// ホーム画面の制御

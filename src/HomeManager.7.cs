@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using ActionResultData;
 using UniRx;
 using System.IO;
 using Newtonsoft.Json.Linq;

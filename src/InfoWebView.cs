@@ -1,7 +1,6 @@
 using UnityEngine;
 using PellevoLib.CS;
 using System;
-using ActionResultData;
 
 public class InfoWebView : MonoBehaviour {
 	public string Url;

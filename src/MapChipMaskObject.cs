@@ -1,6 +1,5 @@
 using UnityEngine;
 using RogueLib;
-using RogueDefine;
 
 /// <summary>
 /// Configures a half-transparent darkness overlay tile at a grid cell. maskId 0 selects the

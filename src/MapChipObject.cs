@@ -1,6 +1,5 @@
 using UnityEngine;
 using RogueLib;
-using RogueDefine;
 
 public class MapChipObject : MapChipBase
 {

@@ -6,7 +6,6 @@ using RogueLib;
 using PellevoLib.CS;
 using FiveRocksUnity;
 using UniRx;
-using Achievement;
 using Newtonsoft.Json.Linq;
 
 /// <summary>

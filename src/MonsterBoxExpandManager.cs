@@ -1,7 +1,6 @@
 using UnityEngine;
 using TouchScript.Gestures;
 using PellevoLib.CS;
-using PellevoLib.CS.Net;
 using Newtonsoft.Json.Linq;
 using FiveRocksUnity;
 using BestHTTP;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using PellevoLib.CS;
-using PellevoLib.CS.Serialize;
 
 public class MonsterEquipManager : MonoBehaviour {
 	public int equipNo;

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Pellevo.Define;
 using PellevoLib.CS;
-using CommonData;
 
 /// <summary>
 /// Checks the equipped fangs each frame and asks the fang panel to redraw when any slot's id

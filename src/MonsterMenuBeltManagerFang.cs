@@ -1,7 +1,5 @@
 using UnityEngine;
-using Pellevo.Define;
 using PellevoLib.CS;
-using CommonData;
 
 /// <summary>
 /// Draws each belt slot from UserData.Instance.EquipFangs. Slot i here matches EquipFangs[i] and

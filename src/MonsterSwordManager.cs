@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using PellevoLib.CS;
-using PellevoLib.Utilities;
 using Newtonsoft.Json.Linq;
 
 /// <summary>

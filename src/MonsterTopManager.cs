@@ -1,7 +1,5 @@
 using UnityEngine;
 using PellevoLib.CS;
-using PellevoLib.Utilities;
-using Valvozo.Digits.Utilities;
 
 public class MonsterTopManager : MonoBehaviour
 {

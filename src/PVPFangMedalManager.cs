@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PellevoLib.CS;
 using RoguePVP;
 using RogueLib;
-using GFUnity.StateMachine;
 
 /// <summary>
 /// Drives up to five medal slots for one PVP party; every per-slot array here is indexed by the

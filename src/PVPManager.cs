@@ -18,7 +18,6 @@ using RogueLib.ITEM;
 using RogueLib.QUEST;
 using RogueLib.SCRIPTS;
 using RoguePVP ;
-using SimpleSample;
 using PVPQuest= RogueLib.PVPScriptCommand.QUEST;
 using RogueLib;
 using UniRx;

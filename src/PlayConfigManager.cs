@@ -1,7 +1,7 @@
 using RogueLib;
-using RogueTask;
 using System.Collections.Generic;
 using PellevoLib.CS;
+using PlayerPrefs = PellevoLib.CS.PlayerPrefs;
 using UnityEngine;
 
 public class PlayConfigManager : MonoSingleton<PlayConfigManager>

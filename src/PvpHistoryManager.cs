@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using PellevoLib.CS;
-using Pellevo.Common;
 using UnityEngine;
 
 public class PvpHistoryManager : MonoBehaviour, WindowManager.IFrameWindow {

@@ -7,7 +7,6 @@ using UniRx;
 
 using SLua;
 using Newtonsoft.Json.Linq;
-using DfangLib.Entity;
 
 [CustomLuaClass]
 public class ScriptMachine : MonoBehaviour

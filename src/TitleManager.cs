@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ServerDataDefine;
 using PellevoLib.CS;
 using FileManager;
 using System;

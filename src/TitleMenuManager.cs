@@ -1,7 +1,4 @@
 using UnityEngine;
-using ServerDataDefine;
-using ImageDataDefine;
-using PlayerDataDefine;
 
 public class TitleMenuManager : MonoBehaviour, WindowManager.IFrameWindow {
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Quest;
 using System;
 using SLua;
 using Newtonsoft.Json.Linq;

@@ -7,7 +7,6 @@ using System;
 using System.IO;
 using UnityEngine;
 using PellevoLib.CS;
-using PellevoLib.Unity;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

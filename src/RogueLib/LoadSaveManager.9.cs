@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using DLL;
 using RogueLib.MAP;
 using RogueLib.LOADSAVE;
 using RogueLib.EXCELTABLE;

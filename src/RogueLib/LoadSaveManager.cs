@@ -1,12 +1,7 @@
 namespace RogueLib {
   using System.IO;
-  using UI;
-  using UI.Windows;
   using UnityEngine;
   using UnityEngine.UI;
-  using UTIL = UTIL.UTIL;
-  using UTIL_GRAPHIC = UTIL.UTIL_GRAPHIC;
-  using UTIL_UI = UTIL.UTIL_UI;
   using SysUtils = System.Collections;
 
 

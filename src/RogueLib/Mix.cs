@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using ExcelItems;
 using RogueLib.COMMAND;
 using PellevoLib.CS;
-using PellevoLib.Extensions;
 using RogueLib.PLAYER;
 namespace RogueLib
 {
