@@ -25,7 +25,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Tar;
 using Newtonsoft.Json.Linq;
-using Tenjin;
 
 public partial class GameManager : MonoSingleton<GameManager> {
 

@@ -1,9 +1,7 @@
 using UnityEngine;
-using TouchScript.Gestures;
 using PellevoLib.CS;
 using Newtonsoft.Json.Linq;
 using FiveRocksUnity;
-using BestHTTP;
 
 public class MonsterBoxExpandManager : MonoBehaviour {
 	public MonsterManager _monsterManager;

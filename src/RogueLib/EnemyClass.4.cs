@@ -9,7 +9,6 @@ using System.Linq;
 using PellevoLib;
 using RogueLib.PLAYER;
 using PellevoLib.CS;
-using DG.Tweening;
 using RogueLib.SKILL;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
