@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
+using static Quest;
 using System;
 using SLua;
 using Newtonsoft.Json.Linq;
