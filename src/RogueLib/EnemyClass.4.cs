@@ -13,7 +13,6 @@ using RogueLib.SKILL;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
 using RogueLib.Algorithm.AStar;
-using UnityEngine.UI;
 using RogueLib.STORY.TALK;
 
 namespace RogueLib {
