@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using RogueLib;
 using MAP = RogueLib.MAP;
 using System.Linq;
-using ExcelData;
 using Newtonsoft.Json.Linq;
 using PellevoLib.CS;
 using UniRx;

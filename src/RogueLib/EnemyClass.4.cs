@@ -1,19 +1,14 @@
 using System.Collections.Generic;
 using System;
-using ExcelData;
 using static ExcelItems;
-using ExcelCharacters;
-using ExcelCharactersSkins;
 using UnityEngine;
 using System.Linq;
 using PellevoLib;
 using RogueLib.PLAYER;
 using PellevoLib.CS;
-using RogueLib.SKILL;
 using System.Security.AccessControl;
 using System.Security.Cryptography;
 using RogueLib.Algorithm.AStar;
-using RogueLib.STORY.TALK;
 
 namespace RogueLib {
     public partial class EnemyClass : ENEMY.DATA {
@@ -495,7 +490,7 @@ namespace RogueLib {
         }
 
         // アイテム投擲に当たる
-        public void WasAttackedSlingItem(int itemId, int count) {
+        public void WasAttackedSlingItem(int itemId, int count = 1) {
             WasAttackedForItem(itemId, count);
         }
 

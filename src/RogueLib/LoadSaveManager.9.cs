@@ -3,8 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using RogueLib.MAP;
+using ROOM = RogueLib.MAP.ROOM;
 using RogueLib.LOADSAVE;
-using RogueLib.EXCELTABLE;
 
 namespace RogueLib
 {

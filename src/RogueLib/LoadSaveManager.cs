@@ -1,6 +1,7 @@
 namespace RogueLib {
   using System.IO;
   using UnityEngine;
+  using UnityEngine.UI;
   using SysUtils = System.Collections;
 
 
