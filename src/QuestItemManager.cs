@@ -1,4 +1,5 @@
 using UnityEngine;
+using PellevoLib.CS;
 
 /// <summary>
 /// One row in the mission list. It redraws in LateUpdate, but only after Quest is reassigned.

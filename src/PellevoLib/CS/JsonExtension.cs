@@ -19,7 +19,7 @@ namespace PellevoLib.CS
 		}
 
 		/// <summary>キーの値を T で返します。キーが無いか null なら defaultValue です。</summary>
-		public static T GetOrDefault<T>(this JToken token, string key, T defaultValue)
+		public static T GetOrDefault<T>(this JToken token, string key, T defaultValue = default(T))
 		{
 			if (!Contains(token, key) || token[key].Type == JTokenType.Null) {
 				return defaultValue;

@@ -11,7 +11,7 @@ namespace PellevoLib.CS
 			return JsonConvert.DeserializeObject<T>(json);
 		}
 
-		public static T Deserialize<T>(JToken token)
+		public static T Deserialize<T>(this JToken token)
 		{
 			return token.ToObject<T>();
 		}
