@@ -15,9 +15,6 @@ using PlayerPrefs = PellevoLib.CS.PlayerPrefs;
 
 using RogueLib;
 using static RogueLib.MAP.Spawn.Enemys;
-using Parts;
-using ModalPanelHelp;
-using ModalPanelPvp;
 
 /// <summary>
 /// ホーム画面の制御

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using PellevoLib.CS;
 using Newtonsoft.Json.Linq;
 using SLua;
-using Persistent.Network;
 using System.Linq;
 using Kayac.Lobi.SDK;
 

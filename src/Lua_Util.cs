@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
-using Cross;
 /// <summary>
 /// Binds the Util helpers to Lua as static functions.
 /// </summary>

@@ -4,8 +4,6 @@ using SLua;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using RaltatorUtils;
-using RaltatorUtils.Mvvm;
 using UniRx;
 /// <summary>
 /// Binds WindowManager to Lua: pushing, popping and clearing frames, the background and the screen lock.

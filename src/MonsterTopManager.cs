@@ -1,7 +1,6 @@
 using UnityEngine;
 using PellevoLib.CS;
 using PellevoLib.Utilities;
-using Valvozo.Digits.Utilities;
 
 public class MonsterTopManager : MonoBehaviour
 {

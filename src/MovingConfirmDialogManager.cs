@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Valvozo.Digits.Utilities;
 using Newtonsoft.Json.Linq;
 
 /// <summary>
