@@ -52,7 +52,7 @@ public class UserPvp : Singleton<UserData> {
 		GradeClass = Config.Get<PvpGradeClass>().array[Grade - 1];
 		// Entries below zero mark empty slots and map to null. Every other entry must be a valid
 		// index into data.FangMonsters.
-		EquipFangSets = GradeClass.EquipFangSets
+		EquipFangSets = PvpGradeClass.EquipFangSets
 			.Select(arr => arr.Select(it => it < 0 ? null : data.FangMonsters[it])
 			.ToArray())
 			.ToArray();
