@@ -3,13 +3,16 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// ストーリー（"SO:" の文字列にあるフェアリーダイアログの台本）を再生する
+/// ストーリー（"SO:" の文字列にあるフェアリーダイアログの台本）をホームのフェアリーダイアログで再生する
 /// </summary>
 public class StoryManager : MonoSingleton<StoryManager> {
 
 	/// <summary>ストーリー一覧</summary>
 	public GameObject objectStroyList;
-	public FairyDialogManager fairyDialog;
+
+	FairyDialogManager fairyDialog {
+		get { return MonoSingleton<HomeManager>.instance.fairyDialog; }
+	}
 
 	/// <summary>
 	/// key の台本があれば再生して true。終わったら onEnd を呼ぶ。
