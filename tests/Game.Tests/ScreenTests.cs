@@ -1,8 +1,81 @@
+using System.Collections.Generic;
 using TextEngine;
+using UnityEngine;
 using Xunit;
 
 public class ScreenTests
 {
+	static UIPanel NewPanel(string name)
+	{
+		return new GameObject(name).AddComponent<UIPanel>();
+	}
+
+	[Fact]
+	public void DialogManagerClosesTheLastOpenedAndKeepsTheBarrierUnderTheTop()
+	{
+		var a = DialogManager.Open(NewPanel("A"));
+		var b = DialogManager.Open(NewPanel("B"));
+		Assert.True(b.depth > a.depth);
+		Assert.Same(b, DialogManager.Close());
+		Assert.Equal(a.depth - 1, GameObject.Find("DialogBarrier").GetComponent<UIPanel>().depth);
+		Assert.Same(a, DialogManager.Close());
+		Assert.Null(GameObject.Find("DialogBarrier"));
+	}
+
+	[Fact]
+	public void CommonDialogShowsDialogsInTurnAndPassesThePressedButton()
+	{
+		var pressed = new List<string>();
+		var dialog = CommonDialog.Instance;
+		dialog.Open2("first", "?", n => pressed.Add("first:" + n), "yes", "no");
+		dialog.Open("second", "!", n => pressed.Add("second:" + n));
+		Assert.Equal("first", dialog.labelTitle.text);
+		dialog.OnButton1();
+		Assert.Equal("second", dialog.labelTitle.text);
+		Assert.False(dialog.buttons[1].gameObject.activeSelf);
+		dialog.OnButton0();
+		Assert.Equal(new[] { "first:1", "second:0" }, pressed);
+		Assert.False(dialog.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void DebugPanelListsRecentlyPressedButtonsFirst()
+	{
+		var pressed = new List<string>();
+		var panel = DebugPanel.Create("history test", null);
+		panel.HistoryCount = 1;
+		panel.AddButton("one", () => pressed.Add("one"));
+		panel.AddButton("two", () => pressed.Add("two"));
+		panel.OnButton("two");
+		Assert.Equal(new[] { "two" }, pressed);
+
+		var again = DebugPanel.Create("history test", null);
+		again.HistoryCount = 1;
+		again.AddButton("one", () => {});
+		again.AddButton("two", () => {});
+		var y = new Dictionary<string, float>();
+		foreach (var label in again.GetComponentsInChildren<UILabel>())
+			y[label.text] = label.transform.localPosition.y;
+		Assert.True(y["two"] > y["one"]);
+	}
+
+	[Fact]
+	public void BackKeyGoesToTheTopAndPopLeavesForcedEntries()
+	{
+		var calls = new List<string>();
+		var a = new GameObject("backA").AddComponent<BackKeyProbe>();
+		var b = new GameObject("backB").AddComponent<BackKeyProbe>();
+		a.calls = b.calls = calls;
+		AndroidBackKeyManager.Clear();
+		AndroidBackKeyManager.PushForce(a.gameObject, "OnBack");
+		AndroidBackKeyManager.Push(b.gameObject, "OnBack");
+		var manager = GameObject.Find("AndroidBackKeyManager").GetComponent<AndroidBackKeyManager>();
+		manager.OnBackKey();
+		AndroidBackKeyManager.Pop();
+		AndroidBackKeyManager.Pop();
+		manager.OnBackKey();
+		Assert.Equal(new[] { "backB", "backA" }, calls);
+	}
 	[Fact]
 	public void SortKeysNameTheirColumnsAndElementFiltersComeAfterTheOthers()
 	{
@@ -29,4 +102,11 @@ public class ScreenTests
 			Assert.Equal(1, compiler.LineCount);
 		}
 	}
+}
+
+
+public class BackKeyProbe : MonoBehaviour
+{
+	public List<string> calls;
+	public void OnBack() { calls.Add(name); }
 }
