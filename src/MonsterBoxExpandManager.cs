@@ -1,6 +1,5 @@
 using UnityEngine;
 using PellevoLib.CS;
-using PellevoLib.CS.Net;
 using Newtonsoft.Json.Linq;
 using FiveRocksUnity;
 

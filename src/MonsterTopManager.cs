@@ -1,6 +1,5 @@
 using UnityEngine;
 using PellevoLib.CS;
-using PellevoLib.Utilities;
 
 public class MonsterTopManager : MonoBehaviour
 {
