@@ -93,6 +93,11 @@ namespace GameServer
 		void ServeFile(HttpListenerContext ctx, string name)
 		{
 			string file = Path.GetFullPath(Path.Combine(downloads, name));
+			if (name == VersionList && !File.Exists(file)) {
+				Console.WriteLine("200 /download/" + name);
+				Send(ctx, 200, "application/json", Encoding.UTF8.GetBytes(ListFiles().ToJsonString(Json)));
+				return;
+			}
 			if (!file.StartsWith(downloads + Path.DirectorySeparatorChar) || !File.Exists(file)) {
 				Console.WriteLine("404 /download/" + name);
 				Send(ctx, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
@@ -100,6 +105,24 @@ namespace GameServer
 			}
 			Console.WriteLine("200 /download/" + name);
 			Send(ctx, 200, "application/octet-stream", File.ReadAllBytes(file));
+		}
+
+		const string VersionList = "versionlist.json";
+
+		/// <summary>The download list the client checks its cache against: each file's name (path under download/), size and hash.</summary>
+		JsonArray ListFiles()
+		{
+			var list = new JsonArray();
+			if (!Directory.Exists(downloads)) return list;
+			foreach (string file in Directory.GetFiles(downloads, "*", SearchOption.AllDirectories)) {
+				byte[] bytes = File.ReadAllBytes(file);
+				list.Add(new JsonObject {
+					["name"] = Path.GetRelativePath(downloads, file).Replace(Path.DirectorySeparatorChar, '/'),
+					["size"] = bytes.Length,
+					["hash"] = Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(bytes)).ToLowerInvariant(),
+				});
+			}
+			return list;
 		}
 
 		static void Send(HttpListenerContext ctx, int status, string type, byte[] bytes)

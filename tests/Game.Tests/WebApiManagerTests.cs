@@ -43,7 +43,7 @@ public class WebApiManagerTests : IDisposable
 	}
 
 	[Fact]
-	public void AFailedRequestHandsItsStatusToTheErrorCallback()
+	public void ARefusedRequestHandsTheStatusToTheErrorCallback()
 	{
 		int code = -1;
 		WebApiManager.Instance.Request("no/such/path", null, res => code = 200, c => code = c);
