@@ -49,6 +49,11 @@ public partial class WebApiManager : MonoAutoSingleton<WebApiManager>
 
 	public static ApiState State { get; private set; }
 
+	public static WebApiManager GetInstance()
+	{
+		return Instance;
+	}
+
 	/// <summary>
 	/// ログイン状態とユーザーデータを捨てます。端末 ID は残るので、次の Login で同じユーザーに戻ります。
 	/// </summary>
