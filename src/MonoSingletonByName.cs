@@ -22,6 +22,14 @@ public class MonoSingletonByName<T> : MonoBehaviour where T : MonoBehaviour
 
 	public static T Instance { get { return instance; } }
 
+	/// <summary>隠れている間も引けるように、起きた時に自分を覚えます。</summary>
+	protected virtual void Awake()
+	{
+		if (_instance == null && name == typeof(T).Name) {
+			_instance = this as T;
+		}
+	}
+
 	protected virtual void OnDestroy()
 	{
 		if (_instance == this) {
