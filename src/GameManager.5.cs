@@ -126,7 +126,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 	/// (cost 1 or less) are changed. An enemy there whose driver params contain AUTO_IGNORE costs
 	/// 9999, so paths route around it unless no other way exists.
 	/// </summary>
-	public static PathFinder.Stepable StepWalkableAuto(MapManager map, EnemyManager enemymgr) {
+	public static PathFinder.Stepable StepWalkableAuto(MapManager map, RogueLib.EnemyManager enemymgr) {
 		var stepwalkable = map.StepWalkable();
 		return (from, to) => {
 			int step = stepwalkable(from, to);
@@ -198,7 +198,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
 
     public List<EnemyClass> GetLiveEnemys() {
         List<EnemyClass> list = new List<EnemyClass>();
-        EnemyManager em = RogueLib.EnemyManager.Instance;
+        RogueLib.EnemyManager em = RogueLib.EnemyManager.Instance;
         for(int i=0; i<em.enemyClasses.Length; i++) {
             // Every slot with hitPoint above 0 counts as alive, including slots not on the current
             // floor if their HP is left positive.

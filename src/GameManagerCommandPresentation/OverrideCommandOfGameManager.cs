@@ -1,5 +1,6 @@
 using UnityEngine;
 using RogueLib;
+using PLAYER = RogueLib.PLAYER;
 using PellevoLib.CS;
 
 namespace GameManagerCommandPresentation

@@ -752,7 +752,7 @@ namespace RogueLib
             }
             CollectInvokePskills( "on_floor" ) ;
 
-            List< FANG > equippedFangs = playerClass.equippedFangs ;
+            List< FANG > equippedFangs = new List< FANG >( playerClass.equippedFangs ) ;
             for( int i=0 , n=equippedFangs.Count ; i<n ; ++i ){
                 FANG equipped_fang = equippedFangs[i] ;
                 if( equipped_fang != null && equipped_fang.fang != null && equipped_fang.fang.PSkill != null && equipped_fang.fang.PSkill.Type == "MAP" ){
@@ -947,7 +947,7 @@ namespace RogueLib
                 return Configure.Get("debug.TestEnchantSoulJson");
             }
 
-            List< FANG > equippedFangs = playerClass.equippedFangs ;
+            List< FANG > equippedFangs = new List< FANG >( playerClass.equippedFangs ) ;
             for( int i=0 , n=equippedFangs.Count ; i<n ; ++i ){
                 FANG equipped_fang = equippedFangs[i] ;
 

@@ -27,7 +27,7 @@ namespace RogueLib.Specials
                 {
                     // Revealing all enemies is queued behind message P86 so it happens after that
                     // message.
-                    RogueLib.GameManager.instance.ShowAllEnemys();
+                    MonoSingleton<GameManager>.instance.ShowAllEnemys();
                     return default(float);
                 });
             }

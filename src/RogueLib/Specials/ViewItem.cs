@@ -25,7 +25,7 @@ namespace RogueLib.Specials
                 COMMAND.Helper.Do(() =>
                 {
                     // This calls ShowAllEnemys, the same as ViewEnemy, after message P89.
-                    RogueLib.GameManager.instance.ShowAllEnemys();
+                    MonoSingleton<GameManager>.instance.ShowAllEnemys();
                     return default(float);
                 });
             }
