@@ -500,7 +500,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
                                     for (var step = 0; step < count; step++) {
                                         route.Add(new POINT(int.Parse(coords[step * 2]), int.Parse(coords[step * 2 + 1])));
                                     }
-                                    base.GetComponent<EffectAutoMoveManager>().Add(ref this.mapObjectArray, ref route);
+                                    base.GetComponent<EffectAutoMoveManager>().Add(ref mapObjectArray, ref route);
                                 }
                             }
                         }

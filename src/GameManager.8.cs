@@ -16,10 +16,6 @@ public partial class GameManager : MonoSingleton<GameManager>
 		internal int item_gold;
 	}
 
-	private bool is_close_message_window;
-	private float messageDispStartTime;
-	private float messageDispDurationTime = 3f;
-
 	#region メッセージ窓
 	private void openMessageWindow()
 	{

@@ -501,7 +501,7 @@ public partial class PlayerManager
                         e.transform.position = to;
                     });
                     GameObject.DestroyObject(chargeSprite);
-                    RogueLib.BraveChainGuage guage = RogueLib.BraveChainGuage.instance;
+                    BraveChainGuage guage = BraveChainGuage.instance;
                     // The gauge is updated only if nothing newer has changed it since this charge
                     // started.
                     if (guage.LastChangedAt < now)

@@ -24,7 +24,7 @@ namespace RogueLib.Specials
             if (target.Type == CharacterType.Enemy)
             {
                 // Without "not_drop" the kill goes through PlayerManager.KilledEnemy, which is
-                // called with killByPlayer: true; with "not_drop" set the enemy just shows its death
+                // called with isNotDrop: true; with "not_drop" set the enemy just shows its death
                 // message and dies.
                 if (param.GetOrDefault("not_drop", false) == false)
                 {
@@ -33,7 +33,7 @@ namespace RogueLib.Specials
                     // removed at all.
                     if (Application.loadedLevelName == "03_Game")
                     {
-                        PlayerManager.Instance.KilledEnemy(t.enemyNo, true, isNotDrop: true);
+                        PlayerManager.Instance.KilledEnemy(t.enemyNo, true, killByPlayer: true);
                     }
                 }
                 else

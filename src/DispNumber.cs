@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// A number that pops up over the map (damage, gold), in its colours; EnableFlash makes it blink.
+/// </summary>
+public class DispNumber : MonoBehaviour
+{
+	public UILabel label;
+	public bool EnableFlash;
+
+	public void SetNumber(int number)
+	{
+		label.text = number.ToString();
+	}
+
+	public void SetColor(Color color, Color outline)
+	{
+		label.color = color;
+		label.effectColor = outline;
+	}
+
+	void Update()
+	{
+		if (EnableFlash)
+		{
+			label.enabled = (Time.frameCount / 4) % 2 == 0;
+		}
+	}
+}
