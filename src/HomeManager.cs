@@ -2,8 +2,6 @@ using FileManager;
 using FiveRocksUnity;
 using MiniJSON;
 using Newtonsoft.Json.Linq;
-using RogueLib.Runtime;
-using RogueLib.Util;
 using System;
 using System.Collections;
 using System.Collections.Generic;
