@@ -2861,7 +2861,7 @@ public class FairyDialogManager :  MonoSingletonByName<FairyDialogManager>
 	//========================================
 	// モード指定付きプレイ
 	//========================================
-	public void Play(bool is_auto_close, bool is_close_button, bool is_touch, bool is_turbo, bool is_auto_skip, bool is_fade=true)
+	public void Play(bool is_auto_close, bool is_close_button, bool is_touch, bool is_turbo=true, bool is_auto_skip=false, bool is_fade=true)
 	{
 		SetMode( is_auto_close,  is_close_button,  is_touch,  is_turbo,  is_auto_skip);
 		Play(is_fade);

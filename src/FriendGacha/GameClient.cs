@@ -168,7 +168,7 @@ namespace FriendGacha
         }
 
         // ルーム内でコマンドを実行(自分にも反映されます)
-        public void SendCommand(byte com, string data)
+        public void SendCommand(byte com, string data = null)
         {
             var evdata = new EventData
             {
