@@ -441,7 +441,7 @@ public void ClickButton()
 	}
 	else if (name.Contains("Debug"))
 	{
-		HomeManager.instance.GotoDungeon(id, isNeedStamina: true);
+		HomeManager.instance.GotoDungeon(id, true);
 		// Hides the developer list's root object five levels up; this depends on the prefab
 		// hierarchy.
 		transform.parent.parent.parent.parent.parent.gameObject.SetActive(false);
@@ -462,7 +462,7 @@ public void ClickButton()
                 StringManager.Format("System:REQUIRE_STACK_ITEM", template.Name),
                 (n) => {
 					if (n == 0) {
-                        HomeManager.instance.GotoDungeon(id, isNeedStamina: true);
+                        HomeManager.instance.GotoDungeon(id, true);
 					}
 				},
                 "はい",
@@ -470,7 +470,7 @@ public void ClickButton()
                 null);
 
 		} else {
-        	HomeManager.instance.GotoDungeon(id, isNeedStamina: true);
+        	HomeManager.instance.GotoDungeon(id, true);
 		}
 	}
 }

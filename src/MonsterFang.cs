@@ -61,6 +61,9 @@ public class MonsterFang
 		NO_PARTNER           = 1 << 1,
 		NOT_ENOGH_ITEM       = 1 << 2,
 		OVER_LIMIT_BREAK     = 1 << 3,
+		// 合成画面での呼び名
+		NecessaryFangsNotEnough = NOT_ENOGH_ITEM,
+		SameNecessaryCardId  = NO_PARTNER,
 	}
 
 	private ObscuredLong _Id;

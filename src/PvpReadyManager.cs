@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using PellevoLib.CS;
+using UniRx;
 using UnityEngine;
 
 /// <summary>

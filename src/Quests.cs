@@ -4,11 +4,11 @@ using System.Collections.Generic;
 using SLua;
 
 public enum QuestStatus {
-    yet_accept,
-    unaccomplished,
-    yet_lead,
-    accomplished,
-    acceptable,
+    Hidden,
+    Found,
+    Opened,
+    Achieved,
+    Given,
 };
 
 /// <summary>

@@ -136,7 +136,7 @@ public class TutorialController : MonoBehaviour
     /// widget and no box collider, the bounds stay empty and the hole collapses to a point at the
     /// object's origin.
     /// </summary>
-    public static void ShowScreenFilter(GameObject obj, bool hierarchySize, float sizeOffset, ShowCursorPosition showCursor, ShowCursorPosition showBalloon, float balloonWidth, string balloonString, bool showCircle, bool touchWait)
+    public static void ShowScreenFilter(GameObject obj, bool hierarchySize, float sizeOffset, ShowCursorPosition showCursor, ShowCursorPosition showBalloon, float balloonWidth, string balloonString, bool showCircle = false, bool touchWait = false)
     {
         Transform t = obj.transform;
 
@@ -461,7 +461,7 @@ public class TutorialController : MonoBehaviour
     //チュートリアルデータ通りに処理が動くが、
     //中途半端な箇所でチュートリアル終了したときに、元の状態にスタックバッファで戻すための処理
     static Stack<bool> screenBarrierLIFO;
-    public static void PushScreenBarrierActive(bool flag)
+    public static void PushScreenBarrierActive(bool flag = true)
     {
         if (screenBarrier != null)
         {

@@ -482,11 +482,11 @@ public class UserData : Singleton<UserData> {
 		return this.TimeTables.Find(tt => tt.Key == key && tt.EnabledAt <= time && tt.DisabledAt > time);
 	}
 
-	public string GetTimeTableContent(string key) {
+	public string GetTimeTableContent(string key, string defaultValue = "") {
 		var time = this.ServerNow;
 		var first = this.TimeTables.Find(tt => tt.Key == key && tt.EnabledAt <= time && tt.DisabledAt > time);
 		if (first == null) {
-			return string.Empty;
+			return defaultValue;
 		}
 		else {
 			return first.Content;

@@ -216,6 +216,15 @@ public static class Util
 	/// </summary>
 	/// <param name="tf">処理させたいオブジェクトのTransform</param>
 	/// <param name="ta">実行させたい処理</param>
+	/// <summary>
+	/// obj とその子すべての T を有効・無効にする
+	/// </summary>
+	public static void SetComponentsEnable<T>(GameObject obj, bool enable) where T : Behaviour {
+		foreach (var c in obj.GetComponentsInChildren<T>(true)) {
+			c.enabled = enable;
+		}
+	}
+
 	public static void HierarchyTraversal(Transform tf, Action<Transform> ta){
 		ta (tf);
 		foreach (Transform child in tf) {

@@ -59,6 +59,7 @@ namespace UnityEngine
 	public partial class GameObject
 	{
 		public Collider collider { get { return GetComponent<Collider>(); } }
+		public Animation animation { get { return GetComponent<Animation>(); } }
 	}
 
 	public partial class Component
