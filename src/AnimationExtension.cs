@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class AnimationExtension : MonoBehaviour {
 
-	readonly List<System.IObserver<Unit>> waiting = new List<UniRx.IObserver<Unit>>();
+	readonly List<System.IObserver<Unit>> waiting = new List<System.IObserver<Unit>>();
 
 	public UniRx.IObservable<Unit> OnFinished {
 		get {
