@@ -10,7 +10,7 @@ namespace GameServer
 	public partial class Api
 	{
 		readonly Store store;
-		JsonObject M { get { return store.Masters; } }
+		JsonObject M { get { return store.Data; } }
 
 		public Api(Store store) { this.store = store; }
 
@@ -194,7 +194,6 @@ namespace GameServer
 			return new JsonObject {
 				["user"] = user, ["fangs"] = u["fangs"].DeepClone(), ["stack_items"] = StackItems(u),
 				["presents"] = u["presents"].DeepClone(), ["equip_fang_sets"] = u["equip_fang_sets"]?.DeepClone(),
-				["masters"] = M["tables"].DeepClone(),
 			};
 		}
 

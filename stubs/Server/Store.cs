@@ -1,4 +1,5 @@
-// Stands in for the game's server: its users (kept in memory, and in a JSON file when one is given) and its master tables.
+// Stands in for the game's server: its users (kept in memory, and in a JSON file when one is given), its settings
+// (data/server.json) and the master tables it shares with the client (data/download/masters.json).
 using System;
 using System.IO;
 using System.Linq;
@@ -9,14 +10,15 @@ namespace GameServer
 {
 	public class Store
 	{
-		public readonly JsonObject Masters;
+		public readonly JsonObject Data;
 		readonly string stateFile;
 		readonly JsonObject state;
 		readonly Random random = new Random();
 
 		public Store(string dataDir, string stateFile)
 		{
-			Masters = (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(dataDir, "masters.json")));
+			Data = (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(dataDir, "server.json")));
+			Data["tables"] = JsonNode.Parse(File.ReadAllText(Path.Combine(dataDir, "download", "masters.json")));
 			this.stateFile = stateFile;
 			state = stateFile != null && File.Exists(stateFile)
 				? (JsonObject)JsonNode.Parse(File.ReadAllText(stateFile))
@@ -36,12 +38,12 @@ namespace GameServer
 			return Users.OfType<JsonObject>().FirstOrDefault(u => Int(u["id"]) == id);
 		}
 
-		/// <summary>A new user from the masters' "new_user" record, with its starting fangs.</summary>
+		/// <summary>A new user from server.json's "new_user" record, with its starting fangs.</summary>
 		public JsonObject NewUser()
 		{
 			int id = Int(state["next_user_id"]);
 			state["next_user_id"] = id + 1;
-			var user = (JsonObject)Masters["new_user"].DeepClone();
+			var user = (JsonObject)Data["new_user"].DeepClone();
 			var cards = (JsonArray)user["fangs"];
 			user["id"] = id;
 			user["user_code"] = 100000000 + id;
