@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the members the screens call beside the core (matrices of a transform, colliders, immediate-mode GUI, quality settings).
+// Stand-in for the Unity engine: the members the screens call beside the core (matrices of a transform, a GameObject's collider and animation, immediate-mode GUI).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -62,11 +62,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 	}
 
-	public partial class Component
-	{
-		public Collider collider { get { return GetComponent<Collider>(); } }
-	}
-
 	public partial class Animation
 	{
 		public AnimationClip GetClip(string name) { return this[name].clip; }
@@ -89,11 +84,6 @@ namespace UnityEngine
 			Vector3 c = transform.position;
 			return new Vector3(c.x + (p.x / pixelWidth - 0.5f) * h * aspect, c.y + (p.y / pixelHeight - 0.5f) * h, p.z);
 		}
-	}
-
-	public static class QualitySettings
-	{
-		public static int vSyncCount { get; set; }
 	}
 
 	public sealed class GUILayoutOption { }
