@@ -228,8 +228,64 @@ namespace GameServer
 			var o = Pick(u, "stamina", "last_stamina_changed_at");
 			o["now"] = Now();
 			o["drop_fangs"] = dungeon?["drop_fangs"]?.DeepClone() ?? new JsonArray();
-			o["dungeon_start_uuid"] = Guid.NewGuid().ToString();
+			string uuid = Guid.NewGuid().ToString();
+			u["dungeon_start_uuid"] = uuid;
+			o["dungeon_start_uuid"] = uuid;
 			return o;
+		}
+
+		/// <summary>
+		/// The end of the run started by game/start (its uuid): the gold picked up is kept; a clear adds the dungeon's exp,
+		/// gold and scale, and the first clear of a dungeon its emerald; the home level follows the exp by the home_levels table.
+		/// </summary>
+		JsonNode GameEnd(JsonObject u, JsonObject p)
+		{
+			string uuid = Str(p["dungeon_start_uuid"]);
+			if (string.IsNullOrEmpty(uuid) || uuid != Str(u["dungeon_start_uuid"]))
+				return new JsonObject { ["result"] = "invalid", ["message"] = "このダンジョンの記録がありません。" };
+			u["dungeon_start_uuid"] = null;
+			int dungeonId = Int(p["dungeon_id"]);
+			var reward = M["dungeons"][dungeonId.ToString()] ?? M["dungeon_reward"];
+			bool clear = p["clear"]?.GetValue<bool>() == true;
+			var cleared = (JsonArray)u["cleared_dungeons"];
+			bool first = clear && !cleared.Any(d => Int(d) == dungeonId);
+			if (first) cleared.Add(dungeonId);
+			var o = new JsonObject { ["result"] = "success", ["exp_before"] = Int(u["exp"]), ["gold_before"] = Int(u["gold"]), ["scale_before"] = Int(u["scale"]) };
+			int oldLevel = Int(u["home_level"]);
+			u["gold"] = Int(u["gold"]) + Int(p["gold"]) + (clear ? Int(reward["gold"]) : 0);
+			u["scale"] = Int(u["scale"]) + (clear ? Int(reward["scale"]) : 0);
+			u["exp"] = Int(u["exp"]) + (clear ? Int(reward["exp"]) : 0);
+			int emerald = first ? Int(M["first_clear_emerald"]) : 0;
+			u["emerald"] = Int(u["emerald"]) + emerald;
+			var levels = ((JsonArray)M["home_levels"]).Where(l => Int(l["level"]) >= oldLevel && Int(l["exp_total"]) <= Int(u["exp"])).ToList();
+			var now = levels.Last();
+			foreach (var k in new[] { "cost_max", "stamina_max", "next_exp_total" }) u[k] = Int(now[k]);
+			u["home_level"] = Int(now["level"]);
+			u["home_image_base"] = Int(now["image_base"]);
+			u["cur_exp_total"] = Int(now["exp_total"]);
+			o["exp_total"] = Int(u["exp"]);
+			o["gold"] = Int(u["gold"]);
+			o["scale"] = Int(u["scale"]);
+			o["emerald"] = Int(u["emerald"]);
+			o["reward_emerald"] = emerald;
+			o["dungeon_clear_present"] = first;
+			o["new_dungeon"] = first;
+			o["fangs"] = new JsonArray();
+			o["home_level_history"] = new JsonArray(levels.Select(l => l.DeepClone()).ToArray());
+			o["dungeon_no"] = Int(u["dungeon_no"]);
+			o["area_no"] = Int(u["area_no"]);
+			return o;
+		}
+
+		JsonNode SerialCode(JsonObject u, string code)
+		{
+			var serial = M["serial_codes"][code];
+			var used = (JsonArray)u["serial_codes_used"];
+			if (serial == null || used.Any(c => Str(c) == code))
+				return new JsonObject { ["result"] = "not_found", ["message"] = "このシリアルコードは使えません。" };
+			used.Add(code);
+			GivePresent(u, serial["action"], Str(serial["message"]));
+			return new JsonObject { ["result"] = "success", ["message"] = Str(serial["message"]) };
 		}
 
 		JsonNode UnlockArea(JsonObject u, int areaId)

@@ -50,6 +50,7 @@ namespace GameServer
 			case "user/placement_reward":
 				return new JsonObject { ["title"] = "報酬", ["message"] = Str(p["item_id"]) + " x" + Int(p["quantity"]) };
 			case "user/register_invite_id": return RegisterInvite(u, Str(p["invite_id"]));
+			case "user/serial_code": return SerialCode(u, (Str(p["code"]) ?? "").Trim().ToUpperInvariant());
 			case "user_moving/create": return MovingCreate(u);
 			case "user_moving/execute": return MovingExecute(u, Str(p["moving_code"]));
 			case "quests/list": return QuestList(u);
@@ -60,6 +61,7 @@ namespace GameServer
 			case "presents/read_and_draw": return ReadAndDraw(u, Int(p["id"]));
 			case "game/start": return GameStart(u, Int(p["dungeon_id"]));
 			case "game/do_continue": Pay(u, "emerald", 1); return Pick(u, "emerald");
+			case "game/end": return GameEnd(u, p);
 			case "game/unlock_area": return UnlockArea(u, Int(p["area_id"]));
 			case "fangs/sell": return Sell(u, Ids(p["ids"]));
 			case "fangs/open": Fang(u, Int(p["id"]))["unopen"] = false; return Success();
@@ -83,6 +85,16 @@ namespace GameServer
 				SetStamina(u, Math.Max(StaminaNow(u), Int(u["stamina_max"])));
 				return Pick(u, "stamina", "last_stamina_changed_at", "emerald");
 			case "shop/buy_emerald_shop_item": return BuyShopItem(u, Str(p["id"]));
+			case "shop/restore_dp": {
+				Pay(u, "emerald", 1);
+				SetDp(u, Int(M["dp_max"]));
+				var o = UpdateFields(u);
+				o["emerald"] = Int(u["emerald"]);
+				return o;
+			}
+			case "shop/buy_emerald":
+				// No store takes payments here: a receipt is never found paid, so the emeralds stay as they were.
+				return new JsonObject { ["result"] = "unpaid", ["emerald"] = Int(u["emerald"]) };
 			case "shop/buy_emerald_check":
 				// No store takes payments here: an order is never found paid, so nothing is granted.
 				return new JsonObject { ["result"] = "unpaid", ["message"] = "order " + Str(p["order_id"]) + " is not paid" };
