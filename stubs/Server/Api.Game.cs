@@ -376,6 +376,7 @@ namespace GameServer
 				int dp = DpNow(u);
 				if (dp < 1) throw new ApiError(400, "not enough dp");
 				SetDp(u, dp - 1);
+				pvp["current_party"] = Int(p["current_party"], Int(pvp["current_party"]));
 				var party = ((JsonArray)pvp["parties"])[Int(pvp["current_party"])].AsArray().Select(x => Int(x)).Where(x => x != 0);
 				sides.Add(PvpUser(Str(u["name"]), Int(u["id"]), party.Select(id => (JsonNode)FindFang(u, id)).Where(f => f != null), pvp));
 				var d = dummies[store.Random(dummies.Count)];
