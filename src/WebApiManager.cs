@@ -9,7 +9,7 @@ using UnityEngine;
 
 /// <summary>
 /// サーバーとの通信です。要求を JSON にして WEBAPI_URL (設定 Url.WebApi) の下のパスへ POST し、
-/// 答えの JSON をコールバックに、失敗ならその番号 (HTTP の状態、繋がらなければ 0) を error に渡します。
+/// 答えの JSON をコールバックに、失敗ならその番号 (HTTP の状態、繋がらないか答えが JSON でなければ 0) を error に渡します。
 /// 端末は X-Device-Id ヘッダで名乗ります。端末 ID は最初の Login でサーバーからもらい、PlayerPrefs に残します。
 /// </summary>
 public partial class WebApiManager : MonoAutoSingleton<WebApiManager>
@@ -117,9 +117,13 @@ public partial class WebApiManager : MonoAutoSingleton<WebApiManager>
 		var www = new WWW(url, body, headers);
 		yield return www;
 
-		JToken answer = Parse(www.text);
-		if (www.error != null) {
-			int code = answer != null ? (int?)answer["error"] ?? 0 : 0;
+		JToken answer = www.error == null ? Parse(www.text) : null;
+		if (answer == null) {
+			// WWW の error は "404 Not Found" の形です。繋がらなかった時と答えが JSON でない時は 0 です。
+			int code = 0;
+			if (www.error != null) {
+				int.TryParse(www.error.Split(' ')[0], out code);
+			}
 			Debug.LogWarning("WebApi " + path + ": " + www.error + " " + www.text);
 			if (error != null) {
 				error(code);
