@@ -149,13 +149,15 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A draw of num fangs of a kind: its cost (scale, emerald, or a ticket for TICKET&lt;stack item id&gt;) is paid first.
+		/// A draw of num fangs of a kind: its cost is paid first: scale or emerald, or for a kind ending in a stack item id
+		/// (TICKET2001, EXCHANGE30600) one of that item a draw.
 		/// </summary>
 		JsonNode Draw(JsonObject u, string kind, int num)
 		{
-			string lot = kind.StartsWith("TICKET") ? "TICKET" : kind;
+			string lot = kind.TrimEnd("0123456789".ToCharArray());
+			int item = lot.Length < kind.Length ? int.Parse(kind.Substring(lot.Length)) : 0;
 			var def = M["lots"][lot] ?? throw new ApiError(400, "unknown lot " + kind);
-			if (lot == "TICKET") AddStackItem(u, int.Parse(kind.Substring(6)), -num);
+			if (item != 0) AddStackItem(u, item, -num);
 			else if (def["bulk"] != null && Int(def["bulk"]["num"]) == num) Pay(u, "emerald", Int(def["bulk"]["emerald"]));
 			else foreach (var kv in (JsonObject)def["cost"]) Pay(u, kv.Key, Int(kv.Value) * num);
 			var fangs = Enumerable.Range(0, num).Select(_ => DrawOne(u, lot).DeepClone()).ToArray();
@@ -167,7 +169,7 @@ namespace GameServer
 					["action"] = new JsonObject { ["cards"] = new JsonArray(new JsonObject { ["card_id"] = Int(f["card_id"]), ["num"] = 1 }) },
 				}).ToArray());
 			else o["fangs"] = new JsonArray(fangs);
-			if (lot == "TICKET") o["stack_item"] = StackItem(u, int.Parse(kind.Substring(6)));
+			if (item != 0) o["stack_item"] = StackItem(u, item);
 			return o;
 		}
 
