@@ -2,10 +2,9 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using DLL;
 using RogueLib.MAP;
+using ROOM = RogueLib.MAP.ROOM;
 using RogueLib.LOADSAVE;
-using RogueLib.EXCELTABLE;
 
 namespace RogueLib
 {
