@@ -120,9 +120,12 @@ namespace UnityEngine
 			Application.loadedLevel = SceneIndex(name);
 			Time.levelLoaded = Time.time;
 			List<Behaviour> prev = BeginDefer();
-			builders[name]();
-			foreach (Behaviour b in deferred.ToArray()) Fill(b, 0);
-			EndDefer(prev);
+			try
+			{
+				builders[name]();
+				foreach (Behaviour b in deferred.ToArray()) Fill(b, 0);
+			}
+			finally { EndDefer(prev); }
 			foreach (Behaviour b in Behaviours()) Call(b, "OnLevelWasLoaded", Application.loadedLevel, false);
 		}
 
@@ -139,6 +142,9 @@ namespace UnityEngine
 				else if (t == typeof(GameObject) || t == typeof(Object) || typeof(Component).IsAssignableFrom(t))
 				{
 					if (t.IsAbstract && t != typeof(Object) && t != typeof(Component)) continue;
+					// a component of that class already in the scene is the one a scene file would name
+					Object found = typeof(Component).IsAssignableFrom(t) && t != typeof(Transform) && t != typeof(Component) ? Object.FindObjectOfType(t) : null;
+					if (found) { f.SetValue(c, found); continue; }
 					GameObject go = new GameObject(f.Name);
 					go.transform.SetParent(c.transform, false);
 					if (t == typeof(GameObject) || t == typeof(Object)) f.SetValue(c, go);

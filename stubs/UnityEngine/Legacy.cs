@@ -6,11 +6,6 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 	}
 
-	public partial class Component
-	{
-		public Collider collider { get { return GetComponent<Collider>(); } }
-	}
-
 	public partial class AudioListener : Behaviour
 	{
 		public static float volume { get; set; } = 1f;

@@ -15,25 +15,7 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			task = Fetch(url);
-		}
-
-		async Task<byte[]> Fetch(string url)
-		{
-			try
-			{
-				using (HttpResponseMessage r = await client.GetAsync(url).ConfigureAwait(false))
-				{
-					byte[] body = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-					if (!r.IsSuccessStatusCode) failure = (int)r.StatusCode + " " + r.ReasonPhrase;
-					return body;
-				}
-			}
-			catch (Exception e)
-			{
-				failure = e.Message;
-				return new byte[0];
-			}
+			task = Send(new HttpRequestMessage(HttpMethod.Get, url));
 		}
 
 		public string url { get; private set; }

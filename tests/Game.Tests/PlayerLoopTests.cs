@@ -1,0 +1,29 @@
+using UnityEngine;
+using Xunit;
+
+// Scene loads destroy every object of the loaded scene, so tests that make GameObjects run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class PlayerLoopTests
+{
+	[Fact]
+	public void ChangeSceneShowsLoadingThenLoadsTheSceneAfterTheFade()
+	{
+		ChangeSceneSS changer = null;
+		Host.RegisterScene("test_from", () => changer = new GameObject("changer").AddComponent<ChangeSceneSS>());
+		Host.RegisterScene("test_to", () => new GameObject("arrived"));
+		Application.LoadLevel("test_from");
+		Host.RunFrame();
+		changer.objLoading.SetActive(false);
+
+		changer.StartLoadScene("test_to", true);
+		Host.RunFrame();
+		Assert.True(changer.objLoading.activeSelf);
+		Host.Run(changer.fadeTime - 0.1f);
+		Assert.Equal("test_from", Application.loadedLevelName);
+		Host.Run(0.2f);
+		Assert.Equal("test_to", Application.loadedLevelName);
+		Assert.True(changer == null);
+		Assert.NotNull(GameObject.Find("arrived"));
+	}
+}
