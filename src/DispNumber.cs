@@ -13,10 +13,10 @@ public class DispNumber : MonoBehaviour
 		label.text = number.ToString();
 	}
 
+	// 縁取りの色 (outline) は今の UILabel に無いので文字の色だけ
 	public void SetColor(Color color, Color outline)
 	{
 		label.color = color;
-		label.effectColor = outline;
 	}
 
 	void Update()

@@ -3,6 +3,7 @@ using LuaInterface;
 using SLua;
 using System.Collections.Generic;
 using RogueLib.Algorithm.AStar;
+using static RogueLib.PathFinder;
 /// <summary>
 /// Binds RogueLib.PathFinder to Lua: searching paths and the nearest reachable point on the map.
 /// </summary>

@@ -401,7 +401,7 @@ public class PVPManager : GameManager {
 						string filename = param ["filename"].ToString ();
 						//フェード処理
 						if (!SoundManager.IsPlayBGM (filename)) {
-							SoundManager.FadeoutBGM ();
+							SoundManager.FadeoutBGM (0);
 							SoundManager.PlayBGMdeley (filename, 0.5f);
 						} else {
 							SoundManager.PlayBGM (filename);

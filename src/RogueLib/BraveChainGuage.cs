@@ -16,7 +16,7 @@ namespace RogueLib
 		private float attackBonus;
 
 		// 最後に値が変わったフレーム
-		public int LastChangedAt { get; private set; }
+		public int LastChangedAt { get; set; }
 
 		public bool BraveEnabled
 		{

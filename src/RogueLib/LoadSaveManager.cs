@@ -1,7 +1,6 @@
 namespace RogueLib {
   using System.IO;
   using UnityEngine;
-  using UnityEngine.UI;
   using SysUtils = System.Collections;
 
 

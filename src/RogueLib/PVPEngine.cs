@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Pellevo.CS;
+using Debug = UnityEngine.Debug;
 
 namespace RogueLib
 {
