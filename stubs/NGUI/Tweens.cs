@@ -5,11 +5,13 @@ public class TweenPosition : UITweener
 {
 	public Vector3 from;
 	public Vector3 to;
+	/// <summary>When set, from and to are world positions; else local ones.</summary>
+	public bool worldSpace = false;
 
 	public Vector3 value
 	{
-		get { return transform.localPosition; }
-		set { transform.localPosition = value; }
+		get { return worldSpace ? transform.position : transform.localPosition; }
+		set { if (worldSpace) transform.position = value; else transform.localPosition = value; }
 	}
 
 	protected override void OnUpdate(float f) { value = Vector3.Lerp(from, to, f); }

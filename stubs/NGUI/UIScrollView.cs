@@ -35,6 +35,13 @@ public class UIScrollView : MonoBehaviour
 		if (updateScrollbars && verticalScrollBar != null) verticalScrollBar.value = y;
 	}
 
+	/// <summary>A turn of the wheel: moves the view up by delta (of its 0-1 range), kept within the content.</summary>
+	public void Scroll(float delta)
+	{
+		SetDragAmount(mDragX, mDragY - delta, false);
+		RestrictWithinBounds(true);
+	}
+
 	/// <summary>Back to the top left of the content.</summary>
 	public void ResetPosition()
 	{
