@@ -236,6 +236,28 @@ public partial class GameManager : MonoSingleton<GameManager>
 	}
 	#endregion
 
+	#region 画面
+	public bool isRetired
+	{
+		get { return this.is_retired; }
+	}
+
+	// 全体マップを出しているか
+	public bool IsDispMap
+	{
+		get { return this.miniMapManager.gameObject.activeSelf; }
+	}
+
+	// 持ち物の説明を読んでいる間はオートを止める
+	public void OpenItemDetailDialog()
+	{
+		if (this.IsAutoPlayFlag)
+		{
+			this.OnAutoButton();
+		}
+	}
+	#endregion
+
 	#region 終了
 	// あきらめてホームへ戻る
 	public void Retire()

@@ -20,6 +20,10 @@ public class StageDataManager : ExcelDataBinder
 		public int exchangeId;
 		public string infoUrl;
 		public int stackItemId;
+		public int requireStackItemId;	// 入るのに要る持ち物
+		public int unlockStackItemId;	// 開放に使う持ち物と枚数、開放の分数
+		public int unlockStackItemNum;
+		public int unlockTime;
 		public List<DungeonData> dungeons = new List<DungeonData>();
 	}
 
@@ -28,6 +32,7 @@ public class StageDataManager : ExcelDataBinder
 		public int id;
 		public int dungeonNo;
 		public string description;
+		public string property;
 		public int stamina;
 		public int startStageId;
 		public int maxStage;
@@ -68,6 +73,7 @@ public class StageDataManager : ExcelDataBinder
 		public string randomRoomGroupParam;
 		public string nextStageParam;
 		public string mapchipName;
+		public string textureName;
 		public string animationName;
 		public string bgmName;
 		public string stepSoundName;

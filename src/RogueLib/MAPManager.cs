@@ -25,6 +25,9 @@ namespace RogueLib
         private string commandExecuteCalcString;
         private int commandExecuteCalcStringIndex;
 
+        public const int MAP_WIDTH = MAP.CONST.MAX_WIDTH;
+        public const int MAP_HEIGHT = MAP.CONST.MAX_HEIGHT;
+
         private static MapManager instance;
 
         private StageDataManager.DungeonData dungeonData;
