@@ -248,6 +248,21 @@ public partial class GameManager : MonoSingleton<GameManager>
 		get { return this.miniMapManager.gameObject.activeSelf; }
 	}
 
+	// fang_no 番目（1 から）の牙のスキルの窓
+	public void OpenActiveSkillWindow(int fang_no)
+	{
+		this.dialogActiveSKill.SetActive(true);
+		var dialog = this.dialogActiveSKill.GetComponent<ActiveSkillDialogManager>();
+		dialog.SetMonsterSkill(fang_no);
+		dialog.OnShow();
+	}
+
+	public void PlusGold(int gold)
+	{
+		PlayerManager.Instance.playerClass.AddGold(gold);
+		this.UpdateStatusAll();
+	}
+
 	// 持ち物の説明を読んでいる間はオートを止める
 	public void OpenItemDetailDialog()
 	{
@@ -264,6 +279,17 @@ public partial class GameManager : MonoSingleton<GameManager>
 	{
 		this.is_retired = true;
 		StartCoroutine(this.nextScene());
+	}
+
+	// 遊んでいる途中をやめてホームへ
+	public void GoToHome()
+	{
+		StartCoroutine(this.nextScene());
+	}
+
+	public void GoBackHome()
+	{
+		this.GoToHome();
 	}
 
 	private void ShowErrorDialog(string message)

@@ -248,7 +248,7 @@ namespace RogueLib
 		/// <param name="initializeFlag">敵キャラの初期化処理の実行</param>
 		/// <remarks>ロード時、敵キャラ生成時に呼ばれる。</remarks>
 		/// <returns>実行成功:true 失敗:false</returns>
-		public bool SetEnemyCommonProcessing(ExcelEnemys.Enemy excelData, string driverParam, bool resetFlag, bool initializeFlag)
+		public bool SetEnemyCommonProcessing(ExcelEnemys.Enemy excelData, string driverParam = null, bool resetFlag = true, bool initializeFlag = true)
 		{
 			ExcelDataManager excelDataManager = ExcelDataManager.Instance;
 			MapManager mapManager = MapManager.Instance;
