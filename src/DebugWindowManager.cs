@@ -91,7 +91,7 @@ public class DebugWindowManager : MonoBehaviour
 		var menu1 = DebugPanel.Create ("ダンジョン", GameObject.Find ("Camera"));
 		menu1.HistoryCount = 3;
 		menu1.AddButton ("敵情報表示", () => {
-			foreach (var e in EnemyManager.Instance.enemyClasses) {
+			foreach (var e in RogueLib.EnemyManager.Instance.enemyClasses) {
 				if (e.hitPoint > 0)
 					Debug.Log (string.Format ("No: {0}, 名前:{1}, 敵ID:{2}, HP:{3}, 攻撃:{4}, 防御:{5} 金:{6} EXP:{7}",
 						e.enemyNo, e.Name, e.excelId, e.hitPoint, e.attack, e.defense, e.gold, e.haveExperience));

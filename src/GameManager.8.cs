@@ -184,7 +184,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 
 	#region 演出
 	// 縦横 1 マスより遠い（斜めやワープ）ときは √2 倍かける
-	private float CalcModeDemoDurationTime(bool far)
+	protected float CalcModeDemoDurationTime(bool far)
 	{
 		return far ? 0.21f : 0.15f;
 	}

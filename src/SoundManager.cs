@@ -405,7 +405,7 @@ public class SoundManager : MonoBehaviour
 	/// <summary>
 	/// [BGM]BGMをフェードアウトされるのを発行する
 	/// </summary>
-	public static void FadeoutBGM(int i){ FadeOut(0.5f); }
+	public static void FadeoutBGM(int i = 0){ FadeOut(0.5f); }
 	
 	/// <summary>
 	/// [BGM]BGMをポーズさせる

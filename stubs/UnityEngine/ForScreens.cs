@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the members the screens call beside the core (matrices of a transform, a GameObject's collider and animation, immediate-mode GUI).
+// Stand-in for the Unity engine: the members the screens call beside the core (matrices of a transform, a GameObject's collider and animation, AddComponent by class name, immediate-mode GUI).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -60,6 +60,17 @@ namespace UnityEngine
 	{
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
+
+		/// <summary>Adds the component whose class has that name (in any loaded assembly); null when none has.</summary>
+		public Component AddComponent(string className)
+		{
+			foreach (System.Reflection.Assembly asm in System.AppDomain.CurrentDomain.GetAssemblies())
+			{
+				System.Type type = asm.GetType(className);
+				if (type != null) return AddComponent(type);
+			}
+			return null;
+		}
 	}
 
 	public partial class Animation
