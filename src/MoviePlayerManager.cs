@@ -27,7 +27,7 @@ public class MoviePlayerManager : MonoBehaviour {
 		DontDestroyOnLoad (this.gameObject);
 	}
 
-	public void PlayOneShot(string filename, bool isSkip) {
+	public void PlayOneShot(string filename, bool isSkip = true) {
 		/*
 		対応ファイル: MP4
 		ファイル配置: iOSは「/StreamingAssets」、Androidは「/data/obb」
