@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the members the screens call beside the core (matrices of a transform, a GameObject's collider and animation, AddComponent by class name, full-screen movies, immediate-mode GUI).
+// Stand-in for the Unity engine: the members the screens call beside the core (matrices of a transform, a GameObject's collider and animation, AddComponent by class name, full-screen movies, quality settings, immediate-mode GUI).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -95,6 +95,11 @@ namespace UnityEngine
 			Vector3 c = transform.position;
 			return new Vector3(c.x + (p.x / pixelWidth - 0.5f) * h * aspect, c.y + (p.y / pixelHeight - 0.5f) * h, p.z);
 		}
+	}
+
+	public static partial class QualitySettings
+	{
+		public static int vSyncCount { get; set; }
 	}
 
 	public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
