@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the members the screens call beside the core (matrices of a transform, a GameObject's collider and animation, AddComponent by class name, full-screen movies, quality settings, immediate-mode GUI).
+// Stand-in for the Unity engine: the members the screens call beside the core (matrices of a transform, a GameObject's collider and animation, AddComponent by class name, quality settings, immediate-mode GUI).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -100,15 +100,6 @@ namespace UnityEngine
 	public static partial class QualitySettings
 	{
 		public static int vSyncCount { get; set; }
-	}
-
-	public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
-	public enum FullScreenMovieScalingMode { None = 0, AspectFit = 1, AspectFill = 2, Fill = 3 }
-
-	/// <summary>The device: a full-screen movie shows nothing and is over at once.</summary>
-	public static partial class Handheld
-	{
-		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) { return true; }
 	}
 
 	public sealed class GUILayoutOption { }
