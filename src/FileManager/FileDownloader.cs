@@ -96,8 +96,9 @@ namespace FileManager
 				Entry entry = pending[0];
 				bool failed = false;
 				yield return Fetch(entry.name, bytes => {
-					Directory.CreateDirectory(FileIOManager.CachePath);
-					File.WriteAllBytes(FileIOManager.CachePath + entry.name, bytes);
+					string path = FileIOManager.CachePath + entry.name;
+					Directory.CreateDirectory(Path.GetDirectoryName(path));
+					File.WriteAllBytes(path, bytes);
 					cached[entry.name] = entry.hash;
 					File.WriteAllText(TablePath, JsonConvert.SerializeObject(cached));
 					pending.RemoveAt(0);
@@ -120,7 +121,7 @@ namespace FileManager
 				onFailed();
 				yield break;
 			}
-			Task<byte[]> task = http.GetByteArrayAsync(baseUrl.TrimEnd('/') + "/" + Uri.EscapeDataString(name));
+			Task<byte[]> task = http.GetByteArrayAsync(baseUrl.TrimEnd('/') + "/" + string.Join("/", Array.ConvertAll(name.Split('/'), Uri.EscapeDataString)));
 			while (!task.IsCompleted) {
 				yield return null;
 			}
