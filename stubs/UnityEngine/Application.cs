@@ -20,7 +20,6 @@ namespace UnityEngine
 			}
 			set { persistent = value; }
 		}
-		public static string temporaryCachePath { get { string p = Path.Combine(Path.GetTempPath(), "DungeonGame"); Directory.CreateDirectory(p); return p; } }
 
 		// The project's src/ folder, where shipped files such as Resources/ live.
 		public static string dataPath
@@ -37,26 +36,14 @@ namespace UnityEngine
 		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
 		public static bool isPlaying { get { return true; } }
-		public static string version { get; set; } = "1.0.0";
-		public static string unityVersion { get { return "5.6.0f3"; } }
-		public static string bundleIdentifier { get; set; } = "com.example.dungeon";
-		public static string identifier { get { return bundleIdentifier; } }
-		public static string productName { get; set; } = "DungeonGame";
-		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Japanese;
-		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static int targetFrameRate { get; set; } = 30;
-		public static bool runInBackground { get; set; }
 
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int loadedLevel { get; internal set; }
-		public static int levelCount { get { return SceneManagement.SceneManager.sceneCountInBuildSettings; } }
 
 		public static void LoadLevel(string name) { Host.LoadScene(name); }
 		public static void LoadLevel(int index) { Host.LoadScene(Host.SceneName(index) ?? index.ToString()); }
-		public static AsyncOperation LoadLevelAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name); }
 
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 
@@ -73,7 +60,5 @@ namespace UnityEngine
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-	public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Icelandic = 19, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = 18 }
 }

@@ -32,26 +32,15 @@ namespace UnityEngine
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public FilterMode filterMode { get; set; }
-		public TextureWrapMode wrapMode { get; set; }
 	}
 
 	public partial class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
 		public void Apply() { }
 	}
 
-	public partial class RenderTexture : Texture
-	{
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-	}
-
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
 	public partial class Sprite : Object
 	{
@@ -62,11 +51,8 @@ namespace UnityEngine
 	public partial class Font : Object
 	{
 		public Material material { get; set; }
-		public bool dynamic { get { return true; } }
-		public void RequestCharactersInTexture(string characters, int size = 0, FontStyle style = FontStyle.Normal) { }
 	}
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public partial class Shader : Object
 	{
@@ -80,17 +66,11 @@ namespace UnityEngine
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
-		public Vector2 mainTextureOffset { get; set; }
-		public Vector2 mainTextureScale { get; set; } = Vector2.one;
-		public int renderQueue { get; set; }
 	}
 
 	public partial class AudioClip : Object
 	{
 		public float length { get; set; }
-		public int samples { get; set; }
 		public int channels { get; set; } = 1;
-		public int frequency { get; set; } = 44100;
-		public bool LoadAudioData() { return true; }
 	}
 }

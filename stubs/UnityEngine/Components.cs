@@ -16,15 +16,11 @@ namespace UnityEngine
 			}
 		}
 		public float orthographicSize { get; set; } = 5f;
-		public bool orthographic { get; set; }
-		public float fieldOfView { get; set; } = 60f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public float depth { get; set; }
 		public int cullingMask { get; set; } = -1;
 		public Color backgroundColor { get; set; }
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
 		public int pixelWidth { get { return Screen.width; } }
 		public int pixelHeight { get { return Screen.height; } }
 	}
@@ -33,18 +29,13 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public Material material { get; set; }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
-	public partial class MeshRenderer : Renderer { }
 
 	public partial class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
@@ -69,7 +60,6 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
-		public void UnPause() { isPlaying = clip != null; }
 	}
 
 	public partial class AnimationClip : Object
@@ -83,7 +73,6 @@ namespace UnityEngine
 		public string name { get; set; }
 		public AnimationClip clip { get; set; }
 		public float time { get; set; }
-		public float normalizedTime { get; set; }
 		public float speed { get; set; } = 1f;
 		public float length { get { return clip != null ? clip.length : 0f; } }
 		public bool enabled { get; set; }
@@ -92,14 +81,12 @@ namespace UnityEngine
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 
 	// Animation plays nothing: a clip started by Play is done at once.
 	public partial class Animation : Behaviour, IEnumerable
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
 		public bool isPlaying { get { return false; } }
 
@@ -112,19 +99,10 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public void AddClip(AnimationClip clip, string newName) { this[newName].clip = clip; }
-		public int GetClipCount() { return states.Count; }
 		public bool Play() { return clip != null; }
 		public bool Play(string animation) { return true; }
-		public bool Play(PlayMode mode) { return clip != null; }
-		public bool Play(string animation, PlayMode mode) { return true; }
-		public void CrossFade(string animation) { }
-		public void CrossFade(string animation, float fadeLength) { }
-		public AnimationState PlayQueued(string animation) { return this[animation]; }
 		public void Stop() { }
 		public void Stop(string name) { }
-		public void Rewind() { }
-		public void Rewind(string name) { }
 		public void Sample() { }
 		public bool IsPlaying(string name) { return false; }
 		public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
@@ -134,16 +112,9 @@ namespace UnityEngine
 	public partial class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public bool isStopped { get { return !isPlaying; } }
 		public bool loop { get; set; }
 		public float duration { get; set; } = 5f;
-		public float startDelay { get; set; }
-		public float startLifetime { get; set; } = 5f;
-		public float startSpeed { get; set; } = 5f;
-		public float startSize { get; set; } = 1f;
 		public Color startColor { get; set; } = Color.white;
-		public float playbackSpeed { get; set; } = 1f;
-		public int particleCount { get { return 0; } }
 		public void Play() { isPlaying = true; }
 		public void Play(bool withChildren) { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
@@ -151,9 +122,5 @@ namespace UnityEngine
 		public void Pause() { isPlaying = false; }
 		public void Clear() { }
 		public void Clear(bool withChildren) { }
-		public void Emit(int count) { }
-		public bool IsAlive() { return isPlaying; }
-		public bool IsAlive(bool withChildren) { return isPlaying; }
-		public void Simulate(float t) { }
 	}
 }

@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	// What start/ and the tests drive: RegisterScene, RunFrame, RunUntil, Run, Reset.
+	// What start/ and the tests drive: RegisterScene, RunFrame, RunUntil, Run.
 	public static partial class Host
 	{
 		static readonly List<GameObject> objects = new List<GameObject>();
@@ -38,15 +38,6 @@ namespace UnityEngine
 		// Runs frames for that many seconds of game time.
 		public static void Run(float seconds) { RunUntil(Time.unscaledTime + seconds); }
 
-		// Destroys every object and forgets coroutines, invokes and time: a fresh start.
-		public static void Reset()
-		{
-			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
-			pendingScene = null; deferred = null; quit = false;
-			Time.Reset();
-		}
-
 		public static void RunFrame()
 		{
 			if (pendingScene != null) { string name = pendingScene; pendingScene = null; Load(name); }
@@ -62,8 +53,7 @@ namespace UnityEngine
 			{
 				Invocation inv = invokes[i];
 				if (inv.at > Time.time) continue;
-				if (inv.repeat < 0 || !inv.owner) invokes.RemoveAt(i--);
-				else inv.at += Math.Max(inv.repeat, Time.deltaTime);
+				invokes.RemoveAt(i--);
 				if (inv.owner) Call(inv.owner, inv.method);
 			}
 			Resume(false);
@@ -126,7 +116,6 @@ namespace UnityEngine
 				foreach (Behaviour b in deferred.ToArray()) Fill(b, 0);
 			}
 			finally { EndDefer(prev); }
-			foreach (Behaviour b in Behaviours()) Call(b, "OnLevelWasLoaded", Application.loadedLevel, false);
 		}
 
 		// A serialized reference field still null is filled as a scene file would fill it.
@@ -214,7 +203,7 @@ namespace UnityEngine
 				if (b == null || b.destroyed) continue;
 				if (now && !b.awoken) { if (deferred == null) Awaken(b); }
 				else if (b.awoken && b.enabled) Call(b, now ? "OnEnable" : "OnDisable");
-				if (!now && b is MonoBehaviour) StopCoroutines((MonoBehaviour)b, x => true);
+				if (!now && b is MonoBehaviour) StopCoroutines((MonoBehaviour)b);
 			}
 			foreach (Transform child in go.transform.children.ToArray())
 				if (child.gameObject.active) Visit(child.gameObject, now);
@@ -314,7 +303,7 @@ namespace UnityEngine
 		{
 			if (Methods(b.GetType(), name).Length == 0) return false;
 			IEnumerator routine = Call(b, name, arg, false) as IEnumerator;
-			if (routine != null && b is MonoBehaviour) StartCoroutine((MonoBehaviour)b, routine, name);
+			if (routine != null && b is MonoBehaviour) StartCoroutine((MonoBehaviour)b, routine);
 			return true;
 		}
 
@@ -333,12 +322,12 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public string method;
-			public float at, repeat;
+			public float at;
 		}
 
-		internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
+		internal static void Invoke(MonoBehaviour owner, string method, float time)
 		{
-			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
+			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time });
 		}
 		internal static void CancelInvoke(MonoBehaviour owner, string method)
 		{
@@ -351,10 +340,10 @@ namespace UnityEngine
 
 		// ---- coroutines
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
-			Coroutine c = new Coroutine(owner, routine, method);
+			Coroutine c = new Coroutine(owner, routine);
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
@@ -366,10 +355,10 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> which)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in coroutines.ToArray())
-				if (ReferenceEquals(c.owner, owner) && which(c)) { c.done = true; coroutines.Remove(c); }
+				if (ReferenceEquals(c.owner, owner)) { c.done = true; coroutines.Remove(c); }
 		}
 
 		static void Resume(bool endOfFrame)
@@ -417,20 +406,16 @@ namespace UnityEngine
 	public sealed partial class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
-		internal readonly string method;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitFor;
 		internal int frame;
 		internal float resumeAt;
 		internal bool endOfFrame, done;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			this.method = method;
 			stack.Push(routine);
 		}
-
-		internal bool Holds(IEnumerator routine) { return stack.Contains(routine); }
 	}
 }

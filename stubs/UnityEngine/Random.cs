@@ -9,19 +9,12 @@ namespace UnityEngine
 		public static int seed { get { return seedValue; } set { InitState(value); } }
 		public static void InitState(int seed) { seedValue = seed; rng = new System.Random(seed); }
 
-		public static float value { get { return (float)rng.NextDouble(); } }
 		// max exclusive for ints, inclusive for floats, as Unity has it
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-		public static Vector2 insideUnitCircle
-		{
-			get { while (true) { Vector2 p = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); if (p.sqrMagnitude <= 1f) return p; } }
-		}
 		public static Vector3 insideUnitSphere
 		{
 			get { while (true) { Vector3 p = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); if (p.sqrMagnitude <= 1f) return p; } }
 		}
-		public static Vector3 onUnitSphere { get { return insideUnitSphere.normalized; } }
-		public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
 	}
 }

@@ -12,11 +12,8 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float maximumDeltaTime { get; set; } = 1f / 3f;
 		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 		public static float timeSinceLevelLoad { get { return time - levelLoaded; } }
 
@@ -27,13 +24,6 @@ namespace UnityEngine
 			unscaledTime += unscaledDeltaTime;
 			time += deltaTime;
 			frameCount++;
-		}
-
-		internal static void Reset()
-		{
-			time = unscaledTime = deltaTime = unscaledDeltaTime = levelLoaded = 0f;
-			frameCount = 0;
-			timeScale = 1f;
 		}
 	}
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
 		// Images are not decoded: the texture is a blank placeholder of no size.
 		public Texture2D texture { get { Texture2D t = new Texture2D(0, 0) { name = url }; t.LoadImage(bytes); return t; } }
 
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
 
 		public void Dispose() { }
