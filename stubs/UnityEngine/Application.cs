@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Application (paths on this machine, platform, version, scenes by name, Quit).
+// Stand-in for the Unity engine: Application (paths on this machine, platform, scenes by name, Quit).
 using System;
 using System.IO;
 

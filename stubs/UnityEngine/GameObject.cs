@@ -61,7 +61,9 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
-			Component c = (Component)Activator.CreateInstance(type, true);
+			Component c;
+			try { c = (Component)Activator.CreateInstance(type, true); }
+			catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
 			c.owner = this;
 			c.name = name;
 			components.Add(c);
