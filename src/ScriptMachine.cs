@@ -472,7 +472,7 @@ public class ScriptMachine : MonoBehaviour
         {
           fairyDialog.AddMessage(message);
         }
-        fairyDialog.Play(screenClose:true, openFairy:true,openNextTouch:true,open:true,onlyLastNextButton:false,isChangeAlpha:isFade);
+        fairyDialog.Play(true, true, true, true, false, isFade);
 
         return 0f;
       });
@@ -489,7 +489,7 @@ public class ScriptMachine : MonoBehaviour
     {
       fairyDialog.AddMessage(message);
     }
-    fairyDialog.Play(screenClose:true, openFairy:true,openNextTouch:true,open:true,onlyLastNextButton:false,isChangeAlpha:true);
+    fairyDialog.Play(true, true, true, true, false, true);
   }
 
   public static bool MessageFinishedInHomeScene()
@@ -506,7 +506,7 @@ public class ScriptMachine : MonoBehaviour
     {
       fairyDialog.AddMessage(message);
     }
-    fairyDialog.Play(screenClose:true, openFairy:true,openNextTouch:true,open:true,onlyLastNextButton:false,isChangeAlpha:true);
+    fairyDialog.Play(true, true, true, true, false, true);
   }
 
   /// <summary>
