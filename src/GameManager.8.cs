@@ -236,12 +236,60 @@ public partial class GameManager : MonoSingleton<GameManager>
 	}
 	#endregion
 
+	#region 画面
+	public bool isRetired
+	{
+		get { return this.is_retired; }
+	}
+
+	// 全体マップを出しているか
+	public bool IsDispMap
+	{
+		get { return this.miniMapManager.gameObject.activeSelf; }
+	}
+
+	// fang_no 番目（1 から）の牙のスキルの窓
+	public void OpenActiveSkillWindow(int fang_no)
+	{
+		this.dialogActiveSKill.SetActive(true);
+		var dialog = this.dialogActiveSKill.GetComponent<ActiveSkillDialogManager>();
+		dialog.SetMonsterSkill(fang_no);
+		dialog.OnShow();
+	}
+
+	public void PlusGold(int gold)
+	{
+		PlayerManager.Instance.playerClass.AddGold(gold);
+		this.UpdateStatusAll();
+	}
+
+	// 持ち物の説明を読んでいる間はオートを止める
+	public void OpenItemDetailDialog()
+	{
+		if (this.IsAutoPlayFlag)
+		{
+			this.OnAutoButton();
+		}
+	}
+	#endregion
+
 	#region 終了
 	// あきらめてホームへ戻る
 	public void Retire()
 	{
 		this.is_retired = true;
 		StartCoroutine(this.nextScene());
+	}
+
+	// 遊んでいる途中をやめてホームへ
+	public void GoToHome()
+	{
+		StartCoroutine(this.nextScene());
+	}
+
+	public void GoBackHome()
+	{
+		this.GoToHome();
 	}
 
 	private void ShowErrorDialog(string message)
