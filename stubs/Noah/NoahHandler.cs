@@ -1,14 +1,11 @@
-// Stand-in for the Noah ad SDK's handler (NoahHandler): no ad service is reached here, so it is never connected and
-// a banner only records that it was asked for.
+// Stand-in for the Noah ad SDK's banner: no ad network is reached, so it is never connected and shows nothing.
 public class NoahHandler
 {
-	static readonly NoahHandler instance = new NoahHandler();
-
-	public static NoahHandler Instance { get { return instance; } }
+	static NoahHandler instance;
+	public static NoahHandler Instance { get { return instance ?? (instance = new NoahHandler()); } }
 
 	public bool isConnected { get { return false; } }
-	public static bool BannerShown { get; private set; }
 
-	public static void ShowBanner() { BannerShown = true; }
-	public static void HideBanner() { BannerShown = false; }
+	public static void ShowBanner() { }
+	public static void HideBanner() { }
 }

@@ -1,39 +1,32 @@
-// Stand-in for the URL scheme plugin (UrlSchemeManager): a URL the app is opened with (Open, the platform's part)
-// is kept in PlayerPrefs under its scheme, as the native side does; LoadPlayerPrefs takes it and tells the receiver.
+// Stand-in for the URL scheme plugin: the URL the app was opened with, which the OS side leaves in PlayerPrefs "dragonfang".
 using UnityEngine;
 
 public class UrlSchemeManager
 {
-	static readonly UrlSchemeManager instance = new UrlSchemeManager();
+	const string Key = "dragonfang";
+
+	static UrlSchemeManager instance;
+	public static UrlSchemeManager Instance { get { return instance ?? (instance = new UrlSchemeManager()); } }
 
 	string receiverObject;
 	string receiverMethod;
-	string scheme;
-
-	public static UrlSchemeManager Instance { get { return instance; } }
 
 	public string Url { get; private set; }
 
-	public void SetReciever(string objectName, string methodName)
+	/// <summary>Where LoadPlayerPrefs sends the URL: the object's name and the method.</summary>
+	public void SetReciever(string objectName, string method)
 	{
 		receiverObject = objectName;
-		receiverMethod = methodName;
+		receiverMethod = method;
 	}
 
-	/// <summary>The platform opens the app with a URL.</summary>
-	public void Open(string url)
-	{
-		int colon = url.IndexOf(':');
-		scheme = colon > 0 ? url.Substring(0, colon) : url;
-		PlayerPrefs.SetString(scheme, url);
-	}
-
+	/// <summary>Takes the URL out of PlayerPrefs and sends it to the receiver.</summary>
 	public void LoadPlayerPrefs()
 	{
-		if (scheme == null || !PlayerPrefs.HasKey(scheme)) return;
-		Url = PlayerPrefs.GetString(scheme);
-		PlayerPrefs.DeleteKey(scheme);
-		var receiver = receiverObject == null ? null : GameObject.Find(receiverObject);
-		if (receiver != null) receiver.SendMessage(receiverMethod);
+		if (!PlayerPrefs.HasKey(Key)) return;
+		Url = PlayerPrefs.GetString(Key);
+		PlayerPrefs.DeleteKey(Key);
+		GameObject receiver = receiverObject == null ? null : GameObject.Find(receiverObject);
+		if (receiver != null) receiver.SendMessage(receiverMethod, Url);
 	}
 }
