@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PellevoLib;
 using RogueLib;
+using COMMAND = RogueLib.COMMAND;
 
 public partial class Lua_GameManager : SLua.LuaObject
 {
