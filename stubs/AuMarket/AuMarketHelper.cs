@@ -1,5 +1,4 @@
-// Stand-in for the au Market billing helper (AuMarketHelper): a purchase is answered unpaid unless a test has
-// called AuMarketHelper.SetPaidForTest(true).
+// Stand-in for the au Market billing helper (AuMarketHelper): a purchase is answered unpaid unless a test has called AuMarketHelper.SetPaidForTest(true).
 using System;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
-// Stand-in for Google Play Games (PlayGamesPlatform, OnStateLoadedListener, TurnBasedMatch): there is no Play
-// Games service here, so no one signs in and no cloud state loads.
+// Stand-in for Google Play Games (PlayGamesPlatform, OnStateLoadedListener, TurnBasedMatch): there is no Play Games service here, so no one signs in and no cloud state loads.
 using System;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;

@@ -1,5 +1,4 @@
-// Stand-in for the Lobi Rec SDK's bridge (Kayac.Lobi.SDK.LobiRecBridge): there is no Lobi app here, so asking
-// for its screens only counts the request.
+// Stand-in for the Lobi Rec SDK's bridge (Kayac.Lobi.SDK.LobiRecBridge): there is no Lobi app here, so asking for its screens only counts the request.
 namespace Kayac.Lobi.SDK
 {
 	public static class LobiRecBridge

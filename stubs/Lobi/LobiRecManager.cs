@@ -1,5 +1,4 @@
-// Stand-in for the Lobi Rec recorder component (LobiRecManager): this machine has no screen recorder, so it is
-// not supported, never records and uploads nothing; it keeps the settings it is given.
+// Stand-in for the Lobi Rec recorder component (LobiRecManager): this machine has no screen recorder, so it is not supported, never records and uploads nothing; it keeps the settings it is given.
 using UnityEngine;
 
 public class LobiRecManager : MonoBehaviour

@@ -1,5 +1,4 @@
-// Stand-in for MiniJSON: parses JSON into Dictionary<string, object>, List<object>, string, long, double, bool
-// and null, and serializes them back, through System.Text.Json.
+// Stand-in for MiniJSON: parses JSON into Dictionary<string, object>, List<object>, string, long, double, bool and null, and serializes them back, through System.Text.Json.
 using System;
 using System.Collections;
 using System.Collections.Generic;

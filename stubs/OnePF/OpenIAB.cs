@@ -1,6 +1,4 @@
-// Stand-in for OnePF's OpenIAB plugin: billing is supported, the inventory is empty, and a purchase is answered
-// unpaid unless a test has called OpenIAB.SetPaidForTest(true). Built into src/Game.csproj, as its Options
-// uses the game's OnePF.OptionsVerifyMode.
+// Stand-in for OnePF's OpenIAB plugin: billing is supported, the inventory is empty, and a purchase is answered unpaid unless a test has called OpenIAB.SetPaidForTest(true). Built into src/Game.csproj, as its Options uses the game's OnePF.OptionsVerifyMode.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
-// Stand-in for Photon's LoadBalancingClient (ExitGames.Client.Photon.LoadBalancing): connects to the in-process
-// LocalServer instead of the Photon cloud; what the server sends arrives on Service().
+// Stand-in for Photon's LoadBalancingClient (ExitGames.Client.Photon.LoadBalancing): connects to the in-process LocalServer instead of the Photon cloud; what the server sends arrives on Service().
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
-// Stand-in for the Photon cloud: one in-process server that keeps the lobby and the rooms of every
-// LoadBalancingClient on this machine and passes events between them.
+// Stand-in for the Photon cloud: one in-process server that keeps the lobby and the rooms of every LoadBalancingClient on this machine and passes events between them.
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,5 +1,4 @@
-// Stand-in for Prime31's Google IAB plugin (GoogleIAB, GoogleIABManager): billing is supported, no product is
-// owned, and a purchase is answered unpaid unless a test has called GoogleIAB.SetPaidForTest(true).
+// Stand-in for Prime31's Google IAB plugin (GoogleIAB, GoogleIABManager): billing is supported, no product is owned, and a purchase is answered unpaid unless a test has called GoogleIAB.SetPaidForTest(true).
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,4 @@
-// Stand-in for the SpriteStudio player (Library_SpriteStudio, Script_SpriteStudio_PartsRoot,
-// Script_SpriteStudio_DrawManagerView): keeps which animation plays, for how long, and its colour blend;
-// draws nothing.
+// Stand-in for the SpriteStudio player (Library_SpriteStudio, Script_SpriteStudio_PartsRoot, Script_SpriteStudio_DrawManagerView): keeps which animation plays, for how long, and its colour blend; draws nothing.
 using UnityEngine;
 
 public static class Library_SpriteStudio

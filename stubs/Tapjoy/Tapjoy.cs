@@ -1,5 +1,4 @@
-// Stand-in for the Tapjoy SDK (TapjoyUnity): keeps the user settings and events it is given; it has no offers,
-// so no placement ever has content to show and nothing is ever paid.
+// Stand-in for the Tapjoy SDK (TapjoyUnity): keeps the user settings and events it is given; it has no offers, so no placement ever has content to show and nothing is ever paid.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
-// Stand-in for UniRx's main-thread scheduling (MainThreadDispatcher, Delay): delayed values wait game time and are
-// passed on from the player loop.
+// Stand-in for UniRx's main-thread scheduling (MainThreadDispatcher, Delay): delayed values wait game time and are passed on from the player loop.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
-// Stand-in for the web view plugin (WebViewObject): keeps the page address, margins, visibility and the scripts
-// it is asked to run; there is no browser here, so nothing is shown and no script calls back.
+// Stand-in for the web view plugin (WebViewObject): keeps the page address, margins, visibility and the scripts it is asked to run; there is no browser here, so nothing is shown and no script calls back.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
