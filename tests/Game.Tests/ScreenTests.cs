@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TextEngine;
+using UniRx;
 using UnityEngine;
 using Xunit;
 
@@ -101,6 +102,30 @@ public class ScreenTests
 			compiler.Compile("ab cd", 60);
 			Assert.Equal(1, compiler.LineCount);
 		}
+	}
+	[Fact]
+	public void MessageWindowWrapsAtTwentyKeepsPunctuationOffLineStartsAndShowsTheLastThreeLines()
+	{
+		var label = new GameObject("message label").AddComponent<UILabel>();
+		var window = new GameObject("message window").AddComponent<MessageWindow>();
+		window.labelObject = label.gameObject;
+		var row = new string('あ', 20);
+		window.MessageText = "一行目\n" + row + "。次\n[ff0000]赤[-]";
+		Host.RunFrame();
+		Assert.Equal(row + "。\n次\n[ff0000]赤[-]", label.text);
+	}
+
+	[Fact]
+	public void GenericDialogPassesThePressedButtonOnceAndCloses()
+	{
+		var pressed = new List<int>();
+		GenericDialog dialog = null;
+		ResourceCache.CreateAsComponent<GenericDialog>("Home/DialogTest").Subscribe(d => dialog = d);
+		dialog.Open().Subscribe(n => pressed.Add(n));
+		dialog.OnButton1();
+		dialog.OnButton0();
+		Assert.Equal(new[] { 1 }, pressed);
+		Assert.Null(DialogManager.Close());
 	}
 }
 
