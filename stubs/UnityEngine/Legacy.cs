@@ -7,6 +7,11 @@ namespace UnityEngine
 		public static bool pause { get; set; }
 	}
 
+	public partial class Component
+	{
+		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+	}
+
 	public partial class AudioSource
 	{
 		public int priority { get; set; } = 128;
