@@ -62,7 +62,7 @@ namespace UnityEngine
 			bool stand = from.GetType().Assembly == typeof(Host).Assembly;
 			for (Type t = from.GetType(); t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (stand || ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsNotSerialized && !f.IsInitOnly))
+					if (stand || ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly))
 						f.SetValue(to, Remap(f.GetValue(from), map));
 			Behaviour b = from as Behaviour;
 			if (b != null) ((Behaviour)to).SetEnabled(b.enabled);

@@ -153,7 +153,7 @@ namespace UnityEngine
 		{
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && !f.IsNotSerialized)
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false))
 						yield return f;
 		}
 
@@ -371,6 +371,7 @@ namespace UnityEngine
 				if (w is WaitForSeconds) ready = Time.time >= c.resumeAt;
 				else if (w is Coroutine) ready = ((Coroutine)w).done;
 				else if (w is AsyncOperation) ready = ((AsyncOperation)w).isDone;
+				else if (w is WaitForEndOfFrame) ready = true;
 				else ready = Time.frameCount > c.frame;
 				if (ready) Step(c);
 			}

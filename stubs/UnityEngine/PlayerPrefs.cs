@@ -67,7 +67,7 @@ namespace UnityEngine
 		{
 			StringBuilder b = new StringBuilder();
 			foreach (KeyValuePair<string, string> p in Prefs) b.Append(Escape(p.Key)).Append('\t').Append(Escape(p.Value)).Append('\n');
-			File.WriteAllText(FilePath, b.ToString(), Encoding.UTF8);
+			File.WriteAllText(FilePath, b.ToString());
 		}
 	}
 }
