@@ -127,8 +127,25 @@ public class ScreenTests
 		Assert.Equal(new[] { 1 }, pressed);
 		Assert.Null(DialogManager.Close());
 	}
+	[Fact]
+	public void ControllerButtonsCountForOneFrameAndTurnInsteadOfMovingInDirectionMode()
+	{
+		var ui = new GameObject("UIController").AddComponent<UIController>();
+		var input = new GameObject("InputManager").AddComponent<InputManager>();
+		input._uiController = ui;
+		ui.changeDirectionMark = new GameObject("mark");
+		ui.OnDirectionButton(2);
+		input.OnUpdate();
+		Assert.Equal(0x08, input.GetBuffer());
+		Host.RunFrame();
+		input.OnUpdate();
+		Assert.Equal(0, input.GetBuffer());
+		ui.OnChangeDirectionButton();
+		ui.OnDirectionButton(2);
+		input.OnUpdate();
+		Assert.Equal(0x808, input.GetBuffer());
+	}
 }
-
 
 public class BackKeyProbe : MonoBehaviour
 {
