@@ -5,6 +5,7 @@ using PellevoLib.CS;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RogueLib;
+using PLAYER = RogueLib.PLAYER;
 
 /// <summary>
 /// Dialog for an equipped fang's skill: name, description, charge state and the target area on the

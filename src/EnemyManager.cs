@@ -725,7 +725,7 @@ public class EnemyManager: MonoBehaviour {
 		}
 		// 状態異常エフェクト回避
 		if (MonoSingleton<GameManager>.instance != null) {
-			PlayerManager playerMgr = MonoSingleton<GameManager>.instance._playerManager;
+			PlayerDispManager playerMgr = MonoSingleton<GameManager>.instance._playerManager;
 			
 			if (playerMgr != null) {
 				// The burst position selects the sound: the wait divided by the burst interval

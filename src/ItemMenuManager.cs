@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RogueLib;
+using MAP = RogueLib.MAP;
 
 /// <summary>
 /// アイテムメニューマネージャ

@@ -1,5 +1,6 @@
 using UnityEngine;
 using RogueLib;
+using FLOOR = RogueLib.FLOOR;
 using System.Text;
 
 public class MapChipDebugPrefab : MonoBehaviour

@@ -1,4 +1,5 @@
 using UnityEngine;
+using RogueLib;
 
 /// <summary>
 /// Keeps a 9x13 grid of darkness tiles centred on cell (4,6) around the view centre.

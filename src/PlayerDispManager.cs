@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 using RogueLib;
+using PLAYER = RogueLib.PLAYER;
+using ELEMENT = RogueLib.ELEMENT;
 using UniRx;
 
 using System.Linq;

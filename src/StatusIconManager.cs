@@ -99,7 +99,7 @@ public class StatusIconManager : MonoBehaviour {
 		} else if (Mode == MODE.ENEMY) {
 			
 			// EnemyNo must be a valid index into enemyClasses.
-			EnemyClass enemy_class = EnemyManager.Instance.enemyClasses[EnemyNo];
+			EnemyClass enemy_class = RogueLib.EnemyManager.Instance.enemyClasses[EnemyNo];
 			
 			checkStatus ( ref sleepRateCount , enemy_class.sleepRateCount, "status_sleeping");
 			// Sleep and deep sleep share one icon, so whichever count reaches zero first removes
