@@ -18,6 +18,6 @@ public class EffectArrowManager : MonoBehaviour
 		Vector3 from = new Vector3(from_x, from_y, 0f);
 		Vector3 to = new Vector3(to_x, to_y, 0f);
 		transform.localPosition = from;
-		TweenPosition.Begin(gameObject, Vector3.Distance(from, to) / speed, to);
+		TweenPosition.Begin(gameObject, (to - from).magnitude / speed, to);
 	}
 }
