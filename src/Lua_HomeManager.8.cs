@@ -17,8 +17,6 @@ using FiveRocksUnity;
 using LitJson;
 using FileManager;
 using MiniJSON;
-using RogueLib.Runtime;
-using RogueLib.Util;
 using TapjoyUnity;
 /// <summary>
 /// The wrappers of HomeManager's members that reg adds and its other parts lack.
@@ -1552,20 +1550,6 @@ public partial class Lua_HomeManager : LuaObject {
 			HomeManager self=(HomeManager)checkSelf(l);
 			pushValue(l,self.friendRoomDialog);
 			return 1;
-		}
-		catch(Exception e) {
-			LuaDLL.luaL_error(l, e.ToString());
-			return 0;
-		}
-	}
-	[MonoPInvokeCallback(typeof(LuaCSFunction))]
-	static public int set_friendRoomDialog(IntPtr l) {
-		try {
-			HomeManager self=(HomeManager)checkSelf(l);
-			GameObject v;
-			checkType(l,2,out v);
-			self.friendRoomDialog=v;
-			return 0;
 		}
 		catch(Exception e) {
 			LuaDLL.luaL_error(l, e.ToString());
