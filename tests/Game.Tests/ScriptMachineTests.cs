@@ -1,17 +1,16 @@
 using RogueLib;
-using SLua;
+using UnityEngine;
 using Xunit;
 
-public class LuaBindingTests
+public class ScriptMachineTests
 {
-	// A Lua chunk reads and writes a bound object's property, calls its method, and gets a C#
-	// exception back as a Lua error it can catch.
+	// ScriptMachine starts Lua with BindCustom's classes: a chunk it runs reads and writes a bound
+	// object's property, calls its method, and gets a C# exception back as a Lua error.
 	[Fact]
 	public void LuaChunkReachesBoundObject()
 	{
-		var lua = new LuaSvr().luaState;
-		Lua_RogueLib_POINT.reg(lua.L);
-		lua.doString(@"
+		var machine = new GameObject("ScriptMachine").AddComponent<ScriptMachine>();
+		machine.DoExecute(@"
 function Run(p)
 	local x = p.x
 	p.y = 7
@@ -20,7 +19,7 @@ function Run(p)
 	return x, ok, err
 end");
 		var point = new POINT(2, 3);
-		var r = (object[])lua.getFunction("Run").call(point);
+		var r = (object[])machine.Execute("Run", point);
 		Assert.Equal(2.0, r[0]);
 		Assert.Equal(3, point.x);
 		Assert.Equal(8, point.y);
