@@ -29,7 +29,7 @@ public class StageTests
 			["Areas"] = new JArray(new JObject { ["areaId"] = 1 }),
 			["Dungeons"] = new JArray(new JObject { ["id"] = 1, ["areaId"] = 1, ["startStageId"] = 1, ["maxStage"] = 1 }),
 			["Stages"] = new JArray(new JObject { ["stageId"] = 1, ["dungeonId"] = 1, ["driverName"] = "MapTypeA", ["driverParam"] = "floor", ["baseName"] = "base",
-				["randomRoomGroupParam"] = "1", ["mapchipName"] = "mc", ["animationName"] = "", ["nextStageParam"] = "" }),
+				["randomRoomGroupParam"] = "1", ["mapchipName"] = "mc", ["animationName"] = "", ["nextStageParam"] = "2" }),
 			["Rooms"] = new JArray(new JObject { ["groupId"] = 1, ["width"] = 3, ["height"] = 3, ["tmxFileName"] = "roomA" },
 				new JObject { ["groupId"] = 1, ["width"] = 3, ["height"] = 3, ["tmxFileName"] = "roomB" }),
 			["EnemySets"] = new JObject(),
@@ -52,17 +52,36 @@ public class StageTests
 		return sb.ToString();
 	}
 
-	[Fact]
-	public void TheSameSeedGivesTheSameStage()
+	static MapManager World()
 	{
 		var go = new GameObject("rogue");
 		go.AddComponent<RogueDataManager>();
 		go.AddComponent<StageDataManager>().BindDataMain(StageData());
-		var map = go.AddComponent<MapManager>();
+		return go.AddComponent<MapManager>();
+	}
+
+	[Fact]
+	public void TheSameSeedGivesTheSameStage()
+	{
+		var map = World();
 
 		var seeds = Enumerable.Range(1, 8).Select(s => Generate(map, s)).ToList();
 
 		Assert.Equal(seeds[0], Generate(map, 1));
 		Assert.True(seeds.Distinct().Count() > 1);	// the random room does depend on the seed
+	}
+
+	[Fact]
+	public void TheStairsLeadToTheNextStage()
+	{
+		var map = World();
+		Generate(map, 3);
+
+		new RogueLib.MAP.Spawn.Goals().generate();
+
+		var goals = map.mapArray.Cast<RogueLib.MAP.FLOOR>().Where(c => !string.IsNullOrEmpty(c.goalCommand)).ToList();
+		Assert.Single(goals);
+		Assert.Equal("{\"type\":\"stairs\",\"stageId\":2}", goals[0].goalCommand);
+		Assert.NotEqual(0, goals[0].roomNo);
 	}
 }
