@@ -1,4 +1,4 @@
-// Stand-in for the URL scheme plugin: the URL the app was opened with, which the OS side leaves in PlayerPrefs "dragonfang".
+// Stand-in for the URL scheme plugin: the URL the app was opened with, which the OS side leaves in PlayerPrefs under the key HomeManager checks.
 using UnityEngine;
 
 public class UrlSchemeManager
