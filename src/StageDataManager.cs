@@ -208,7 +208,7 @@ public class StageDataManager : ExcelDataBinder
 			// 部屋レベルごとの敵セット（JSON 文字列）
 			var sets = new List<string>();
 			foreach (JToken set in (JArray)pair.Value)
-				sets.Add(set.ToString(Newtonsoft.Json.Formatting.None));
+				sets.Add(set.Type == JTokenType.String ? (string)set : set.ToString(Newtonsoft.Json.Formatting.None));
 			enemySetDataDict[int.Parse(pair.Key)] = sets;
 		}
 		mapchipNoDataDict = objectData["Mapchips"].ToObject<Dictionary<string, MapchipNoData>>();
