@@ -2,13 +2,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
 	public static partial class Resources
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-		static readonly string[] textKinds = { ".txt", ".json", ".csv", ".xml", ".lua", ".bytes", ".html", ".yaml" };
+		static readonly string[] textKinds = { ".txt", ".json", ".csv", ".xml", ".lua", ".bytes", ".html", ".yaml", ".asset" };
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
@@ -24,6 +25,7 @@ namespace UnityEngine
 		{
 			string name = Path.GetFileName(path);
 			string file = Shipped(path);
+			if (file != null && file.EndsWith(".asset")) return Asset(file, name, type);
 			if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = name };
 			if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(name, true);
@@ -36,6 +38,22 @@ namespace UnityEngine
 			if (type.IsAbstract) return null;
 			Object asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : (Object)Activator.CreateInstance(type, true);
 			asset.name = name;
+			return asset;
+		}
+
+		// A shipped asset: JSON naming its class in "m_Script", then the values of its serialized fields.
+		static Object Asset(string file, string name, Type wanted)
+		{
+			string text = File.ReadAllText(file);
+			string script = JsonDocument.Parse(text).RootElement.GetProperty("m_Script").GetString();
+			Type type = null;
+			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				if ((type = a.GetType(script)) != null) break;
+			if (type == null || !wanted.IsAssignableFrom(type)) return null;
+			Object asset = (Object)JsonSerializer.Deserialize(text, type, new JsonSerializerOptions { IncludeFields = true });
+			asset.name = name;
+			Host.Call(asset, "Awake");
+			Host.Call(asset, "OnEnable");
 			return asset;
 		}
 
