@@ -6,9 +6,19 @@ using UnityEngine;
 using Xunit;
 
 // A dungeon run on the tables and stage data shipped in src/StreamingAssets, in a scene named as the game's.
-public class DungeonTests
+public class DungeonTests : System.IDisposable
 {
 	static RogueEngine engine;
+
+	// the managers kept across scenes go with the test, so that the next test makes its own
+	public void Dispose()
+	{
+		foreach (var name in new[] { "ExcelDataManager", "StageDataManager", "ScriptMachine" })
+			Object.Destroy(GameObject.Find(name));
+		Host.RegisterScene("test_empty", () => { });
+		Application.LoadLevel("test_empty");
+		Host.RunFrame();
+	}
 
 	static RogueEngine StartDungeon(int seed)
 	{
