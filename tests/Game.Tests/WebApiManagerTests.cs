@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -49,5 +50,24 @@ public class WebApiManagerTests : IDisposable
 		WebApiManager.Instance.Request("no/such/path", null, res => code = 200, c => code = c);
 		RunUntil(() => code != -1);
 		Assert.Equal(401, code);
+	}
+
+	[Fact]
+	public void DownloadedMastersAndGetAllMakeTheUserReady()
+	{
+		Configure.Parse("Url.Download=" + server.BaseUrl + "/download");
+		bool listed = false, downloaded = false, bound = false, ready = false;
+		FileManager.FileDownloader.Instance.DownloadVersionList(() => listed = true);
+		RunUntil(() => listed);
+		FileManager.FileDownloader.StartDownload(ok => downloaded = ok);
+		RunUntil(() => downloaded);
+		new UnityEngine.GameObject("MasterDataManager").AddComponent<MasterDataManager>().BindDataAsync(() => bound = true);
+		RunUntil(() => bound);
+		var api = WebApiManager.Instance;
+		api.Login(() => api.GetAll(() => ready = true));
+		RunUntil(() => ready);
+		Assert.True(UserData.Instance.IsReady);
+		Assert.Equal(new[] { "ファングA", "ファングB", "ファングC" }, UserData.Instance.Fangs.Select(f => f.Name));
+		Assert.Same(UserData.Instance.Fangs[0], UserData.Instance.EquipFangs[0]);
 	}
 }
