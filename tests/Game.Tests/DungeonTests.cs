@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using RogueLib;
 using RogueLib.STRUCT;
 using UnityEngine;
@@ -33,7 +34,7 @@ public class DungeonTests : System.IDisposable
 			go.AddComponent<RogueDataManager>();
 			go.AddComponent<CommandQueueManager>();
 			engine = go.AddComponent<RogueEngine>();
-			foreach (var type in new[] { typeof(UIController), typeof(GameEffectCreator), typeof(PlayerDispManager), typeof(MapChipManager), typeof(GuideGridManager), typeof(ItemMenuManager), typeof(KillBonusManager), typeof(BraveChainGuage) })
+			foreach (var type in new[] { typeof(UIController), typeof(InputManager), typeof(GameEffectCreator), typeof(PlayerDispManager), typeof(MapChipManager), typeof(GuideGridManager), typeof(ItemMenuManager), typeof(KillBonusManager), typeof(BraveChainGuage) })
 				new GameObject(type.Name).AddComponent(type);
 		});
 		Application.LoadLevel("03_Game");
@@ -43,6 +44,9 @@ public class DungeonTests : System.IDisposable
 		StageDataManager.Instance.BindDataAsync(() => stages = true);
 		for (int i = 0; i < 20 && !(tables && stages && engine.playerManager != null); i++) Host.RunFrame();
 		Assert.True(StageDataManager.Instance.isBinded);
+		// the user's equipped fang, from the master tables the server serves
+		new GameObject("masters").AddComponent<MasterDataManager>().Bind(JToken.Parse(File.ReadAllText(Path.Combine(Application.dataPath, "../stubs/Server/data/download/masters.json"))));
+		UserData.Instance.EquipFangs[0] = MonsterFang.GetDummyMonsterFang(11001);
 		engine.ResetGame();
 		engine.ResetDungeon();
 		Assert.True(engine.CreateStage(new STAGE { dungeonId = 1, stageId = 1, seed = seed }));
@@ -60,5 +64,41 @@ public class DungeonTests : System.IDisposable
 		Assert.Equal(2, map.mapArray.Cast<RogueLib.MAP.FLOOR>().Count(c => c.itemNo != 0));
 		Assert.Equal(1, map.mapArray.Cast<RogueLib.MAP.FLOOR>().Count(c => c.trapExcelId == 1));
 		Assert.Equal(2, map.NextStageId);
+	}
+
+	// frames as GameManager runs them: the engine's turn loop, then the player loop
+	static void Play(RogueEngine engine, int frames)
+	{
+		for (int i = 0; i < frames; i++) {
+			engine.UpdateFrame();
+			Host.RunFrame();
+		}
+	}
+
+	static int Distance(POINT a, POINT b)
+	{
+		return System.Math.Max(System.Math.Abs(a.x - b.x), System.Math.Abs(a.y - b.y));
+	}
+
+	[Fact]
+	public void ThePlayerMovesTheRatComesNearerAndThePlayerStrikesItDown()
+	{
+		var engine = StartDungeon(5);
+		var player = engine.playerManager.playerClass;
+		var rat = engine.enemyManager.enemyClasses.First(e => !e.IsDead && e.excelId == 1);
+		Play(engine, 3);
+		int before = Distance(rat.position, new POINT(6, 7));
+
+		engine.PlayerAutoMoveRelative(0, 1);
+		Play(engine, 10);
+
+		Assert.Equal(new POINT(6, 7), player.position);
+		Assert.Equal(before - 1, Distance(rat.position, player.position));	// the rat came a step nearer
+		for (int turn = 0; turn < 5 && !rat.IsDead; turn++) {
+			engine.PlayerAutoAttack(DirectionHelper.CalcHeadToward(player.position, rat.position));	// a swing at the air passes the turn
+			Play(engine, 10);
+		}
+
+		Assert.True(rat.IsDead);	// struck down with the equipped fang
 	}
 }
