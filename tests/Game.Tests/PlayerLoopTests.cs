@@ -46,4 +46,25 @@ public class PlayerLoopTests
 		Host.Run(0.1f);
 		Assert.False(step.enabled);
 	}
+
+	[Fact]
+	public void CloudManagerKeepsItsFirstCopyAcrossSceneLoads()
+	{
+		GameObject first = null, second = null;
+		Host.RegisterScene("test_cloud", () => {
+			first = new GameObject("cloud1");
+			first.AddComponent<CloudManager>();
+			second = new GameObject("cloud2");
+			second.AddComponent<CloudManager>();
+		});
+		Host.RegisterScene("test_after_cloud", () => new GameObject("after"));
+		Application.LoadLevel("test_cloud");
+		Host.Run(0.1f);
+		Assert.Same(first.GetComponent<CloudManager>(), CloudManager.Instance);
+		Assert.True(second == null);
+		Application.LoadLevel("test_after_cloud");
+		Host.Run(0.1f);
+		Assert.NotNull(GameObject.Find("after"));
+		Assert.True(first != null);
+	}
 }
