@@ -312,4 +312,72 @@ public partial class GameManager : MonoSingleton<GameManager>
 		MonoAutoSingleton<WebApiManager>.Instance.Request("game/end", req, receiver.OnClearResult);
 	}
 	#endregion
+
+	#region Lua から呼ぶ
+	// デバッグキー M と同じセーブ。チュートリアル中と Lua のコルーチン待ちでは保存しない
+	public void SaveData()
+	{
+		if (!TutorialController.isTutorial && !waitFromLuaCoroutine)
+		{
+			LoadSaveManager.Instance.Save();
+		}
+	}
+
+	public void SetFairyEnd()
+	{
+		this.isFairyStartWait = false;
+	}
+
+	public void SetMapMode(string mode)
+	{
+		MapManager.Instance.SetDrawMapMode(mode);
+	}
+
+	public void OpenShopPage()
+	{
+		DialogShop.SetActive(true);
+	}
+
+	public void CloseShopPage()
+	{
+		DialogShop.SetActive(false);
+	}
+
+	public bool IsCheckDemo()
+	{
+		return isDemo;
+	}
+
+	public void OpenItemMenu()
+	{
+		_itemManager.OpenItemMenu();
+	}
+
+	public void OpenFangMenu()
+	{
+		_itemManager.OpenItemMenuFang();
+	}
+
+	// ログ窓を開く（開いていれば閉じる）。最後の 100 行を出す
+	public void OpenLogWindow()
+	{
+		SoundManager.PlaySE("button_on");
+		if (messageLogWindow.activeInHierarchy)
+		{
+			messageLogWindow.SetActive(false);
+			return;
+		}
+		messageLogWindow.GetComponent<MessageLogWindow>().MessageText = logBuffer.getViewLog(100, true);
+		messageLogWindow.SetActive(true);
+	}
+
+	// 録画を Lobi へ上げる
+	public void NextUpload()
+	{
+		Configure.Condition("Lobi.Rec", () => {
+			SoundManager.PlaySE("button_on");
+			LobiRecManager.Instance.Upload();
+		});
+	}
+	#endregion
 }

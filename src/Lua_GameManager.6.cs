@@ -1353,4 +1353,127 @@ public partial class Lua_GameManager : LuaObject {
 			return 0;
 		}
 	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int SaveData(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.SaveData();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int SetFairyEnd(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.SetFairyEnd();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int SetMapMode(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			string a1;
+			checkType(l,2,out a1);
+			self.SetMapMode(a1);
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int OpenShopPage(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.OpenShopPage();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int CloseShopPage(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.CloseShopPage();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int IsCheckDemo(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			var ret=self.IsCheckDemo();
+			pushValue(l,ret);
+			return 1;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int OpenItemMenu(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.OpenItemMenu();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int OpenFangMenu(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.OpenFangMenu();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int OpenLogWindow(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.OpenLogWindow();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int NextUpload(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.NextUpload();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
 }
