@@ -6,8 +6,15 @@ using RogueLib.MAP.Generator;
 using UnityEngine;
 using Xunit;
 
-public class StageTests
+public class StageTests : System.IDisposable
 {
+	// the test's managers go with it, so that the next test makes its own
+	public void Dispose()
+	{
+		Object.Destroy(GameObject.Find("rogue"));
+		Host.RunFrame();
+	}
+
 	// 42 x 68 layer with value v in the w x h block at (x, y), 0 elsewhere
 	static JArray Layer(int x, int y, int w, int h, int v, int width = 42, int height = 68)
 	{
