@@ -101,4 +101,25 @@ public class DungeonTests : System.IDisposable
 
 		Assert.True(rat.IsDead);	// struck down with the equipped fang
 	}
+
+	[Fact]
+	public void AHerbIsPickedUpByWalkingOnItAndEatenToHeal()
+	{
+		var engine = StartDungeon(5);
+		var player = engine.playerManager.playerClass;
+		Play(engine, 3);
+		engine.PlayerAutoMoveRelative(0, 1);
+		Play(engine, 10);
+		engine.PlayerAutoMoveRelative(0, 1);	// onto the herb at (6, 8)
+		Play(engine, 10);
+
+		Assert.Equal(0, MapManager.Instance.mapArray[6, 8].itemNo);
+		Assert.Equal(3, player.bag[0].excelId);
+		player.hitPoint = 50;
+		engine.ItemUse(player.bag[0].itemNo);
+		Play(engine, 10);
+
+		Assert.Equal(80, player.hitPoint);	// the herb's 30
+		Assert.Equal(0, player.bag[0].excelId);
+	}
 }
