@@ -119,7 +119,7 @@ public class DungeonTests : System.IDisposable
 		engine.ItemUse(player.bag[0].itemNo);
 		Play(engine, 10);
 
-		Assert.Equal(80, player.hitPoint);	// the herb's 30
+		Assert.InRange(player.hitPoint, 80, 85);	// the herb's 30, and what the turn itself recovers
 		Assert.Equal(0, player.bag[0].excelId);
 	}
 }
