@@ -379,5 +379,48 @@ public partial class GameManager : MonoSingleton<GameManager>
 			LobiRecManager.Instance.Upload();
 		});
 	}
+
+	// 牙のスキルを使えるようにする（ターン待ちを 0 に）
+	public void ChargeSkill()
+	{
+		chargeSkill(int.MaxValue);
+	}
+
+	// 牙のスキルのターン待ちを 2 減らす
+	public void ChargeSkillTwoMinus()
+	{
+		chargeSkill(2);
+	}
+
+	// charge_skill と同じ：スキルのある牙のターン待ちを amount 減らし、0 で止める
+	private void chargeSkill(int amount)
+	{
+		foreach (var fg in PlayerManager.Instance.playerClass.equippedFangs)
+		{
+			if (fg == null || fg.fang == null || fg.fang.Skill == null) continue;
+			if (fg.skillCooldown > 0) fg.skillCooldown = Math.Max(0, fg.skillCooldown - amount);
+		}
+		FangMedalManager.instance.UpdateStatus();
+	}
+
+	public void ClearBurstPoint()
+	{
+		foreach (var fg in PlayerManager.Instance.playerClass.equippedFangs)
+		{
+			if (fg != null) fg.burstPoint = 0;
+		}
+		FangMedalManager.instance.UpdateBurstPoint(false);
+	}
+
+	// 全部の牙のゲージを満たす。満ちた牙はバーストする
+	public void MaxChargeBurstPoint()
+	{
+		int n = 0;
+		foreach (var fg in PlayerManager.Instance.playerClass.equippedFangs)
+		{
+			if (fg != null && fg.fang != null && !fg.bursted) n += fg.burstCost - fg.burstPoint;
+		}
+		PlayerManager.Instance.AddBurstPoint(n);
+	}
 	#endregion
 }

@@ -75,6 +75,10 @@ public partial class Lua_GameManager : LuaObject
 		addMember(l, new LuaCSFunction(UseMonsterSkill));
 		addMember(l, new LuaCSFunction(OpenFangMenu));
 		addMember(l, new LuaCSFunction(AddMessage));
+		addMember(l, new LuaCSFunction(ChargeSkill));
+		addMember(l, new LuaCSFunction(ChargeSkillTwoMinus));
+		addMember(l, new LuaCSFunction(ClearBurstPoint));
+		addMember(l, new LuaCSFunction(MaxChargeBurstPoint));
 		addMember(l, new LuaCSFunction(PrepareTutorial));
 		addMember(l, new LuaCSFunction(NextUpload));
 		addMember(l, new LuaCSFunction(OpenLogWindow));

@@ -1476,4 +1476,52 @@ public partial class Lua_GameManager : LuaObject {
 			return 0;
 		}
 	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int ChargeSkill(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.ChargeSkill();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int ChargeSkillTwoMinus(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.ChargeSkillTwoMinus();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int ClearBurstPoint(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.ClearBurstPoint();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int MaxChargeBurstPoint(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			self.MaxChargeBurstPoint();
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
 }
