@@ -422,5 +422,11 @@ public partial class GameManager : MonoSingleton<GameManager>
 		}
 		PlayerManager.Instance.AddBurstPoint(n);
 	}
+
+	// 会心率の補正を足す（牙のスキル CRITICAL と同じ adjust.critical）
+	public void adjustCritical(int pow)
+	{
+		PlayerManager.Instance.playerClass.adjust.critical += pow;
+	}
 	#endregion
 }

@@ -69,6 +69,7 @@ public partial class Lua_GameManager : LuaObject
 		addMember(l, new LuaCSFunction(UpdateStatusParam));
 		addMember(l, new LuaCSFunction(ExitApplication));
 		addMember(l, new LuaCSFunction(OnApplicationPause));
+		addMember(l, new LuaCSFunction(adjustCritical));
 		addMember(l, new LuaCSFunction(PlusGold));
 		addMember(l, new LuaCSFunction(OpenActiveSkillWindow));
 		addMember(l, new LuaCSFunction(IsCheckDemo));

@@ -1524,4 +1524,18 @@ public partial class Lua_GameManager : LuaObject {
 			return 0;
 		}
 	}
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static public int adjustCritical(IntPtr l) {
+		try {
+			GameManager self=(GameManager)checkSelf(l);
+			int a1;
+			checkType(l,2,out a1);
+			self.adjustCritical(a1);
+			return 0;
+		}
+		catch(Exception e) {
+			LuaDLL.luaL_error(l, e.ToString());
+			return 0;
+		}
+	}
 }
