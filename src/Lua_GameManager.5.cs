@@ -69,12 +69,17 @@ public partial class Lua_GameManager : LuaObject
 		addMember(l, new LuaCSFunction(UpdateStatusParam));
 		addMember(l, new LuaCSFunction(ExitApplication));
 		addMember(l, new LuaCSFunction(OnApplicationPause));
+		addMember(l, new LuaCSFunction(adjustCritical));
 		addMember(l, new LuaCSFunction(PlusGold));
 		addMember(l, new LuaCSFunction(OpenActiveSkillWindow));
 		addMember(l, new LuaCSFunction(IsCheckDemo));
 		addMember(l, new LuaCSFunction(UseMonsterSkill));
 		addMember(l, new LuaCSFunction(OpenFangMenu));
 		addMember(l, new LuaCSFunction(AddMessage));
+		addMember(l, new LuaCSFunction(ChargeSkill));
+		addMember(l, new LuaCSFunction(ChargeSkillTwoMinus));
+		addMember(l, new LuaCSFunction(ClearBurstPoint));
+		addMember(l, new LuaCSFunction(MaxChargeBurstPoint));
 		addMember(l, new LuaCSFunction(PrepareTutorial));
 		addMember(l, new LuaCSFunction(NextUpload));
 		addMember(l, new LuaCSFunction(OpenLogWindow));
