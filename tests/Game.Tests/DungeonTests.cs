@@ -122,4 +122,20 @@ public class DungeonTests : System.IDisposable
 		Assert.InRange(player.hitPoint, 80, 85);	// the herb's 30, and what the turn itself recovers
 		Assert.Equal(0, player.bag[0].excelId);
 	}
+
+	[Fact]
+	public void AHiddenLandMineSteppedOnFiresAndShows()
+	{
+		var engine = StartDungeon(5);
+		var player = engine.playerManager.playerClass;
+		Play(engine, 3);
+		int hp = player.hitPoint;
+
+		engine.PlayerAutoMoveRelative(-1, 0);	// onto the hidden land mine at (5, 6)
+		Play(engine, 10);
+
+		Assert.Equal(new POINT(5, 6), player.position);
+		Assert.InRange(player.hitPoint, 1, hp / 2);
+		Assert.Equal(1, MapManager.Instance.mapArray[5, 6].isViewTrapBit);	// found now
+	}
 }
