@@ -80,6 +80,55 @@ public class DungeonTests : System.IDisposable
 		return System.Math.Max(System.Math.Abs(a.x - b.x), System.Math.Abs(a.y - b.y));
 	}
 
+	// steps toward the target, striking down an enemy that stands in the way
+	static void WalkTo(RogueEngine engine, POINT target)
+	{
+		var player = engine.playerManager.playerClass;
+		for (int turn = 0; turn < 40 && !player.position.Equals(target.x, target.y); turn++) {
+			int dx = System.Math.Sign(target.x - player.position.x), dy = System.Math.Sign(target.y - player.position.y);
+			var next = new POINT(player.position.x + dx, player.position.y + dy);
+			if (MapManager.Instance.mapArray[next.x, next.y].enemyNo != 0)
+				engine.PlayerAutoAttack(DirectionHelper.CalcHeadToward(player.position, next));
+			else
+				engine.PlayerAutoMoveRelative(dx, dy);
+			Play(engine, 10);
+		}
+		Assert.Equal(target, player.position);
+	}
+
+	// what the stairs dialog's button sets going (GameManager.StairDown, then floorReset): 0 when the dungeon is cleared
+	static int TakeStairs(RogueEngine engine)
+	{
+		engine.GoalForDungeonClear();
+		engine.UpdateNextStage();
+		if (engine.Stage.stageId == 0)
+			return 0;
+		engine.GoalForStageClear();
+		Assert.True(engine.StageLoad(engine.Stage.stageId));
+		int stageId = engine.Stage.stageId;
+		Assert.True(engine.CreateStage(new STAGE { dungeonId = 1, stageId = stageId, seed = engine.GetStageSeed(stageId) }));
+		engine.StartStage();
+		Play(engine, 3);
+		return stageId;
+	}
+
+	[Fact]
+	public void TheStairsLeadToTheSecondFloorAndTheSecondFloorsToTheClear()
+	{
+		var engine = StartDungeon(5);
+		Play(engine, 3);
+
+		WalkTo(engine, new POINT(11, 11));
+
+		Assert.Equal(PHASE.EVENT_WAIT, engine.phase);	// the stairs dialog is up
+		Assert.Equal(2, TakeStairs(engine));
+		Assert.Equal(2, engine.GetFloorNo());
+		Assert.Equal(new POINT(6, 6), engine.playerManager.playerClass.position);
+		Assert.Equal(2, engine.enemyManager.enemyClasses.Single(e => !e.IsDead).excelId);	// the second floor's bat
+		WalkTo(engine, new POINT(11, 11));
+		Assert.Equal(0, TakeStairs(engine));
+	}
+
 	[Fact]
 	public void ThePlayerMovesTheRatComesNearerAndThePlayerStrikesItDown()
 	{
