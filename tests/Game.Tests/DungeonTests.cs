@@ -21,10 +21,11 @@ public class DungeonTests : System.IDisposable
 		Host.RunFrame();
 	}
 
-	static RogueEngine StartDungeon(int seed)
+	// the game scene with its data bound and the run reset, as GameManager.Start leaves it; a fresh one has no save
+	static RogueEngine LoadGame(bool fresh = true)
 	{
 		string cache = Path.Combine(Path.GetTempPath(), "dungeon-tests");
-		if (Directory.Exists(cache)) Directory.Delete(cache, true);
+		if (fresh && Directory.Exists(cache)) Directory.Delete(cache, true);
 		Application.persistentDataPath = cache;	// nothing downloaded: the shipped copies are read
 		Host.RegisterScene("03_Game", () => {
 			new GameObject("ExcelDataManager").AddComponent<ExcelDataManager>();
@@ -49,6 +50,12 @@ public class DungeonTests : System.IDisposable
 		UserData.Instance.EquipFangs[0] = MonsterFang.GetDummyMonsterFang(11001);
 		engine.ResetGame();
 		engine.ResetDungeon();
+		return engine;
+	}
+
+	static RogueEngine StartDungeon(int seed)
+	{
+		var engine = LoadGame();
 		Assert.True(engine.CreateStage(new STAGE { dungeonId = 1, stageId = 1, seed = seed }));
 		engine.StartStage();
 		return engine;
@@ -186,5 +193,34 @@ public class DungeonTests : System.IDisposable
 		Assert.Equal(new POINT(5, 6), player.position);
 		Assert.InRange(player.hitPoint, 1, hp / 2);
 		Assert.Equal(1, MapManager.Instance.mapArray[5, 6].isViewTrapBit);	// found now
+	}
+
+	static string Snapshot(RogueEngine engine)
+	{
+		var player = engine.playerManager.playerClass;
+		var map = MapManager.Instance;
+		return string.Join(" ", engine.Stage.stageId, engine.Stage.seed, player.position, player.hitPoint, player.direction,
+			string.Join(",", player.bag.Select(b => b.excelId)),
+			string.Join(",", engine.enemyManager.enemyClasses.Where(e => !e.IsDead).Select(e => e.excelId + "@" + e.position + ":" + e.hitPoint)),
+			string.Join(",", map.itemDict.Values.Where(i => i.IsFloor).Select(i => i.excelId)),
+			string.Join(",", map.mapArray.Cast<RogueLib.MAP.FLOOR>().Select(c => c.trapExcelId + c.floorBit * 10)));
+	}
+
+	[Fact]
+	public void TheRunIsSavedAndResumedAsItWas()
+	{
+		var engine = StartDungeon(5);
+		Play(engine, 3);
+		WalkTo(engine, new POINT(6, 8));	// with the herb
+		engine.StateSaveEnable();
+		engine.StateSave();
+		string saved = Snapshot(engine);
+
+		engine = LoadGame(false);
+		Assert.NotEqual(saved, Snapshot(engine));
+		Assert.True(engine.StateCheck());
+		Assert.True(engine.StateLoad());
+
+		Assert.Equal(saved, Snapshot(engine));
 	}
 }
