@@ -223,4 +223,21 @@ public class DungeonTests : System.IDisposable
 
 		Assert.Equal(saved, Snapshot(engine));
 	}
+
+	[Fact]
+	public void ThePlayerStruckDownEndsTheRunInGameOver()
+	{
+		var engine = StartDungeon(5);
+		var player = engine.playerManager.playerClass;
+		Play(engine, 3);
+		player.hitPoint = 1;
+
+		for (int turn = 0; turn < 20 && !player.IsDead; turn++) {
+			engine.PlayerAutoAttack(DIRECTION.WEST);	// swings at the air while the enemies come
+			Play(engine, 10);
+		}
+
+		Assert.True(player.IsDead);
+		Assert.Equal(PHASE.GAMEOVER, engine.phase);
+	}
 }
