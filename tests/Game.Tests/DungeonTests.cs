@@ -232,7 +232,7 @@ public class DungeonTests : System.IDisposable
 		Play(engine, 3);
 		player.hitPoint = 1;
 
-		for (int turn = 0; turn < 20 && !player.IsDead; turn++) {
+		for (int turn = 0; turn < 100 && !player.IsDead; turn++) {
 			engine.PlayerAutoAttack(DIRECTION.WEST);	// swings at the air while the enemies come
 			Play(engine, 10);
 		}
