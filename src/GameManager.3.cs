@@ -369,6 +369,15 @@ public partial class GameManager : MonoSingleton<GameManager>
 			// state.
 			if (!TutorialController.isTutorial)
 							RogueEngine.Instance.StateSave();
+			// 敵のプレハブを読み込む（PVPManager と同じ）。一つでも失敗すれば IsPrepareGameError
+			foreach (int enemyNo in RogueLib.EnemyManager.Instance.actionList) {
+				EnemyClass enemy = RogueLib.EnemyManager.Instance.enemyClasses[enemyNo];
+				int kind = ExcelDataManager.Instance.GetEnemyData(enemy.mimeticExcelId != 0 ? enemy.mimeticExcelId : enemy.excelId).prefabId;
+				if (!enemy.IsDead && _enemyPrefab[kind] == null)
+					EnemyManager.LoadAsync(kind, eo => { if (eo != null) _enemyPrefab[kind] = eo; else IsPrepareGameError = true; });
+				while (!enemy.IsDead && _enemyPrefab[kind] == null && !IsPrepareGameError)
+					yield return 0;
+			}
 			//テスト用
 			prepareGame();
 			Configure.Condition("tester.MaxArrow", () => {
@@ -381,6 +390,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 							player.experience = 1500000;
 			});
 			gearRestTurn.GetComponent<RestTurnGearManager>().Reset();
+			IsPrepareGame = false;
 	}
 
 	/// <summary>
