@@ -4,13 +4,15 @@ using UnityEngine;
 
 static class Scenes
 {
-	// object name, then the components it holds (a class not in the build yet is skipped)
+	// object name (a child as "parent/child": the one its parent's field of that name refers to), then the
+	// components it holds (a class not in the build yet is skipped)
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
 		new[] { "Managers", "Managers" },
 		new[] { "SoundManager", "SoundManager" },
 		new[] { "StringManager", "StringManager" },
+		new[] { "MasterDataManager", "MasterDataManager" },
 		new[] { "ExcelDataManager", "ExcelDataManager" },
 		new[] { "StageDataManager", "StageDataManager" },
 		new[] { "ScriptMachine", "ScriptMachine" },
@@ -26,8 +28,10 @@ static class Scenes
 	};
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
-		new[] { "_TitleManager", "TitleManager" },
-		new[] { "RogueStateChecker", "RogueStateChecker" },
+		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
+		new[] { "_TitleManager/nowLoading", "ChangeSceneSS" },
+		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
+		new[] { "LoadBind", "LoadBind" },
 	};
 	static readonly string[][] home = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -83,7 +87,9 @@ static class Scenes
 		{
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
 			if (GameObject.Find(root[0]) != null) continue;
-			GameObject go = new GameObject(root[0]);
+			int slash = root[0].LastIndexOf('/');
+			GameObject go = new GameObject(root[0].Substring(slash + 1));
+			if (slash > 0) go.transform.SetParent(GameObject.Find(root[0].Substring(0, slash)).transform, false);
 			for (int i = 1; i < root.Length; i++)
 			{
 				Type type = Type.GetType(root[i] + ", Game") ?? Type.GetType(root[i] + ", Stubs");
