@@ -369,14 +369,25 @@ public partial class GameManager : MonoSingleton<GameManager>
 			// state.
 			if (!TutorialController.isTutorial)
 							RogueEngine.Instance.StateSave();
-			// 敵のプレハブを読み込む（PVPManager と同じ）。一つでも失敗すれば IsPrepareGameError
+			// 敵と装備ファングのプレハブを読み込む（PVPManager と同じ）。一つでも失敗すれば IsPrepareGameError
+			List<int> kinds = new List<int>();
 			foreach (int enemyNo in RogueLib.EnemyManager.Instance.actionList) {
 				EnemyClass enemy = RogueLib.EnemyManager.Instance.enemyClasses[enemyNo];
-				int kind = ExcelDataManager.Instance.GetEnemyData(enemy.mimeticExcelId != 0 ? enemy.mimeticExcelId : enemy.excelId).prefabId;
-				if (!enemy.IsDead && _enemyPrefab[kind] == null)
+				if (!enemy.IsDead)
+					kinds.Add(ExcelDataManager.Instance.GetEnemyData(enemy.mimeticExcelId != 0 ? enemy.mimeticExcelId : enemy.excelId).prefabId);
+			}
+			foreach (MonsterFang fang in UserData.Instance.EquipFangs)
+				if (fang != null)
+					kinds.Add(fang.EnemyNo);
+			foreach (int kind in kinds) {
+				if (_enemyPrefab[kind] == null)
 					EnemyManager.LoadAsync(kind, eo => { if (eo != null) _enemyPrefab[kind] = eo; else IsPrepareGameError = true; });
-				while (!enemy.IsDead && _enemyPrefab[kind] == null && !IsPrepareGameError)
+				while (_enemyPrefab[kind] == null && !IsPrepareGameError)
 					yield return 0;
+			}
+			if (IsPrepareGameError) {
+				IsPrepareGame = false;
+				yield break;
 			}
 			//テスト用
 			prepareGame();

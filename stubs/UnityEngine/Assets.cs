@@ -61,6 +61,7 @@ namespace UnityEngine
 
 	public partial class Material : Object
 	{
+		internal Material() { }	// a blank placeholder (Resources)
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
 		public Shader shader { get; set; }
