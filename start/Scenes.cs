@@ -4,7 +4,7 @@ using UnityEngine;
 
 static class Scenes
 {
-	// object name, then the components it holds (a class not in the build yet is skipped)
+	// object name (or path "parent/child"), then the components it holds (a class not in the build yet is skipped)
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
@@ -36,7 +36,14 @@ static class Scenes
 		new[] { "ShopManager", "ShopManager" },
 		new[] { "FooterButtonManager", "FooterButtonManager" },
 		new[] { "WindowManager", "WindowManager" },
-		new[] { "TutorialController", "TutorialController" },
+		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
+		new[] { "_HomeManager/panelOption", "TweenPosition" },
+		new[] { "_HomeManager/panelShop", "TweenPosition" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager", "PresentListManager" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete", "UIButton" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete/Label", "UILabel" },
 	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -83,7 +90,7 @@ static class Scenes
 		{
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
 			if (GameObject.Find(root[0]) != null) continue;
-			GameObject go = new GameObject(root[0]);
+			GameObject go = Make(root[0]);
 			for (int i = 1; i < root.Length; i++)
 			{
 				Type type = Type.GetType(root[i] + ", Game") ?? Type.GetType(root[i] + ", Stubs");
@@ -91,5 +98,14 @@ static class Scenes
 			}
 			if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
 		}
+	}
+
+	// "parent/child" makes the child under the parent, found or made first
+	static GameObject Make(string path)
+	{
+		int slash = path.LastIndexOf('/');
+		GameObject go = new GameObject(path.Substring(slash + 1));
+		if (slash > 0) go.transform.SetParent((GameObject.Find(path.Substring(0, slash)) ?? Make(path.Substring(0, slash))).transform, false);
+		return go;
 	}
 }

@@ -121,24 +121,29 @@ namespace UnityEngine
 		// A serialized reference field still null is filled as a scene file would fill it.
 		static void Fill(Component c, int depth)
 		{
-			if (depth > 1 || c.GetType().Assembly == typeof(Host).Assembly) return;
+			if (depth > 1) return;
+			// a stand-in's own fields only take the children of their names that the scene's builder made
+			bool stand = c.GetType().Assembly == typeof(Host).Assembly;
 			foreach (FieldInfo f in SerializedFields(c.GetType()))
 			{
 				if (f.GetValue(c) != null) continue;
 				Type t = f.FieldType;
+				if (stand && (c.transform.Find(f.Name) == null || !typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject))) continue;
 				if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
 				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
 				else if (t == typeof(GameObject) || t == typeof(Object) || typeof(Component).IsAssignableFrom(t))
 				{
 					if (t.IsAbstract && t != typeof(Object) && t != typeof(Component)) continue;
-					// a component of that class already in the scene is the one a scene file would name
-					Object found = typeof(Component).IsAssignableFrom(t) && t != typeof(Transform) && t != typeof(Component) ? Object.FindObjectOfType(t) : null;
+					// a child of the field's name built by the scene's builder is the one it names; else a component of
+					// the game's own class already in the scene
+					Transform child = c.transform.Find(f.Name);
+					Object found = child == null && typeof(Component).IsAssignableFrom(t) && t.Assembly != typeof(Host).Assembly ? Object.FindObjectOfType(t) : null;
 					if (found) { f.SetValue(c, found); continue; }
-					GameObject go = new GameObject(f.Name);
+					GameObject go = child != null ? child.gameObject : new GameObject(f.Name);
 					go.transform.SetParent(c.transform, false);
 					if (t == typeof(GameObject) || t == typeof(Object)) f.SetValue(c, go);
 					else if (t == typeof(Transform) || t == typeof(Component)) f.SetValue(c, go.transform);
-					else { Component added = go.AddComponent(t); f.SetValue(c, added); Fill(added, depth + 1); }
+					else { Component added = go.GetComponent(t) ?? go.AddComponent(t); f.SetValue(c, added); Fill(added, depth + 1); }
 				}
 				else if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract)
 				{

@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+// 02_Home's menus against the server stand-in: the boot scene runs until the piracy check stops it, the test
+// itself logs the user in with the data downloaded, then loads the home scene and presses the menus' buttons.
+public class HomeMenuTests : IDisposable
+{
+	readonly GameServer.Host server;
+	readonly HomeManager home;
+	readonly UserData user;
+
+	public HomeMenuTests()
+	{
+		var probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		server = GameServer.Host.Start(port, Path.Combine(AppContext.BaseDirectory, "data"));
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "home-menu-tests");
+		Configure.Parse("Url.WebApi=" + server.BaseUrl + "\nUrl.Download=" + server.BaseUrl + "/download");
+		WebApiManager.WEBAPI_URL = server.BaseUrl;
+		Scenes.Register();
+		Application.LoadLevel("00_Initialize");
+		UnityEngine.Host.Run(1f);
+		bool listed = false, downloaded = false, bound = false, ready = false;
+		FileManager.FileDownloader.Instance.DownloadVersionList(() => listed = true);
+		RunUntil(() => listed);
+		FileManager.FileDownloader.StartDownload(ok => downloaded = ok);
+		RunUntil(() => downloaded);
+		new GameObject("MasterDataManager").AddComponent<MasterDataManager>().BindDataAsync(() => bound = true);
+		RunUntil(() => bound);
+		var api = WebApiManager.Instance;
+		api.Login(() => api.GetAll(() => ready = true));
+		RunUntil(() => ready);
+		Application.LoadLevel("02_Home");
+		UnityEngine.Host.Run(1f);
+		home = HomeManager.instance;
+		user = UserData.Instance;
+	}
+
+	// the objects kept across scenes go with the test, so that the next test makes its own
+	public void Dispose()
+	{
+		server.Dispose();
+		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+			if (go.transform.parent == null) UnityEngine.Object.Destroy(go);
+		UnityEngine.Host.RegisterScene("test_empty", () => { });
+		Application.LoadLevel("test_empty");
+		UnityEngine.Host.RunFrame();
+	}
+
+	static void RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 2000 && !done(); i++) {
+			UnityEngine.Host.RunFrame();
+			Thread.Sleep(2);
+		}
+	}
+
+	// the server's own answer for this user
+	JToken Ask(string path, JObject param = null)
+	{
+		JToken answer = null;
+		WebApiManager.Instance.Request(path, param, res => answer = res);
+		RunUntil(() => answer != null);
+		return answer;
+	}
+
+	[Fact]
+	public void PremiumGachaDrawsWithThePremiumTicket()
+	{
+		home.gachaPremiumPlay();
+		RunUntil(() => user.Fangs.Count == 4);
+		Assert.Contains(user.Fangs[3].CardId, new[] { 11003, 11004 });
+		Assert.Equal(10, user.Emerald);
+		Assert.Equal(0, (int)Ask("user/update_all")["stack_items"][0]["num"]);
+	}
+
+	[Fact]
+	public void ASerialCodesRewardComesToThePresentBoxAndIsReadThere()
+	{
+		home.OnSerialDialog();
+		GameObject.Find("InputDialog").SendMessage("OnSubmit", "welcome");
+		RunUntil(() => user.Presents.Count == 1);
+		UnityEngine.Host.RunFrame();
+		Assert.Equal(5, user.Presents[0].ActionInfo.Emerald);
+		Assert.Equal("1", home.labelPresent.text);
+
+		home.panelPresentBox.SetActive(false);	// as the scene starts it
+		home.OpenPresentBox();
+		var list = home.panelPresentBox.GetComponentInChildren<PresentListManager>();
+		var button = list.GetComponentsInChildren<PresentButton>().Single(b => b.gameObject.activeSelf);
+		Assert.Equal("受信", button.labelRecieve.text);
+		button.OnClickButton();
+		Assert.Equal(user.Presents[0].Message, list.presentDialog.labelMessage.text);
+		Assert.Equal("表示", button.labelRecieve.text);
+		UnityEngine.Host.RunFrame();
+		Assert.False(home.labelPresent.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheOptionsShowTheUsersInviteIdAndNumber()
+	{
+		home.OpenOption();
+		Assert.Equal(user.InviteId, home.optionInviteLabel.text);
+		Assert.Equal(user.UserCode.ToString(), home.optionUserNoLabel.text);
+		Assert.True(home.panelOption.activeSelf);
+	}
+
+	[Fact]
+	public void TheLoginBonusOfTheDayIsSentOnce()
+	{
+		home.CheckLoginBonusSheet();
+		RunUntil(() => user.Presents.Count == 1);
+		Assert.Equal(1000, user.Presents[0].ActionInfo.Gold);
+		home.is_disp_login_bonus = true;
+		home.CheckLoginBonusSheet();
+		RunUntil(() => !home.is_disp_login_bonus);
+		Assert.False((bool)Ask("user/login_bonus")["has_bonus"]);
+	}
+}
