@@ -4,13 +4,15 @@ using UnityEngine;
 
 static class Scenes
 {
-	// object name (or path "parent/child"), then the components it holds (a class not in the build yet is skipped)
+	// object name (a child as "parent/child": the one its parent's field of that name refers to), then the
+	// components it holds (a class not in the build yet is skipped)
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
 		new[] { "Managers", "Managers" },
 		new[] { "SoundManager", "SoundManager" },
 		new[] { "StringManager", "StringManager" },
+		new[] { "MasterDataManager", "MasterDataManager" },
 		new[] { "ExcelDataManager", "ExcelDataManager" },
 		new[] { "StageDataManager", "StageDataManager" },
 		new[] { "ScriptMachine", "ScriptMachine" },
@@ -26,8 +28,10 @@ static class Scenes
 	};
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
-		new[] { "_TitleManager", "TitleManager" },
-		new[] { "RogueStateChecker", "RogueStateChecker" },
+		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
+		new[] { "_TitleManager/nowLoading", "ChangeSceneSS" },
+		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
+		new[] { "LoadBind", "LoadBind" },
 	};
 	static readonly string[][] home = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },

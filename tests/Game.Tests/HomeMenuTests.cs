@@ -1,45 +1,20 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-// 02_Home's menus against the server stand-in: the boot scene runs until the piracy check stops it, the test
-// itself logs the user in with the data downloaded, then loads the home scene and presses the menus' buttons.
+// 02_Home's menus against the server stand-in, behind the piracy check: each test presses a menu's buttons as the player does.
 public class HomeMenuTests : IDisposable
 {
-	readonly GameServer.Host server;
 	readonly HomeManager home;
 	readonly UserData user;
 
 	public HomeMenuTests()
 	{
-		var probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		server = GameServer.Host.Start(port, Path.Combine(AppContext.BaseDirectory, "data"));
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "home-menu-tests");
-		Configure.Parse("Url.WebApi=" + server.BaseUrl + "\nUrl.Download=" + server.BaseUrl + "/download");
-		WebApiManager.WEBAPI_URL = server.BaseUrl;
-		Scenes.Register();
-		Application.LoadLevel("00_Initialize");
-		UnityEngine.Host.Run(1f);
-		bool listed = false, downloaded = false, bound = false, ready = false;
-		FileManager.FileDownloader.Instance.DownloadVersionList(() => listed = true);
-		RunUntil(() => listed);
-		FileManager.FileDownloader.StartDownload(ok => downloaded = ok);
-		RunUntil(() => downloaded);
-		new GameObject("MasterDataManager").AddComponent<MasterDataManager>().BindDataAsync(() => bound = true);
-		RunUntil(() => bound);
-		var api = WebApiManager.Instance;
-		api.Login(() => api.GetAll(() => ready = true));
-		RunUntil(() => ready);
-		Application.LoadLevel("02_Home");
+		BehindTheCheck.Boot();
+		BehindTheCheck.Home();
+		RunUntil(() => UserData.Instance.IsReady);
 		UnityEngine.Host.Run(1f);
 		home = HomeManager.instance;
 		user = UserData.Instance;
@@ -48,21 +23,11 @@ public class HomeMenuTests : IDisposable
 	// the objects kept across scenes go with the test, so that the next test makes its own
 	public void Dispose()
 	{
-		server.Dispose();
-		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
-			if (go.transform.parent == null) UnityEngine.Object.Destroy(go);
 		UnityEngine.Host.RegisterScene("test_empty", () => { });
-		Application.LoadLevel("test_empty");
-		UnityEngine.Host.RunFrame();
+		BehindTheCheck.Fresh("test_empty");
 	}
 
-	static void RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 2000 && !done(); i++) {
-			UnityEngine.Host.RunFrame();
-			Thread.Sleep(2);
-		}
-	}
+	static void RunUntil(Func<bool> done) { BehindTheCheck.RunUntil(done); }
 
 	// the server's own answer for this user
 	JToken Ask(string path, JObject param = null)
