@@ -18,7 +18,7 @@ static class Scenes
 		new[] { "ScriptMachine", "ScriptMachine" },
 		new[] { "CommonDialog", "CommonDialog" },
 		new[] { "DialogManager", "DialogManager" },
-		new[] { "IconAtlasManager", "IconAtlasManager" },
+		new[] { "IconAtlasManager", "FangIconManager", "MapChipsIconManager" },
 		new[] { "MoviePlayerManager", "MoviePlayerManager" },
 		new[] { "CloudManager", "CloudManager" },
 		new[] { "PaymentManager", "PaymentManager" },
@@ -42,6 +42,10 @@ static class Scenes
 		new[] { "WindowManager", "WindowManager" },
 		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
 		new[] { "_HomeManager/panelOption", "TweenPosition" },
+		new[] { "Panel(12_Fairy)", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
 		new[] { "_HomeManager/panelShop", "TweenPosition" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
@@ -78,6 +82,18 @@ static class Scenes
 		new[] { "MapChipManager", "MapChipManager" },
 	};
 
+	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
+	static readonly string[][] prefabs = {
+		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },
+		new[] { "Home/DialogLoginBonus:Container(2_DailyBonus)/Sprite(Banner)Base", "UISprite" },
+		new[] { "BonusSheet_basic" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(Reward)", "UISprite" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Reward)", "UILabel" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Day)", "UILabel" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealAnim)", "UISprite" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealDone)", "UISprite" },
+	};
+
 	public static void Register()
 	{
 		Host.RegisterScene("00_Initialize", () => Build(boot));
@@ -86,6 +102,11 @@ static class Scenes
 		Host.RegisterScene("03_Game", () => Build(game));
 		Host.RegisterScene("04_Result", () => Build(result));
 		Host.RegisterScene("05_Pvp", () => Build(pvp));
+		foreach (string[] entry in prefabs)
+		{
+			string path = entry[0];
+			if (!path.Contains(":")) Host.RegisterPrefab(path, () => Prefab(path));
+		}
 	}
 
 	static void Build(string[][] roots)
@@ -94,22 +115,41 @@ static class Scenes
 		{
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
 			if (GameObject.Find(root[0]) != null) continue;
-			GameObject go = Make(root[0]);
-			for (int i = 1; i < root.Length; i++)
-			{
-				Type type = Type.GetType(root[i] + ", Game") ?? Type.GetType(root[i] + ", Stubs");
-				if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
-			}
-			if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
+			Add(Make(null, root[0]), root);
 		}
 	}
 
-	// "parent/child" makes the child under the parent, found or made first
-	static GameObject Make(string path)
+	static void Add(GameObject go, string[] entry)
+	{
+		for (int i = 1; i < entry.Length; i++)
+		{
+			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs");
+			if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
+		}
+		if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
+	}
+
+	// "parent/child" makes the child under the parent, found or made first (under a prefab's root when one is given)
+	static GameObject Make(Transform root, string path)
 	{
 		int slash = path.LastIndexOf('/');
 		GameObject go = new GameObject(path.Substring(slash + 1));
-		if (slash > 0) go.transform.SetParent((GameObject.Find(path.Substring(0, slash)) ?? Make(path.Substring(0, slash))).transform, false);
+		if (slash > 0)
+		{
+			string up = path.Substring(0, slash);
+			Transform parent = root != null ? root.Find(up) : GameObject.Find(up)?.transform;
+			go.transform.SetParent(parent ?? Make(root, up).transform, false);
+		}
+		else if (root != null) go.transform.SetParent(root, false);
+		return go;
+	}
+
+	static GameObject Prefab(string path)
+	{
+		GameObject go = null;
+		foreach (string[] entry in prefabs)
+			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
+			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
 		return go;
 	}
 }

@@ -57,9 +57,12 @@ namespace GameServer
 			u["login_bonus"] = new JsonObject { ["sheet"] = sheet, ["num"] = num, ["date"] = today };
 			var bonus = sheets[sheet]["bonuses"][num - 1];
 			GivePresent(u, bonus["action"], "ログインボーナス " + Str(bonus["name"]));
+			// tomorrow's bonus: its sheet and its index there (the next sheet's first when this one is done)
+			bool last = num == ((JsonArray)sheets[sheet]["bonuses"]).Count;
+			var next = new JsonObject { ["sheet_id"] = sheets[last ? (sheet + 1) % sheets.Count : sheet]["id"].DeepClone(), ["num"] = last ? 0 : num };
 			return new JsonObject {
 				["has_bonus"] = true, ["bonuses"] = new JsonArray(bonus.DeepClone()),
-				["login_sheets"] = new JsonArray(new JsonObject { ["sheet_id"] = sheets[sheet]["id"].DeepClone(), ["num"] = num }),
+				["login_sheets"] = new JsonArray(new JsonObject { ["sheet_id"] = sheets[sheet]["id"].DeepClone(), ["num"] = num, ["next_sheet"] = next }),
 			};
 		}
 

@@ -27,6 +27,35 @@ namespace UnityEngine
 			if (!sceneNames.Contains(name)) sceneNames.Add(name);
 			builders[name] = build;
 		}
+		// Registers the builder of the prefab that Resources.Load gives for a path: its root object with its components
+		// and children, made once, out of every scene.
+		public static void RegisterPrefab(string path, Func<GameObject> build) { prefabs[path] = build; }
+		static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
+		static bool inPrefab;
+
+		internal static GameObject Prefab(string path)
+		{
+			Func<GameObject> build;
+			if (!prefabs.TryGetValue(path, out build)) return null;
+			List<Behaviour> prev = BeginDefer();
+			try
+			{
+				inPrefab = true;
+				GameObject root = build();
+				foreach (Behaviour b in deferred.ToArray()) Fill(b, 0);
+				MakeAsset(root);
+				return root;
+			}
+			finally { inPrefab = false; EndDefer(prev); }
+		}
+
+		static void MakeAsset(GameObject go)
+		{
+			go.asset = true;
+			objects.Remove(go);
+			foreach (Transform child in go.transform) MakeAsset(child.gameObject);
+		}
+
 		internal static string SceneName(int index) { return index >= 0 && index < sceneNames.Count ? sceneNames[index] : null; }
 		internal static int SceneIndex(string name) { return sceneNames.IndexOf(name); }
 
@@ -137,7 +166,7 @@ namespace UnityEngine
 					// a child of the field's name built by the scene's builder is the one it names; else a component of
 					// the game's own class already in the scene
 					Transform child = c.transform.Find(f.Name);
-					Object found = child == null && typeof(Component).IsAssignableFrom(t) && t.Assembly != typeof(Host).Assembly ? Object.FindObjectOfType(t) : null;
+					Object found = child == null && !inPrefab && typeof(Component).IsAssignableFrom(t) && t.Assembly != typeof(Host).Assembly ? Object.FindObjectOfType(t) : null;
 					if (found) { f.SetValue(c, found); continue; }
 					GameObject go = child != null ? child.gameObject : new GameObject(f.Name);
 					go.transform.SetParent(c.transform, false);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources, shipped files under src/Resources, else blank placeholders named after the path.
+// Stand-in for the Unity engine: Resources, shipped files under src/Resources, the prefabs start/ registered, else blank placeholders named after the path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,9 +28,11 @@ namespace UnityEngine
 			if (file != null && file.EndsWith(".asset")) return Asset(file, name, type);
 			if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = name };
-			if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(name, true);
+			GameObject prefab = Host.Prefab(path);
+			if (type == typeof(Object) || type == typeof(GameObject)) return prefab ?? new GameObject(name, true);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
+				if (prefab != null) return prefab.GetComponent(type);
 				if (type.IsAbstract) return null;
 				GameObject go = new GameObject(name, true);
 				return type == typeof(Transform) ? go.transform : go.AddComponent(type);

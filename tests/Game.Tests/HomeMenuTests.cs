@@ -80,12 +80,18 @@ public class HomeMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void TheLoginBonusOfTheDayIsSentOnce()
+	public void TheLoginBonusOfTheDayIsSentOnceAndItsSheetShowsTodayAndTomorrow()
 	{
 		home.CheckLoginBonusSheet();
 		RunUntil(() => user.Presents.Count == 1);
 		Assert.Equal(1000, user.Presents[0].ActionInfo.Gold);
-		home.is_disp_login_bonus = true;
+		var dialog = UnityEngine.Object.FindObjectOfType<DialogLoginBonusManager>();
+		Assert.Equal("ゴールド 1000G", dialog.today_reward);
+		Assert.Equal("竜のウロコ 20枚", dialog.next_reward);
+		Assert.Equal(new[] { "1日目", "2日目", "3日目" }, dialog.GetComponentsInChildren<UILabel>().Select(l => l.text).Where(t => t.EndsWith("日目")));
+
+		dialog.GetComponent<GenericDialog>().OnButton0();
+		Assert.False(home.is_disp_login_bonus);
 		home.CheckLoginBonusSheet();
 		RunUntil(() => !home.is_disp_login_bonus);
 		Assert.False((bool)Ask("user/login_bonus")["has_bonus"]);
