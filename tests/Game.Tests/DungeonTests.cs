@@ -45,9 +45,9 @@ public class DungeonTests : System.IDisposable
 		StageDataManager.Instance.BindDataAsync(() => stages = true);
 		for (int i = 0; i < 20 && !(tables && stages && engine.playerManager != null); i++) Host.RunFrame();
 		Assert.True(StageDataManager.Instance.isBinded);
-		// the user's equipped fang, from the master tables the server serves
+		// the user's one equipped fang, from the master tables the server serves; the user outlives the tests, as it outlives scenes
 		new GameObject("masters").AddComponent<MasterDataManager>().Bind(JToken.Parse(File.ReadAllText(Path.Combine(Application.dataPath, "../stubs/Server/data/download/masters.json"))));
-		UserData.Instance.EquipFangs[0] = MonsterFang.GetDummyMonsterFang(11001);
+		UserData.Instance.EquipFangs = new[] { MonsterFang.GetDummyMonsterFang(11001), null, null };
 		engine.ResetGame();
 		engine.ResetDungeon();
 		return engine;
@@ -175,7 +175,7 @@ public class DungeonTests : System.IDisposable
 		engine.ItemUse(player.bag[0].itemNo);
 		Play(engine, 10);
 
-		Assert.InRange(player.hitPoint, 80, 85);	// the herb's 30, and what the turn itself recovers
+		Assert.Equal(80, player.hitPoint);	// the herb's 30
 		Assert.Equal(0, player.bag[0].excelId);
 	}
 
@@ -232,7 +232,7 @@ public class DungeonTests : System.IDisposable
 		Play(engine, 3);
 		player.hitPoint = 1;
 
-		for (int turn = 0; turn < 100 && !player.IsDead; turn++) {
+		for (int turn = 0; turn < 20 && !player.IsDead; turn++) {
 			engine.PlayerAutoAttack(DIRECTION.WEST);	// swings at the air while the enemies come
 			Play(engine, 10);
 		}
