@@ -530,7 +530,7 @@ namespace RogueLib {
 
                     foreach(FANG fang in PlayerManager.Instance.playerClass.equippedFangs) {
                         if(null == fang || null == fang.fang) continue;
-                        if(fang.fang.PSkill.Param.Contains("BOW")) {
+                        if(fang.fang.PSkill != null && fang.fang.PSkill.Param.Contains("BOW")) {
                             // A bursted fang uses its burst power instead of its normal power.
                             float rate = fang.bursted ? fang.fang.PSkill.BurstPow : fang.fang.PSkill.Pow;
                             if(rate > percent) percent = rate;

@@ -743,7 +743,7 @@ namespace RogueLib
                     }
                 }
             }
-            else if (this.commandParams[0] == 11)
+            else if (this.commandParams[0] == 11 || this.commandParams[0] == 5)
             {
                 this.StopDashMode();
                 int num14 = this.commandParams[1];

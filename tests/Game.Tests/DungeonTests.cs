@@ -27,6 +27,8 @@ public class DungeonTests : System.IDisposable
 		string cache = Path.Combine(Path.GetTempPath(), "dungeon-tests");
 		if (fresh && Directory.Exists(cache)) Directory.Delete(cache, true);
 		Application.persistentDataPath = cache;	// nothing downloaded: the shipped copies are read
+		if (StringManager.Instance == null)
+			new GameObject("StringManager").AddComponent<StringManager>();	// kept from the boot scene: the messages specials show
 		Host.RegisterScene("03_Game", () => {
 			new GameObject("ExcelDataManager").AddComponent<ExcelDataManager>();
 			new GameObject("StageDataManager").AddComponent<StageDataManager>();
@@ -239,5 +241,114 @@ public class DungeonTests : System.IDisposable
 
 		Assert.True(player.IsDead);
 		Assert.Equal(PHASE.GAMEOVER, engine.phase);
+	}
+
+	// the direction pad with the turn button held (1 north, 2 south, 4 west, 8 east): the player turns without a step
+	static void Face(RogueEngine engine, int pad)
+	{
+		InputManager.Instance.AddEmurate(0x800 | pad);
+		Play(engine, 3);
+	}
+
+	// a floor of the shipped dungeon with the items an event gives, as ScriptMachine's ItemAdd gives them
+	static RogueEngine StartWith(params string[] itemCodes)
+	{
+		var engine = StartDungeon(5);
+		Play(engine, 3);
+		foreach (var code in itemCodes)
+			engine.ItemAdd(code);
+		return engine;
+	}
+
+	static ExcelItems.Item FloorItem(int x, int y)
+	{
+		var item = MapManager.Instance.getItemData(x, y);
+		return item == null ? null : ExcelDataManager.Instance.GetItemData(item.excelId);
+	}
+
+	[Fact]
+	public void AThrownStoneStrikesTheRatInItsLineAndOneThrownAtTheWallLandsBeforeIt()
+	{
+		var engine = StartWith("STONE", "STONE");
+		var player = engine.playerManager.playerClass;
+		var rat = engine.enemyManager.enemyClasses.First(e => !e.IsDead && e.excelId == 1);
+		Face(engine, 8);	// the rat at (10, 6)
+
+		engine.ItemThrow(1);
+		Play(engine, 10);
+
+		Assert.True(rat.IsDead);
+		Assert.Equal(0, player.bag[0].excelId);
+		Assert.DoesNotContain(MapManager.Instance.itemDict.Values, i => i.excelId == 4);	// spent on the rat
+		Face(engine, 1);
+		engine.ItemThrow(2);
+		Play(engine, 10);
+
+		Assert.Equal("STONE", FloorItem(6, 5).itemCode);	// by the north wall
+		Assert.Equal(0, player.bag[1].excelId);
+	}
+
+	[Fact]
+	public void AnArrowShotStrikesTheRatAndUsesOneArrow()
+	{
+		var engine = StartWith("B01", "B01");
+		var player = engine.playerManager.playerClass;
+		var rat = engine.enemyManager.enemyClasses.First(e => !e.IsDead && e.excelId == 1);
+		Face(engine, 8);
+
+		engine.ItemShot(-1);	// the shot button
+		Play(engine, 10);
+
+		Assert.True(rat.IsDead);
+		Assert.Equal(1, player.arrow);
+	}
+
+	[Fact]
+	public void ASwungStaffStrikesTheRatInItsLineAndSpendsACharge()
+	{
+		var engine = StartWith("STAFF");
+		var player = engine.playerManager.playerClass;
+		var rat = engine.enemyManager.enemyClasses.First(e => !e.IsDead && e.excelId == 1);
+		Face(engine, 8);
+
+		engine.ItemSwing(1);
+		Play(engine, 10);
+
+		Assert.Equal(6 - 4, rat.hitPoint);	// the staff's bolt of 4
+		Assert.Equal(2, player.bag[0].durability);
+	}
+
+	[Fact]
+	public void ADroppedItemLiesUnderThePlayerAndLeavesTheBag()
+	{
+		var engine = StartWith("STONE");
+		var player = engine.playerManager.playerClass;
+
+		engine.ItemDrop(1);
+		Play(engine, 10);
+
+		Assert.Equal("STONE", FloorItem(6, 6).itemCode);
+		Assert.Equal(0, player.bag[0].excelId);
+		engine.PlayerAutoMoveRelative(0, 1);	// the player acts again
+		Play(engine, 10);
+		Assert.Equal(new POINT(6, 7), player.position);
+	}
+
+	[Fact]
+	public void AScrollOfSleepPutsTheRoomsEnemiesToSleepAndAScrollOfMapShowsTheHiddenMine()
+	{
+		var engine = StartWith("SLEEPSCROLL", "MAPSCROLL");
+		var enemies = engine.enemyManager.enemyClasses.Where(e => e != null && !e.IsDead).ToList();
+		var positions = enemies.Select(e => e.position.ToString()).ToList();
+
+		engine.ItemUse(1);
+		Play(engine, 10);
+		engine.ItemUse(2);
+		Play(engine, 10);
+
+		Assert.All(enemies, e => Assert.True(e.IsDeepSleep));
+		Assert.Equal(positions, enemies.Select(e => e.position.ToString()));	// they slept through both turns
+		Assert.Equal(1, MapManager.Instance.mapArray[5, 6].isViewTrapBit);	// the hidden land mine shows
+		Assert.Equal(new[] { 0, 0 }, engine.playerManager.playerClass.bag.Take(2).Select(b => b.excelId));
 	}
 }
