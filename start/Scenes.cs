@@ -4,13 +4,15 @@ using UnityEngine;
 
 static class Scenes
 {
-	// object name, then the components it holds (a class not in the build yet is skipped)
+	// object name (a child as "parent/child": the one its parent's field of that name refers to), then the
+	// components it holds (a class not in the build yet is skipped)
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
 		new[] { "Managers", "Managers" },
 		new[] { "SoundManager", "SoundManager" },
 		new[] { "StringManager", "StringManager" },
+		new[] { "MasterDataManager", "MasterDataManager" },
 		new[] { "ExcelDataManager", "ExcelDataManager" },
 		new[] { "StageDataManager", "StageDataManager" },
 		new[] { "ScriptMachine", "ScriptMachine" },
@@ -26,8 +28,10 @@ static class Scenes
 	};
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
-		new[] { "_TitleManager", "TitleManager" },
-		new[] { "RogueStateChecker", "RogueStateChecker" },
+		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
+		new[] { "_TitleManager/nowLoading", "ChangeSceneSS" },
+		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
+		new[] { "LoadBind", "LoadBind" },
 	};
 	static readonly string[][] home = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -36,7 +40,14 @@ static class Scenes
 		new[] { "ShopManager", "ShopManager" },
 		new[] { "FooterButtonManager", "FooterButtonManager" },
 		new[] { "WindowManager", "WindowManager" },
-		new[] { "TutorialController", "TutorialController" },
+		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
+		new[] { "_HomeManager/panelOption", "TweenPosition" },
+		new[] { "_HomeManager/panelShop", "TweenPosition" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager", "PresentListManager" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete", "UIButton" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete/Label", "UILabel" },
 	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -83,7 +94,7 @@ static class Scenes
 		{
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
 			if (GameObject.Find(root[0]) != null) continue;
-			GameObject go = new GameObject(root[0]);
+			GameObject go = Make(root[0]);
 			for (int i = 1; i < root.Length; i++)
 			{
 				Type type = Type.GetType(root[i] + ", Game") ?? Type.GetType(root[i] + ", Stubs");
@@ -91,5 +102,14 @@ static class Scenes
 			}
 			if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
 		}
+	}
+
+	// "parent/child" makes the child under the parent, found or made first
+	static GameObject Make(string path)
+	{
+		int slash = path.LastIndexOf('/');
+		GameObject go = new GameObject(path.Substring(slash + 1));
+		if (slash > 0) go.transform.SetParent((GameObject.Find(path.Substring(0, slash)) ?? Make(path.Substring(0, slash))).transform, false);
+		return go;
 	}
 }
