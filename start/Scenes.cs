@@ -1,11 +1,13 @@
 // The scene builders: each creates a scene's root objects with the managers the code finds there.
 using System;
+using System.Linq;
 using UnityEngine;
 
 static class Scenes
 {
-	// object name (a child as "parent/child": the one its parent's field of that name refers to), then the
-	// components it holds (a class not in the build yet is skipped)
+	// object name (a child as "parent/child": the one its parent's field of that name refers to, or for an array field
+	// the holder of its elements, in order), then the components it holds (a class not in the build yet is skipped),
+	// "inactive" for one the scene holds switched off
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
@@ -55,18 +57,28 @@ static class Scenes
 	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
+		new[] { "Panel(BossHP)" },
+		new[] { "Panel(BossHP)/Gauge(BossHP)", "HPGaugeController" },	// the first HPGaugeController: GameManager's _bosshpGaugeController
 		new[] { "GameManager", "GameManager", "RogueLib.RogueEngine", "RogueLib.LoadSaveManager", "RogueLib.RogueDataManager", "RogueLib.CommandQueueManager" },
 		new[] { "GameManager/_itemPrefab", "UISprite", "ItemSpriteManager" },
 		new[] { "GameManager/_trapPrefab", "UISprite", "ItemSpriteManager" },
 		new[] { "GameManager/_eventPrefab", "UISprite" },
 		new[] { "GameManager/gearRestTurn", "RestTurnGearManager" },
+		new[] { "GameManager/_hpGaugeController", "HPGaugeController" },
+		new[] { "GameManager/medalManager", "FangMedalManager" },
+		new[] { "GameManager/medalManager/spriteFangs/Fang1", "FangMedalSprite", "UISprite" },
+		new[] { "GameManager/medalManager/spriteFangs/Fang2", "FangMedalSprite", "UISprite" },
+		new[] { "GameManager/medalManager/spriteFangs/Fang3", "FangMedalSprite", "UISprite" },
 		new[] { "GameManager/_mapRoot", "TweenPosition" },
 		new[] { "GameManager/messageWindow", "MessageWindow" },
 		new[] { "GameManager/messageWindow/labelObject", "UILabel" },
 		new[] { "GameManager/messageLogWindow", "MessageLogWindow" },
-		new[] { "GameManager/_dialogGameOver", "DialogGameOver" },
-		new[] { "GameManager/_dialogDespair", "GeneralDialogManager" },
-		new[] { "GameManager/dialogActiveSKill", "ActiveSkillDialogManager" },
+		new[] { "GameManager/_dialogStair", "inactive" },
+		new[] { "GameManager/_dialogPickupFang", "inactive" },
+		new[] { "GameManager/_dialogFangList", "inactive" },
+		new[] { "GameManager/_dialogGameOver", "DialogGameOver", "inactive" },
+		new[] { "GameManager/_dialogDespair", "GeneralDialogManager", "inactive" },
+		new[] { "GameManager/dialogActiveSKill", "ActiveSkillDialogManager", "inactive" },
 		new[] { "GameManager/spriteBag", "UISprite", "TweenScale" },
 		new[] { "GameManager/_goldNumber", "DispNumber" },
 		new[] { "GameManager/buttonFairyGuide", "UIButton" },
@@ -88,7 +100,11 @@ static class Scenes
 		new[] { "PlayerDispManager/effectDamage", "DispNumber", "UnityEngine.Animation" },
 		new[] { "PlayerDispManager/effectDamageMiss" },
 		new[] { "PlayerDispManager/effectDamageMiss/Sprite0", "UISprite" },
-		new[] { "PlayerDispManager/spriteSquare", "UnityEngine.Animation" },
+		new[] { "PlayerDispManager/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
+		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Attack)" },
+		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Arrow)" },
+		new[] { "PlayerDispManager/buttonAutoMove", "AisleAutoMoveManager" },
+		new[] { "PlayerDispManager/objChangeDirArrow/Sprite(Button)", "UISprite" },
 		new[] { "MapChipManager", "MapChipManager" },
 		new[] { "MapChipManager/rootPanel", "TweenPositionInt" },
 		new[] { "GuideGridManager", "GuideGridManager" },
@@ -100,8 +116,14 @@ static class Scenes
 		new[] { "KillBonusManager", "KillBonusManager" },
 		new[] { "BraveChainGuage", "RogueLib.BraveChainGuage" },
 		new[] { "StoryManager", "StoryManager" },
-		new[] { "FairyDialog", "UIPanel" },
-		new[] { "FairyDialog/FairyDialogManager", "FairyDialogManager" },
+		new[] { "Panel(12_Fairy)", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/fadeObject", "UISprite" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/dialogObject", "FairyDialogManagerSelect", "inactive" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Back", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_BG", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Chara", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Front", "UIPanel" },
 		new[] { "PlayConfigManager", "PlayConfigManager" },
 		new[] { "PlayConfigManager/objMenu" },
 		new[] { "PlayConfigManager/objMenu/Container(1_Speed)" },
@@ -126,8 +148,7 @@ static class Scenes
 		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (3_Custom)/Background(ON)/Container(6_AutoCustom)/game_autoplay_config_autostair", "UIToggle" },
 		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (3_Custom)/Background(ON)/Container(6_AutoCustom)/game_autoplay_config_demoskip", "UIToggle" },
 		new[] { "TipsDialogManager", "TipsDialogManager" },
-		new[] { "FangIconManager", "FangIconManager" },
-		new[] { "MapChipsIconManager", "MapChipsIconManager" },
+		new[] { "TipsDialogManager/_homeManager", "inactive" },
 	};
 	static readonly string[][] result = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -142,7 +163,7 @@ static class Scenes
 	};
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
-	static readonly string[][] prefabs = {
+	static readonly string[][] prefabs = new[] {
 		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },
 		new[] { "Home/DialogLoginBonus:Container(2_DailyBonus)/Sprite(Banner)Base", "UISprite" },
 		new[] { "BonusSheet_basic" },
@@ -151,7 +172,26 @@ static class Scenes
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Day)", "UILabel" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealAnim)", "UISprite" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealDone)", "UISprite" },
-	};
+		new[] { "Game/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
+		new[] { "Game/Sprite(Cursor)", "UISprite" },
+		new[] { "BraveCursor", "UnityEngine.Animation" },
+		new[] { "Map/MapChipBackFront", "UISprite", "MapChipObject" },
+		new[] { "Map/MapChipMask", "UISprite", "MapChipObject" },
+		new[] { "Map/MapChip/MapChipAtlas2", "UIAtlas" },
+		new[] { "Map/MapChip/MapChipAtlas2:material" },
+	}.Concat(Enumerable.Range(1, 4).SelectMany(Enemy)).ToArray();
+
+	// an enemy's prefab (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the one it draws
+	static string[][] Enemy(int no)
+	{
+		string path = "Enemys/Enemy" + no.ToString("0000");
+		return new[] {
+			new[] { path, "EnemyManager", "TweenPosition" },
+			new[] { path + ":Sprite", "UISprite" },
+			new[] { path + ":_spriteEnemy", "UISprite" },
+			new[] { path + ":_spriteEnemy/mAtlas", "UIAtlas" },
+		};
+	}
 
 	public static void Register()
 	{
@@ -186,6 +226,7 @@ static class Scenes
 			if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
 		}
 		if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
+		if (entry.Contains("inactive")) go.SetActive(false);
 	}
 
 	// "parent/child" makes the child under the parent, found or made first (under a prefab's root when one is given)

@@ -147,6 +147,14 @@ namespace UnityEngine
 			finally { EndDefer(prev); }
 		}
 
+		static Array Elements(Transform holder, Type type)
+		{
+			Array a = Array.CreateInstance(type, holder == null ? 0 : holder.childCount);
+			for (int i = 0; i < a.Length; i++)
+				a.SetValue(type == typeof(GameObject) ? holder.GetChild(i).gameObject : (object)holder.GetChild(i).GetComponent(type), i);
+			return a;
+		}
+
 		// A serialized reference field still null is filled as a scene file would fill it.
 		static void Fill(Component c, int depth)
 		{
@@ -155,10 +163,12 @@ namespace UnityEngine
 			bool stand = c.GetType().Assembly == typeof(Host).Assembly;
 			foreach (FieldInfo f in SerializedFields(c.GetType()))
 			{
-				if (f.GetValue(c) != null) continue;
 				Type t = f.FieldType;
-				if (stand && (c.transform.Find(f.Name) == null || !typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject))) continue;
-				if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+				Transform named = c.transform.Find(f.Name);
+				if (f.GetValue(c) != null && !(t.IsArray && named != null)) continue;
+				if (stand && named == null) continue;
+				// an array: the children, in order, of the child of its name that the scene's builder made
+				if (t.IsArray) f.SetValue(c, Elements(named, t.GetElementType()));
 				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
 				else if (t == typeof(GameObject) || t == typeof(Object) || typeof(Component).IsAssignableFrom(t))
 				{
