@@ -46,6 +46,8 @@ public class HomeMenuTests : IDisposable
 		Assert.Contains(user.Fangs[3].CardId, new[] { 11003, 11004 });
 		Assert.Equal(10, user.Emerald);
 		Assert.Equal(0, (int)Ask("user/update_all")["stack_items"][0]["num"]);
+		Assert.Equal(user.Fangs[3].Rarity < 3 ? "fang_1" : "fang_2", UnityEngine.Object.FindObjectOfType<GachaAnimeManager>().spriteGetFang.spriteName);
+		Assert.Equal(user.Fangs[3].Name, home.DialogMonsterDetail.GetComponentInChildren<MonsterDetailManager>().labelName.text);
 	}
 
 	[Fact]
@@ -71,12 +73,17 @@ public class HomeMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void TheOptionsShowTheUsersInviteIdAndNumber()
+	public void TheOptionsShowTheUsersIdsAndSetTheName()
 	{
 		home.OpenOption();
 		Assert.Equal(user.InviteId, home.optionInviteLabel.text);
 		Assert.Equal(user.UserCode.ToString(), home.optionUserNoLabel.text);
-		Assert.True(home.panelOption.activeSelf);
+		home.panelOption.GetComponent<OptionManager>().OpenChangeName();
+		CommonDialog.Instance.OnButton0();
+		GameObject.Find("InputDialog").SendMessage("OnSubmit", "りゅう");
+		RunUntil(() => user.Name == "りゅう");
+		Assert.Equal("りゅう", (string)Ask("user/get_all")["user"]["name"]);
+		Assert.Equal(StringManager.GetString("System:CHANGE_NAME_SUCCESS"), CommonDialog.Instance.labelMessage.text);
 	}
 
 	[Fact]
@@ -95,5 +102,18 @@ public class HomeMenuTests : IDisposable
 		home.CheckLoginBonusSheet();
 		RunUntil(() => !home.is_disp_login_bonus);
 		Assert.False((bool)Ask("user/login_bonus")["has_bonus"]);
+	}
+
+	[Fact]
+	public void TheMissionsListTheServersQuestsWithTheirProgress()
+	{
+		home.OpenMissionButton();
+		var quests = UnityEngine.Object.FindObjectOfType<QuestManager>();
+		RunUntil(() => quests.allItems.Count > 0);
+		UnityEngine.Host.RunFrame();
+		var row = quests.GetComponentsInChildren<QuestItemManager>().Single(q => q.gameObject.activeInHierarchy);
+		Assert.Equal("チュートリアルを終える", row.itemName.text);	// the review mission follows it
+		Assert.Equal("達成度: 0/1", row.bottomLabel.text);
+		Assert.False(row.achievedMark.gameObject.activeSelf);
 	}
 }
