@@ -65,7 +65,7 @@ public partial class WebApiManager : MonoAutoSingleton<WebApiManager>
 
 	static partial void ClearUserData();
 
-	/// <summary>サーバーに端末を名乗り (初めてならユーザーが作られます)、済んだら callback を呼びます。</summary>
+	/// <summary>サーバーに端末を名乗り (初めてならユーザーが作られます)、済んだら callback を呼びます。繋がらなければ接続エラーを出し、閉じるとやり直します。</summary>
 	public Coroutine Login(Action callback = null)
 	{
 		State = ApiState.Login;
@@ -78,6 +78,8 @@ public partial class WebApiManager : MonoAutoSingleton<WebApiManager>
 			}
 		}, code => {
 			State = ApiState.Error;
+			// 呼び出し元はログインの失敗を受けないので、ここで知らせ、閉じたらログインし直します。
+			CommonDialog.Instance.Open("接続エラー", "サーバーとの通信エラーが発生しました。", n => Login(callback), "リトライ");
 		});
 	}
 

@@ -4,11 +4,14 @@ using UnityEngine;
 
 static class Scenes
 {
-	// object name (a child as "parent/child": the one its parent's field of that name refers to), then the
-	// components it holds (a class not in the build yet is skipped)
+	// object name (a child as "parent/child": the one its parent's field of that name refers to; "!" first: kept
+	// hidden until the code shows it), then the components it holds (a class not in the build yet is skipped)
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
+		new[] { "!_InitializeManager/errorMessageObject", "CommonDialog" },
+		new[] { "!_InitializeManager/errorExMessageObject", "CommonDialog" },
+		new[] { "!_InitializeManager/errorExSuperMessageObject", "CommonDialog" },
 		new[] { "Managers", "Managers" },
 		new[] { "SoundManager", "SoundManager" },
 		new[] { "StringManager", "StringManager" },
@@ -16,7 +19,6 @@ static class Scenes
 		new[] { "ExcelDataManager", "ExcelDataManager" },
 		new[] { "StageDataManager", "StageDataManager" },
 		new[] { "ScriptMachine", "ScriptMachine" },
-		new[] { "CommonDialog", "CommonDialog" },
 		new[] { "DialogManager", "DialogManager" },
 		new[] { "IconAtlasManager", "IconAtlasManager" },
 		new[] { "MoviePlayerManager", "MoviePlayerManager" },
@@ -85,11 +87,13 @@ static class Scenes
 	{
 		foreach (string[] root in roots)
 		{
+			string path = root[0].TrimStart('!');
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
-			if (GameObject.Find(root[0]) != null) continue;
-			int slash = root[0].LastIndexOf('/');
-			GameObject go = new GameObject(root[0].Substring(slash + 1));
-			if (slash > 0) go.transform.SetParent(GameObject.Find(root[0].Substring(0, slash)).transform, false);
+			if (GameObject.Find(path) != null) continue;
+			int slash = path.LastIndexOf('/');
+			GameObject go = new GameObject(path.Substring(slash + 1));
+			if (slash > 0) go.transform.SetParent(GameObject.Find(path.Substring(0, slash)).transform, false);
+			if (path != root[0]) go.SetActive(false);
 			for (int i = 1; i < root.Length; i++)
 			{
 				Type type = Type.GetType(root[i] + ", Game") ?? Type.GetType(root[i] + ", Stubs");

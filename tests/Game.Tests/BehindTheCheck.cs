@@ -14,35 +14,50 @@ public static class BehindTheCheck
 	static GameServer.Host server;
 	static string folder;
 
-	public static string ServerUrl { get { return server.BaseUrl; } }
-
-	// A fresh install booted: no objects, PlayerPrefs or downloads of an earlier test; a new device on the server.
-	public static void Boot()
-	{
-		if (server == null) {
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server = GameServer.Host.Start(port, Path.Combine(AppContext.BaseDirectory, "data"));
+	// The server stand-in, started on a free port the first time it is asked for.
+	public static string ServerUrl {
+		get {
+			if (server == null) {
+				var probe = new TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+				probe.Stop();
+				server = GameServer.Host.Start(port, Path.Combine(AppContext.BaseDirectory, "data"));
+			}
+			return server.BaseUrl;
 		}
-		Configure.Parse("Url.WebApi=" + server.BaseUrl + "\nUrl.Download=" + server.BaseUrl + "/download");
-		WebApiManager.WEBAPI_URL = server.BaseUrl;
-		Fresh("00_Initialize");
-		RunUntil(() => File.Exists(FileManager.FileIOManager.CachePath + "versionlist.json") && FileManager.FileDownloader.RestDownloadSize == 0);
-		Host.Run(3f);
+	}
+
+	// The settings pointed at a server (the API, and its download folder unless another is given).
+	public static void PointAt(string url, string download = null)
+	{
+		Configure.Parse("Url.WebApi=" + url + "\nUrl.Download=" + (download ?? url + "/download"));
+		WebApiManager.WEBAPI_URL = url;
+	}
+
+	// A fresh install booted (no objects, PlayerPrefs or downloads of an earlier test, a new device on the server),
+	// or with newInstall false the same install started again.
+	public static void Boot(bool newInstall = true)
+	{
+		PointAt(ServerUrl);
+		Fresh("00_Initialize", newInstall);
+		RunUntil(() => WebApiManager.State == WebApiManager.ApiState.Ready && File.Exists(FileManager.FileIOManager.CachePath + "versionlist.json") && FileManager.FileDownloader.RestDownloadSize == 0);
+		for (int i = 0; i < 100; i++) RunFrame();
 		Assert.Equal(WebApiManager.ApiState.Ready, WebApiManager.State);
 		Assert.Equal("00_Initialize", Application.loadedLevelName);	// the check stopped it: no title
 	}
 
-	// The boot scene loaded with no objects of an earlier test and a new folder for PlayerPrefs and downloads.
-	public static void Fresh(string scene)
+	// A scene loaded as the program's first, with no objects of an earlier test and (newInstall) a new folder for
+	// PlayerPrefs and downloads.
+	public static void Fresh(string scene, bool newInstall = true)
 	{
 		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
 			if (go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
-		if (folder != null && Directory.Exists(folder)) Directory.Delete(folder, true);
-		folder = Path.Combine(Path.GetTempPath(), "behind-the-check-" + Guid.NewGuid().ToString("N"));
-		Application.persistentDataPath = folder;
+		if (newInstall) {
+			if (folder != null && Directory.Exists(folder)) Directory.Delete(folder, true);
+			folder = Path.Combine(Path.GetTempPath(), "behind-the-check-" + Guid.NewGuid().ToString("N"));
+			Application.persistentDataPath = folder;
+		}
 		WebApiManager.Clear();
 		Scenes.Register();
 		Load(scene);
@@ -81,9 +96,12 @@ public static class BehindTheCheck
 	// Frames until done (web requests run on other threads, so a little real time goes by too).
 	public static void RunUntil(Func<bool> done)
 	{
-		for (int i = 0; i < 2000 && !done(); i++) {
-			Host.RunFrame();
-			Thread.Sleep(2);
-		}
+		for (int i = 0; i < 2000 && !done(); i++) RunFrame();
+	}
+
+	static void RunFrame()
+	{
+		Host.RunFrame();
+		Thread.Sleep(2);
 	}
 }
