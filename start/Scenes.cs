@@ -42,7 +42,14 @@ static class Scenes
 		new[] { "ShopManager", "ShopManager" },
 		new[] { "FooterButtonManager", "FooterButtonManager" },
 		new[] { "WindowManager", "WindowManager" },
-		new[] { "TutorialController", "TutorialController" },
+		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
+		new[] { "_HomeManager/panelOption", "TweenPosition" },
+		new[] { "_HomeManager/panelShop", "TweenPosition" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager", "PresentListManager" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete", "UIButton" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete/Label", "UILabel" },
 	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -90,9 +97,7 @@ static class Scenes
 			string path = root[0].TrimStart('!');
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
 			if (GameObject.Find(path) != null) continue;
-			int slash = path.LastIndexOf('/');
-			GameObject go = new GameObject(path.Substring(slash + 1));
-			if (slash > 0) go.transform.SetParent(GameObject.Find(path.Substring(0, slash)).transform, false);
+			GameObject go = Make(path);
 			if (path != root[0]) go.SetActive(false);
 			for (int i = 1; i < root.Length; i++)
 			{
@@ -101,5 +106,14 @@ static class Scenes
 			}
 			if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
 		}
+	}
+
+	// "parent/child" makes the child under the parent, found or made first
+	static GameObject Make(string path)
+	{
+		int slash = path.LastIndexOf('/');
+		GameObject go = new GameObject(path.Substring(slash + 1));
+		if (slash > 0) go.transform.SetParent((GameObject.Find(path.Substring(0, slash)) ?? Make(path.Substring(0, slash))).transform, false);
+		return go;
 	}
 }
