@@ -63,6 +63,13 @@ public static class BehindTheCheck
 		Load(scene);
 	}
 
+	// The objects kept across scenes go with the test, so that the next test makes its own.
+	public static void End()
+	{
+		Host.RegisterScene("test_empty", () => { });
+		Fresh("test_empty");
+	}
+
 	public static void Load(string scene)
 	{
 		Application.LoadLevel(scene);

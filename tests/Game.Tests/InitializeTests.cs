@@ -2,8 +2,10 @@ using UnityEngine;
 using Xunit;
 
 // The boot scene's error paths: what InitializeManager shows when the server stand-in can't be reached.
-public class InitializeTests
+public class InitializeTests : System.IDisposable
 {
+	public void Dispose() { BehindTheCheck.End(); }
+
 	const string Nobody = "http://127.0.0.1:9";	// a port where nothing listens
 
 	[Fact]
