@@ -4,11 +4,14 @@ using UnityEngine;
 
 static class Scenes
 {
-	// object name (a child as "parent/child": the one its parent's field of that name refers to), then the
-	// components it holds (a class not in the build yet is skipped)
+	// object name (a child as "parent/child": the one its parent's field of that name refers to; "!" first: kept
+	// hidden until the code shows it), then the components it holds (a class not in the build yet is skipped)
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
+		new[] { "!_InitializeManager/errorMessageObject", "CommonDialog" },
+		new[] { "!_InitializeManager/errorExMessageObject", "CommonDialog" },
+		new[] { "!_InitializeManager/errorExSuperMessageObject", "CommonDialog" },
 		new[] { "Managers", "Managers" },
 		new[] { "SoundManager", "SoundManager" },
 		new[] { "StringManager", "StringManager" },
@@ -16,7 +19,6 @@ static class Scenes
 		new[] { "ExcelDataManager", "ExcelDataManager" },
 		new[] { "StageDataManager", "StageDataManager" },
 		new[] { "ScriptMachine", "ScriptMachine" },
-		new[] { "CommonDialog", "CommonDialog" },
 		new[] { "DialogManager", "DialogManager" },
 		new[] { "IconAtlasManager", "FangIconManager", "MapChipsIconManager" },
 		new[] { "MoviePlayerManager", "MoviePlayerManager" },
@@ -128,9 +130,12 @@ static class Scenes
 	{
 		foreach (string[] root in roots)
 		{
+			string path = root[0].TrimStart('!');
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
-			if (GameObject.Find(root[0]) != null) continue;
-			Add(Make(null, root[0]), root);
+			if (GameObject.Find(path) != null) continue;
+			GameObject go = Make(null, path);
+			if (path != root[0]) go.SetActive(false);
+			Add(go, root);
 		}
 	}
 
