@@ -48,11 +48,14 @@ static class Scenes
 		new[] { "_HomeManager/panelOption/volumeSEslider", "UISlider" },
 		new[] { "_HomeManager/panelOption/volumeVOICEslider", "UISlider" },
 		new[] { "_HomeManager/DialogMonsterDetail/MonsterDetail", "MonsterDetailManager", "UIButton" },
+		new[] { "_HomeManager/panelInfoWeb", "inactive" },
+		new[] { "_HomeManager/panelInfoWeb/Label(Info)", "UILabel" },
 		new[] { "Panel(12_Fairy)", "UIPanel" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
 		new[] { "_HomeManager/panelShop", "TweenPosition" },
+		new[] { "_HomeManager/panelPresentBox", "inactive" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager", "PresentListManager" },
@@ -103,6 +106,9 @@ static class Scenes
 		new[] { "Quest:itemPool/achievedMark", "UISprite", "TweenRotation" },
 		new[] { "Quest:ribbonPool", "PoolBehavior" },
 		new[] { "Quest:ribbonPool/RibbonTitle", "UILabel" },
+		new[] { "MovingMain", "MovingMainDialogManager", "UIPanel" },
+		new[] { "MovingPublish", "MovingPublishDialogManager", "UIPanel" },
+		new[] { "MovingConfirm", "MovingConfirmDialogManager", "UIPanel" },
 		new[] { "BonusSheet_basic" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(Reward)", "UISprite" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Reward)", "UILabel" },
@@ -145,6 +151,7 @@ static class Scenes
 		{
 			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs");
 			if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
+			if (entry[i] == "inactive") go.SetActive(false);
 		}
 		if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
 	}
@@ -157,7 +164,9 @@ static class Scenes
 		if (slash > 0)
 		{
 			string up = path.Substring(0, slash);
-			Transform parent = root != null ? root.Find(up) : GameObject.Find(up)?.transform;
+			int top = up.IndexOf('/');
+			Transform parent = root ?? GameObject.Find(top < 0 ? up : up.Substring(0, top))?.transform;
+			if (parent != null && (root != null || top >= 0)) parent = parent.Find(root != null ? up : up.Substring(top + 1));
 			go.transform.SetParent(parent ?? Make(root, up).transform, false);
 		}
 		else if (root != null) go.transform.SetParent(root, false);
