@@ -39,15 +39,24 @@ public class HomeMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void PremiumGachaDrawsWithThePremiumTicket()
+	public void APremiumDrawTakesThePremiumTicketAndShowsTheFangDrawn()
 	{
+		home.OpenGacha();
+		var ticket = home.panelGacha.GetComponentInChildren<PremiumGachaManager>();
+		Assert.Equal("1", ticket.transform.Find("Sprite(Frame)/Label(Num)").GetComponent<UILabel>().text);
+		Assert.True(ticket.spriteTicket.activeSelf);
+		home.OpenDialogPremium();
 		home.gachaPremiumPlay();
 		RunUntil(() => user.Fangs.Count == 4);
-		Assert.Contains(user.Fangs[3].CardId, new[] { 11003, 11004 });
+		Assert.Contains(user.Fangs[3].CardId, new[] { 11003, 11004 });	// the ticket's lot
 		Assert.Equal(10, user.Emerald);
-		Assert.Equal(0, (int)Ask("user/update_all")["stack_items"][0]["num"]);
 		Assert.Equal(user.Fangs[3].Rarity < 3 ? "fang_1" : "fang_2", UnityEngine.Object.FindObjectOfType<GachaAnimeManager>().spriteGetFang.spriteName);
 		Assert.Equal(user.Fangs[3].Name, home.DialogMonsterDetail.GetComponentInChildren<MonsterDetailManager>().labelName.text);
+
+		home.UpdateUserAllForce();	// as the home does on its return
+		RunUntil(() => user.FindStackItemById(HomeManager.PremiumTicketId).Num == 0);
+		Assert.Equal("0", ticket.transform.Find("Sprite(Frame)/Label(Num)").GetComponent<UILabel>().text);
+		Assert.True(ticket.spriteEmerald.activeSelf);
 	}
 
 	[Fact]
@@ -159,5 +168,23 @@ public class HomeMenuTests : IDisposable
 		CommonDialog.Instance.OnButton0();	// the game starts again, as the moved user
 		RunUntil(() => Application.loadedLevelName == "00_Initialize" && WebApiManager.State == WebApiManager.ApiState.Ready);
 		Assert.Equal(code, (int)Ask("user/get_all")["user"]["user_code"]);
+	}
+
+	[Fact]
+	public void AnInviteIdOfAnotherUserBringsTheInviteReward()
+	{
+		string inviteId = user.InviteId;
+		BehindTheCheck.Boot();	// the invited player, on another device
+		BehindTheCheck.Home();
+		RunUntil(() => UserData.Instance.IsReady);
+		var invited = UserData.Instance;
+		HomeManager.instance.OnInviteDialog();
+		HomeManager.instance.inviteDialogManager.OnOk();
+		GameObject.Find("NativeDialog").SendMessage("Input", inviteId);
+		GameObject.Find("NativeDialog").SendMessage("Press", "Ok");
+		RunUntil(() => invited.InviteInfo.UsedInToday);
+		Assert.Equal(60, invited.Emerald);
+		Assert.Equal(string.Format(StringManager.GetString("System:INVITE_SUCCESS"), "竜のエメラルド 50個"), CommonDialog.Instance.labelMessage.text);
+		Assert.Equal("already_registered", (string)Ask("user/register_invite_id", new JObject { { "invite_id", inviteId } })["result"]);
 	}
 }
