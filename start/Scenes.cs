@@ -31,7 +31,12 @@ static class Scenes
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
-		new[] { "_TitleManager/nowLoading", "ChangeSceneSS" },
+		new[] { "!_TitleManager/nowLoading", "ChangeSceneSS" },
+		new[] { "!_TitleManager/loadingFadeOut" },
+		new[] { "!_TitleManager/dialogConfirm" },
+		new[] { "!_TitleManager/dialogKiyaku" },
+		new[] { "!_TitleManager/dialogKiyakuAppPass" },
+		new[] { "!_TitleManager/windowRoot" },
 		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
 		new[] { "LoadBind", "LoadBind" },
 	};
