@@ -46,6 +46,8 @@ public class HomeMenuTests : IDisposable
 		Assert.Contains(user.Fangs[3].CardId, new[] { 11003, 11004 });
 		Assert.Equal(10, user.Emerald);
 		Assert.Equal(0, (int)Ask("user/update_all")["stack_items"][0]["num"]);
+		Assert.Equal(user.Fangs[3].Rarity < 3 ? "fang_1" : "fang_2", UnityEngine.Object.FindObjectOfType<GachaAnimeManager>().spriteGetFang.spriteName);
+		Assert.Equal(user.Fangs[3].Name, home.DialogMonsterDetail.GetComponentInChildren<MonsterDetailManager>().labelName.text);
 	}
 
 	[Fact]
@@ -58,7 +60,6 @@ public class HomeMenuTests : IDisposable
 		Assert.Equal(5, user.Presents[0].ActionInfo.Emerald);
 		Assert.Equal("1", home.labelPresent.text);
 
-		home.panelPresentBox.SetActive(false);	// as the scene starts it
 		home.OpenPresentBox();
 		var list = home.panelPresentBox.GetComponentInChildren<PresentListManager>();
 		var button = list.GetComponentsInChildren<PresentButton>().Single(b => b.gameObject.activeSelf);
@@ -71,12 +72,17 @@ public class HomeMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void TheOptionsShowTheUsersInviteIdAndNumber()
+	public void TheOptionsShowTheUsersIdsAndSetTheName()
 	{
 		home.OpenOption();
 		Assert.Equal(user.InviteId, home.optionInviteLabel.text);
 		Assert.Equal(user.UserCode.ToString(), home.optionUserNoLabel.text);
-		Assert.True(home.panelOption.activeSelf);
+		home.panelOption.GetComponent<OptionManager>().OpenChangeName();
+		CommonDialog.Instance.OnButton0();
+		GameObject.Find("InputDialog").SendMessage("OnSubmit", "りゅう");
+		RunUntil(() => user.Name == "りゅう");
+		Assert.Equal("りゅう", (string)Ask("user/get_all")["user"]["name"]);
+		Assert.Equal(StringManager.GetString("System:CHANGE_NAME_SUCCESS"), CommonDialog.Instance.labelMessage.text);
 	}
 
 	[Fact]
@@ -95,5 +101,63 @@ public class HomeMenuTests : IDisposable
 		home.CheckLoginBonusSheet();
 		RunUntil(() => !home.is_disp_login_bonus);
 		Assert.False((bool)Ask("user/login_bonus")["has_bonus"]);
+	}
+
+	[Fact]
+	public void TheMissionsListTheServersQuestsWithTheirProgress()
+	{
+		home.OpenMissionButton();
+		var quests = UnityEngine.Object.FindObjectOfType<QuestManager>();
+		RunUntil(() => quests.allItems.Count > 0);
+		UnityEngine.Host.RunFrame();
+		var row = quests.GetComponentsInChildren<QuestItemManager>().Single(q => q.gameObject.activeInHierarchy);
+		Assert.Equal("チュートリアルを終える", row.itemName.text);	// the review mission follows it
+		Assert.Equal("達成度: 0/1", row.bottomLabel.text);
+		Assert.False(row.achievedMark.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheInformationTickerShowsTheServersNoticeAndTheNoticesOpenInTheWebView()
+	{
+		home.OpenOption();
+		Assert.Equal("竜の巣へようこそ！", home.informationManager.messageLabel.text);
+		home.panelOption.GetComponent<OptionManager>().OpenInfo();
+		var page = UnityEngine.Object.FindObjectOfType<WebViewObject>();
+		Assert.Equal("http://portal.example/app_info/", page.Url);
+		Assert.True(page.Visibility);
+		Assert.Equal("お知らせ", home.panelInfoWeb.transform.Find("Label(Info)").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void TheTrophyDialogShowsTheBestSoulOfHelheim()
+	{
+		home.PushTrophy();
+		Assert.True(home.trophyDialog.gameObject.activeSelf);
+		Assert.Equal(user.Trophy.Helheim.MaxSoul.ToString(), home.trophyDialog.MaxSoul.text);
+	}
+
+	[Fact]
+	public void AMovingCodeTakesTheAccountToAnotherDevice()
+	{
+		int code = user.UserCode;
+		home.panelOption.GetComponent<OptionManager>().OpenMoving();
+		UnityEngine.Object.FindObjectOfType<MovingMainDialogManager>().OnPublishClick();
+		MovingPublishDialogManager publish = null;
+		RunUntil(() => (publish = UnityEngine.Object.FindObjectOfType<MovingPublishDialogManager>()) != null);
+		string moving = publish.MovingCodeLabel.text;
+		Assert.Equal(8, moving.Length);
+
+		BehindTheCheck.Boot();	// another device: a new user
+		BehindTheCheck.Home();
+		RunUntil(() => UserData.Instance.IsReady);
+		Assert.NotEqual(code, UserData.Instance.UserCode);
+		HomeManager.instance.panelOption.GetComponent<OptionManager>().OpenMoving();
+		UnityEngine.Object.FindObjectOfType<MovingMainDialogManager>().OnUseClick();
+		UnityEngine.Object.FindObjectOfType<MovingConfirmDialogManager>().OnOkClick();
+		GameObject.Find("InputDialog").SendMessage("OnSubmit", moving);
+		RunUntil(() => CommonDialog.Instance.gameObject.activeSelf);
+		CommonDialog.Instance.OnButton0();	// the game starts again, as the moved user
+		RunUntil(() => Application.loadedLevelName == "00_Initialize" && WebApiManager.State == WebApiManager.ApiState.Ready);
+		Assert.Equal(code, (int)Ask("user/get_all")["user"]["user_code"]);
 	}
 }
