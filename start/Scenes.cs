@@ -1,10 +1,12 @@
 // The scene builders: each creates a scene's root objects with the managers the code finds there.
 using System;
+using System.Reflection;
 using UnityEngine;
 
 static class Scenes
 {
-	// object name, then the components it holds (a class not in the build yet is skipped)
+	// object name (a child as "parent/child": the one its parent's field of that name refers to), then the
+	// components it holds (a class not in the build yet is skipped), or "(inactive)" for one the scene starts hidden
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
@@ -33,10 +35,73 @@ static class Scenes
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "UI Root (2D)", "UIRoot" },
 		new[] { "_HomeManager", "HomeManager" },
+		new[] { "_HomeManager/panelDungeonSelect", "(inactive)", "MoveEndClose", "TweenPosition" },
+		new[] { "_HomeManager/panelEventSelect", "(inactive)", "MoveEndClose", "TweenPosition" },
+		new[] { "_HomeManager/panelTutorialSelect", "(inactive)", "MoveEndClose", "TweenPosition" },
+		new[] { "_HomeManager/panelDifficultySelect", "(inactive)", "MoveEndClose", "TweenPosition" },
+		new[] { "_HomeManager/panelShop", "(inactive)", "MoveEndClose", "TweenPosition" },
+		new[] { "_HomeManager/panelOption", "(inactive)", "MoveEndClose", "TweenPosition" },
+		new[] { "_HomeManager/panelGacha", "(inactive)", "MoveEndClose", "TweenPosition" },
+		new[] { "_HomeManager/panelMonsterMenu", "(inactive)", "PanelMonster", "MoveEndClose", "TweenPosition" },
+		new[] { "_HomeManager/panelBeltDialog", "(inactive)", "PanelBeltDialog", "MoveEndClose", "TweenPosition" },
+		new[] { "_HomeManager/PvpDuelButtonSprite", "UISprite", "UISpriteAnimation" },
+		new[] { "FangIconManager", "FangIconManager" },
+		new[] { "MapChipsIconManager", "MapChipsIconManager" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager/panelBelt", "UIPanel" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView/Container" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView", "UIScrollView" },
+		new[] { "_HomeManager/panelMonsterMenu/monsterMenuBeltManager", "MonsterMenuBeltManager" },
+		new[] { "_HomeManager/panelMonsterMenu/monsterMenuBeltManager/NormalPanel", "MonsterMenuBeltManagerFang" },
+		new[] { "_HomeManager/_eventManager", "DungeonButtonEventManager" },
+		new[] { "_HomeManager/_eventManager/DungeonButtonBase", "DungeonButton" },
+		new[] { "CustomButtonManager", "CustomButtonManager" },
+		new[] { "_HomeManager/informationManager", "InformationManager" },
+		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
+		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Container(PremiumTicket)", "PremiumGachaManager" },
+		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Container(PremiumTicket)/Sprite(Frame)/Label(Num)", "UILabel" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager", "UIPanel" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase", "MonsterButtonManager", "UnityEngine.BoxCollider" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(0)", "MonsterButton", "UIButton", "UIDragScrollView" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(0)/spriteMonster/Sprite(Kira)" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(1)", "MonsterButton", "UIButton", "UIDragScrollView" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(1)/spriteMonster/Sprite(Kira)" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(2)", "MonsterButton", "UIButton", "UIDragScrollView" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(2)/spriteMonster/Sprite(Kira)" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(3)", "MonsterButton", "UIButton", "UIDragScrollView" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(3)/spriteMonster/Sprite(Kira)" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(4)", "MonsterButton", "UIButton", "UIDragScrollView" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(4)/spriteMonster/Sprite(Kira)" },
+		new[] { "_HomeManager/_monsterManager/_sellManager", "MonsterSellModeManager" },
+		new[] { "_HomeManager/_monsterManager/_detailManager", "(inactive)", "MonsterDetailManager", "UnityEngine.Animation" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)/Sprite(03_StatusPlate)/ButtonPlate", "UnityEngine.BoxCollider" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager" },
 		new[] { "ShopManager", "ShopManager" },
 		new[] { "FooterButtonManager", "FooterButtonManager" },
+		new[] { "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(01_Home)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(02_Dungeon)/ButtonSprite(02_Dungeon)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(02_Dungeon)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(03_Monster)/ButtonSprite(03_Monster)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(03_Monster)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(04_Shop)/ButtonSprite(04_Shop)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(04_Shop)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(05_Gacha)/ButtonSprite(05_Gacha)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(05_Gacha)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(06_Etc)/ButtonSprite(06_Etc)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(06_Etc)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(07_Pvp)/Sprite(On)" },
 		new[] { "WindowManager", "WindowManager" },
 		new[] { "TutorialController", "TutorialController" },
+	};
+	static readonly string[][] homeLinks = {
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager.panelBelt", "_HomeManager/panelBeltDialog" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelEquip", "_HomeManager/panelBeltDialog" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelDetail", "_HomeManager/_monsterManager/_detailManager" },
+		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase", "MonsterButtonManager.monsterButton", "_HomeManager/_monsterManager/MonsterDataLineBase/Button(0)", "_HomeManager/_monsterManager/MonsterDataLineBase/Button(1)", "_HomeManager/_monsterManager/MonsterDataLineBase/Button(2)", "_HomeManager/_monsterManager/MonsterDataLineBase/Button(3)", "_HomeManager/_monsterManager/MonsterDataLineBase/Button(4)" },
+		new[] { "FooterButtonManager", "FooterButtonManager.footerButton", "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "FooterButtonManager/Footer(02_Dungeon)/ButtonSprite(02_Dungeon)", "FooterButtonManager/Footer(03_Monster)/ButtonSprite(03_Monster)", "FooterButtonManager/Footer(04_Shop)/ButtonSprite(04_Shop)", "FooterButtonManager/Footer(05_Gacha)/ButtonSprite(05_Gacha)", "FooterButtonManager/Footer(06_Etc)/ButtonSprite(06_Etc)", "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)" },
 	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -71,7 +136,7 @@ static class Scenes
 	{
 		Host.RegisterScene("00_Initialize", () => Build(boot));
 		Host.RegisterScene("01_Title", () => Build(title));
-		Host.RegisterScene("02_Home", () => Build(home));
+		Host.RegisterScene("02_Home", () => { Build(home); Link(homeLinks); });
 		Host.RegisterScene("03_Game", () => Build(game));
 		Host.RegisterScene("04_Result", () => Build(result));
 		Host.RegisterScene("05_Pvp", () => Build(pvp));
@@ -82,14 +147,53 @@ static class Scenes
 		foreach (string[] root in roots)
 		{
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
-			if (GameObject.Find(root[0]) != null) continue;
-			GameObject go = new GameObject(root[0]);
+			if (root[0].IndexOf('/') < 0 && GameObject.Find(root[0]) != null) continue;
+			GameObject go = Make(root[0]);
 			for (int i = 1; i < root.Length; i++)
 			{
+				if (root[i] == "(inactive)") { go.SetActive(false); continue; }
 				Type type = Type.GetType(root[i] + ", Game") ?? Type.GetType(root[i] + ", Stubs");
 				if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
 			}
 			if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
+		}
+	}
+
+	// the object at a path ("Parent/Child"), made with the parents it lacks
+	static GameObject Make(string path)
+	{
+		Transform parent = null;
+		foreach (string name in path.Split('/'))
+		{
+			GameObject root = parent == null ? GameObject.Find(name) : null;
+			Transform t = parent != null ? parent.Find(name) : root != null && root.transform.parent == null ? root.transform : null;
+			if (t == null)
+			{
+				GameObject go = new GameObject(name);
+				if (parent != null) go.transform.SetParent(parent, false);
+				t = go.transform;
+			}
+			parent = t;
+		}
+		return parent.gameObject;
+	}
+
+	// the references a scene file holds beyond names: object path, Class.field, then the objects (an array field takes them all)
+	static void Link(string[][] links)
+	{
+		foreach (string[] link in links)
+		{
+			string[] member = link[1].Split('.');
+			Component owner = Make(link[0]).GetComponent(Type.GetType(member[0] + ", Game"));
+			FieldInfo field = owner.GetType().GetField(member[1]);
+			Type element = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+			Array values = Array.CreateInstance(element, link.Length - 2);
+			for (int i = 2; i < link.Length; i++)
+			{
+				GameObject go = Make(link[i]);
+				values.SetValue(element == typeof(GameObject) ? (object)go : go.GetComponent(element), i - 2);
+			}
+			field.SetValue(owner, field.FieldType.IsArray ? values : values.GetValue(0));
 		}
 	}
 }

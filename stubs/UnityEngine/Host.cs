@@ -131,14 +131,15 @@ namespace UnityEngine
 				else if (t == typeof(GameObject) || t == typeof(Object) || typeof(Component).IsAssignableFrom(t))
 				{
 					if (t.IsAbstract && t != typeof(Object) && t != typeof(Component)) continue;
-					// a component of that class already in the scene is the one a scene file would name
-					Object found = typeof(Component).IsAssignableFrom(t) && t != typeof(Transform) && t != typeof(Component) ? Object.FindObjectOfType(t) : null;
+					// a child the builder made under the field's name is the one it names; else a component of that class already in the scene
+					Transform child = c.transform.Find(f.Name);
+					Object found = child == null && typeof(Component).IsAssignableFrom(t) && t != typeof(Transform) && t != typeof(Component) ? Object.FindObjectOfType(t) : null;
 					if (found) { f.SetValue(c, found); continue; }
-					GameObject go = new GameObject(f.Name);
+					GameObject go = child != null ? child.gameObject : new GameObject(f.Name);
 					go.transform.SetParent(c.transform, false);
 					if (t == typeof(GameObject) || t == typeof(Object)) f.SetValue(c, go);
 					else if (t == typeof(Transform) || t == typeof(Component)) f.SetValue(c, go.transform);
-					else { Component added = go.AddComponent(t); f.SetValue(c, added); Fill(added, depth + 1); }
+					else { Component added = go.GetComponent(t) ?? go.AddComponent(t); f.SetValue(c, added); Fill(added, depth + 1); }
 				}
 				else if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract)
 				{
