@@ -13,6 +13,7 @@ static class Scenes
 		new[] { "Managers", "Managers" },
 		new[] { "SoundManager", "SoundManager" },
 		new[] { "StringManager", "StringManager" },
+		new[] { "MasterDataManager", "MasterDataManager" },
 		new[] { "ExcelDataManager", "ExcelDataManager" },
 		new[] { "StageDataManager", "StageDataManager" },
 		new[] { "ScriptMachine", "ScriptMachine" },
@@ -28,8 +29,10 @@ static class Scenes
 	};
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
-		new[] { "_TitleManager", "TitleManager" },
-		new[] { "RogueStateChecker", "RogueStateChecker" },
+		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
+		new[] { "_TitleManager/nowLoading", "ChangeSceneSS" },
+		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
+		new[] { "LoadBind", "LoadBind" },
 	};
 	static readonly string[][] home = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
