@@ -1,71 +1,73 @@
-using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
-using System.Collections.Generic;
 
-public class HomeMonsterTests : IDisposable
+// 02_Home's monster menus, item box, warehouse and dungeon select against the server stand-in, behind the piracy check.
+public class HomeMonsterTests
 {
-	readonly GameServer.Host server;
 	readonly ITestOutputHelper output;
+	public HomeMonsterTests(ITestOutputHelper output) { this.output = output; }
 
-	public HomeMonsterTests(ITestOutputHelper output)
+	// home with a user that holds, besides its three equipped fangs, the given number drawn from the normal lot
+	static HomeManager Home(int drawn = 0)
 	{
-		this.output = output;
-		var probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		server = GameServer.Host.Start(port, Path.Combine(AppContext.BaseDirectory, "data"));
-		WebApiManager.WEBAPI_URL = server.BaseUrl;
+		BehindTheCheck.Boot();
+		bool done = drawn == 0;
+		if (!done) WebApiManager.Instance.Request("lot/draw", new JObject { { "kind", "NORMAL" }, { "num", drawn } }, res => done = true);
+		BehindTheCheck.RunUntil(() => done);
+		BehindTheCheck.Home();
+		BehindTheCheck.RunUntil(() => HomeManager.instance != null && UserData.Instance.IsReady);
+		Host.Run(1f);
+		return HomeManager.instance;
 	}
 
-	public void Dispose() { server.Dispose(); }
-
-	static void RunUntil(Func<bool> done, int max = 2000)
+	// a tap as start's typed line "send <object> <method> [arg]" makes it
+	static void Send(string name, string method, object arg = null)
 	{
-		for (int i = 0; i < max && !done(); i++) {
-			Host.RunFrame();
-			Thread.Sleep(2);
-		}
+		GameObject target = GameObject.Find(name);
+		Assert.True(target != null, "no active object " + name);
+		target.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+		Host.RunFrame();
+	}
+
+	// the monster menu from the footer, in one of its modes (SetListMode, SetSellMode, ...)
+	static MonsterManager MonsterMenu(string mode)
+	{
+		FooterButtonManager.instance.OnChangeButton("ButtonSprite(03_Monster)");
+		Host.Run(0.5f);
+		Send("_monsterManager", mode);
+		Host.Run(0.5f);
+		return HomeManager.instance._monsterManager;
 	}
 
 	[Fact]
-	public void Probe()
+	public void TheMonsterListShowsTheUsersFangsAndTheBox()
 	{
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "home1-probe");
-		Configure.Parse("Url.Download=" + server.BaseUrl + "/download");
-		Scenes.Register();
-		Application.LoadLevel("00_Initialize");
-		Host.Run(2f);
-		bool listed = false, downloaded = false;
-		FileManager.FileDownloader.Instance.DownloadVersionList(() => listed = true);
-		RunUntil(() => listed);
-		FileManager.FileDownloader.StartDownload(ok => downloaded = ok);
-		RunUntil(() => downloaded);
-		bool bound = false, ready = false;
-		new GameObject("MasterDataManager").AddComponent<MasterDataManager>().BindDataAsync(() => bound = true);
-		RunUntil(() => bound);
-		output.WriteLine("downloaded " + downloaded + " bound " + bound);
-		var api = WebApiManager.Instance;
-		api.Login(() => api.GetAll(() => ready = true));
-		RunUntil(() => ready);
-		output.WriteLine("ready " + ready);
-		Application.LoadLevel("02_Home");
-		Host.Run(5f);
-		var hm = HomeManager.instance;
-		output.WriteLine("home " + (hm != null));
-		output.WriteLine("==== monster menu");
-		FooterButtonManager.instance.OnChangeButton("ButtonSprite(03_Monster)");
-		Host.Run(1f);
-		hm._monsterManager.SetListMode();
-		Host.Run(1f);
-		output.WriteLine(hm._monsterManager.labelBox.text + " / " + hm.spriteHeaderLabel.text);
-		foreach (var b in hm._monsterManager.GetComponentsInChildren<MonsterButton>()) output.WriteLine(b.name + " " + b.Fang?.Name);
+		var home = Home();
+		var menu = MonsterMenu("SetListMode");
+		Assert.Equal("ファング一覧", home.spriteHeaderLabel.text);
+		Assert.Equal("所持数 3/" + UserData.Instance.MonsterBoxMax, menu.labelBox.text);
+		var shown = Enumerable.Range(0, 3).Select(i => GameObject.Find("monster" + i.ToString("D5")).GetComponent<MonsterButton>().Fang.Name);
+		Assert.Equal(UserData.Instance.Fangs.Select(f => f.Name), shown);
+	}
+
+	[Fact]
+	public void SellingAFangGivesItsGoldAndTakesItFromTheBox()
+	{
+		Home(1);
+		var menu = MonsterMenu("SetSellMode");
+		var fang = UserData.Instance.Fangs.First(f => !UserData.Instance.IsFangEquiped(f));
+		int gold = UserData.Instance.Gold;
+		Send("monster" + UserData.Instance.FindFangIndexById(fang.Id).ToString("D5"), "OnClick");
+		Send("_sellManager", "OpenConfirm");
+		Assert.Equal("合計売却額 " + fang.Gold + "G", menu._sellManager.labelDialogTotal.text);
+		Send("_sellManager", "StartMonsterSell");
+		BehindTheCheck.RunUntil(() => UserData.Instance.Gold != gold);
+		Assert.Equal(gold + fang.Gold, UserData.Instance.Gold);
+		Assert.Null(UserData.Instance.FindFangById(fang.Id));
+		Assert.Equal("売却完了", HomeManager.instance.labelResultHeader.text);
+		Assert.Equal("所持数 3/" + UserData.Instance.MonsterBoxMax, menu.labelBox.text);
 	}
 }
