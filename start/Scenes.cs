@@ -69,35 +69,11 @@ static class Scenes
 		new[] { "_HomeManager/_monsterManager/ModeButtons/Button(03_Sell)", "UISprite" },
 		new[] { "_HomeManager/panelDungeonSelect/ScrollView", "UIScrollView" },
 		new[] { "_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager", "DungeonButtonManager" },
-		new[] { "_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager/DungeonButtonBase", "(inactive)", "DungeonButton", "UIWidget" },
-		new[] { "_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager/DungeonButtonBase/containerIcon/Sprite(IconClear)" },
-		new[] { "_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager/DungeonButtonBase/containerIcon/Sprite(IconNew)" },
-		new[] { "_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager/DungeonButtonBase/containerIcon/Sprite(Base)", "UISprite" },
-		new[] { "_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager/DungeonButtonBase/containerIcon/Sprite(Door)", "UISprite" },
-		new[] { "_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager/DungeonButtonBase/containerIcon/Sprite(TorchLeft)", "UISprite", "UISpriteAnimation" },
-		new[] { "_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager/DungeonButtonBase/containerIcon/Sprite(TorchRight)", "UISprite", "UISpriteAnimation" },
-		new[] { "_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager/DungeonButtonBase/spriteFlash", "UISprite", "UIPlayTween" },
 		new[] { "_HomeManager/panelDifficultySelect/Container(Button)" },
 		new[] { "_HomeManager/panelDifficultySelect/ScrollView", "UIScrollView" },
 		new[] { "_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager", "DungeonNoButtonManager" },
-		new[] { "_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager/DungeonButtonBase", "(inactive)", "DungeonButton", "UIWidget" },
-		new[] { "_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager/DungeonButtonBase/containerIcon/Sprite(IconClear)" },
-		new[] { "_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager/DungeonButtonBase/containerIcon/Sprite(IconNew)" },
-		new[] { "_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager/DungeonButtonBase/containerIcon/Sprite(Base)", "UISprite" },
-		new[] { "_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager/DungeonButtonBase/containerIcon/Sprite(Door)", "UISprite" },
-		new[] { "_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager/DungeonButtonBase/containerIcon/Sprite(TorchLeft)", "UISprite", "UISpriteAnimation" },
-		new[] { "_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager/DungeonButtonBase/containerIcon/Sprite(TorchRight)", "UISprite", "UISpriteAnimation" },
-		new[] { "_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager/DungeonButtonBase/spriteFlash", "UISprite", "UIPlayTween" },
 		new[] { "_HomeManager/panelEventSelect/ScrollView", "UIScrollView" },
 		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager", "DungeonButtonEventManager" },
-		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager/DungeonButtonBase", "(inactive)", "DungeonButton", "UIWidget" },
-		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager/DungeonButtonBase/containerIcon/Sprite(IconClear)" },
-		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager/DungeonButtonBase/containerIcon/Sprite(IconNew)" },
-		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager/DungeonButtonBase/containerIcon/Sprite(Base)", "UISprite" },
-		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager/DungeonButtonBase/containerIcon/Sprite(Door)", "UISprite" },
-		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager/DungeonButtonBase/containerIcon/Sprite(TorchLeft)", "UISprite", "UISpriteAnimation" },
-		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager/DungeonButtonBase/containerIcon/Sprite(TorchRight)", "UISprite", "UISpriteAnimation" },
-		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager/DungeonButtonBase/spriteFlash", "UISprite", "UIPlayTween" },
 		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase", "(inactive)", "MonsterButtonManager", "UnityEngine.BoxCollider" },
 		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(0)", "MonsterButton", "UIButton", "UIDragScrollView" },
 		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(0)/spriteMonster/Sprite(Kira)" },
@@ -145,6 +121,22 @@ static class Scenes
 		new[] { "WindowManager", "WindowManager" },
 		new[] { "TutorialController", "TutorialController" },
 	};
+	// the dungeon button each dungeon list copies, under each list
+	static readonly string[] dungeonLists = {
+		"_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager",
+		"_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager",
+		"_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager",
+	};
+	static readonly string[][] dungeonButton = {
+		new[] { "DungeonButtonBase", "(inactive)", "DungeonButton", "UIWidget" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(IconClear)" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(IconNew)" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(Base)", "UISprite" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(Door)", "UISprite" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(TorchLeft)", "UISprite", "UISpriteAnimation" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(TorchRight)", "UISprite", "UISpriteAnimation" },
+		new[] { "DungeonButtonBase/spriteFlash", "UISprite", "UIPlayTween" },
+	};
 	static readonly string[][] homeLinks = {
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelSell", "_HomeManager/_monsterManager/_sellManager" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager._sellManager", "_HomeManager/_monsterManager/_sellManager" },
@@ -189,7 +181,11 @@ static class Scenes
 	{
 		Host.RegisterScene("00_Initialize", () => Build(boot));
 		Host.RegisterScene("01_Title", () => Build(title));
-		Host.RegisterScene("02_Home", () => { Build(home); Link(homeLinks); });
+		Host.RegisterScene("02_Home", () => {
+			Build(home);
+			foreach (string list in dungeonLists) Build(Array.ConvertAll(dungeonButton, row => Under(list, row)));
+			Link(homeLinks);
+		});
 		Host.RegisterScene("03_Game", () => Build(game));
 		Host.RegisterScene("04_Result", () => Build(result));
 		Host.RegisterScene("05_Pvp", () => Build(pvp));
@@ -210,6 +206,13 @@ static class Scenes
 			}
 			if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
 		}
+	}
+
+	static string[] Under(string parent, string[] row)
+	{
+		string[] moved = (string[])row.Clone();
+		moved[0] = parent + "/" + row[0];
+		return moved;
 	}
 
 	// the object at a path ("Parent/Child"), made with the parents it lacks
