@@ -119,7 +119,14 @@ static class Scenes
 		new[] { "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)", "UIButton", "UISpriteAnimation" },
 		new[] { "FooterButtonManager/Footer(07_Pvp)/Sprite(On)" },
 		new[] { "WindowManager", "WindowManager" },
-		new[] { "TutorialController", "TutorialController" },
+		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
+		new[] { "_HomeManager/panelOption", "TweenPosition" },
+		new[] { "_HomeManager/panelShop", "TweenPosition" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager", "PresentListManager" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete", "UIButton" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete/Label", "UILabel" },
 	};
 	// the dungeon button each dungeon list copies, under each list
 	static readonly string[] dungeonLists = {
