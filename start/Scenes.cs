@@ -75,16 +75,6 @@ static class Scenes
 		new[] { "_HomeManager/panelEventSelect/ScrollView", "UIScrollView" },
 		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager", "DungeonButtonEventManager" },
 		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase", "(inactive)", "MonsterButtonManager", "UnityEngine.BoxCollider" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(0)", "MonsterButton", "UIButton", "UIDragScrollView" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(0)/spriteMonster/Sprite(Kira)" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(1)", "MonsterButton", "UIButton", "UIDragScrollView" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(1)/spriteMonster/Sprite(Kira)" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(2)", "MonsterButton", "UIButton", "UIDragScrollView" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(2)/spriteMonster/Sprite(Kira)" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(3)", "MonsterButton", "UIButton", "UIDragScrollView" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(3)/spriteMonster/Sprite(Kira)" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(4)", "MonsterButton", "UIButton", "UIDragScrollView" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase/Button(4)/spriteMonster/Sprite(Kira)" },
 		new[] { "_HomeManager/_monsterManager/_sellManager", "(inactive)", "MonsterSellModeManager" },
 		new[] { "_HomeManager/spriteHeaderLabel", "UILabel" },
 		new[] { "_HomeManager/labelGuide", "UILabel" },
@@ -144,6 +134,16 @@ static class Scenes
 		new[] { "DungeonButtonBase/containerIcon/Sprite(TorchRight)", "UISprite", "UISpriteAnimation" },
 		new[] { "DungeonButtonBase/spriteFlash", "UISprite", "UIPlayTween" },
 	};
+	// the five monster buttons of the row each monster list line copies
+	const string monsterLine = "_HomeManager/_monsterManager/MonsterDataLineBase";
+	static readonly string[][] monsterButton = {
+		new[] { "", "MonsterButton", "UIButton", "UIDragScrollView" },
+		new[] { "spriteMonster/Sprite(Kira)" },
+		new[] { "Sprite(PlusBase)/Label(Plus)", "UILabel" },
+	};
+	static readonly string[][] monsterButtonLinks = {
+		new[] { "", "MonsterButton.labelPlus", "Sprite(PlusBase)/Label(Plus)" },
+	};
 	static readonly string[][] homeLinks = {
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelSell", "_HomeManager/_monsterManager/_sellManager" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager._sellManager", "_HomeManager/_monsterManager/_sellManager" },
@@ -152,7 +152,7 @@ static class Scenes
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager.panelBelt", "_HomeManager/panelBeltDialog" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelEquip", "_HomeManager/panelBeltDialog" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelDetail", "_HomeManager/_monsterManager/_detailManager" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase", "MonsterButtonManager.monsterButton", "_HomeManager/_monsterManager/MonsterDataLineBase/Button(0)", "_HomeManager/_monsterManager/MonsterDataLineBase/Button(1)", "_HomeManager/_monsterManager/MonsterDataLineBase/Button(2)", "_HomeManager/_monsterManager/MonsterDataLineBase/Button(3)", "_HomeManager/_monsterManager/MonsterDataLineBase/Button(4)" },
+		new[] { monsterLine, "MonsterButtonManager.monsterButton", monsterLine + "/Button(0)", monsterLine + "/Button(1)", monsterLine + "/Button(2)", monsterLine + "/Button(3)", monsterLine + "/Button(4)" },
 		new[] { "FooterButtonManager", "FooterButtonManager.footerButton", "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "FooterButtonManager/Footer(02_Dungeon)/ButtonSprite(02_Dungeon)", "FooterButtonManager/Footer(03_Monster)/ButtonSprite(03_Monster)", "FooterButtonManager/Footer(04_Shop)/ButtonSprite(04_Shop)", "FooterButtonManager/Footer(05_Gacha)/ButtonSprite(05_Gacha)", "FooterButtonManager/Footer(06_Etc)/ButtonSprite(06_Etc)", "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)" },
 	};
 	static readonly string[][] game = {
@@ -190,7 +190,13 @@ static class Scenes
 		Host.RegisterScene("01_Title", () => Build(title));
 		Host.RegisterScene("02_Home", () => {
 			Build(home);
-			foreach (string list in dungeonLists) Build(Array.ConvertAll(dungeonButton, row => Under(list, row)));
+			foreach (string list in dungeonLists) Build(Array.ConvertAll(dungeonButton, row => Under(list, row, int.MaxValue)));
+			for (int i = 0; i < 5; i++)
+			{
+				string button = monsterLine + "/Button(" + i + ")";
+				Build(Array.ConvertAll(monsterButton, row => Under(button, row, int.MaxValue)));
+				Link(Array.ConvertAll(monsterButtonLinks, row => Under(button, row, 2)));
+			}
 			Link(homeLinks);
 		});
 		Host.RegisterScene("03_Game", () => Build(game));
@@ -215,10 +221,12 @@ static class Scenes
 		}
 	}
 
-	static string[] Under(string parent, string[] row)
+	// a row of a template placed under parent: its object path, and the paths from index from on
+	static string[] Under(string parent, string[] row, int from)
 	{
 		string[] moved = (string[])row.Clone();
-		moved[0] = parent + "/" + row[0];
+		for (int i = 0; i < row.Length; i++)
+			if (i == 0 || i >= from) moved[i] = row[i] == "" ? parent : parent + "/" + row[i];
 		return moved;
 	}
 
