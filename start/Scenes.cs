@@ -19,7 +19,7 @@ static class Scenes
 		new[] { "ScriptMachine", "ScriptMachine" },
 		new[] { "CommonDialog", "CommonDialog" },
 		new[] { "DialogManager", "DialogManager" },
-		new[] { "IconAtlasManager", "IconAtlasManager" },
+		new[] { "IconAtlasManager", "FangIconManager", "MapChipsIconManager" },
 		new[] { "MoviePlayerManager", "MoviePlayerManager" },
 		new[] { "CloudManager", "CloudManager" },
 		new[] { "PaymentManager", "PaymentManager" },
@@ -109,9 +109,10 @@ static class Scenes
 		new[] { "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)", "UIButton", "UISpriteAnimation" },
 		new[] { "FooterButtonManager/Footer(07_Pvp)/Sprite(On)" },
 		new[] { "WindowManager", "WindowManager" },
-		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
-		new[] { "_HomeManager/panelOption", "TweenPosition" },
-		new[] { "_HomeManager/panelShop", "TweenPosition" },
+		new[] { "Panel(12_Fairy)", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager", "PresentListManager" },
@@ -184,6 +185,18 @@ static class Scenes
 		new[] { "MapChipManager", "MapChipManager" },
 	};
 
+	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
+	static readonly string[][] prefabs = {
+		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },
+		new[] { "Home/DialogLoginBonus:Container(2_DailyBonus)/Sprite(Banner)Base", "UISprite" },
+		new[] { "BonusSheet_basic" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(Reward)", "UISprite" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Reward)", "UILabel" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Day)", "UILabel" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealAnim)", "UISprite" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealDone)", "UISprite" },
+	};
+
 	public static void Register()
 	{
 		Host.RegisterScene("00_Initialize", () => Build(boot));
@@ -202,6 +215,11 @@ static class Scenes
 		Host.RegisterScene("03_Game", () => Build(game));
 		Host.RegisterScene("04_Result", () => Build(result));
 		Host.RegisterScene("05_Pvp", () => Build(pvp));
+		foreach (string[] entry in prefabs)
+		{
+			string path = entry[0];
+			if (!path.Contains(":")) Host.RegisterPrefab(path, () => Prefab(path));
+		}
 	}
 
 	static void Build(string[][] roots)
@@ -210,15 +228,19 @@ static class Scenes
 		{
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
 			if (root[0].IndexOf('/') < 0 && GameObject.Find(root[0]) != null) continue;
-			GameObject go = Make(root[0]);
-			for (int i = 1; i < root.Length; i++)
-			{
-				if (root[i] == "(inactive)") { go.SetActive(false); continue; }
-				Type type = Type.GetType(root[i] + ", Game") ?? Type.GetType(root[i] + ", Stubs");
-				if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
-			}
-			if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
+			Add(Make(null, root[0]), root);
 		}
+	}
+
+	static void Add(GameObject go, string[] entry)
+	{
+		for (int i = 1; i < entry.Length; i++)
+		{
+			if (entry[i] == "(inactive)") { go.SetActive(false); continue; }
+			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs");
+			if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
+		}
+		if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
 	}
 
 	// a row of a template placed under parent: its object path, and the paths from index from on
@@ -230,14 +252,14 @@ static class Scenes
 		return moved;
 	}
 
-	// the object at a path ("Parent/Child"), made with the parents it lacks
-	static GameObject Make(string path)
+	// the object at "parent/child", found or made with the parents it lacks (under a prefab's root when one is given)
+	static GameObject Make(Transform root, string path)
 	{
-		Transform parent = null;
+		Transform parent = root;
 		foreach (string name in path.Split('/'))
 		{
-			GameObject root = parent == null ? GameObject.Find(name) : null;
-			Transform t = parent != null ? parent.Find(name) : root != null && root.transform.parent == null ? root.transform : null;
+			GameObject top = parent == null ? GameObject.Find(name) : null;
+			Transform t = parent != null ? parent.Find(name) : top != null && top.transform.parent == null ? top.transform : null;
 			if (t == null)
 			{
 				GameObject go = new GameObject(name);
@@ -249,19 +271,28 @@ static class Scenes
 		return parent.gameObject;
 	}
 
+	static GameObject Prefab(string path)
+	{
+		GameObject go = null;
+		foreach (string[] entry in prefabs)
+			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
+			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
+		return go;
+	}
+
 	// the references a scene file holds beyond names: object path, Class.field, then the objects (an array field takes them all)
 	static void Link(string[][] links)
 	{
 		foreach (string[] link in links)
 		{
 			string[] member = link[1].Split('.');
-			Component owner = Make(link[0]).GetComponent(Type.GetType(member[0] + ", Game"));
+			Component owner = Make(null, link[0]).GetComponent(Type.GetType(member[0] + ", Game"));
 			FieldInfo field = owner.GetType().GetField(member[1]);
 			Type element = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
 			Array values = Array.CreateInstance(element, link.Length - 2);
 			for (int i = 2; i < link.Length; i++)
 			{
-				GameObject go = Make(link[i]);
+				GameObject go = Make(null, link[i]);
 				values.SetValue(element == typeof(GameObject) ? (object)go : go.GetComponent(element), i - 2);
 			}
 			field.SetValue(owner, field.FieldType.IsArray ? values : values.GetValue(0));
