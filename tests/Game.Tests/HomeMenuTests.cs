@@ -51,23 +51,25 @@ public class HomeMenuTests : IDisposable
 	[Fact]
 	public void ASerialCodesRewardComesToThePresentBoxAndIsReadThere()
 	{
+		int sent = user.Presents.Count;	// the day's login bonus, sent as home opened
 		home.OnSerialDialog();
 		GameObject.Find("InputDialog").SendMessage("OnSubmit", "welcome");
-		RunUntil(() => user.Presents.Count == 1);
+		RunUntil(() => user.Presents.Count == sent + 1);
 		UnityEngine.Host.RunFrame();
-		Assert.Equal(5, user.Presents[0].ActionInfo.Emerald);
-		Assert.Equal("1", home.labelPresent.text);
+		var present = user.Presents[sent];
+		Assert.Equal(5, present.ActionInfo.Emerald);
+		Assert.Equal((sent + 1).ToString(), home.labelPresent.text);
 
 		home.panelPresentBox.SetActive(false);	// as the scene starts it
 		home.OpenPresentBox();
 		var list = home.panelPresentBox.GetComponentInChildren<PresentListManager>();
-		var button = list.GetComponentsInChildren<PresentButton>().Single(b => b.gameObject.activeSelf);
+		var button = list.GetComponentsInChildren<PresentButton>().Single(b => b.gameObject.activeSelf && b.labelMessage.text == present.Message);
 		Assert.Equal("受信", button.labelRecieve.text);
 		button.OnClickButton();
-		Assert.Equal(user.Presents[0].Message, list.presentDialog.labelMessage.text);
+		Assert.Equal(present.Message, list.presentDialog.labelMessage.text);
 		Assert.Equal("表示", button.labelRecieve.text);
 		UnityEngine.Host.RunFrame();
-		Assert.False(home.labelPresent.gameObject.activeSelf);
+		Assert.Equal(sent, UserData.Instance.NewPresent);
 	}
 
 	[Fact]
