@@ -5,11 +5,14 @@ using UnityEngine;
 
 static class Scenes
 {
-	// object name (a child as "parent/child": the one its parent's field of that name refers to), then the
-	// components it holds (a class not in the build yet is skipped), or "(inactive)" for one the scene starts hidden
+	// object name (a child as "parent/child": the one its parent's field of that name refers to; "!" first: kept
+	// hidden until the code shows it), then the components it holds (a class not in the build yet is skipped)
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
+		new[] { "!_InitializeManager/errorMessageObject", "CommonDialog" },
+		new[] { "!_InitializeManager/errorExMessageObject", "CommonDialog" },
+		new[] { "!_InitializeManager/errorExSuperMessageObject", "CommonDialog" },
 		new[] { "Managers", "Managers" },
 		new[] { "SoundManager", "SoundManager" },
 		new[] { "StringManager", "StringManager" },
@@ -17,7 +20,6 @@ static class Scenes
 		new[] { "ExcelDataManager", "ExcelDataManager" },
 		new[] { "StageDataManager", "StageDataManager" },
 		new[] { "ScriptMachine", "ScriptMachine" },
-		new[] { "CommonDialog", "CommonDialog" },
 		new[] { "DialogManager", "DialogManager" },
 		new[] { "IconAtlasManager", "FangIconManager", "MapChipsIconManager" },
 		new[] { "MoviePlayerManager", "MoviePlayerManager" },
@@ -38,15 +40,15 @@ static class Scenes
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "UI Root (2D)", "UIRoot" },
 		new[] { "_HomeManager", "HomeManager" },
-		new[] { "_HomeManager/panelDungeonSelect", "(inactive)", "MoveEndClose", "TweenPosition" },
-		new[] { "_HomeManager/panelEventSelect", "(inactive)", "MoveEndClose", "TweenPosition" },
-		new[] { "_HomeManager/panelTutorialSelect", "(inactive)", "MoveEndClose", "TweenPosition" },
-		new[] { "_HomeManager/panelDifficultySelect", "(inactive)", "MoveEndClose", "TweenPosition" },
-		new[] { "_HomeManager/panelShop", "(inactive)", "MoveEndClose", "TweenPosition" },
-		new[] { "_HomeManager/panelOption", "(inactive)", "MoveEndClose", "TweenPosition" },
-		new[] { "_HomeManager/panelGacha", "(inactive)", "MoveEndClose", "TweenPosition" },
-		new[] { "_HomeManager/panelMonsterMenu", "(inactive)", "PanelMonster", "MoveEndClose", "TweenPosition" },
-		new[] { "_HomeManager/panelBeltDialog", "(inactive)", "PanelBeltDialog", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelDungeonSelect", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelEventSelect", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelTutorialSelect", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelDifficultySelect", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelShop", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelOption", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelGacha", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelMonsterMenu", "PanelMonster", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelBeltDialog", "PanelBeltDialog", "MoveEndClose", "TweenPosition" },
 		new[] { "_HomeManager/PvpDuelButtonSprite", "UISprite", "UISpriteAnimation" },
 		new[] { "FangIconManager", "FangIconManager" },
 		new[] { "MapChipsIconManager", "MapChipsIconManager" },
@@ -74,11 +76,11 @@ static class Scenes
 		new[] { "_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager", "DungeonNoButtonManager" },
 		new[] { "_HomeManager/panelEventSelect/ScrollView", "UIScrollView" },
 		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager", "DungeonButtonEventManager" },
-		new[] { "_HomeManager/_monsterManager/MonsterDataLineBase", "(inactive)", "MonsterButtonManager", "UnityEngine.BoxCollider" },
-		new[] { "_HomeManager/_monsterManager/_sellManager", "(inactive)", "MonsterSellModeManager" },
+		new[] { "!_HomeManager/_monsterManager/MonsterDataLineBase", "MonsterButtonManager", "UnityEngine.BoxCollider" },
+		new[] { "!_HomeManager/_monsterManager/_sellManager", "MonsterSellModeManager" },
 		new[] { "_HomeManager/spriteHeaderLabel", "UILabel" },
 		new[] { "_HomeManager/labelGuide", "UILabel" },
-		new[] { "_HomeManager/panelResultDialog", "(inactive)", "DialogController" },
+		new[] { "!_HomeManager/panelResultDialog", "DialogController" },
 		new[] { "_HomeManager/labelResultHeader", "UILabel" },
 		new[] { "_HomeManager/labelResultBody", "UILabel" },
 		new[] { "_HomeManager/_monsterManager/labelBox", "UILabel" },
@@ -88,8 +90,8 @@ static class Scenes
 		new[] { "_HomeManager/_monsterManager/_sellManager/labelTotal", "UILabel" },
 		new[] { "_HomeManager/_monsterManager/_sellManager/labelDialogSelect", "UILabel" },
 		new[] { "_HomeManager/_monsterManager/_sellManager/labelDialogTotal", "UILabel" },
-		new[] { "_HomeManager/_monsterManager/_sellManager/dialogConfirm", "(inactive)" },
-		new[] { "_HomeManager/_monsterManager/_detailManager", "(inactive)", "MonsterDetailManager", "UnityEngine.Animation" },
+		new[] { "!_HomeManager/_monsterManager/_sellManager/dialogConfirm" },
+		new[] { "!_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager", "UnityEngine.Animation" },
 		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)/Sprite(03_StatusPlate)/ButtonPlate", "UnityEngine.BoxCollider" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager" },
 		new[] { "ShopManager", "ShopManager" },
@@ -126,7 +128,7 @@ static class Scenes
 		"_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager",
 	};
 	static readonly string[][] dungeonButton = {
-		new[] { "DungeonButtonBase", "(inactive)", "DungeonButton", "UIWidget" },
+		new[] { "!DungeonButtonBase", "DungeonButton", "UIWidget" },
 		new[] { "DungeonButtonBase/containerIcon/Sprite(IconClear)" },
 		new[] { "DungeonButtonBase/containerIcon/Sprite(IconNew)" },
 		new[] { "DungeonButtonBase/containerIcon/Sprite(Base)", "UISprite" },
@@ -226,9 +228,12 @@ static class Scenes
 	{
 		foreach (string[] root in roots)
 		{
+			string path = root[0].TrimStart('!');
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
-			if (root[0].IndexOf('/') < 0 && GameObject.Find(root[0]) != null) continue;
-			Add(Make(null, root[0]), root);
+			if (path.IndexOf('/') < 0 && GameObject.Find(path) != null) continue;
+			GameObject go = Make(null, path);
+			if (path != root[0]) go.SetActive(false);
+			Add(go, root);
 		}
 	}
 
@@ -236,7 +241,6 @@ static class Scenes
 	{
 		for (int i = 1; i < entry.Length; i++)
 		{
-			if (entry[i] == "(inactive)") { go.SetActive(false); continue; }
 			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs");
 			if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
 		}
@@ -248,7 +252,7 @@ static class Scenes
 	{
 		string[] moved = (string[])row.Clone();
 		for (int i = 0; i < row.Length; i++)
-			if (i == 0 || i >= from) moved[i] = row[i] == "" ? parent : parent + "/" + row[i];
+			if (i == 0 || i >= from) moved[i] = row[i] == "" ? parent : row[i][0] == '!' ? "!" + parent + "/" + row[i].Substring(1) : parent + "/" + row[i];
 		return moved;
 	}
 
