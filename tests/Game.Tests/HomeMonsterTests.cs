@@ -2,13 +2,11 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 // 02_Home's monster menus, item box, warehouse and dungeon select against the server stand-in, behind the piracy check.
-public class HomeMonsterTests
+public class HomeMonsterTests : System.IDisposable
 {
-	readonly ITestOutputHelper output;
-	public HomeMonsterTests(ITestOutputHelper output) { this.output = output; }
+	public void Dispose() { BehindTheCheck.End(); }
 
 	// home with a user that holds, besides its three equipped fangs, the given number drawn from the normal lot
 	static HomeManager Home(int drawn = 0)
