@@ -189,4 +189,35 @@ public class HomeMenuTests : IDisposable
 		Assert.Equal(string.Format(StringManager.GetString("System:INVITE_SUCCESS"), "竜のエメラルド 50個"), CommonDialog.Instance.labelMessage.text);
 		Assert.Equal("already_registered", (string)Ask("user/register_invite_id", new JObject { { "invite_id", inviteId } })["result"]);
 	}
+
+	[Fact]
+	public void TheShopExchangesEmeraldsForAnItem()
+	{
+		home.OpenShop();
+		home.dialogBuyTicketList.OnOpen();
+		UnityEngine.Host.RunFrame();
+		var list = home.dialogBuyTicketList.GetComponentInChildren<BuyTicketListManager>();
+		var row = list.transform.Find("stamina_set/Sprite(Base)");
+		Assert.Equal("スタミナ回復薬 3個", row.Find("Label(Name)").GetComponent<UILabel>().text);
+		Assert.Equal("1個所持", row.Find("Sprite(Icon)/Label(Num)").GetComponent<UILabel>().text);
+		var change = row.Find("Button(Change)").GetComponent<UIButton>();
+		change.onClick.Add(new EventDelegate(list.BuyTicketConfirm));	// as the scene wires the button
+		change.OnClick();
+		CommonDialog.Instance.OnButton0();
+		RunUntil(() => user.Emerald == 0);
+		Assert.Equal(4, user.FindStackItemById(1001).Num);
+		Assert.Equal("アイテム交換完了", CommonDialog.Instance.labelTitle.text);
+	}
+
+	[Fact]
+	public void AnEmeraldPurchaseStaysUnpaid()
+	{
+		home.OpenShop();
+		var payment = PaymentManager.Instance;
+		payment.BuyEmerald(0);
+		RunUntil(() => payment._dialogError.activeSelf);
+		Assert.True(payment._dialogError.activeSelf);
+		Assert.Equal(10, user.Emerald);
+		Assert.Equal(10, (int)Ask("user/get_all")["user"]["emerald"]);
+	}
 }
