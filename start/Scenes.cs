@@ -39,6 +39,7 @@ static class Scenes
 		new[] { "!_TitleManager/windowRoot" },
 		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
 		new[] { "LoadBind", "LoadBind" },
+		new[] { "WindowManager", "WindowManager" },
 	};
 	static readonly string[][] home = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -98,6 +99,8 @@ static class Scenes
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
 	static readonly string[][] prefabs = {
+		new[] { "TitleMenu", "TitleMenuManager" },
+		new[] { "TitleMenu:LanguageSelection", "UIPopupList", "LanguageSelection" },
 		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },
 		new[] { "Home/DialogLoginBonus:Container(2_DailyBonus)/Sprite(Banner)Base", "UISprite" },
 		new[] { "Home/Panel(07_GachaAnime)", "GachaAnimeManager" },

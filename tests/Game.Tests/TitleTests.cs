@@ -44,4 +44,19 @@ public class TitleTests : System.IDisposable
 		Assert.Equal("02_Home", Application.loadedLevelName);
 		Assert.Equal(code, UserData.Instance.UserCode);
 	}
+
+	[Fact]
+	public void TheTitleMenusLanguageChoiceBecomesTheLanguageInUse()
+	{
+		BehindTheCheck.Boot();
+		var title = BehindTheCheck.Title();
+		title.OnSettingClick();
+		BehindTheCheck.RunUntil(() => Object.FindObjectOfType<LanguageSelection>() != null);
+		var popup = Object.FindObjectOfType<LanguageSelection>().GetComponent<UIPopupList>();
+		BehindTheCheck.RunUntil(() => popup.onChange.Count > 0);	// its Start has hooked the choice
+
+		popup.value = "Japanese";	// the item touched
+		Assert.Equal("Japanese", Localization.language);
+		Assert.Equal("メニュー", title.windowTitle.text);
+	}
 }
