@@ -4,14 +4,14 @@ using UnityEngine;
 
 static class Scenes
 {
-	// object name (a child as "parent/child": the one its parent's field of that name refers to; "!" first: kept
-	// hidden until the code shows it), then the components it holds (a class not in the build yet is skipped)
+	// object name (a child as "parent/child": the one its parent's field of that name refers to), then the
+	// components it holds (a class not in the build yet is skipped; "inactive": kept hidden until the code shows it)
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
-		new[] { "!_InitializeManager/errorMessageObject", "CommonDialog" },
-		new[] { "!_InitializeManager/errorExMessageObject", "CommonDialog" },
-		new[] { "!_InitializeManager/errorExSuperMessageObject", "CommonDialog" },
+		new[] { "_InitializeManager/errorMessageObject", "CommonDialog", "inactive" },
+		new[] { "_InitializeManager/errorExMessageObject", "CommonDialog", "inactive" },
+		new[] { "_InitializeManager/errorExSuperMessageObject", "CommonDialog", "inactive" },
 		new[] { "Managers", "Managers" },
 		new[] { "SoundManager", "SoundManager" },
 		new[] { "StringManager", "StringManager" },
@@ -31,12 +31,12 @@ static class Scenes
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
-		new[] { "!_TitleManager/nowLoading", "ChangeSceneSS" },
-		new[] { "!_TitleManager/loadingFadeOut" },
-		new[] { "!_TitleManager/dialogConfirm" },
-		new[] { "!_TitleManager/dialogKiyaku" },
-		new[] { "!_TitleManager/dialogKiyakuAppPass" },
-		new[] { "!_TitleManager/windowRoot" },
+		new[] { "_TitleManager/nowLoading", "ChangeSceneSS", "inactive" },
+		new[] { "_TitleManager/loadingFadeOut", "inactive" },
+		new[] { "_TitleManager/dialogConfirm", "inactive" },
+		new[] { "_TitleManager/dialogKiyaku", "inactive" },
+		new[] { "_TitleManager/dialogKiyakuAppPass", "inactive" },
+		new[] { "_TitleManager/windowRoot", "inactive" },
 		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
 		new[] { "LoadBind", "LoadBind" },
 		new[] { "WindowManager", "WindowManager" },
@@ -144,12 +144,9 @@ static class Scenes
 	{
 		foreach (string[] root in roots)
 		{
-			string path = root[0].TrimStart('!');
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
-			if (GameObject.Find(path) != null) continue;
-			GameObject go = Make(null, path);
-			if (path != root[0]) go.SetActive(false);
-			Add(go, root);
+			if (GameObject.Find(root[0]) != null) continue;
+			Add(Make(null, root[0]), root);
 		}
 	}
 
