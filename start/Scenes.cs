@@ -5,14 +5,14 @@ using UnityEngine;
 
 static class Scenes
 {
-	// object name (a child as "parent/child": the one its parent's field of that name refers to), then the
-	// components it holds (a class not in the build yet is skipped; "inactive": kept hidden until the code shows it)
+	// object name (a child as "parent/child": the one its parent's field of that name refers to; "!" first: kept
+	// hidden until the code shows it), then the components it holds (a class not in the build yet is skipped)
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
-		new[] { "_InitializeManager/errorMessageObject", "CommonDialog", "inactive" },
-		new[] { "_InitializeManager/errorExMessageObject", "CommonDialog", "inactive" },
-		new[] { "_InitializeManager/errorExSuperMessageObject", "CommonDialog", "inactive" },
+		new[] { "!_InitializeManager/errorMessageObject", "CommonDialog" },
+		new[] { "!_InitializeManager/errorExMessageObject", "CommonDialog" },
+		new[] { "!_InitializeManager/errorExSuperMessageObject", "CommonDialog" },
 		new[] { "Managers", "Managers" },
 		new[] { "SoundManager", "SoundManager" },
 		new[] { "StringManager", "StringManager" },
@@ -32,12 +32,12 @@ static class Scenes
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
-		new[] { "_TitleManager/nowLoading", "ChangeSceneSS", "inactive" },
-		new[] { "_TitleManager/loadingFadeOut", "inactive" },
-		new[] { "_TitleManager/dialogConfirm", "inactive" },
-		new[] { "_TitleManager/dialogKiyaku", "inactive" },
-		new[] { "_TitleManager/dialogKiyakuAppPass", "inactive" },
-		new[] { "_TitleManager/windowRoot", "inactive" },
+		new[] { "!_TitleManager/nowLoading", "ChangeSceneSS" },
+		new[] { "!_TitleManager/loadingFadeOut" },
+		new[] { "!_TitleManager/dialogConfirm" },
+		new[] { "!_TitleManager/dialogKiyaku" },
+		new[] { "!_TitleManager/dialogKiyakuAppPass" },
+		new[] { "!_TitleManager/windowRoot" },
 		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
 		new[] { "LoadBind", "LoadBind" },
 		new[] { "WindowManager", "WindowManager" },
@@ -56,8 +56,6 @@ static class Scenes
 		new[] { "!_HomeManager/panelMonsterMenu", "PanelMonster", "MoveEndClose", "TweenPosition" },
 		new[] { "!_HomeManager/panelBeltDialog", "PanelBeltDialog", "MoveEndClose", "TweenPosition" },
 		new[] { "_HomeManager/PvpDuelButtonSprite", "UISprite", "UISpriteAnimation" },
-		new[] { "FangIconManager", "FangIconManager" },
-		new[] { "MapChipsIconManager", "MapChipsIconManager" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager/panelBelt", "UIPanel" },
@@ -117,18 +115,20 @@ static class Scenes
 		new[] { "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)", "UIButton", "UISpriteAnimation" },
 		new[] { "FooterButtonManager/Footer(07_Pvp)/Sprite(On)" },
 		new[] { "WindowManager", "WindowManager" },
-		new[] { "_HomeManager/panelOption", "TweenPosition", "OptionManager" },
+		new[] { "_HomeManager/panelOption", "OptionManager" },
 		new[] { "_HomeManager/panelOption/volumeBGMslider", "UISlider" },
 		new[] { "_HomeManager/panelOption/volumeSEslider", "UISlider" },
 		new[] { "_HomeManager/panelOption/volumeVOICEslider", "UISlider" },
 		new[] { "_HomeManager/DialogMonsterDetail/MonsterDetail", "MonsterDetailManager", "UIButton" },
-		new[] { "_HomeManager/panelInfoWeb", "inactive" },
+		new[] { "!_HomeManager/panelInfoWeb" },
 		new[] { "_HomeManager/panelInfoWeb/Label(Info)", "UILabel" },
 		new[] { "Panel(12_Fairy)", "UIPanel" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
-		new[] { "_HomeManager/panelPresentBox", "inactive" },
+		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)", "UIButton" },
+		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)/Container(Mainte)/Label", "UILabel" },
+		new[] { "!_HomeManager/panelPresentBox" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager", "PresentListManager" },
@@ -258,9 +258,12 @@ static class Scenes
 	{
 		foreach (string[] root in roots)
 		{
+			string path = root[0].TrimStart('!');
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
-			if (root[0].IndexOf('/') < 0 && GameObject.Find(root[0]) != null) continue;
-			Add(Make(null, root[0]), root);
+			if (path.IndexOf('/') < 0 && GameObject.Find(path) != null) continue;
+			GameObject go = Make(null, path);
+			if (path != root[0]) go.SetActive(false);
+			Add(go, root);
 		}
 	}
 
@@ -270,7 +273,6 @@ static class Scenes
 		{
 			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs");
 			if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
-			if (entry[i] == "inactive") go.SetActive(false);
 		}
 		if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
 	}
