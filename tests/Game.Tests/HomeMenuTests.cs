@@ -39,44 +39,61 @@ public class HomeMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void PremiumGachaDrawsWithThePremiumTicket()
+	public void APremiumDrawTakesThePremiumTicketAndShowsTheFangDrawn()
 	{
+		home.OpenGacha();
+		var ticket = home.panelGacha.GetComponentInChildren<PremiumGachaManager>();
+		Assert.Equal("1", ticket.transform.Find("Sprite(Frame)/Label(Num)").GetComponent<UILabel>().text);
+		Assert.True(ticket.spriteTicket.activeSelf);
+		home.OpenDialogPremium();
 		home.gachaPremiumPlay();
 		RunUntil(() => user.Fangs.Count == 4);
-		Assert.Contains(user.Fangs[3].CardId, new[] { 11003, 11004 });
+		Assert.Contains(user.Fangs[3].CardId, new[] { 11003, 11004 });	// the ticket's lot
 		Assert.Equal(10, user.Emerald);
-		Assert.Equal(0, (int)Ask("user/update_all")["stack_items"][0]["num"]);
+		Assert.Equal(user.Fangs[3].Rarity < 3 ? "fang_1" : "fang_2", UnityEngine.Object.FindObjectOfType<GachaAnimeManager>().spriteGetFang.spriteName);
+		Assert.Equal(user.Fangs[3].Name, home.DialogMonsterDetail.GetComponentInChildren<MonsterDetailManager>().labelName.text);
+
+		home.UpdateUserAllForce();	// as the home does on its return
+		RunUntil(() => user.FindStackItemById(HomeManager.PremiumTicketId).Num == 0);
+		Assert.Equal("0", ticket.transform.Find("Sprite(Frame)/Label(Num)").GetComponent<UILabel>().text);
+		Assert.True(ticket.spriteEmerald.activeSelf);
 	}
 
 	[Fact]
 	public void ASerialCodesRewardComesToThePresentBoxAndIsReadThere()
 	{
+		int sent = user.Presents.Count;	// the day's login bonus, sent as home opened
 		home.OnSerialDialog();
 		GameObject.Find("InputDialog").SendMessage("OnSubmit", "welcome");
-		RunUntil(() => user.Presents.Count == 1);
+		RunUntil(() => user.Presents.Count == sent + 1);
 		UnityEngine.Host.RunFrame();
-		Assert.Equal(5, user.Presents[0].ActionInfo.Emerald);
-		Assert.Equal("1", home.labelPresent.text);
+		var present = user.Presents[sent];
+		Assert.Equal(5, present.ActionInfo.Emerald);
+		Assert.Equal((sent + 1).ToString(), home.labelPresent.text);
 
-		home.panelPresentBox.SetActive(false);	// as the scene starts it
 		home.OpenPresentBox();
 		var list = home.panelPresentBox.GetComponentInChildren<PresentListManager>();
-		var button = list.GetComponentsInChildren<PresentButton>().Single(b => b.gameObject.activeSelf);
+		var button = list.GetComponentsInChildren<PresentButton>().Single(b => b.gameObject.activeSelf && b.labelMessage.text == present.Message);
 		Assert.Equal("受信", button.labelRecieve.text);
 		button.OnClickButton();
-		Assert.Equal(user.Presents[0].Message, list.presentDialog.labelMessage.text);
+		Assert.Equal(present.Message, list.presentDialog.labelMessage.text);
 		Assert.Equal("表示", button.labelRecieve.text);
 		UnityEngine.Host.RunFrame();
-		Assert.False(home.labelPresent.gameObject.activeSelf);
+		Assert.Equal(sent, UserData.Instance.NewPresent);
 	}
 
 	[Fact]
-	public void TheOptionsShowTheUsersInviteIdAndNumber()
+	public void TheOptionsShowTheUsersIdsAndSetTheName()
 	{
 		home.OpenOption();
 		Assert.Equal(user.InviteId, home.optionInviteLabel.text);
 		Assert.Equal(user.UserCode.ToString(), home.optionUserNoLabel.text);
-		Assert.True(home.panelOption.activeSelf);
+		home.panelOption.GetComponent<OptionManager>().OpenChangeName();
+		CommonDialog.Instance.OnButton0();
+		GameObject.Find("InputDialog").SendMessage("OnSubmit", "りゅう");
+		RunUntil(() => user.Name == "りゅう");
+		Assert.Equal("りゅう", (string)Ask("user/get_all")["user"]["name"]);
+		Assert.Equal(StringManager.GetString("System:CHANGE_NAME_SUCCESS"), CommonDialog.Instance.labelMessage.text);
 	}
 
 	[Fact]
@@ -95,5 +112,112 @@ public class HomeMenuTests : IDisposable
 		home.CheckLoginBonusSheet();
 		RunUntil(() => !home.is_disp_login_bonus);
 		Assert.False((bool)Ask("user/login_bonus")["has_bonus"]);
+	}
+
+	[Fact]
+	public void TheMissionsListTheServersQuestsWithTheirProgress()
+	{
+		home.OpenMissionButton();
+		var quests = UnityEngine.Object.FindObjectOfType<QuestManager>();
+		RunUntil(() => quests.allItems.Count > 0);
+		UnityEngine.Host.RunFrame();
+		var row = quests.GetComponentsInChildren<QuestItemManager>().Single(q => q.gameObject.activeInHierarchy);
+		Assert.Equal("チュートリアルを終える", row.itemName.text);	// the review mission follows it
+		Assert.Equal("達成度: 0/1", row.bottomLabel.text);
+		Assert.False(row.achievedMark.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheInformationTickerShowsTheServersNoticeAndTheNoticesOpenInTheWebView()
+	{
+		home.OpenOption();
+		Assert.Equal("竜の巣へようこそ！", home.informationManager.messageLabel.text);
+		home.panelOption.GetComponent<OptionManager>().OpenInfo();
+		var page = UnityEngine.Object.FindObjectOfType<WebViewObject>();
+		Assert.Equal("http://portal.example/app_info/", page.Url);
+		Assert.True(page.Visibility);
+		Assert.Equal("お知らせ", home.panelInfoWeb.transform.Find("Label(Info)").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void TheTrophyDialogShowsTheBestSoulOfHelheim()
+	{
+		home.PushTrophy();
+		Assert.True(home.trophyDialog.gameObject.activeSelf);
+		Assert.Equal(user.Trophy.Helheim.MaxSoul.ToString(), home.trophyDialog.MaxSoul.text);
+	}
+
+	[Fact]
+	public void AMovingCodeTakesTheAccountToAnotherDevice()
+	{
+		int code = user.UserCode;
+		home.panelOption.GetComponent<OptionManager>().OpenMoving();
+		UnityEngine.Object.FindObjectOfType<MovingMainDialogManager>().OnPublishClick();
+		MovingPublishDialogManager publish = null;
+		RunUntil(() => (publish = UnityEngine.Object.FindObjectOfType<MovingPublishDialogManager>()) != null);
+		string moving = publish.MovingCodeLabel.text;
+		Assert.Equal(8, moving.Length);
+
+		BehindTheCheck.Boot();	// another device: a new user
+		BehindTheCheck.Home();
+		RunUntil(() => UserData.Instance.IsReady);
+		Assert.NotEqual(code, UserData.Instance.UserCode);
+		HomeManager.instance.panelOption.GetComponent<OptionManager>().OpenMoving();
+		UnityEngine.Object.FindObjectOfType<MovingMainDialogManager>().OnUseClick();
+		UnityEngine.Object.FindObjectOfType<MovingConfirmDialogManager>().OnOkClick();
+		GameObject.Find("InputDialog").SendMessage("OnSubmit", moving);
+		RunUntil(() => CommonDialog.Instance.gameObject.activeSelf);
+		CommonDialog.Instance.OnButton0();	// the game starts again, as the moved user
+		RunUntil(() => Application.loadedLevelName == "00_Initialize" && WebApiManager.State == WebApiManager.ApiState.Ready);
+		Assert.Equal(code, (int)Ask("user/get_all")["user"]["user_code"]);
+	}
+
+	[Fact]
+	public void AnInviteIdOfAnotherUserBringsTheInviteReward()
+	{
+		string inviteId = user.InviteId;
+		BehindTheCheck.Boot();	// the invited player, on another device
+		BehindTheCheck.Home();
+		RunUntil(() => UserData.Instance.IsReady);
+		var invited = UserData.Instance;
+		HomeManager.instance.OnInviteDialog();
+		HomeManager.instance.inviteDialogManager.OnOk();
+		GameObject.Find("NativeDialog").SendMessage("Input", inviteId);
+		GameObject.Find("NativeDialog").SendMessage("Press", "Ok");
+		RunUntil(() => invited.InviteInfo.UsedInToday);
+		Assert.Equal(60, invited.Emerald);
+		Assert.Equal(string.Format(StringManager.GetString("System:INVITE_SUCCESS"), "竜のエメラルド 50個"), CommonDialog.Instance.labelMessage.text);
+		Assert.Equal("already_registered", (string)Ask("user/register_invite_id", new JObject { { "invite_id", inviteId } })["result"]);
+	}
+
+	[Fact]
+	public void TheShopExchangesEmeraldsForAnItem()
+	{
+		home.OpenShop();
+		home.dialogBuyTicketList.OnOpen();
+		UnityEngine.Host.RunFrame();
+		var list = home.dialogBuyTicketList.GetComponentInChildren<BuyTicketListManager>();
+		var row = list.transform.Find("stamina_set/Sprite(Base)");
+		Assert.Equal("スタミナ回復薬 3個", row.Find("Label(Name)").GetComponent<UILabel>().text);
+		Assert.Equal("1個所持", row.Find("Sprite(Icon)/Label(Num)").GetComponent<UILabel>().text);
+		var change = row.Find("Button(Change)").GetComponent<UIButton>();
+		change.onClick.Add(new EventDelegate(list.BuyTicketConfirm));	// as the scene wires the button
+		change.OnClick();
+		CommonDialog.Instance.OnButton0();
+		RunUntil(() => user.Emerald == 0);
+		Assert.Equal(4, user.FindStackItemById(1001).Num);
+		Assert.Equal("アイテム交換完了", CommonDialog.Instance.labelTitle.text);
+	}
+
+	[Fact]
+	public void AnEmeraldPurchaseStaysUnpaid()
+	{
+		home.OpenShop();
+		var payment = PaymentManager.Instance;
+		payment.BuyEmerald(0);
+		RunUntil(() => payment._dialogError.activeSelf);
+		Assert.True(payment._dialogError.activeSelf);
+		Assert.Equal(10, user.Emerald);
+		Assert.Equal(10, (int)Ask("user/get_all")["user"]["emerald"]);
 	}
 }

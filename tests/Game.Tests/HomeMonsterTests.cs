@@ -1,0 +1,71 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+// 02_Home's monster menus, item box, warehouse and dungeon select against the server stand-in, behind the piracy check.
+public class HomeMonsterTests : System.IDisposable
+{
+	public void Dispose() { BehindTheCheck.End(); }
+
+	// home with a user that holds, besides its three equipped fangs, the given number drawn from the normal lot
+	static HomeManager Home(int drawn = 0)
+	{
+		BehindTheCheck.Boot();
+		bool done = drawn == 0;
+		if (!done) WebApiManager.Instance.Request("lot/draw", new JObject { { "kind", "NORMAL" }, { "num", drawn } }, res => done = true);
+		BehindTheCheck.RunUntil(() => done);
+		BehindTheCheck.Home();
+		BehindTheCheck.RunUntil(() => HomeManager.instance != null && UserData.Instance.IsReady);
+		Host.Run(1f);
+		return HomeManager.instance;
+	}
+
+	// a tap as start's typed line "send <object> <method> [arg]" makes it
+	static void Send(string name, string method, object arg = null)
+	{
+		GameObject target = GameObject.Find(name);
+		Assert.True(target != null, "no active object " + name);
+		target.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+		Host.RunFrame();
+	}
+
+	// the monster menu from the footer, in one of its modes (SetListMode, SetSellMode, ...)
+	static MonsterManager MonsterMenu(string mode)
+	{
+		FooterButtonManager.instance.OnChangeButton("ButtonSprite(03_Monster)");
+		Host.Run(0.5f);
+		Send("_monsterManager", mode);
+		Host.Run(0.5f);
+		return HomeManager.instance._monsterManager;
+	}
+
+	[Fact]
+	public void TheMonsterListShowsTheUsersFangsAndTheBox()
+	{
+		var home = Home();
+		var menu = MonsterMenu("SetListMode");
+		Assert.Equal("ファング一覧", home.spriteHeaderLabel.text);
+		Assert.Equal("所持数 3/" + UserData.Instance.MonsterBoxMax, menu.labelBox.text);
+		var shown = Enumerable.Range(0, 3).Select(i => GameObject.Find("monster" + i.ToString("D5")).GetComponent<MonsterButton>().Fang.Name);
+		Assert.Equal(UserData.Instance.Fangs.Select(f => f.Name), shown);
+	}
+
+	[Fact]
+	public void SellingAFangGivesItsGoldAndTakesItFromTheBox()
+	{
+		Home(1);
+		var menu = MonsterMenu("SetSellMode");
+		var fang = UserData.Instance.Fangs.First(f => !UserData.Instance.IsFangEquiped(f));
+		int gold = UserData.Instance.Gold;
+		Send("monster" + UserData.Instance.FindFangIndexById(fang.Id).ToString("D5"), "OnClick");
+		Send("_sellManager", "OpenConfirm");
+		Assert.Equal("合計売却額 " + fang.Gold + "G", menu._sellManager.labelDialogTotal.text);
+		Send("_sellManager", "StartMonsterSell");
+		BehindTheCheck.RunUntil(() => UserData.Instance.Gold != gold);
+		Assert.Equal(gold + fang.Gold, UserData.Instance.Gold);
+		Assert.Null(UserData.Instance.FindFangById(fang.Id));
+		Assert.Equal("売却完了", HomeManager.instance.labelResultHeader.text);
+		Assert.Equal("所持数 3/" + UserData.Instance.MonsterBoxMax, menu.labelBox.text);
+	}
+}
