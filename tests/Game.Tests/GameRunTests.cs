@@ -1,0 +1,112 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using RogueLib;
+using RogueLib.STRUCT;
+using UnityEngine;
+using Xunit;
+
+// 03_Game and 04_Result as the game enters them: behind the boot scene's check, the program's scene builders, the
+// dungeon started on the server stand-in as the dungeon select starts it, then played by the screen's buttons.
+public class GameRunTests : System.IDisposable
+{
+	// the kept managers go with the test, so that a later test makes its own
+	public void Dispose()
+	{
+		foreach (GameObject go in Object.FindObjectsOfType<GameObject>())
+			if (go.transform.parent == null) Object.DestroyImmediate(go);
+	}
+
+	// 03_Game entered from home with dungeon 1 chosen, once the fairy's words at its start are closed
+	static GameManager EnterDungeon()
+	{
+		BehindTheCheck.Boot();
+		BehindTheCheck.Home();
+		JToken started = null;
+		WebApiManager.Instance.Request("game/start", new JObject { { "dungeon_id", 1 } }, res => started = res);
+		BehindTheCheck.RunUntil(() => started != null);
+		PellevoLib.CS.Singleton<GameManagerParam>.Instance.DungeonStartUuid = (string)started["dungeon_start_uuid"];
+		StageDataManager.Instance.stageDataDict[1].seeds = "5";	// the first floor as DungeonTests play it (the stage's fixed seed)
+		PellevoLib.CS.PlayerPrefs.SetInt("dungeon_id", 1);
+		DungeonInData.WriteData(1);
+		return LoadGame();
+	}
+
+	static GameManager LoadGame()
+	{
+		BehindTheCheck.Load("03_Game");
+		BehindTheCheck.RunUntil(() => GameManager.GetInstance() != null && GameManager.GetInstance().IsRunMainLoopFlag);
+		Assert.True(GameManager.GetInstance().IsRunMainLoopFlag);
+		Host.Run(5f);
+		Assert.True(GameManager.GetInstance().fairyDialog.IsRunning);
+		GameManager.GetInstance().fairyDialog.SendMessage("OnPressClose");
+		Host.Run(1f);
+		return GameManager.GetInstance();
+	}
+
+	static PlayerClass Player { get { return PlayerManager.Instance.playerClass; } }
+	static UIController Buttons { get { return GameObject.Find("UIController").GetComponent<UIController>(); } }
+
+	// a press of a direction button (0 north, clockwise to 7), then the turn played out
+	static void Press(int direction)
+	{
+		Buttons.OnDirectionButton(direction);
+		Played();
+	}
+
+	// the turn played out; the fairy's words on something new are closed as the player closes them
+	static void Played()
+	{
+		Host.Run(1f);
+		var fairy = GameManager.GetInstance().fairyDialog;
+		if (fairy.gameObject.activeInHierarchy) {
+			fairy.SendMessage("OnPressClose");
+			Host.Run(1f);
+		}
+	}
+
+	// turned toward the next cell with the direction-change button held, then the attack button
+	static void Attack(POINT at)
+	{
+		Buttons.OnChangeDirectionButton();
+		Press(DirectionToButton(DirectionHelper.CalcHeadToward(Player.position, at)));
+		Buttons.OnChangeDirectionButton();
+		Buttons.OnAttackButton();
+		Played();
+	}
+
+	static int DirectionToButton(DIRECTION d)
+	{
+		return new[] { DIRECTION.NORTH, DIRECTION.NORTHEAST, DIRECTION.EAST, DIRECTION.SOUTHEAST, DIRECTION.SOUTH, DIRECTION.SOUTHWEST, DIRECTION.WEST, DIRECTION.NORTHWEST }.ToList().IndexOf(d);
+	}
+
+	static bool Next(POINT a, POINT b)
+	{
+		return System.Math.Max(System.Math.Abs(a.x - b.x), System.Math.Abs(a.y - b.y)) == 1;
+	}
+
+	[Fact]
+	public void TheChosenDungeonStartsAndIsPlayedByTheButtons()
+	{
+		var game = EnterDungeon();
+		Assert.Equal(1, game.currentDungeonId);
+		Assert.Equal(0, DungeonInData.GetData());	// the game began: no stamina to give back at home
+		Assert.Equal(new POINT(6, 6), Player.position);
+
+		Press(4);
+		Press(4);	// onto the herb
+		Assert.Equal(new POINT(6, 8), Player.position);
+		Assert.Equal(3, Player.bag[0].excelId);
+		Player.hitPoint = 50;
+		game._itemManager.UseItem(Player.bag[0].itemNo);	// the item menu's use button
+		Played();
+		Assert.InRange(Player.hitPoint, 80, 85);
+
+		var rat = RogueLib.EnemyManager.Instance.enemyClasses.First(e => !e.IsDead && e.excelId == 1);
+		for (int turn = 0; turn < 20 && !rat.IsDead; turn++) {
+			if (Next(Player.position, rat.position)) Attack(rat.position);
+			else { Buttons.OnSkipButton(); Played(); }
+		}
+		Assert.True(rat.IsDead);
+		Assert.InRange(Player.experience, 100, 150);	// the rat's 100 (half again when every fang has burst)
+	}
+}
