@@ -32,7 +32,15 @@ public static class ResourceCache
 		/// </summary>
 		public Object FindObject(string name, Type type)
 		{
-			return objects.Find(o => o != null && type.IsInstanceOfType(o) && (name == null || o.name == name));
+			var found = objects.Find(o => o != null && type.IsInstanceOfType(o) && (name == null || o.name == name));
+			// 中に無いサブアセットは、リソースのフォルダの中のその名前のもの
+			if (found == null && name != null) {
+				found = Resources.Load(Name + "/" + name, type);
+				if (found != null) {
+					objects.Add(found);
+				}
+			}
+			return found;
 		}
 	}
 

@@ -46,6 +46,10 @@ static class Scenes
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "UI Root (2D)", "UIRoot" },
 		new[] { "_HomeManager", "HomeManager" },
+		new[] { "!_HomeManager/DialogTutorialConfirmFirst", "GeneralDialogManager" },
+		new[] { "!_HomeManager/DialogTutorialConfirm" },
+		new[] { "!_HomeManager/DialogTutorialForce" },
+		new[] { "!_HomeManager/DialogTutorialForceFinal" },
 		new[] { "!_HomeManager/panelDungeonSelect", "MoveEndClose", "TweenPosition" },
 		new[] { "!_HomeManager/panelEventSelect", "MoveEndClose", "TweenPosition" },
 		new[] { "!_HomeManager/panelTutorialSelect", "MoveEndClose", "TweenPosition" },
@@ -203,6 +207,7 @@ static class Scenes
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
 	static readonly string[][] prefabs = {
+		new[] { "Tutorial/TutorialObject00", "TutorialController" },
 		new[] { "TitleMenu", "TitleMenuManager" },
 		new[] { "TitleMenu:LanguageSelection", "UIPopupList", "LanguageSelection" },
 		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },

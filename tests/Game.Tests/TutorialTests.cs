@@ -1,0 +1,32 @@
+using UnityEngine;
+using Xunit;
+
+// The tutorial of a new user, behind the piracy check: the test goes home from the title as a new user does.
+public class TutorialTests : System.IDisposable
+{
+	public void Dispose() { BehindTheCheck.End(); }
+
+	[Fact]
+	public void ANewUsersHomeOffersTheTutorialAndItRunsToItsEnd()
+	{
+		BehindTheCheck.Boot();
+		BehindTheCheck.Home(newUser: true);
+		var home = HomeManager.instance;
+		BehindTheCheck.RunUntil(() => home.DialogTutorialConfirmFirst.activeSelf);
+		Assert.True(home.DialogTutorialConfirmFirst.activeSelf);
+
+		home.StartTutorial0();	// the dialog's button
+		var tutorial = Object.FindObjectOfType<TutorialController>();
+		Assert.Equal("TutorialObject00", tutorial.name);
+		Assert.Equal(0, TutorialController.tutorialNo);
+		var step = tutorial.gameObject.AddComponent<TutorialWaitTime>();	// a step, as the tutorial's prefab holds them
+		step.waitTime = 1f;
+		UnityEngine.Host.RunFrame();
+		Assert.True(TutorialController.isTutorial);
+		Assert.True(step.enabled);	// running its step
+
+		UnityEngine.Host.Run(1.5f);
+		Assert.False(TutorialController.isTutorial);	// the steps done, the tutorial ends
+		Assert.False(tutorial);
+	}
+}
