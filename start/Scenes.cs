@@ -50,6 +50,10 @@ static class Scenes
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "UI Root (2D)", "UIRoot" },
 		new[] { "_HomeManager", "HomeManager" },
+		new[] { "!_HomeManager/DialogTutorialConfirmFirst", "GeneralDialogManager" },
+		new[] { "!_HomeManager/DialogTutorialConfirm" },
+		new[] { "!_HomeManager/DialogTutorialForce" },
+		new[] { "!_HomeManager/DialogTutorialForceFinal" },
 		new[] { "!_HomeManager/panelDungeonSelect", "MoveEndClose", "TweenPosition" },
 		new[] { "!_HomeManager/panelEventSelect", "MoveEndClose", "TweenPosition" },
 		new[] { "!_HomeManager/panelTutorialSelect", "MoveEndClose", "TweenPosition" },
@@ -294,7 +298,8 @@ static class Scenes
 	};
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
-	static readonly string[][] prefabs = new[] {
+	static readonly string[][] prefabs = {
+		new[] { "Tutorial/TutorialObject00", "TutorialController" },
 		new[] { "TitleMenu", "TitleMenuManager" },
 		new[] { "TitleMenu:LanguageSelection", "UIPopupList", "LanguageSelection" },
 		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },
@@ -326,7 +331,8 @@ static class Scenes
 		new[] { "Map/MapChipMask", "UISprite", "MapChipObject" },
 		new[] { "Map/MapChip/MapChipAtlas2", "UIAtlas" },
 		new[] { "Map/MapChip/MapChipAtlas2:material" },
-	}.Concat(Enumerable.Range(1, 4).SelectMany(Enemy)).ToArray();
+	};
+	static readonly string[][] enemies = Enumerable.Range(1, 4).SelectMany(Enemy).ToArray();
 
 	// an enemy's prefab (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the one it draws
 	static string[][] Enemy(int no)
@@ -358,7 +364,7 @@ static class Scenes
 		Host.RegisterScene("03_Game", () => Build(game));
 		Host.RegisterScene("04_Result", () => Build(result));
 		Host.RegisterScene("05_Pvp", () => Build(pvp));
-		foreach (string[] entry in prefabs)
+		foreach (string[] entry in prefabs.Concat(enemies))
 		{
 			string path = entry[0];
 			if (!path.Contains(":")) Host.RegisterPrefab(path, () => Prefab(path));
@@ -419,7 +425,7 @@ static class Scenes
 	static GameObject Prefab(string path)
 	{
 		GameObject go = null;
-		foreach (string[] entry in prefabs)
+		foreach (string[] entry in prefabs.Concat(enemies))
 			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
 			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
 		return go;
