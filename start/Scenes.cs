@@ -327,6 +327,7 @@ static class Scenes
 		new[] { "Game/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
 		new[] { "Game/Sprite(Cursor)", "UISprite" },
 		new[] { "BraveCursor", "UnityEngine.Animation" },
+		new[] { "Enemys/Enemy", "EnemyManager" },
 		new[] { "Map/MapChipBackFront", "UISprite", "MapChipObject" },
 		new[] { "Map/MapChipMask", "UISprite", "MapChipObject" },
 		new[] { "Map/MapChip/MapChipAtlas2", "UIAtlas" },
@@ -334,10 +335,11 @@ static class Scenes
 	};
 	static readonly string[][] enemies = Enumerable.Range(1, 4).SelectMany(Enemy).ToArray();
 
-	// an enemy's prefab (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the one it draws
+	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
+	// one it draws
 	static string[][] Enemy(int no)
 	{
-		string path = "Enemys/Enemy" + no.ToString("0000");
+		string path = "Enemy" + no.ToString("0000") + "Atlas/Enemy" + no.ToString("0000");
 		return new[] {
 			new[] { path, "EnemyManager", "TweenPosition" },
 			new[] { path + ":Sprite", "UISprite" },
