@@ -68,4 +68,29 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.Equal("売却完了", HomeManager.instance.labelResultHeader.text);
 		Assert.Equal("所持数 3/" + UserData.Instance.MonsterBoxMax, menu.labelBox.text);
 	}
+
+	[Fact]
+	public void TheDungeonChosenFromTheAreaListStartsWithItsStaminaPaid()
+	{
+		var home = Home();
+		FooterButtonManager.instance.OnChangeButton("ButtonSprite(02_Dungeon)");
+		Host.Run(0.5f);
+		Send("Area001", "ClickButton");
+		Host.Run(1f);
+		Send("Dungeon001", "ClickButton");
+		Host.Run(1f);
+		Assert.True(home.panelBeltDialog.activeSelf);	// the equipped fangs, to start with
+		int stamina = UserData.Instance.StaminaNow;
+		Send("_HomeManager", "CheckFangEquipAndGoToGame");
+		// the fairy's start line, tapped through
+		for (int i = 0; i < 20 && !home.fairyDialog.IsEndScript; i++) {
+			Host.Run(0.5f);
+			Send("FairyDialogManager", "OnPress");
+			Send("FairyDialogManager", "OnRelease");
+		}
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "03_Game");
+		Assert.Equal("03_Game", Application.loadedLevelName);
+		Assert.Equal(1, PellevoLib.CS.PlayerPrefs.GetInt("dungeon_id"));
+		Assert.Equal(stamina - StageDataManager.Instance.dungeonDataDict[1].stamina, UserData.Instance.Stamina);
+	}
 }
