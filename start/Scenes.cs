@@ -24,7 +24,9 @@ static class Scenes
 		new[] { "IconAtlasManager", "FangIconManager", "MapChipsIconManager" },
 		new[] { "MoviePlayerManager", "MoviePlayerManager" },
 		new[] { "CloudManager", "CloudManager" },
-		new[] { "PaymentManager", "PaymentManager" },
+		new[] { "PaymentManager", "PaymentManager", "MyGoogleIABEventListener" },
+		new[] { "!PaymentManager/_dialogWait" },
+		new[] { "!PaymentManager/_dialogError" },
 		new[] { "AndroidBackKeyManager", "AndroidBackKeyManager" },
 		new[] { "RetryCounter", "RetryCounter" },
 		new[] { "FPSDebugManager", "FPSDebugManager" },
@@ -40,11 +42,16 @@ static class Scenes
 		new[] { "!_TitleManager/windowRoot" },
 		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
 		new[] { "LoadBind", "LoadBind" },
+		new[] { "WindowManager", "WindowManager" },
 	};
 	static readonly string[][] home = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "UI Root (2D)", "UIRoot" },
 		new[] { "_HomeManager", "HomeManager" },
+		new[] { "!_HomeManager/DialogTutorialConfirmFirst", "GeneralDialogManager" },
+		new[] { "!_HomeManager/DialogTutorialConfirm" },
+		new[] { "!_HomeManager/DialogTutorialForce" },
+		new[] { "!_HomeManager/DialogTutorialForceFinal" },
 		new[] { "!_HomeManager/panelDungeonSelect", "MoveEndClose", "TweenPosition" },
 		new[] { "!_HomeManager/panelEventSelect", "MoveEndClose", "TweenPosition" },
 		new[] { "!_HomeManager/panelTutorialSelect", "MoveEndClose", "TweenPosition" },
@@ -55,8 +62,6 @@ static class Scenes
 		new[] { "!_HomeManager/panelMonsterMenu", "PanelMonster", "MoveEndClose", "TweenPosition" },
 		new[] { "!_HomeManager/panelBeltDialog", "PanelBeltDialog", "MoveEndClose", "TweenPosition" },
 		new[] { "_HomeManager/PvpDuelButtonSprite", "UISprite", "UISpriteAnimation" },
-		new[] { "FangIconManager", "FangIconManager" },
-		new[] { "MapChipsIconManager", "MapChipsIconManager" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager/panelBelt", "UIPanel" },
@@ -120,12 +125,12 @@ static class Scenes
 		new[] { "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)", "UIButton", "UISpriteAnimation" },
 		new[] { "FooterButtonManager/Footer(07_Pvp)/Sprite(On)" },
 		new[] { "WindowManager", "WindowManager" },
-		new[] { "_HomeManager/panelOption", "TweenPosition", "OptionManager" },
+		new[] { "_HomeManager/panelOption", "OptionManager" },
 		new[] { "_HomeManager/panelOption/volumeBGMslider", "UISlider" },
 		new[] { "_HomeManager/panelOption/volumeSEslider", "UISlider" },
 		new[] { "_HomeManager/panelOption/volumeVOICEslider", "UISlider" },
 		new[] { "_HomeManager/DialogMonsterDetail/MonsterDetail", "MonsterDetailManager", "UIButton" },
-		new[] { "_HomeManager/panelInfoWeb", "inactive" },
+		new[] { "!_HomeManager/panelInfoWeb" },
 		new[] { "_HomeManager/panelInfoWeb/Label(Info)", "UILabel" },
 		new[] { "Panel(12_Fairy)", "UIPanel" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
@@ -133,7 +138,19 @@ static class Scenes
 		new[] { "!Panel(12_Fairy)/FairyDialogManager/dialogObject", "FairyDialogManagerSelect" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
-		new[] { "_HomeManager/panelPresentBox", "inactive" },
+		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)", "UIButton" },
+		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)/Container(Mainte)/Label", "UILabel" },
+		new[] { "!_HomeManager/dialogBuyTicketList", "GeneralDialogManager" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager", "BuyTicketListManager" },
+		new[] { "!_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Label(Name)", "UILabel" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Label(Desc)", "UILabel" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Button(Change)/Sprite(Emerald)/Label", "UILabel" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Button(Change)", "UIButton" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Sprite(Icon)", "UISprite" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Sprite(Icon)/Label(Num)", "UILabel" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Sprite(Limit)/Label", "UILabel" },
+		new[] { "!_HomeManager/panelPresentBox" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager", "PresentListManager" },
@@ -212,6 +229,9 @@ static class Scenes
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
 	static readonly string[][] prefabs = {
+		new[] { "Tutorial/TutorialObject00", "TutorialController" },
+		new[] { "TitleMenu", "TitleMenuManager" },
+		new[] { "TitleMenu:LanguageSelection", "UIPopupList", "LanguageSelection" },
 		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },
 		new[] { "Home/DialogLoginBonus:Container(2_DailyBonus)/Sprite(Banner)Base", "UISprite" },
 		new[] { "Home/Panel(07_GachaAnime)", "GachaAnimeManager" },
@@ -280,7 +300,6 @@ static class Scenes
 		{
 			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs");
 			if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
-			if (entry[i] == "inactive") go.SetActive(false);
 		}
 		if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
 	}
