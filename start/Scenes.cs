@@ -107,7 +107,11 @@ static class Scenes
 		new[] { "!_HomeManager/_monsterManager/_sellManager/dialogConfirm" },
 		new[] { "!_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager", "UnityEngine.Animation" },
 		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)/Sprite(03_StatusPlate)/ButtonPlate", "UnityEngine.BoxCollider" },
-		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager" },
+		new[] { "!_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster", "UISprite", "UIButton", "MonsterButtonSimple" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster/Sprite(Back)", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager/mergeStart/Label", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager/labelGold", "UILabel" },
 		new[] { "ShopManager", "ShopManager" },
 		new[] { "FooterButtonManager", "FooterButtonManager" },
 		new[] { "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "UIButton", "UISpriteAnimation" },
@@ -183,7 +187,18 @@ static class Scenes
 	static readonly string[][] monsterButtonLinks = {
 		new[] { "", "MonsterButton.labelPlus", "Sprite(PlusBase)/Label(Plus)" },
 	};
+	// the merge panel's five feed buttons, each with its icon, and the limit break covers over the last four
+	const string mergeFeeds = "_HomeManager/_monsterManager/_mergeManager/monsterFeeds";
+	static readonly string[][] mergeFeed = {
+		new[] { "", "UIButton", "MonsterButtonSimple", "UnityEngine.BoxCollider" },
+		new[] { "Sprite(Icon)", "UISprite" },
+		new[] { "Sprite(Icon)/Sprite(Back)", "UISprite" },
+		new[] { "Sprite(Icon)/Sprite(PlusBase)/Label(Plus)", "UILabel" },
+	};
 	static readonly string[][] homeLinks = {
+		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelMerge", "_HomeManager/_monsterManager/_mergeManager" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager.panelMerge", "_HomeManager/_monsterManager/_mergeManager" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager.spriteFeedsMonsters", mergeFeeds + "/Button(Monster01/Sprite(Icon)", mergeFeeds + "/Button(Monster02/Sprite(Icon)", mergeFeeds + "/Button(Monster03/Sprite(Icon)", mergeFeeds + "/Button(Monster04/Sprite(Icon)", mergeFeeds + "/Button(Monster05/Sprite(Icon)" },
 		new[] { "_HomeManager", "HomeManager.buttonPresent", "_HomeManager/Button(Present)/buttonPresent" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelSell", "_HomeManager/_monsterManager/_sellManager" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager._sellManager", "_HomeManager/_monsterManager/_sellManager" },
@@ -229,6 +244,8 @@ static class Scenes
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
 	static readonly string[][] prefabs = {
+		new[] { "Home/Panel(31_MergeAnimeBase)", "MergePlayManager" },
+		new[] { "Home/Panel(31_MergeAnimeBase):MergeAnimeBase", "UnityEngine.Animation" },
 		new[] { "Tutorial/TutorialObject00", "TutorialController" },
 		new[] { "TitleMenu", "TitleMenuManager" },
 		new[] { "TitleMenu:LanguageSelection", "UIPopupList", "LanguageSelection" },
@@ -268,6 +285,11 @@ static class Scenes
 				string button = monsterLine + "/Button(" + i + ")";
 				Build(Array.ConvertAll(monsterButton, row => Under(button, row, int.MaxValue)));
 				Link(Array.ConvertAll(monsterButtonLinks, row => Under(button, row, 2)));
+			}
+			for (int i = 1; i <= 5; i++)
+			{
+				Build(Array.ConvertAll(mergeFeed, row => Under(mergeFeeds + "/Button(Monster0" + i, row, int.MaxValue)));
+				if (i > 1) Build(new[] { new[] { "_HomeManager/_monsterManager/_mergeManager/limitBreakFeedCover/Button(Monster0" + i } });
 			}
 			Link(homeLinks);
 		});

@@ -93,4 +93,26 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.Equal(1, PellevoLib.CS.PlayerPrefs.GetInt("dungeon_id"));
 		Assert.Equal(stamina - StageDataManager.Instance.dungeonDataDict[1].stamina, UserData.Instance.Stamina);
 	}
+
+	[Fact]
+	public void MergingFeedsAFangIntoTheBaseAndTakesItsCost()
+	{
+		Home(1);
+		MonsterMenu("SetMergeBaseModePowerUp");
+		var user = UserData.Instance;
+		var feed = user.Fangs.First(f => !user.IsFangEquiped(f));
+		var baseFang = user.EquipFangs[0];
+		int gold = user.Gold, exp = baseFang.Exp;
+		Send("monster" + user.FindFangIndexById(baseFang.Id).ToString("D5"), "OnClick");
+		Send("_mergeManager", "OpenFeedsSelectPanelMulti");
+		Send("monster" + user.FindFangIndexById(feed.Id).ToString("D5"), "OnClick");
+		Send("_monsterManager", "DecideFeedsMulti");
+		Assert.Equal("50", HomeManager.instance._monsterManager._mergeManager.labelGold.text);
+		Send("_mergeManager", "StartMonsterMerge");
+		BehindTheCheck.RunUntil(() => user.Gold != gold);
+		Assert.Null(user.FindFangById(feed.Id));
+		Assert.True(user.FindFangById(baseFang.Id).Exp > exp);
+		Assert.Equal(gold - 50, user.Gold);	// as the panel showed: 50 a feed at the base's level 1
+		Assert.Equal(3, user.Fangs.Count);
+	}
 }
