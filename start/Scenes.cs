@@ -184,6 +184,57 @@ static class Scenes
 		new[] { monsterLine, "MonsterButtonManager.monsterButton", monsterLine + "/Button(0)", monsterLine + "/Button(1)", monsterLine + "/Button(2)", monsterLine + "/Button(3)", monsterLine + "/Button(4)" },
 		new[] { "FooterButtonManager", "FooterButtonManager.footerButton", "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "FooterButtonManager/Footer(02_Dungeon)/ButtonSprite(02_Dungeon)", "FooterButtonManager/Footer(03_Monster)/ButtonSprite(03_Monster)", "FooterButtonManager/Footer(04_Shop)/ButtonSprite(04_Shop)", "FooterButtonManager/Footer(05_Gacha)/ButtonSprite(05_Gacha)", "FooterButtonManager/Footer(06_Etc)/ButtonSprite(06_Etc)", "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)" },
 	};
+	// the friend summon: its room list (a dialog) and its room with the result panel beside it
+	const string friendList = "_HomeManager/FriendGacha/Scroll/RoomList", friendRoom = "_HomeManager/FriendGachaRoom/Panel(45_FriendGachaRoom)";
+	const string friendPre = "_HomeManager/FriendGachaRoom/Panel(46_FriendGachaPre)";
+	static readonly string[][] friendGacha = {
+		new[] { "!_HomeManager/FriendGacha", "GeneralDialogManager" },
+		new[] { friendList, "FriendGachaRoomListManager" },
+		new[] { friendList + "/waitingDialog" },
+		new[] { "!" + friendList + "/FriendGachaJoinButtonBase" },
+		new[] { friendList + "/FriendGachaJoinButtonBase/Label(UserName)", "UILabel" },
+		new[] { friendList + "/FriendGachaJoinButtonBase/Sprite(HomeLevel)/Label", "UILabel" },
+		new[] { "!" + friendRoom, "FriendGachaRoomManager" },
+		new[] { "!" + friendRoom + "/Container/Container(UserBase)" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Label(UserName)", "UILabel" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(HomeLevel)/Label", "UILabel" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(UserFrame)", "UISprite" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(OwnerFrame)" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(Bet)" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(NewMeet)" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Button(Info)" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(Premium)/Label", "UILabel" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(Bonus)/Label", "UILabel" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(EnterGachaPremium)", "UIButton" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(EnterGachaPremium)/Background/Sprite(Hokora)/Sprite(Emerald)" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(EnterGachaPremium)/Background/Sprite(Hokora)/Sprite(Ticket1)" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(EnterGachaPremium)/Background/Label(Cancel)" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(Go)", "UIButton" },
+		new[] { friendRoom + "/Container(Bottom)/Sprite(BonusIcon)", "UnityEngine.Animation" },
+		new[] { friendRoom + "/Container(Bottom)/Sprite(BonusIcon)/Label(Level)", "UILabel" },
+		new[] { friendRoom + "/Container(Bottom)/Sprite(BonusIcon)/EffectStarBurst", "UnityEngine.ParticleSystem" },
+		new[] { friendRoom + "/Container(Top)/Container(User)/Sprite(Frame)/Label(Num)", "UILabel" },
+		new[] { friendRoom + "/Container(Top)/Container(Emerald)/Sprite(Frame)/Label(Num)", "UILabel" },
+		new[] { friendRoom + "/Container(Top)/Container(Ticket)/Sprite(Frame)/Label(Num)", "UILabel" },
+		new[] { friendRoom + "/customButton", "CustomButton" },
+		new[] { "!" + friendRoom + "/dialogConfirm" },
+		new[] { "!" + friendRoom + "/dialogLeaveConfirm" },
+		new[] { "!" + friendPre, "FriendGachaPreManager" },
+		new[] { "!" + friendPre + "/spriteHokoraPrefab" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(Hokora)", "UISprite", "TweenAlpha" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(Hokora)/Sprite(Grade)", "UISprite" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(Hokora)/Sprite(New)" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(FangResult)", "UISprite", "TweenAlpha" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(FangResult)/Sprite(Back)", "UISprite" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(FangResult)/Sprite(PlusBase)/Label(Plus)", "UILabel" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(Light)", "TweenScale" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(NameBase)/Label", "UILabel" },
+	};
+	static readonly string[][] friendLinks = {
+		new[] { "_HomeManager", "HomeManager.friendRoomListDialog", friendList },
+		new[] { "_HomeManager", "HomeManager.friendRoomDialog", friendRoom },
+		new[] { friendList, "FriendGachaRoomListManager.friendGachaRoom", friendRoom },
+	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "GameManager", "GameManager", "RogueLib.RogueEngine", "RogueLib.LoadSaveManager" },
@@ -255,6 +306,13 @@ static class Scenes
 				Link(Array.ConvertAll(monsterButtonLinks, row => Under(button, row, 2)));
 			}
 			Link(homeLinks);
+			Build(friendGacha);
+			foreach (string plate in new[] { friendList + "/FriendGachaJoinButtonBase/Button(Monster01)", friendRoom + "/Container/Container(UserBase)/Button(Monster01)" })
+			{
+				Build(Array.ConvertAll(monsterButton, row => Under(plate, row, int.MaxValue)));
+				Link(Array.ConvertAll(monsterButtonLinks, row => Under(plate, row, 2)));
+			}
+			Link(friendLinks);
 		});
 		Host.RegisterScene("03_Game", () => Build(game));
 		Host.RegisterScene("04_Result", () => Build(result));

@@ -117,6 +117,7 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		{
 			if (!InLobby) return false;
 			State = ClientState.Joining;
+			CurrentRoom = CreateRoom(roomName, null);	// as Photon does: the room is there, without its players, until the join is answered
 			LocalServer.JoinRoom(this, roomName, null);
 			return true;
 		}
@@ -125,7 +126,9 @@ namespace ExitGames.Client.Photon.LoadBalancing
 		{
 			if (!InLobby) return false;
 			State = ClientState.Joining;
-			LocalServer.JoinRoom(this, roomName ?? Guid.NewGuid().ToString(), roomOptions ?? new RoomOptions());
+			roomName = roomName ?? Guid.NewGuid().ToString();
+			CurrentRoom = CreateRoom(roomName, roomOptions);
+			LocalServer.JoinRoom(this, roomName, roomOptions ?? new RoomOptions());
 			return true;
 		}
 

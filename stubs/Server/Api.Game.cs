@@ -176,26 +176,37 @@ namespace GameServer
 			return o;
 		}
 
-		/// <summary>Each user in the room who bet draws one fang; every pair of them counts one more draw together.</summary>
+		/// <summary>
+		/// Each user in the room who bet pays a friend ticket (or 5 emeralds without one) and draws one fang; every pair of
+		/// them counts one more draw together. The answer is what the room's players read: each fang with its drawer, and
+		/// each drawer's emeralds and friend tickets after.
+		/// </summary>
 		JsonNode DrawWithFriend(JsonObject u, JsonObject users)
 		{
 			var drawers = (users ?? new JsonObject()).Where(kv => kv.Value["bet"]?.GetValue<bool>() == true)
 				.Select(kv => store.FindUser("user_code", kv.Key) ?? (Str(u["user_code"]) == kv.Key ? u : null))
 				.Where(x => x != null).Distinct().ToList();
-			var fangs = new JsonArray();
-			var result = new JsonObject();
 			foreach (var d in drawers) {
-				var fang = (JsonObject)DrawOne(d, "FRIEND").DeepClone();
-				fang["user_code"] = Int(d["user_code"]);
-				fangs.Add(fang);
-				result[Int(d["user_code"]).ToString()] = new JsonObject { ["fang_id"] = Int(fang["id"]), ["card_id"] = Int(fang["card_id"]) };
-				foreach (var other in drawers.Where(o => o != d)) {
-					var lots = d["friend_lots"] as JsonObject ?? (JsonObject)(d["friend_lots"] = new JsonObject());
+				if (Int(d["stack_items"][FriendTicket.ToString()]) > 0) AddStackItem(d, FriendTicket, -1);
+				else Pay(d, "emerald", 5);
+			}
+			var fangs = new JsonArray();
+			var result = new JsonArray();
+			foreach (var d in drawers) {
+				var lots = d["friend_lots"] as JsonObject ?? (JsonObject)(d["friend_lots"] = new JsonObject());
+				bool first = drawers.Any(o => o != d && Int(lots[Int(o["id"]).ToString()]) == 0);
+				fangs.Add(new JsonObject {
+					["user_id"] = Int(d["id"]), ["drawer_name"] = Str(d["name"]), ["type"] = 0, ["is_first_lot"] = first,
+					["fang"] = DrawOne(d, "FRIEND").DeepClone(),
+				});
+				result.Add(new JsonObject { ["user_id"] = Int(d["id"]), ["emerald"] = Int(d["emerald"]), ["stack_item"] = StackItem(d, FriendTicket) });
+				foreach (var other in drawers.Where(o => o != d))
 					lots[Int(other["id"]).ToString()] = Int(lots[Int(other["id"]).ToString()]) + 1;
-				}
 			}
 			return new JsonObject { ["fangs"] = fangs, ["users"] = result };
 		}
+
+		const int FriendTicket = 1006;
 
 		JsonNode CrossRelations(int[] ids)
 		{

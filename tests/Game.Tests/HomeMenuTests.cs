@@ -23,6 +23,7 @@ public class HomeMenuTests : IDisposable
 	// the objects kept across scenes go with the test, so that the next test makes its own
 	public void Dispose()
 	{
+		LocationWrapper.IsDebug = false;
 		UnityEngine.Host.RegisterScene("test_empty", () => { });
 		BehindTheCheck.Fresh("test_empty");
 	}
@@ -219,5 +220,39 @@ public class HomeMenuTests : IDisposable
 		Assert.True(payment._dialogError.activeSelf);
 		Assert.Equal(10, user.Emerald);
 		Assert.Equal(10, (int)Ask("user/get_all")["user"]["emerald"]);
+	}
+
+	[Fact]
+	public void AFriendSummonDrawsForEachPlayerWhoBetInTheRoom()
+	{
+		LocationWrapper.IsDebug = true;	// the code's own stand-in for a position fix
+		LocationWrapper.Latitude = 35.68f;
+		LocationWrapper.Longitude = 139.76f;
+		home.StartOpenFriendTop();
+		var list = home.friendRoomListDialog.GetComponent<FriendGachaRoomListManager>();
+		RunUntil(() => list.Client != null && list.Client.State == ExitGames.Client.Photon.LoadBalancing.ClientState.JoinedLobby);
+		list.CreateRoom();
+		RunUntil(() => list.Client.State == ExitGames.Client.Photon.LoadBalancing.ClientState.Joined);
+
+		// a friend nearby, on another device, joins the room and bets
+		var login = (JObject)JToken.Parse(new System.Net.Http.HttpClient().PostAsync(BehindTheCheck.ServerUrl + "/login", new System.Net.Http.StringContent("{}")).Result.Content.ReadAsStringAsync().Result);
+		var friend = new FriendGacha.GameClient((int)login["user_code"], "ともだち");
+		friend.LocalPlayer.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "UserId", (int)login["user_id"] }, { "UserCode", (int)login["user_code"] }, { "DeviceId", (string)login["device_id"] }, { "FangCardId", 11001 } });
+		friend.ConnectToRegionMaster("jp");
+		RunUntil(() => { friend.Service(); return friend.State == ExitGames.Client.Photon.LoadBalancing.ClientState.JoinedLobby; });
+		friend.JoinRoom(list.Client.CurrentRoom.Name);
+		RunUntil(() => { friend.Service(); return friend.State == ExitGames.Client.Photon.LoadBalancing.ClientState.Joined; });
+		friend.LocalGamePlayer.Bet = true;
+
+		var room = home.friendRoomDialog.GetComponent<FriendGachaRoomManager>();
+		room.BetGacha();
+		RunUntil(() => { friend.Service(); var players = list.Client.CurrentRoom.Players.Values; return players.Count == 2 && players.All(p => ((FriendGacha.GamePlayer)p).Bet); });
+		room.DrawGacha();
+		RunUntil(() => { friend.Service(); return home.now_friend_gacha_play; });
+		Assert.Equal(4, user.Fangs.Count);
+		Assert.Equal(5, user.Emerald);
+		Assert.Equal(user.Fangs[3].Id, home.friendGachaFangs.Single().Fang.Id);
+		Assert.Equal(user.Name, room.gachaPre.GetComponentsInChildren<UILabel>().Single(l => l.transform.parent.name == "Sprite(NameBase)" && l.gameObject.activeInHierarchy).text);
+		friend.Disconnect();
 	}
 }
