@@ -68,4 +68,51 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.Equal("売却完了", HomeManager.instance.labelResultHeader.text);
 		Assert.Equal("所持数 3/" + UserData.Instance.MonsterBoxMax, menu.labelBox.text);
 	}
+
+	[Fact]
+	public void TheDungeonChosenFromTheAreaListStartsWithItsStaminaPaid()
+	{
+		var home = Home();
+		FooterButtonManager.instance.OnChangeButton("ButtonSprite(02_Dungeon)");
+		Host.Run(0.5f);
+		Send("Area001", "ClickButton");
+		Host.Run(1f);
+		Send("Dungeon001", "ClickButton");
+		Host.Run(1f);
+		Assert.True(home.panelBeltDialog.activeSelf);	// the equipped fangs, to start with
+		int stamina = UserData.Instance.StaminaNow;
+		Send("_HomeManager", "CheckFangEquipAndGoToGame");
+		// the fairy's start line, tapped through
+		for (int i = 0; i < 20 && !home.fairyDialog.IsEndScript; i++) {
+			Host.Run(0.5f);
+			Send("FairyDialogManager", "OnPress");
+			Send("FairyDialogManager", "OnRelease");
+		}
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "03_Game");
+		Assert.Equal("03_Game", Application.loadedLevelName);
+		Assert.Equal(1, PellevoLib.CS.PlayerPrefs.GetInt("dungeon_id"));
+		Assert.Equal(stamina - StageDataManager.Instance.dungeonDataDict[1].stamina, UserData.Instance.Stamina);
+	}
+
+	[Fact]
+	public void MergingFeedsAFangIntoTheBaseAndTakesItsCost()
+	{
+		Home(1);
+		MonsterMenu("SetMergeBaseModePowerUp");
+		var user = UserData.Instance;
+		var feed = user.Fangs.First(f => !user.IsFangEquiped(f));
+		var baseFang = user.EquipFangs[0];
+		int gold = user.Gold, exp = baseFang.Exp;
+		Send("monster" + user.FindFangIndexById(baseFang.Id).ToString("D5"), "OnClick");
+		Send("_mergeManager", "OpenFeedsSelectPanelMulti");
+		Send("monster" + user.FindFangIndexById(feed.Id).ToString("D5"), "OnClick");
+		Send("_monsterManager", "DecideFeedsMulti");
+		Assert.Equal("50", HomeManager.instance._monsterManager._mergeManager.labelGold.text);
+		Send("_mergeManager", "StartMonsterMerge");
+		BehindTheCheck.RunUntil(() => user.Gold != gold);
+		Assert.Null(user.FindFangById(feed.Id));
+		Assert.True(user.FindFangById(baseFang.Id).Exp > exp);
+		Assert.Equal(gold - 50, user.Gold);	// as the panel showed: 50 a feed at the base's level 1
+		Assert.Equal(3, user.Fangs.Count);
+	}
 }
