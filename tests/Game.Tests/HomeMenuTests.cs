@@ -14,8 +14,7 @@ public class HomeMenuTests : IDisposable
 	{
 		BehindTheCheck.Boot();
 		BehindTheCheck.Home();
-		RunUntil(() => UserData.Instance.IsReady);
-		UnityEngine.Host.Run(1f);
+		RunUntil(() => UserData.Instance.IsReady && UserData.Instance.Presents.Count > 0);	// the day's login bonus, as home opens
 		home = HomeManager.instance;
 		user = UserData.Instance;
 	}
@@ -100,9 +99,7 @@ public class HomeMenuTests : IDisposable
 	[Fact]
 	public void TheLoginBonusOfTheDayIsSentOnceAndItsSheetShowsTodayAndTomorrow()
 	{
-		home.CheckLoginBonusSheet();
-		RunUntil(() => user.Presents.Count == 1);
-		Assert.Equal(1000, user.Presents[0].ActionInfo.Gold);
+		Assert.Equal(1000, user.Presents.Single().ActionInfo.Gold);
 		var dialog = UnityEngine.Object.FindObjectOfType<DialogLoginBonusManager>();
 		Assert.Equal("ゴールド 1000G", dialog.today_reward);
 		Assert.Equal("竜のウロコ 20枚", dialog.next_reward);
@@ -110,22 +107,30 @@ public class HomeMenuTests : IDisposable
 
 		dialog.GetComponent<GenericDialog>().OnButton0();
 		Assert.False(home.is_disp_login_bonus);
-		home.CheckLoginBonusSheet();
-		RunUntil(() => !home.is_disp_login_bonus);
 		Assert.False((bool)Ask("user/login_bonus")["has_bonus"]);
 	}
 
 	[Fact]
-	public void TheMissionsListTheServersQuestsWithTheirProgress()
+	public void AnAchievedMissionIsListedAndItsRewardSentToThePresentBox()
 	{
+		int sent = user.Presents.Count;
+		home.TutorialPrefabClear("1");	// the tutorial's end counts for the first mission
 		home.OpenMissionButton();
 		var quests = UnityEngine.Object.FindObjectOfType<QuestManager>();
 		RunUntil(() => quests.allItems.Count > 0);
 		UnityEngine.Host.RunFrame();
 		var row = quests.GetComponentsInChildren<QuestItemManager>().Single(q => q.gameObject.activeInHierarchy);
 		Assert.Equal("チュートリアルを終える", row.itemName.text);	// the review mission follows it
-		Assert.Equal("達成度: 0/1", row.bottomLabel.text);
-		Assert.False(row.achievedMark.gameObject.activeSelf);
+		Assert.Equal("達成！", row.bottomLabel.text);
+		Assert.True(row.achievedMark.gameObject.activeSelf);
+
+		var button = row.GetComponent<UIButton>();
+		button.onClick.Add(new EventDelegate(quests.OnItemClick));	// as the scene wires the row
+		button.OnClick();
+		RunUntil(() => user.Presents.Count == sent + 1);
+		Assert.Equal("チュートリアルを終える", UnityEngine.Object.FindObjectOfType<QuestDetailManager>().titleLabel.text);
+		Assert.Equal(5, user.Presents.Last().ActionInfo.Emerald);
+		Assert.Equal(new[] { "Given", "Opened" }, Ask("quests/list")["quests"].Select(q => (string)q["status"]));
 	}
 
 	[Fact]
