@@ -72,6 +72,101 @@ public class PVPManager : GameManager {
 	private PvpAutoTest pvpAutoTest = new PvpAutoTest();
 	private bool startBack = true;
 
+	// The scene's start: once PVPEngine has its map and the scripts are loaded, the battle of PVPManagerParam's
+	// history is set up and shown, then mainLoop runs each frame; OnReplay clears playFlag to show it again.
+	private IEnumerator Start()
+	{
+		ScriptMachine.Instance.StopUpdate();
+		SoundManager.StopBGM();
+		bool isBind = false;
+		Managers.Instance.BindForRestAsync(() => SoundManager.Instance.PreloadAsync(Application.loadedLevelName, () => isBind = true));
+		while (!isBind || RogueLib.PVPEngine.Instance.mainloop != RogueLib.MAINLOOP.RUN) {
+			yield return 0;
+		}
+		ScriptMachine.SceneType = "PVP";
+		ScriptMachine.Instance.LoadFile("all.lua");
+		ScriptMachine.UpdateReady();
+		m_effectCreator = MonoSingleton<GameEffectCreator>.instance;
+		GameManagerParam.Instance.SpeedMode = GameManagerParam.SPEED_MODE.PVP;
+		foreach (PVPFangMedalManager medal in FindObjectsOfType<PVPFangMedalManager>()) {
+			medals[medal.pvpPartyNo - 1] = medal.gameObject;
+		}
+		button_speed_rate = Util.UIFindName("Button(Speed)").GetComponent<UIButton>();
+		button_pause = Util.UIFindName("Button(Pause)").GetComponent<UIButton>();
+		button_result = Util.UIFindName("Button(Result)").GetComponent<UIButton>();
+		pvp_play_speed_rate = UnityEngine.PlayerPrefs.GetInt("pvp_play_speed_rate", 1);
+		PvpHistory history = PVPManagerParam.Instance.History;
+		history_id = history.Id;
+		is_pvp_win = history.Winner == 0;
+		while (true) {
+			if (!playFlag) {
+				playFlag = true;
+				yield return StartCoroutine(startBattle(history));
+			}
+			mainLoop();
+			if (is_gameover && mvp_fang_id == 0) {
+				mvp_fang_id = RogueLib.PVPEngine.partys.Get(1).GetMvpFangId();
+			}
+			yield return 0;
+		}
+	}
+
+	// The stage (PlayerPrefs "PVPparam", else the first PVP dungeon's) is made with the history's id as its seed,
+	// each user's fangs become party 1 and 2 (the first fang leads), and the units are loaded and placed.
+	private IEnumerator startBattle(PvpHistory history)
+	{
+		RogueLib.PVPEngine engine = RogueLib.PVPEngine.Instance;
+		isStarted = false;
+		is_gameover = false;
+		gameOverFlag = false;
+		mvp_fang_id = 0;
+		last_turn = 0;
+		logBuffer.reset(101);
+		viewCommandList.Clear();
+		engine.ResetGame();
+		int stageId = UnityEngine.PlayerPrefs.GetInt("PVPparam", 0);
+		if (stageId == 0) {
+			stageId = StageDataManager.Instance.dungeonDataDict.Values.First(d => d.description.StartsWith("PVP")).startStageId;
+		}
+		param = new STAGE { stageId = stageId, seed = (int)history_id };
+		engine.StageLoad(stageId);
+		param.dungeonId = engine.Stage.dungeonId;
+		floorResetP(param);
+		engine.SetRule(Rule.BATTLETYPE.TEAMDEATHMATCH, Rule.TURNTYPE.ROUNDROBIN, Configure.GetInt("PVP.Rule.MaxTurn", 30));
+		for (int no = 1; no <= 2; no++) {
+			List<MonsterFang> fangs = history.Data.Users[no - 1].Fangs;
+			for (int i = 0; i < fangs.Count; i++) {
+				engine.SetCharacter(no, no, fangs[i], i == 0);
+			}
+			engine.SetFormation(no, FORMATION.TYPE.RANDOM);
+		}
+		engine.SetTakeField(1, 2);
+		engine.UnificationRule();
+		engine.UseBootSkill();
+		engine.StartRule();
+		engine.StartStage();
+		IsPVPReady = true;
+		runFloorResetCoroutine = true;
+		StartCoroutine(floorResetCoroutine1());
+		while (runFloorResetCoroutine) {
+			yield return 0;
+		}
+		prepareGame();
+		CreatePlayerViewArea();
+		updateMap(true);
+		for (int no = 1; no <= 2; no++) {
+			partyGuage[no - 1].Initialize(RogueLib.PVPEngine.partys.Get(no).GetTotalMaxHitPoint());
+		}
+		foreach (RogueLib.EnemyClass enemy in RogueLib.PVPEngine.enemyManager.FindAllEnemy()) {
+			ShowEnemy(enemy, enemy.enemyNo, true);
+		}
+		enableSystemButton(true);
+		IsPVPDemoReady = true;
+		is_play_game = true;
+		startBack = false;
+		OnStartBattle();
+	}
+
 	public void OnStartBattle()
 	{
 		isStarted = true;

@@ -65,20 +65,63 @@ static class Scenes
 	};
 	static readonly string[][] pvp = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
-		new[] { "PVPManager", "PVPManager", "RogueLib.PVPEngine" },
+		new[] { "PVPManager", "PVPManager", "RogueLib.PVPEngine", "RogueLib.RogueDataManager", "RogueLib.CommandQueueManager" },
+		new[] { "PVPManager/MapManager", "RogueLib.MapManager" },
+		new[] { "PVPManager/buttonLogView", "UIButton" },
+		new[] { "PVPManager/gearRestTurn", "RestTurnGearManager", "TweenRotation", "TweenScale" },
+		new[] { "PVPManager/gearRestTurn/Sprite", "TweenAlpha" },
+		new[] { "PVPManager/messageWindow", "MessageWindow" },
+		new[] { "PVPManager/messageWindow/labelObject", "UILabel" },
+		new[] { "PVPManager/prefabTurnStart", "UILabel" },
+		new[] { "PVPManager/prefabTurnStart/Label(Shadow)", "UILabel" },
 		new[] { "UIController", "UIController" },
 		new[] { "GameEffectCreator", "GameEffectCreator" },
 		new[] { "MapChipManager", "MapChipManager" },
+		new[] { "FairyDialogManager", "FairyDialogManager" },
+		new[] { "Camera/Panel(90_ResultDialog)", "PVPResultDialogManager" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase", "TweenAlpha" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Base)", "UISprite" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Base)/FangMedal", "UISprite" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Base)/FangMedal/Label(MVP)", "UILabel" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Label(Name)", "UILabel" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Level)", "UISprite" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Level)/Label(Level)", "UILabel" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/ExpGauge", "UIProgressBar", "UIProgressBarAnimation" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/ExpGauge/Label(exp)", "UILabel" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/ExpGauge/Label(Levelup)", "UILabel" },
+		new[] { "Camera/Button(Speed)", "UIButton" },
+		new[] { "Camera/Button(Pause)", "UIButton" },
+		new[] { "Camera/Button(Result)", "UIButton" },
+		new[] { "Camera/Medals(1P)", "PVPFangMedalManager" },
+		new[] { "Camera/Medals(2P)", "PVPFangMedalManager" },
+		new[] { "Camera/Guage(1P)", "UIProgressBar2", "PVPPartyHitPointGuage" },
+		new[] { "Camera/Guage(1P)/Label(HitPoint)", "UILabel" },
+		new[] { "Camera/Guage(2P)", "UIProgressBar2", "PVPPartyHitPointGuage" },
+		new[] { "Camera/Guage(2P)/Label(HitPoint)", "UILabel" },
 	};
 
 	public static void Register()
 	{
+		Prefabs.Register();
 		Host.RegisterScene("00_Initialize", () => Build(boot));
 		Host.RegisterScene("01_Title", () => Build(title));
 		Host.RegisterScene("02_Home", () => Build(home));
 		Host.RegisterScene("03_Game", () => Build(game));
 		Host.RegisterScene("04_Result", () => Build(result));
-		Host.RegisterScene("05_Pvp", () => Build(pvp));
+		Host.RegisterScene("05_Pvp", () => {
+			Build(pvp);
+			// what the scene file sets: each medal's party, the party gauges, the fairy's and result dialogs and the banner and plate copied when used
+			GameObject.Find("Camera/Medals(1P)").GetComponent<PVPFangMedalManager>().pvpPartyNo = 1;
+			GameObject.Find("Camera/Medals(2P)").GetComponent<PVPFangMedalManager>().pvpPartyNo = 2;
+			PVPManager manager = GameObject.Find("PVPManager").GetComponent<PVPManager>();
+			manager.partyGuage = new[] {
+				GameObject.Find("Camera/Guage(1P)").GetComponent<PVPPartyHitPointGuage>(), GameObject.Find("Camera/Guage(2P)").GetComponent<PVPPartyHitPointGuage>() };
+			manager.fairyDialog = GameObject.Find("FairyDialogManager").GetComponent<FairyDialogManager>();
+			GameObject.Find("Camera/Panel(90_ResultDialog)/fangPlateBase").SetActive(false);
+			GameObject.Find("Camera/Panel(90_ResultDialog)").SetActive(false);
+			GameObject.Find("FairyDialogManager").SetActive(false);
+			GameObject.Find("PVPManager/prefabTurnStart").SetActive(false);
+		});
 	}
 
 	static void Build(string[][] roots)

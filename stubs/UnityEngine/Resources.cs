@@ -24,6 +24,13 @@ namespace UnityEngine
 		static Object Make(string path, Type type)
 		{
 			string name = Path.GetFileName(path);
+			Action<GameObject> build;
+			if (Host.prefabs.TryGetValue(path, out build) && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+			{
+				GameObject prefab = new GameObject(name, true);
+				build(prefab);
+				return type == typeof(Object) || type == typeof(GameObject) ? prefab : (Object)prefab.GetComponent(type);
+			}
 			string file = Shipped(path);
 			if (file != null && file.EndsWith(".asset")) return Asset(file, name, type);
 			if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
@@ -69,6 +76,14 @@ namespace UnityEngine
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
 		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type), isDone = true }; }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+	}
+
+	public static partial class Host
+	{
+		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
+
+		// Registers what the prefab at that Resources path holds: the builder adds its components and children.
+		public static void RegisterPrefab(string path, Action<GameObject> build) { prefabs[path] = build; }
 	}
 
 	public partial class ResourceRequest : AsyncOperation
