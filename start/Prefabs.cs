@@ -1,44 +1,43 @@
-// The prefabs the code loads by Resources path, built as their files would hold them: components, children, and the fields that name them.
+// The prefabs whose fields name a child of another name or hold set values, built in code as their files would hold them.
 using UnityEngine;
 
 static class Prefabs
 {
 	public static void Register()
 	{
-		// the map chips: their atlas, the pooled chip and mask sprites
-		Host.RegisterPrefab("Map/MapChip/MapChipAtlas2", go => go.AddComponent<UIAtlas>().spriteMaterial = new Material((Shader)null));
-		Host.RegisterPrefab("Map/MapChipBackFront", go => go.AddComponent<UISprite>());
-		Host.RegisterPrefab("Map/MapChipMask", go => go.AddComponent<UISprite>());
-		// an enemy of the shipped data, or a fang's (its template's enemy_no, 1 to 4): its sprite, moved by a tween
+		// the map chips' atlas, its material given the stage's texture
+		Host.RegisterPrefab("Map/MapChip/MapChipAtlas2", () => {
+			GameObject go = new GameObject("MapChipAtlas2");
+			go.AddComponent<UIAtlas>().spriteMaterial = new Material((Shader)null);
+			return go;
+		});
+		// an enemy of the shipped data, or a fang's (its template's enemy_no, 1 to 4), and the bundle of its atlas
 		for (int no = 1; no <= 4; no++)
 		{
-			Host.RegisterPrefab("Enemys/Enemy" + no.ToString("0000"), go => {
-				go.AddComponent<TweenPosition>();
-				EnemyManager enemy = go.AddComponent<EnemyManager>();
-				enemy._spriteEnemy = Child(go, "Sprite").AddComponent<UISprite>();
-				// a serialized string is never null: the animation frames not set are empty
-				for (int i = 0; i < enemy.attackAnimeName.Length; i++) enemy.attackAnimeName[i] = enemy.specialAnimeName[i] = "";
-				// the hit effects it copies, the damage number and the miss shown over it
-				enemy.hitPrefab = Child(go, "hitPrefab");
-				enemy.criticalPrefab = Child(go, "criticalPrefab");
-				enemy.effectDamage = Child(go, "effectDamage");
-				enemy.effectDamage.AddComponent<Animation>();
-				enemy.effectDamage.AddComponent<DispNumber>().label = enemy.effectDamage.AddComponent<UILabel>();
-				enemy.effectDamageMiss = Child(go, "effectDamageMiss");
-				Child(enemy.effectDamageMiss, "Sprite0").AddComponent<UISprite>();
+			string name = "Enemy" + no.ToString("0000");
+			Host.RegisterPrefab("Enemys/" + name, () => Enemy(name));
+			Host.RegisterPrefab(name + "Atlas", () => {
+				GameObject go = new GameObject(name + "Atlas");
+				go.AddComponent<UIAtlas>();
+				return go;
 			});
-			Host.RegisterPrefab("Enemy" + no.ToString("0000") + "Atlas", go => go.AddComponent<UIAtlas>());
 		}
-		// a PVP unit's team icon and HP gauge over its sprite
-		for (int team = 1; team <= 2; team++)
-			Host.RegisterPrefab("Game/TeamIcon" + team + "Prefab", go => {
-				PVPTeamIconManager icon = go.AddComponent<PVPTeamIconManager>();
-				icon.spriteTeam = Child(go, "spriteTeam").AddComponent<UISprite>();
-				icon.hpbar = Child(go, "hpbar").AddComponent<UIProgressBar>();
-				icon.aura = Child(go, "aura");
-			});
-		Host.RegisterPrefab("Game/Sprite(Cursor)", go => go.AddComponent<UISprite>());
-		Host.RegisterPrefab("Game/Sprite(StatusIcon)", go => { go.AddComponent<UISprite>(); go.AddComponent<StatusIconManager>(); });
+	}
+
+	// its sprite "Sprite", moved by a tween; the hit effects it copies, the damage number and the miss shown over it
+	static GameObject Enemy(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<TweenPosition>();
+		EnemyManager enemy = go.AddComponent<EnemyManager>();
+		enemy._spriteEnemy = Child(go, "Sprite").AddComponent<UISprite>();
+		// a serialized string is never null: the animation frames not set are empty
+		for (int i = 0; i < enemy.attackAnimeName.Length; i++) enemy.attackAnimeName[i] = enemy.specialAnimeName[i] = "";
+		enemy.effectDamage = Child(go, "effectDamage");
+		enemy.effectDamage.AddComponent<Animation>();
+		enemy.effectDamage.AddComponent<DispNumber>().label = enemy.effectDamage.AddComponent<UILabel>();
+		Child(Child(go, "effectDamageMiss"), "Sprite0").AddComponent<UISprite>();
+		return go;
 	}
 
 	static GameObject Child(GameObject parent, string name)

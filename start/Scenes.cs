@@ -4,11 +4,14 @@ using UnityEngine;
 
 static class Scenes
 {
-	// object name (a child as "parent/child": the one its parent's field of that name refers to), then the
-	// components it holds (a class not in the build yet is skipped)
+	// object name (a child as "parent/child": the one its parent's field of that name refers to; "!" first: kept
+	// hidden until the code shows it), then the components it holds (a class not in the build yet is skipped)
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
+		new[] { "!_InitializeManager/errorMessageObject", "CommonDialog" },
+		new[] { "!_InitializeManager/errorExMessageObject", "CommonDialog" },
+		new[] { "!_InitializeManager/errorExSuperMessageObject", "CommonDialog" },
 		new[] { "Managers", "Managers" },
 		new[] { "SoundManager", "SoundManager" },
 		new[] { "StringManager", "StringManager" },
@@ -16,9 +19,8 @@ static class Scenes
 		new[] { "ExcelDataManager", "ExcelDataManager" },
 		new[] { "StageDataManager", "StageDataManager" },
 		new[] { "ScriptMachine", "ScriptMachine" },
-		new[] { "CommonDialog", "CommonDialog" },
 		new[] { "DialogManager", "DialogManager" },
-		new[] { "IconAtlasManager", "IconAtlasManager" },
+		new[] { "IconAtlasManager", "FangIconManager", "MapChipsIconManager" },
 		new[] { "MoviePlayerManager", "MoviePlayerManager" },
 		new[] { "CloudManager", "CloudManager" },
 		new[] { "PaymentManager", "PaymentManager" },
@@ -40,7 +42,18 @@ static class Scenes
 		new[] { "ShopManager", "ShopManager" },
 		new[] { "FooterButtonManager", "FooterButtonManager" },
 		new[] { "WindowManager", "WindowManager" },
-		new[] { "TutorialController", "TutorialController" },
+		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
+		new[] { "_HomeManager/panelOption", "TweenPosition" },
+		new[] { "Panel(12_Fairy)", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
+		new[] { "_HomeManager/panelShop", "TweenPosition" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager", "PresentListManager" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete", "UIButton" },
+		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete/Label", "UILabel" },
 	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -100,6 +113,25 @@ static class Scenes
 		new[] { "Camera/Guage(2P)/Label(HitPoint)", "UILabel" },
 	};
 
+	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
+	static readonly string[][] prefabs = {
+		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },
+		new[] { "Home/DialogLoginBonus:Container(2_DailyBonus)/Sprite(Banner)Base", "UISprite" },
+		new[] { "BonusSheet_basic" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(Reward)", "UISprite" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Reward)", "UILabel" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Day)", "UILabel" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealAnim)", "UISprite" },
+		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealDone)", "UISprite" },
+		// the map's pooled chips and masks; a unit's cursor, status icon, and (in PVP) team icon with its HP gauge
+		new[] { "Map/MapChipBackFront", "UISprite" },
+		new[] { "Map/MapChipMask", "UISprite" },
+		new[] { "Game/Sprite(Cursor)", "UISprite" },
+		new[] { "Game/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
+		new[] { "Game/TeamIcon1Prefab", "PVPTeamIconManager" },
+		new[] { "Game/TeamIcon2Prefab", "PVPTeamIconManager" },
+	};
+
 	public static void Register()
 	{
 		Prefabs.Register();
@@ -110,35 +142,70 @@ static class Scenes
 		Host.RegisterScene("04_Result", () => Build(result));
 		Host.RegisterScene("05_Pvp", () => {
 			Build(pvp);
-			// what the scene file sets: each medal's party, the party gauges, the fairy's and result dialogs and the banner and plate copied when used
+			// what the scene file sets: each medal's party, the party gauges; the fairy's and result dialogs shown when used, the
+			// turn's banner and the fang's plate copied when used
 			GameObject.Find("Camera/Medals(1P)").GetComponent<PVPFangMedalManager>().pvpPartyNo = 1;
 			GameObject.Find("Camera/Medals(2P)").GetComponent<PVPFangMedalManager>().pvpPartyNo = 2;
 			PVPManager manager = GameObject.Find("PVPManager").GetComponent<PVPManager>();
 			manager.partyGuage = new[] {
 				GameObject.Find("Camera/Guage(1P)").GetComponent<PVPPartyHitPointGuage>(), GameObject.Find("Camera/Guage(2P)").GetComponent<PVPPartyHitPointGuage>() };
 			manager.fairyDialog = GameObject.Find("FairyDialogManager").GetComponent<FairyDialogManager>();
-			GameObject.Find("Camera/Panel(90_ResultDialog)/fangPlateBase").SetActive(false);
-			GameObject.Find("Camera/Panel(90_ResultDialog)").SetActive(false);
 			GameObject.Find("FairyDialogManager").SetActive(false);
 			GameObject.Find("PVPManager/prefabTurnStart").SetActive(false);
+			GameObject.Find("Camera/Panel(90_ResultDialog)/fangPlateBase").SetActive(false);
+			GameObject.Find("Camera/Panel(90_ResultDialog)").SetActive(false);
 		});
+		foreach (string[] entry in prefabs)
+		{
+			string path = entry[0];
+			if (!path.Contains(":")) Host.RegisterPrefab(path, () => Prefab(path));
+		}
 	}
 
 	static void Build(string[][] roots)
 	{
 		foreach (string[] root in roots)
 		{
+			string path = root[0].TrimStart('!');
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
-			if (GameObject.Find(root[0]) != null) continue;
-			int slash = root[0].LastIndexOf('/');
-			GameObject go = new GameObject(root[0].Substring(slash + 1));
-			if (slash > 0) go.transform.SetParent(GameObject.Find(root[0].Substring(0, slash)).transform, false);
-			for (int i = 1; i < root.Length; i++)
-			{
-				Type type = Type.GetType(root[i] + ", Game") ?? Type.GetType(root[i] + ", Stubs");
-				if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
-			}
-			if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
+			if (GameObject.Find(path) != null) continue;
+			GameObject go = Make(null, path);
+			if (path != root[0]) go.SetActive(false);
+			Add(go, root);
 		}
+	}
+
+	static void Add(GameObject go, string[] entry)
+	{
+		for (int i = 1; i < entry.Length; i++)
+		{
+			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs");
+			if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
+		}
+		if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
+	}
+
+	// "parent/child" makes the child under the parent, found or made first (under a prefab's root when one is given)
+	static GameObject Make(Transform root, string path)
+	{
+		int slash = path.LastIndexOf('/');
+		GameObject go = new GameObject(path.Substring(slash + 1));
+		if (slash > 0)
+		{
+			string up = path.Substring(0, slash);
+			Transform parent = root != null ? root.Find(up) : GameObject.Find(up)?.transform;
+			go.transform.SetParent(parent ?? Make(root, up).transform, false);
+		}
+		else if (root != null) go.transform.SetParent(root, false);
+		return go;
+	}
+
+	static GameObject Prefab(string path)
+	{
+		GameObject go = null;
+		foreach (string[] entry in prefabs)
+			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
+			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
+		return go;
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources, shipped files under src/Resources, else blank placeholders named after the path.
+// Stand-in for the Unity engine: Resources, shipped files under src/Resources, the prefabs start/ registered, else blank placeholders named after the path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,20 +24,15 @@ namespace UnityEngine
 		static Object Make(string path, Type type)
 		{
 			string name = Path.GetFileName(path);
-			Action<GameObject> build;
-			if (Host.prefabs.TryGetValue(path, out build) && (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
-			{
-				GameObject prefab = new GameObject(name, true);
-				build(prefab);
-				return type == typeof(Object) || type == typeof(GameObject) ? prefab : (Object)prefab.GetComponent(type);
-			}
 			string file = Shipped(path);
 			if (file != null && file.EndsWith(".asset")) return Asset(file, name, type);
 			if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = name };
-			if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(name, true);
+			GameObject prefab = Host.Prefab(path);
+			if (type == typeof(Object) || type == typeof(GameObject)) return prefab ?? new GameObject(name, true);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
+				if (prefab != null) return prefab.GetComponent(type);
 				if (type.IsAbstract) return null;
 				GameObject go = new GameObject(name, true);
 				return type == typeof(Transform) ? go.transform : go.AddComponent(type);
@@ -76,14 +71,6 @@ namespace UnityEngine
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
 		public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type), isDone = true }; }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
-	}
-
-	public static partial class Host
-	{
-		internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
-
-		// Registers what the prefab at that Resources path holds: the builder adds its components and children.
-		public static void RegisterPrefab(string path, Action<GameObject> build) { prefabs[path] = build; }
 	}
 
 	public partial class ResourceRequest : AsyncOperation
