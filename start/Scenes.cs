@@ -90,8 +90,12 @@ static class Scenes
 		new[] { "UIController", "UIController" },
 		new[] { "GameEffectCreator", "GameEffectCreator" },
 		new[] { "MapChipManager", "MapChipManager" },
-		new[] { "FairyDialogManager", "FairyDialogManager" },
+		new[] { "Panel(12_Fairy)", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
 		new[] { "Camera/Panel(90_ResultDialog)", "PVPResultDialogManager" },
+		new[] { "Camera/Panel(90_ResultDialog)/Container(Animation)/Container(Buttons)/Button (Movie)", "UIButton" },
 		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase", "TweenAlpha" },
 		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Base)", "UISprite" },
 		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Base)/FangMedal", "UISprite" },
@@ -130,6 +134,11 @@ static class Scenes
 		new[] { "Game/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
 		new[] { "Game/TeamIcon1Prefab", "PVPTeamIconManager" },
 		new[] { "Game/TeamIcon2Prefab", "PVPTeamIconManager" },
+		// the duel's ready (and replay) frame, and the history frame with its row copied for each record
+		new[] { "PvpReady", "PvpReadyManager" },
+		new[] { "PvpHistory", "PvpHistoryManager" },
+		new[] { "PvpHistory:scrollPanel", "UIWidget", "BoxCollider" },
+		new[] { "PvpHistory:itemBase", "PvpHistoryItemManager" },
 	};
 
 	public static void Register()
@@ -142,15 +151,26 @@ static class Scenes
 		Host.RegisterScene("04_Result", () => Build(result));
 		Host.RegisterScene("05_Pvp", () => {
 			Build(pvp);
-			// what the scene file sets: each medal's party, the party gauges; the fairy's and result dialogs shown when used, the
+			// what the scene file sets: each medal's party and its five slots, the party gauges; the fairy's and result dialogs shown when used, the
 			// turn's banner and the fang's plate copied when used
-			GameObject.Find("Camera/Medals(1P)").GetComponent<PVPFangMedalManager>().pvpPartyNo = 1;
-			GameObject.Find("Camera/Medals(2P)").GetComponent<PVPFangMedalManager>().pvpPartyNo = 2;
+			for (int no = 1; no <= 2; no++)
+			{
+				PVPFangMedalManager medal = GameObject.Find("Camera/Medals(" + no + "P)").GetComponent<PVPFangMedalManager>();
+				medal.pvpPartyNo = no;
+				medal.spriteFangs = new FangMedalSprite[5];
+				for (int i = 0; i < 5; i++)
+				{
+					GameObject slot = Make(medal.transform, "Fang" + (i + 1));
+					Add(slot, new[] { "", "UISprite", "UIButton", "FangMedalSprite" });
+					Add(Make(slot.transform, "Label(Level)"), new[] { "", "UILabel" });
+					medal.spriteFangs[i] = slot.GetComponent<FangMedalSprite>();
+				}
+			}
 			PVPManager manager = GameObject.Find("PVPManager").GetComponent<PVPManager>();
 			manager.partyGuage = new[] {
 				GameObject.Find("Camera/Guage(1P)").GetComponent<PVPPartyHitPointGuage>(), GameObject.Find("Camera/Guage(2P)").GetComponent<PVPPartyHitPointGuage>() };
-			manager.fairyDialog = GameObject.Find("FairyDialogManager").GetComponent<FairyDialogManager>();
-			GameObject.Find("FairyDialogManager").SetActive(false);
+			manager.fairyDialog = GameObject.Find("Panel(12_Fairy)/FairyDialogManager").GetComponent<FairyDialogManager>();
+			manager.fairyDialog.gameObject.SetActive(false);
 			GameObject.Find("PVPManager/prefabTurnStart").SetActive(false);
 			GameObject.Find("Camera/Panel(90_ResultDialog)/fangPlateBase").SetActive(false);
 			GameObject.Find("Camera/Panel(90_ResultDialog)").SetActive(false);

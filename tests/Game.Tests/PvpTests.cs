@@ -1,42 +1,88 @@
+using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using PellevoLib.CS;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
-// 05_Pvp behind the piracy check: the battle asked of the server stand-in is played in the PVP scene to its result.
-public class PvpTests
+// 05_Pvp behind the piracy check: a duel started from home's duel menu is played in the PVP scene to its result
+// against the server stand-in, and its record is listed in the history and replayed.
+public class PvpTests : IDisposable
 {
-	readonly ITestOutputHelper output;
-	public PvpTests(ITestOutputHelper output) { this.output = output; }
+	readonly HomeManager home;
 
-	[Fact]
-	public void Scratch()
+	public PvpTests()
 	{
 		BehindTheCheck.Boot();
-		bool bound = false, ready = false;
-		new GameObject("MasterDataManager").AddComponent<MasterDataManager>().BindDataAsync(() => bound = true);
-		BehindTheCheck.RunUntil(() => bound);
-		var api = WebApiManager.Instance;
-		api.Login(() => api.GetAll(() => ready = true));
-		BehindTheCheck.RunUntil(() => ready);
-		JToken battle = null;
-		WebApiManager.Instance.Request("pvp/battle", new JObject(), res => battle = res);
-		BehindTheCheck.RunUntil(() => battle != null);
-		PVPManagerParam.Instance.Mode = PVPManagerParamMode.Battle;
-		PVPManagerParam.Instance.History = JsonUtil.Deserialize<PvpHistory>(battle["history"]);
-		BehindTheCheck.Load("05_Pvp");
-		var pvp = (PVPManager)GameManager.Instance;
-		BehindTheCheck.RunUntil(() => pvp.IsStarted());
-		output.WriteLine("started " + pvp.IsStarted() + " engine " + RogueLib.PVPEngine.Instance.mainloop + " phase " + RogueLib.PVPEngine.Instance.phase);
-		Host.Run(120f);
-		output.WriteLine("gameover " + pvp.IsGameOver() + " phase " + RogueLib.PVPEngine.Instance.phase + " turn " + RogueLib.PVPEngine.rule.nowTurn);
-		foreach (var n in new[] { "isMove", "is_message_wait", "isFloorStartWait", "isFairyStartWait", "waitFromLuaCoroutine", "reserveEffect", "demoEnemy", "isClear", "is_pvp_pause", "is_disp_result", "gameOverFlag", "isDemo" }) {
-			var f = typeof(GameManager).GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance) ?? typeof(PVPManager).GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
-			output.WriteLine(n + "=" + (f == null ? "?" : f.GetValue(pvp)));
+		BehindTheCheck.Home();
+		home = HomeManager.instance;
+		// a duel asks for a name first: the user has one
+		Ask("user/set_name", new JObject { { "name", "りゅう" } });
+		Singleton<UserData>.Instance.Name = "りゅう";
+	}
+
+	public void Dispose() { BehindTheCheck.End(); }
+
+	static JToken Ask(string path, JObject param = null)
+	{
+		JToken answer = null;
+		WebApiManager.Instance.Request(path, param, res => answer = res);
+		BehindTheCheck.RunUntil(() => answer != null);
+		return answer;
+	}
+
+	// frames until the battle has ended and its result dialog is up
+	static GameObject PlayToResult()
+	{
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "05_Pvp");
+		GameObject dialog = null;
+		for (int i = 0; i < 20000 && (dialog == null || !dialog.activeInHierarchy); i++) {
+			Host.RunFrame();
+			dialog = Util.UIFindName("Panel(90_ResultDialog)");
 		}
-		output.WriteLine("moving " + MapChipManager.Instance.Moveing + " views " + ((System.Collections.IList)typeof(GameManager).GetField("viewCommandList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(pvp)).Count);
-		output.WriteLine("result " + Util.UIFindName("Panel(90_ResultDialog)").activeSelf);
+		Assert.True(dialog.activeInHierarchy);
+		return dialog;
+	}
+
+	[Fact]
+	public void ADuelFromHomeIsPlayedToItsResult()
+	{
+		home.OpenPvpReady();
+		BehindTheCheck.RunUntil(() => UnityEngine.Object.FindObjectOfType<PvpReadyManager>() != null);
+		UnityEngine.Object.FindObjectOfType<PvpReadyManager>().OnBattleClick();
+
+		var result = PlayToResult().GetComponent<PVPResultDialogManager>();
+
+		var history = PVPManagerParam.Instance.History;
+		Assert.Equal(PVPManagerParamMode.Battle, PVPManagerParam.Instance.Mode);
+		Assert.Equal(history.Winner == 0, result.objWin.activeSelf);
+		Assert.Equal(history.Winner != 0, result.objLose.activeSelf);
+		var pvp = (PVPManager)GameManager.Instance;
+		Assert.True(pvp.IsGameOver());
+		Assert.True(RogueLib.PVPEngine.rule.IsEndGame());	// a party fell or the turns ran out
+		Assert.Equal(2, (int)Ask("user/get_all")["user"]["pvp"]["dp"]);	// the duel took its DP
+	}
+
+	[Fact]
+	public void TheDuelsRecordIsListedInTheHistoryAndReplayedBackToIt()
+	{
+		var history = Ask("pvp/battle")["history"];
+		WindowManager.PushFrame("PvpHistory");
+		BehindTheCheck.RunUntil(() => UnityEngine.Object.FindObjectsOfType<PvpHistoryItemManager>().Length == 1);
+		var row = UnityEngine.Object.FindObjectOfType<PvpHistoryItemManager>();
+		Assert.Equal((string)history["data"]["users"][1]["name"], row.labelName.text);
+		Assert.Equal((int)history["winner"] == 0 ? "WIN" : "LOSE", row.labelResult.text);
+
+		UIButton.current = row.buttonReplay.AddComponent<UIButton>();
+		UnityEngine.Object.FindObjectOfType<PvpHistoryManager>().OnReplayClick();
+		BehindTheCheck.RunUntil(() => UnityEngine.Object.FindObjectOfType<PvpReadyManager>() != null);
+		UnityEngine.Object.FindObjectOfType<PvpReadyManager>().OnBattleClick();
+		PlayToResult();
+
+		Assert.Equal(PVPManagerParamMode.Replay, PVPManagerParam.Instance.Mode);
+		Assert.Equal((long)history["id"], PVPManagerParam.Instance.History.Id);
+		((PVPManager)GameManager.Instance).OnBackHome();
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home" && UnityEngine.Object.FindObjectOfType<PvpHistoryManager>() != null);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PvpHistoryManager>());	// back on the history
 	}
 }
