@@ -158,7 +158,7 @@ static class Scenes
 		// the duel's ready (and replay) frame, and the history frame with its row copied for each record
 		new[] { "PvpReady", "PvpReadyManager" },
 		new[] { "PvpHistory", "PvpHistoryManager" },
-		new[] { "PvpHistory:scrollPanel", "UIWidget", "BoxCollider" },
+		new[] { "PvpHistory:scrollPanel", "UIWidget", "UnityEngine.BoxCollider" },
 		new[] { "PvpHistory:itemBase", "PvpHistoryItemManager" },
 	};
 
