@@ -1,5 +1,6 @@
 // The scene builders: each creates a scene's root objects with the managers the code finds there.
 using System;
+using System.Reflection;
 using UnityEngine;
 
 static class Scenes
@@ -31,7 +32,12 @@ static class Scenes
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
-		new[] { "_TitleManager/nowLoading", "ChangeSceneSS" },
+		new[] { "!_TitleManager/nowLoading", "ChangeSceneSS" },
+		new[] { "!_TitleManager/loadingFadeOut" },
+		new[] { "!_TitleManager/dialogConfirm" },
+		new[] { "!_TitleManager/dialogKiyaku" },
+		new[] { "!_TitleManager/dialogKiyakuAppPass" },
+		new[] { "!_TitleManager/windowRoot" },
 		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
 		new[] { "LoadBind", "LoadBind" },
 	};
@@ -39,28 +45,131 @@ static class Scenes
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "UI Root (2D)", "UIRoot" },
 		new[] { "_HomeManager", "HomeManager" },
+		new[] { "!_HomeManager/panelDungeonSelect", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelEventSelect", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelTutorialSelect", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelDifficultySelect", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelShop", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelOption", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelGacha", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelMonsterMenu", "PanelMonster", "MoveEndClose", "TweenPosition" },
+		new[] { "!_HomeManager/panelBeltDialog", "PanelBeltDialog", "MoveEndClose", "TweenPosition" },
+		new[] { "_HomeManager/PvpDuelButtonSprite", "UISprite", "UISpriteAnimation" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager/panelBelt", "UIPanel" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView/Container" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView", "UIScrollView" },
+		new[] { "_HomeManager/panelMonsterMenu/monsterMenuBeltManager", "MonsterMenuBeltManager" },
+		new[] { "_HomeManager/panelMonsterMenu/monsterMenuBeltManager/NormalPanel", "MonsterMenuBeltManagerFang" },
+		new[] { "CustomButtonManager", "CustomButtonManager" },
+		new[] { "_HomeManager/informationManager", "InformationManager" },
+		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
+		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Container(PremiumTicket)", "PremiumGachaManager" },
+		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Container(PremiumTicket)/Sprite(Frame)/Label(Num)", "UILabel" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager", "UIPanel" },
+		new[] { "_HomeManager/_monsterManager/scrollView", "UIScrollView", "UIPanel" },
+		new[] { "_HomeManager/_monsterManager/ModeButtons/Button(01_List)", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/ModeButtons/Button(02_Merge)", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/ModeButtons/Button(03_Sell)", "UISprite" },
+		new[] { "_HomeManager/panelDungeonSelect/ScrollView", "UIScrollView" },
+		new[] { "_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager", "DungeonButtonManager" },
+		new[] { "_HomeManager/panelDifficultySelect/Container(Button)" },
+		new[] { "_HomeManager/panelDifficultySelect/ScrollView", "UIScrollView" },
+		new[] { "_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager", "DungeonNoButtonManager" },
+		new[] { "_HomeManager/panelEventSelect/ScrollView", "UIScrollView" },
+		new[] { "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager", "DungeonButtonEventManager" },
+		new[] { "!_HomeManager/_monsterManager/MonsterDataLineBase", "MonsterButtonManager", "UnityEngine.BoxCollider" },
+		new[] { "!_HomeManager/_monsterManager/_sellManager", "MonsterSellModeManager" },
+		new[] { "_HomeManager/spriteHeaderLabel", "UILabel" },
+		new[] { "_HomeManager/labelGuide", "UILabel" },
+		new[] { "!_HomeManager/panelResultDialog", "DialogController" },
+		new[] { "_HomeManager/labelResultHeader", "UILabel" },
+		new[] { "_HomeManager/labelResultBody", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/labelBox", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/labelSort", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/_sellManager/labelGold", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/_sellManager/labelSelect", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/_sellManager/labelTotal", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/_sellManager/labelDialogSelect", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/_sellManager/labelDialogTotal", "UILabel" },
+		new[] { "!_HomeManager/_monsterManager/_sellManager/dialogConfirm" },
+		new[] { "!_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager", "UnityEngine.Animation" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)/Sprite(03_StatusPlate)/ButtonPlate", "UnityEngine.BoxCollider" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager" },
 		new[] { "ShopManager", "ShopManager" },
 		new[] { "FooterButtonManager", "FooterButtonManager" },
+		new[] { "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(01_Home)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(02_Dungeon)/ButtonSprite(02_Dungeon)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(02_Dungeon)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(03_Monster)/ButtonSprite(03_Monster)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(03_Monster)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(04_Shop)/ButtonSprite(04_Shop)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(04_Shop)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(05_Gacha)/ButtonSprite(05_Gacha)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(05_Gacha)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(06_Etc)/ButtonSprite(06_Etc)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(06_Etc)/Sprite(On)" },
+		new[] { "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)", "UIButton", "UISpriteAnimation" },
+		new[] { "FooterButtonManager/Footer(07_Pvp)/Sprite(On)" },
 		new[] { "WindowManager", "WindowManager" },
-		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
-		new[] { "_HomeManager/panelOption", "TweenPosition", "OptionManager" },
+		new[] { "_HomeManager/panelOption", "OptionManager" },
 		new[] { "_HomeManager/panelOption/volumeBGMslider", "UISlider" },
 		new[] { "_HomeManager/panelOption/volumeSEslider", "UISlider" },
 		new[] { "_HomeManager/panelOption/volumeVOICEslider", "UISlider" },
 		new[] { "_HomeManager/DialogMonsterDetail/MonsterDetail", "MonsterDetailManager", "UIButton" },
-		new[] { "_HomeManager/panelInfoWeb", "inactive" },
+		new[] { "!_HomeManager/panelInfoWeb" },
 		new[] { "_HomeManager/panelInfoWeb/Label(Info)", "UILabel" },
 		new[] { "Panel(12_Fairy)", "UIPanel" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
-		new[] { "_HomeManager/panelShop", "TweenPosition" },
-		new[] { "_HomeManager/panelPresentBox", "inactive" },
+		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)", "UIButton" },
+		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)/Container(Mainte)/Label", "UILabel" },
+		new[] { "!_HomeManager/panelPresentBox" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager", "PresentListManager" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete", "UIButton" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager/presentDialog/buttonDelete/Label", "UILabel" },
+	};
+	// the dungeon button each dungeon list copies, under each list
+	static readonly string[] dungeonLists = {
+		"_HomeManager/panelDungeonSelect/ScrollView/Grid/DungeonButtonManager",
+		"_HomeManager/panelDifficultySelect/ScrollView/DungeonNoButtonManager",
+		"_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager",
+	};
+	static readonly string[][] dungeonButton = {
+		new[] { "!DungeonButtonBase", "DungeonButton", "UIWidget" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(IconClear)" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(IconNew)" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(Base)", "UISprite" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(Door)", "UISprite" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(TorchLeft)", "UISprite", "UISpriteAnimation" },
+		new[] { "DungeonButtonBase/containerIcon/Sprite(TorchRight)", "UISprite", "UISpriteAnimation" },
+		new[] { "DungeonButtonBase/spriteFlash", "UISprite", "UIPlayTween" },
+	};
+	// the five monster buttons of the row each monster list line copies
+	const string monsterLine = "_HomeManager/_monsterManager/MonsterDataLineBase";
+	static readonly string[][] monsterButton = {
+		new[] { "", "MonsterButton", "UIButton", "UIDragScrollView" },
+		new[] { "spriteMonster/Sprite(Kira)" },
+		new[] { "Sprite(PlusBase)/Label(Plus)", "UILabel" },
+	};
+	static readonly string[][] monsterButtonLinks = {
+		new[] { "", "MonsterButton.labelPlus", "Sprite(PlusBase)/Label(Plus)" },
+	};
+	static readonly string[][] homeLinks = {
+		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelSell", "_HomeManager/_monsterManager/_sellManager" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager._sellManager", "_HomeManager/_monsterManager/_sellManager" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager.spriteModeButton", "_HomeManager/_monsterManager/ModeButtons/Button(01_List)", "_HomeManager/_monsterManager/ModeButtons/Button(02_Merge)", "_HomeManager/_monsterManager/ModeButtons/Button(03_Sell)" },
+		new[] { "_HomeManager", "HomeManager._eventManager", "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager.panelBelt", "_HomeManager/panelBeltDialog" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelEquip", "_HomeManager/panelBeltDialog" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelDetail", "_HomeManager/_monsterManager/_detailManager" },
+		new[] { monsterLine, "MonsterButtonManager.monsterButton", monsterLine + "/Button(0)", monsterLine + "/Button(1)", monsterLine + "/Button(2)", monsterLine + "/Button(3)", monsterLine + "/Button(4)" },
+		new[] { "FooterButtonManager", "FooterButtonManager.footerButton", "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "FooterButtonManager/Footer(02_Dungeon)/ButtonSprite(02_Dungeon)", "FooterButtonManager/Footer(03_Monster)/ButtonSprite(03_Monster)", "FooterButtonManager/Footer(04_Shop)/ButtonSprite(04_Shop)", "FooterButtonManager/Footer(05_Gacha)/ButtonSprite(05_Gacha)", "FooterButtonManager/Footer(06_Etc)/ButtonSprite(06_Etc)", "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)" },
 	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -167,7 +276,17 @@ static class Scenes
 		Prefabs.Register();
 		Host.RegisterScene("00_Initialize", () => Build(boot));
 		Host.RegisterScene("01_Title", () => Build(title));
-		Host.RegisterScene("02_Home", () => Build(home));
+		Host.RegisterScene("02_Home", () => {
+			Build(home);
+			foreach (string list in dungeonLists) Build(Array.ConvertAll(dungeonButton, row => Under(list, row, int.MaxValue)));
+			for (int i = 0; i < 5; i++)
+			{
+				string button = monsterLine + "/Button(" + i + ")";
+				Build(Array.ConvertAll(monsterButton, row => Under(button, row, int.MaxValue)));
+				Link(Array.ConvertAll(monsterButtonLinks, row => Under(button, row, 2)));
+			}
+			Link(homeLinks);
+		});
 		Host.RegisterScene("03_Game", () => Build(game));
 		Host.RegisterScene("04_Result", () => Build(result));
 		Host.RegisterScene("05_Pvp", () => {
@@ -209,7 +328,7 @@ static class Scenes
 		{
 			string path = root[0].TrimStart('!');
 			// a kept object (DontDestroyOnLoad) from an earlier scene stands for this one
-			if (GameObject.Find(path) != null) continue;
+			if (path.IndexOf('/') < 0 && GameObject.Find(path) != null) continue;
 			GameObject go = Make(null, path);
 			if (path != root[0]) go.SetActive(false);
 			Add(go, root);
@@ -222,26 +341,36 @@ static class Scenes
 		{
 			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs");
 			if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
-			if (entry[i] == "inactive") go.SetActive(false);
 		}
 		if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
 	}
 
-	// "parent/child" makes the child under the parent, found or made first (under a prefab's root when one is given)
+	// a row of a template placed under parent: its object path, and the paths from index from on
+	static string[] Under(string parent, string[] row, int from)
+	{
+		string[] moved = (string[])row.Clone();
+		for (int i = 0; i < row.Length; i++)
+			if (i == 0 || i >= from) moved[i] = row[i] == "" ? parent : row[i][0] == '!' ? "!" + parent + "/" + row[i].Substring(1) : parent + "/" + row[i];
+		return moved;
+	}
+
+	// the object at "parent/child", found or made with the parents it lacks (under a prefab's root when one is given)
 	static GameObject Make(Transform root, string path)
 	{
-		int slash = path.LastIndexOf('/');
-		GameObject go = new GameObject(path.Substring(slash + 1));
-		if (slash > 0)
+		Transform parent = root;
+		foreach (string name in path.Split('/'))
 		{
-			string up = path.Substring(0, slash);
-			int top = up.IndexOf('/');
-			Transform parent = root ?? GameObject.Find(top < 0 ? up : up.Substring(0, top))?.transform;
-			if (parent != null && (root != null || top >= 0)) parent = parent.Find(root != null ? up : up.Substring(top + 1));
-			go.transform.SetParent(parent ?? Make(root, up).transform, false);
+			GameObject top = parent == null ? GameObject.Find(name) : null;
+			Transform t = parent != null ? parent.Find(name) : top != null && top.transform.parent == null ? top.transform : null;
+			if (t == null)
+			{
+				GameObject go = new GameObject(name);
+				if (parent != null) go.transform.SetParent(parent, false);
+				t = go.transform;
+			}
+			parent = t;
 		}
-		else if (root != null) go.transform.SetParent(root, false);
-		return go;
+		return parent.gameObject;
 	}
 
 	static GameObject Prefab(string path)
@@ -251,5 +380,24 @@ static class Scenes
 			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
 			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
 		return go;
+	}
+
+	// the references a scene file holds beyond names: object path, Class.field, then the objects (an array field takes them all)
+	static void Link(string[][] links)
+	{
+		foreach (string[] link in links)
+		{
+			string[] member = link[1].Split('.');
+			Component owner = Make(null, link[0]).GetComponent(Type.GetType(member[0] + ", Game"));
+			FieldInfo field = owner.GetType().GetField(member[1]);
+			Type element = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+			Array values = Array.CreateInstance(element, link.Length - 2);
+			for (int i = 2; i < link.Length; i++)
+			{
+				GameObject go = Make(null, link[i]);
+				values.SetValue(element == typeof(GameObject) ? (object)go : go.GetComponent(element), i - 2);
+			}
+			field.SetValue(owner, field.FieldType.IsArray ? values : values.GetValue(0));
+		}
 	}
 }

@@ -39,36 +39,47 @@ public class HomeMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void PremiumGachaDrawsWithThePremiumTicket()
+	public void APremiumDrawTakesThePremiumTicketAndShowsTheFangDrawn()
 	{
+		home.OpenGacha();
+		var ticket = home.panelGacha.GetComponentInChildren<PremiumGachaManager>();
+		Assert.Equal("1", ticket.transform.Find("Sprite(Frame)/Label(Num)").GetComponent<UILabel>().text);
+		Assert.True(ticket.spriteTicket.activeSelf);
+		home.OpenDialogPremium();
 		home.gachaPremiumPlay();
 		RunUntil(() => user.Fangs.Count == 4);
-		Assert.Contains(user.Fangs[3].CardId, new[] { 11003, 11004 });
+		Assert.Contains(user.Fangs[3].CardId, new[] { 11003, 11004 });	// the ticket's lot
 		Assert.Equal(10, user.Emerald);
-		Assert.Equal(0, (int)Ask("user/update_all")["stack_items"][0]["num"]);
 		Assert.Equal(user.Fangs[3].Rarity < 3 ? "fang_1" : "fang_2", UnityEngine.Object.FindObjectOfType<GachaAnimeManager>().spriteGetFang.spriteName);
 		Assert.Equal(user.Fangs[3].Name, home.DialogMonsterDetail.GetComponentInChildren<MonsterDetailManager>().labelName.text);
+
+		home.UpdateUserAllForce();	// as the home does on its return
+		RunUntil(() => user.FindStackItemById(HomeManager.PremiumTicketId).Num == 0);
+		Assert.Equal("0", ticket.transform.Find("Sprite(Frame)/Label(Num)").GetComponent<UILabel>().text);
+		Assert.True(ticket.spriteEmerald.activeSelf);
 	}
 
 	[Fact]
 	public void ASerialCodesRewardComesToThePresentBoxAndIsReadThere()
 	{
+		int sent = user.Presents.Count;	// the day's login bonus, sent as home opened
 		home.OnSerialDialog();
 		GameObject.Find("InputDialog").SendMessage("OnSubmit", "welcome");
-		RunUntil(() => user.Presents.Count == 1);
+		RunUntil(() => user.Presents.Count == sent + 1);
 		UnityEngine.Host.RunFrame();
-		Assert.Equal(5, user.Presents[0].ActionInfo.Emerald);
-		Assert.Equal("1", home.labelPresent.text);
+		var present = user.Presents[sent];
+		Assert.Equal(5, present.ActionInfo.Emerald);
+		Assert.Equal((sent + 1).ToString(), home.labelPresent.text);
 
 		home.OpenPresentBox();
 		var list = home.panelPresentBox.GetComponentInChildren<PresentListManager>();
-		var button = list.GetComponentsInChildren<PresentButton>().Single(b => b.gameObject.activeSelf);
+		var button = list.GetComponentsInChildren<PresentButton>().Single(b => b.gameObject.activeSelf && b.labelMessage.text == present.Message);
 		Assert.Equal("受信", button.labelRecieve.text);
 		button.OnClickButton();
-		Assert.Equal(user.Presents[0].Message, list.presentDialog.labelMessage.text);
+		Assert.Equal(present.Message, list.presentDialog.labelMessage.text);
 		Assert.Equal("表示", button.labelRecieve.text);
 		UnityEngine.Host.RunFrame();
-		Assert.False(home.labelPresent.gameObject.activeSelf);
+		Assert.Equal(sent, UserData.Instance.NewPresent);
 	}
 
 	[Fact]
@@ -159,5 +170,23 @@ public class HomeMenuTests : IDisposable
 		CommonDialog.Instance.OnButton0();	// the game starts again, as the moved user
 		RunUntil(() => Application.loadedLevelName == "00_Initialize" && WebApiManager.State == WebApiManager.ApiState.Ready);
 		Assert.Equal(code, (int)Ask("user/get_all")["user"]["user_code"]);
+	}
+
+	[Fact]
+	public void AnInviteIdOfAnotherUserBringsTheInviteReward()
+	{
+		string inviteId = user.InviteId;
+		BehindTheCheck.Boot();	// the invited player, on another device
+		BehindTheCheck.Home();
+		RunUntil(() => UserData.Instance.IsReady);
+		var invited = UserData.Instance;
+		HomeManager.instance.OnInviteDialog();
+		HomeManager.instance.inviteDialogManager.OnOk();
+		GameObject.Find("NativeDialog").SendMessage("Input", inviteId);
+		GameObject.Find("NativeDialog").SendMessage("Press", "Ok");
+		RunUntil(() => invited.InviteInfo.UsedInToday);
+		Assert.Equal(60, invited.Emerald);
+		Assert.Equal(string.Format(StringManager.GetString("System:INVITE_SUCCESS"), "竜のエメラルド 50個"), CommonDialog.Instance.labelMessage.text);
+		Assert.Equal("already_registered", (string)Ask("user/register_invite_id", new JObject { { "invite_id", inviteId } })["result"]);
 	}
 }
