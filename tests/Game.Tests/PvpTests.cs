@@ -16,6 +16,7 @@ public class PvpTests : IDisposable
 		BehindTheCheck.Boot();
 		BehindTheCheck.Home();
 		home = HomeManager.instance;
+		BehindTheCheck.RunUntil(() => !home.loadingObject.activeSelf && !home.changeScene.gameObject.activeSelf);	// home has come up
 		// a duel asks for a name first: the user has one
 		Ask("user/set_name", new JObject { { "name", "りゅう" } });
 		Singleton<UserData>.Instance.Name = "りゅう";
@@ -40,7 +41,7 @@ public class PvpTests : IDisposable
 			Host.RunFrame();
 			dialog = Util.UIFindName("Panel(90_ResultDialog)");
 		}
-		Assert.True(dialog.activeInHierarchy);
+		Assert.True(dialog != null && dialog.activeInHierarchy, Application.loadedLevelName);
 		return dialog;
 	}
 
