@@ -24,7 +24,9 @@ static class Scenes
 		new[] { "IconAtlasManager", "FangIconManager", "MapChipsIconManager" },
 		new[] { "MoviePlayerManager", "MoviePlayerManager" },
 		new[] { "CloudManager", "CloudManager" },
-		new[] { "PaymentManager", "PaymentManager" },
+		new[] { "PaymentManager", "PaymentManager", "MyGoogleIABEventListener" },
+		new[] { "!PaymentManager/_dialogWait" },
+		new[] { "!PaymentManager/_dialogError" },
 		new[] { "AndroidBackKeyManager", "AndroidBackKeyManager" },
 		new[] { "RetryCounter", "RetryCounter" },
 		new[] { "FPSDebugManager", "FPSDebugManager" },
@@ -40,11 +42,16 @@ static class Scenes
 		new[] { "!_TitleManager/windowRoot" },
 		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
 		new[] { "LoadBind", "LoadBind" },
+		new[] { "WindowManager", "WindowManager" },
 	};
 	static readonly string[][] home = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "UI Root (2D)", "UIRoot" },
 		new[] { "_HomeManager", "HomeManager" },
+		new[] { "!_HomeManager/DialogTutorialConfirmFirst", "GeneralDialogManager" },
+		new[] { "!_HomeManager/DialogTutorialConfirm" },
+		new[] { "!_HomeManager/DialogTutorialForce" },
+		new[] { "!_HomeManager/DialogTutorialForceFinal" },
 		new[] { "!_HomeManager/panelDungeonSelect", "MoveEndClose", "TweenPosition" },
 		new[] { "!_HomeManager/panelEventSelect", "MoveEndClose", "TweenPosition" },
 		new[] { "!_HomeManager/panelTutorialSelect", "MoveEndClose", "TweenPosition" },
@@ -63,6 +70,10 @@ static class Scenes
 		new[] { "_HomeManager/panelMonsterMenu/monsterMenuBeltManager", "MonsterMenuBeltManager" },
 		new[] { "_HomeManager/panelMonsterMenu/monsterMenuBeltManager/NormalPanel", "MonsterMenuBeltManagerFang" },
 		new[] { "CustomButtonManager", "CustomButtonManager" },
+		new[] { "StoryManager", "StoryManager" },
+		new[] { "_HomeManager/Button(Present)/buttonPresent", "UISprite" },
+		new[] { "!_HomeManager/dialogNoEquip" },
+		new[] { "!_HomeManager/dialogEquipCostOver" },
 		new[] { "_HomeManager/informationManager", "InformationManager" },
 		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
 		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Container(PremiumTicket)", "PremiumGachaManager" },
@@ -96,7 +107,11 @@ static class Scenes
 		new[] { "!_HomeManager/_monsterManager/_sellManager/dialogConfirm" },
 		new[] { "!_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager", "UnityEngine.Animation" },
 		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)/Sprite(03_StatusPlate)/ButtonPlate", "UnityEngine.BoxCollider" },
-		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager" },
+		new[] { "!_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster", "UISprite", "UIButton", "MonsterButtonSimple" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster/Sprite(Back)", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager/mergeStart/Label", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager/labelGold", "UILabel" },
 		new[] { "ShopManager", "ShopManager" },
 		new[] { "FooterButtonManager", "FooterButtonManager" },
 		new[] { "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "UIButton", "UISpriteAnimation" },
@@ -119,14 +134,27 @@ static class Scenes
 		new[] { "_HomeManager/panelOption/volumeSEslider", "UISlider" },
 		new[] { "_HomeManager/panelOption/volumeVOICEslider", "UISlider" },
 		new[] { "_HomeManager/DialogMonsterDetail/MonsterDetail", "MonsterDetailManager", "UIButton" },
+		new[] { "_HomeManager/missionLabel", "UILabel" },
 		new[] { "!_HomeManager/panelInfoWeb" },
 		new[] { "_HomeManager/panelInfoWeb/Label(Info)", "UILabel" },
 		new[] { "Panel(12_Fairy)", "UIPanel" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/fadeObject", "UISprite" },
+		new[] { "!Panel(12_Fairy)/FairyDialogManager/dialogObject", "FairyDialogManagerSelect" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
 		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)", "UIButton" },
 		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)/Container(Mainte)/Label", "UILabel" },
+		new[] { "!_HomeManager/dialogBuyTicketList", "GeneralDialogManager" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager", "BuyTicketListManager" },
+		new[] { "!_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Label(Name)", "UILabel" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Label(Desc)", "UILabel" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Button(Change)/Sprite(Emerald)/Label", "UILabel" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Button(Change)", "UIButton" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Sprite(Icon)", "UISprite" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Sprite(Icon)/Label(Num)", "UILabel" },
+		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Sprite(Limit)/Label", "UILabel" },
 		new[] { "!_HomeManager/panelPresentBox" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
@@ -160,7 +188,19 @@ static class Scenes
 	static readonly string[][] monsterButtonLinks = {
 		new[] { "", "MonsterButton.labelPlus", "Sprite(PlusBase)/Label(Plus)" },
 	};
+	// the merge panel's five feed buttons, each with its icon, and the limit break covers over the last four
+	const string mergeFeeds = "_HomeManager/_monsterManager/_mergeManager/monsterFeeds";
+	static readonly string[][] mergeFeed = {
+		new[] { "", "UIButton", "MonsterButtonSimple", "UnityEngine.BoxCollider" },
+		new[] { "Sprite(Icon)", "UISprite" },
+		new[] { "Sprite(Icon)/Sprite(Back)", "UISprite" },
+		new[] { "Sprite(Icon)/Sprite(PlusBase)/Label(Plus)", "UILabel" },
+	};
 	static readonly string[][] homeLinks = {
+		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelMerge", "_HomeManager/_monsterManager/_mergeManager" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager.panelMerge", "_HomeManager/_monsterManager/_mergeManager" },
+		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager.spriteFeedsMonsters", mergeFeeds + "/Button(Monster01/Sprite(Icon)", mergeFeeds + "/Button(Monster02/Sprite(Icon)", mergeFeeds + "/Button(Monster03/Sprite(Icon)", mergeFeeds + "/Button(Monster04/Sprite(Icon)", mergeFeeds + "/Button(Monster05/Sprite(Icon)" },
+		new[] { "_HomeManager", "HomeManager.buttonPresent", "_HomeManager/Button(Present)/buttonPresent" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelSell", "_HomeManager/_monsterManager/_sellManager" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager._sellManager", "_HomeManager/_monsterManager/_sellManager" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.spriteModeButton", "_HomeManager/_monsterManager/ModeButtons/Button(01_List)", "_HomeManager/_monsterManager/ModeButtons/Button(02_Merge)", "_HomeManager/_monsterManager/ModeButtons/Button(03_Sell)" },
@@ -170,6 +210,57 @@ static class Scenes
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelDetail", "_HomeManager/_monsterManager/_detailManager" },
 		new[] { monsterLine, "MonsterButtonManager.monsterButton", monsterLine + "/Button(0)", monsterLine + "/Button(1)", monsterLine + "/Button(2)", monsterLine + "/Button(3)", monsterLine + "/Button(4)" },
 		new[] { "FooterButtonManager", "FooterButtonManager.footerButton", "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "FooterButtonManager/Footer(02_Dungeon)/ButtonSprite(02_Dungeon)", "FooterButtonManager/Footer(03_Monster)/ButtonSprite(03_Monster)", "FooterButtonManager/Footer(04_Shop)/ButtonSprite(04_Shop)", "FooterButtonManager/Footer(05_Gacha)/ButtonSprite(05_Gacha)", "FooterButtonManager/Footer(06_Etc)/ButtonSprite(06_Etc)", "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)" },
+	};
+	// the friend summon: its room list (a dialog) and its room with the result panel beside it
+	const string friendList = "_HomeManager/FriendGacha/Scroll/RoomList", friendRoom = "_HomeManager/FriendGachaRoom/Panel(45_FriendGachaRoom)";
+	const string friendPre = "_HomeManager/FriendGachaRoom/Panel(46_FriendGachaPre)";
+	static readonly string[][] friendGacha = {
+		new[] { "!_HomeManager/FriendGacha", "GeneralDialogManager" },
+		new[] { friendList, "FriendGachaRoomListManager" },
+		new[] { friendList + "/waitingDialog" },
+		new[] { "!" + friendList + "/FriendGachaJoinButtonBase" },
+		new[] { friendList + "/FriendGachaJoinButtonBase/Label(UserName)", "UILabel" },
+		new[] { friendList + "/FriendGachaJoinButtonBase/Sprite(HomeLevel)/Label", "UILabel" },
+		new[] { "!" + friendRoom, "FriendGachaRoomManager" },
+		new[] { "!" + friendRoom + "/Container/Container(UserBase)" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Label(UserName)", "UILabel" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(HomeLevel)/Label", "UILabel" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(UserFrame)", "UISprite" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(OwnerFrame)" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(Bet)" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(NewMeet)" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Button(Info)" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(Premium)/Label", "UILabel" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Sprite(Bonus)/Label", "UILabel" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(EnterGachaPremium)", "UIButton" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(EnterGachaPremium)/Background/Sprite(Hokora)/Sprite(Emerald)" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(EnterGachaPremium)/Background/Sprite(Hokora)/Sprite(Ticket1)" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(EnterGachaPremium)/Background/Label(Cancel)" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(Go)", "UIButton" },
+		new[] { friendRoom + "/Container(Bottom)/Sprite(BonusIcon)", "UnityEngine.Animation" },
+		new[] { friendRoom + "/Container(Bottom)/Sprite(BonusIcon)/Label(Level)", "UILabel" },
+		new[] { friendRoom + "/Container(Bottom)/Sprite(BonusIcon)/EffectStarBurst", "UnityEngine.ParticleSystem" },
+		new[] { friendRoom + "/Container(Top)/Container(User)/Sprite(Frame)/Label(Num)", "UILabel" },
+		new[] { friendRoom + "/Container(Top)/Container(Emerald)/Sprite(Frame)/Label(Num)", "UILabel" },
+		new[] { friendRoom + "/Container(Top)/Container(Ticket)/Sprite(Frame)/Label(Num)", "UILabel" },
+		new[] { friendRoom + "/customButton", "CustomButton" },
+		new[] { "!" + friendRoom + "/dialogConfirm" },
+		new[] { "!" + friendRoom + "/dialogLeaveConfirm" },
+		new[] { "!" + friendPre, "FriendGachaPreManager" },
+		new[] { "!" + friendPre + "/spriteHokoraPrefab" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(Hokora)", "UISprite", "TweenAlpha" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(Hokora)/Sprite(Grade)", "UISprite" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(Hokora)/Sprite(New)" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(FangResult)", "UISprite", "TweenAlpha" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(FangResult)/Sprite(Back)", "UISprite" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(FangResult)/Sprite(PlusBase)/Label(Plus)", "UILabel" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(Light)", "TweenScale" },
+		new[] { friendPre + "/spriteHokoraPrefab/Sprite(NameBase)/Label", "UILabel" },
+	};
+	static readonly string[][] friendLinks = {
+		new[] { "_HomeManager", "HomeManager.friendRoomListDialog", friendList },
+		new[] { "_HomeManager", "HomeManager.friendRoomDialog", friendRoom },
+		new[] { friendList, "FriendGachaRoomListManager.friendGachaRoom", friendRoom },
 	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -183,6 +274,9 @@ static class Scenes
 		new[] { "KillBonusManager", "KillBonusManager" },
 		new[] { "BraveChainGuage", "BraveChainGuage" },
 		new[] { "StoryManager", "StoryManager" },
+		new[] { "_HomeManager/Button(Present)/buttonPresent", "UISprite" },
+		new[] { "!_HomeManager/dialogNoEquip" },
+		new[] { "!_HomeManager/dialogEquipCostOver" },
 		new[] { "FairyDialogManager", "FairyDialogManager" },
 		new[] { "PlayConfigManager", "PlayConfigManager" },
 		new[] { "TipsDialogManager", "TipsDialogManager" },
@@ -235,6 +329,11 @@ static class Scenes
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
 	static readonly string[][] prefabs = {
+		new[] { "Home/Panel(31_MergeAnimeBase)", "MergePlayManager" },
+		new[] { "Home/Panel(31_MergeAnimeBase):MergeAnimeBase", "UnityEngine.Animation" },
+		new[] { "Tutorial/TutorialObject00", "TutorialController" },
+		new[] { "TitleMenu", "TitleMenuManager" },
+		new[] { "TitleMenu:LanguageSelection", "UIPopupList", "LanguageSelection" },
 		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },
 		new[] { "Home/DialogLoginBonus:Container(2_DailyBonus)/Sprite(Banner)Base", "UISprite" },
 		new[] { "Home/Panel(07_GachaAnime)", "GachaAnimeManager" },
@@ -248,6 +347,8 @@ static class Scenes
 		new[] { "Quest:itemPool/achievedMark", "UISprite", "TweenRotation" },
 		new[] { "Quest:ribbonPool", "PoolBehavior" },
 		new[] { "Quest:ribbonPool/RibbonTitle", "UILabel" },
+		new[] { "QuestDetail", "QuestDetailManager", "UIPanel" },
+		new[] { "Effect188_QuestAchieved", "AnimationExtension" },
 		new[] { "MovingMain", "MovingMainDialogManager", "UIPanel" },
 		new[] { "MovingPublish", "MovingPublishDialogManager", "UIPanel" },
 		new[] { "MovingConfirm", "MovingConfirmDialogManager", "UIPanel" },
@@ -285,7 +386,19 @@ static class Scenes
 				Build(Array.ConvertAll(monsterButton, row => Under(button, row, int.MaxValue)));
 				Link(Array.ConvertAll(monsterButtonLinks, row => Under(button, row, 2)));
 			}
+			for (int i = 1; i <= 5; i++)
+			{
+				Build(Array.ConvertAll(mergeFeed, row => Under(mergeFeeds + "/Button(Monster0" + i, row, int.MaxValue)));
+				if (i > 1) Build(new[] { new[] { "_HomeManager/_monsterManager/_mergeManager/limitBreakFeedCover/Button(Monster0" + i } });
+			}
 			Link(homeLinks);
+			Build(friendGacha);
+			foreach (string plate in new[] { friendList + "/FriendGachaJoinButtonBase/Button(Monster01)", friendRoom + "/Container/Container(UserBase)/Button(Monster01)" })
+			{
+				Build(Array.ConvertAll(monsterButton, row => Under(plate, row, int.MaxValue)));
+				Link(Array.ConvertAll(monsterButtonLinks, row => Under(plate, row, 2)));
+			}
+			Link(friendLinks);
 		});
 		Host.RegisterScene("03_Game", () => Build(game));
 		Host.RegisterScene("04_Result", () => Build(result));

@@ -14,8 +14,7 @@ public class HomeMenuTests : IDisposable
 	{
 		BehindTheCheck.Boot();
 		BehindTheCheck.Home();
-		RunUntil(() => UserData.Instance.IsReady);
-		UnityEngine.Host.Run(1f);
+		RunUntil(() => UserData.Instance.IsReady && UserData.Instance.Presents.Count > 0);	// the day's login bonus, as home opens
 		home = HomeManager.instance;
 		user = UserData.Instance;
 	}
@@ -23,6 +22,7 @@ public class HomeMenuTests : IDisposable
 	// the objects kept across scenes go with the test, so that the next test makes its own
 	public void Dispose()
 	{
+		LocationWrapper.IsDebug = false;
 		UnityEngine.Host.RegisterScene("test_empty", () => { });
 		BehindTheCheck.Fresh("test_empty");
 	}
@@ -99,9 +99,7 @@ public class HomeMenuTests : IDisposable
 	[Fact]
 	public void TheLoginBonusOfTheDayIsSentOnceAndItsSheetShowsTodayAndTomorrow()
 	{
-		home.CheckLoginBonusSheet();
-		RunUntil(() => user.Presents.Count == 1);
-		Assert.Equal(1000, user.Presents[0].ActionInfo.Gold);
+		Assert.Equal(1000, user.Presents.Single().ActionInfo.Gold);
 		var dialog = UnityEngine.Object.FindObjectOfType<DialogLoginBonusManager>();
 		Assert.Equal("ゴールド 1000G", dialog.today_reward);
 		Assert.Equal("竜のウロコ 20枚", dialog.next_reward);
@@ -109,22 +107,30 @@ public class HomeMenuTests : IDisposable
 
 		dialog.GetComponent<GenericDialog>().OnButton0();
 		Assert.False(home.is_disp_login_bonus);
-		home.CheckLoginBonusSheet();
-		RunUntil(() => !home.is_disp_login_bonus);
 		Assert.False((bool)Ask("user/login_bonus")["has_bonus"]);
 	}
 
 	[Fact]
-	public void TheMissionsListTheServersQuestsWithTheirProgress()
+	public void AnAchievedMissionIsListedAndItsRewardSentToThePresentBox()
 	{
+		int sent = user.Presents.Count;
+		home.TutorialPrefabClear("1");	// the tutorial's end counts for the first mission
 		home.OpenMissionButton();
 		var quests = UnityEngine.Object.FindObjectOfType<QuestManager>();
 		RunUntil(() => quests.allItems.Count > 0);
 		UnityEngine.Host.RunFrame();
 		var row = quests.GetComponentsInChildren<QuestItemManager>().Single(q => q.gameObject.activeInHierarchy);
 		Assert.Equal("チュートリアルを終える", row.itemName.text);	// the review mission follows it
-		Assert.Equal("達成度: 0/1", row.bottomLabel.text);
-		Assert.False(row.achievedMark.gameObject.activeSelf);
+		Assert.Equal("達成！", row.bottomLabel.text);
+		Assert.True(row.achievedMark.gameObject.activeSelf);
+
+		var button = row.GetComponent<UIButton>();
+		button.onClick.Add(new EventDelegate(quests.OnItemClick));	// as the scene wires the row
+		button.OnClick();
+		RunUntil(() => user.Presents.Count == sent + 1);
+		Assert.Equal("チュートリアルを終える", UnityEngine.Object.FindObjectOfType<QuestDetailManager>().titleLabel.text);
+		Assert.Equal(5, user.Presents.Last().ActionInfo.Emerald);
+		Assert.Equal(new[] { "Given", "Opened" }, Ask("quests/list")["quests"].Select(q => (string)q["status"]));
 	}
 
 	[Fact]
@@ -188,5 +194,70 @@ public class HomeMenuTests : IDisposable
 		Assert.Equal(60, invited.Emerald);
 		Assert.Equal(string.Format(StringManager.GetString("System:INVITE_SUCCESS"), "竜のエメラルド 50個"), CommonDialog.Instance.labelMessage.text);
 		Assert.Equal("already_registered", (string)Ask("user/register_invite_id", new JObject { { "invite_id", inviteId } })["result"]);
+	}
+
+	[Fact]
+	public void TheShopExchangesEmeraldsForAnItem()
+	{
+		home.OpenShop();
+		home.dialogBuyTicketList.OnOpen();
+		UnityEngine.Host.RunFrame();
+		var list = home.dialogBuyTicketList.GetComponentInChildren<BuyTicketListManager>();
+		var row = list.transform.Find("stamina_set/Sprite(Base)");
+		Assert.Equal("スタミナ回復薬 3個", row.Find("Label(Name)").GetComponent<UILabel>().text);
+		Assert.Equal("1個所持", row.Find("Sprite(Icon)/Label(Num)").GetComponent<UILabel>().text);
+		var change = row.Find("Button(Change)").GetComponent<UIButton>();
+		change.onClick.Add(new EventDelegate(list.BuyTicketConfirm));	// as the scene wires the button
+		change.OnClick();
+		CommonDialog.Instance.OnButton0();
+		RunUntil(() => user.Emerald == 0);
+		Assert.Equal(4, user.FindStackItemById(1001).Num);
+		Assert.Equal("アイテム交換完了", CommonDialog.Instance.labelTitle.text);
+	}
+
+	[Fact]
+	public void AnEmeraldPurchaseStaysUnpaid()
+	{
+		home.OpenShop();
+		var payment = PaymentManager.Instance;
+		payment.BuyEmerald(0);
+		RunUntil(() => payment._dialogError.activeSelf);
+		Assert.True(payment._dialogError.activeSelf);
+		Assert.Equal(10, user.Emerald);
+		Assert.Equal(10, (int)Ask("user/get_all")["user"]["emerald"]);
+	}
+
+	[Fact]
+	public void AFriendSummonDrawsForEachPlayerWhoBetInTheRoom()
+	{
+		LocationWrapper.IsDebug = true;	// the code's own stand-in for a position fix
+		LocationWrapper.Latitude = 35.68f;
+		LocationWrapper.Longitude = 139.76f;
+		home.StartOpenFriendTop();
+		var list = home.friendRoomListDialog.GetComponent<FriendGachaRoomListManager>();
+		RunUntil(() => list.Client != null && list.Client.State == ExitGames.Client.Photon.LoadBalancing.ClientState.JoinedLobby);
+		list.CreateRoom();
+		RunUntil(() => list.Client.State == ExitGames.Client.Photon.LoadBalancing.ClientState.Joined);
+
+		// a friend nearby, on another device, joins the room and bets
+		var login = (JObject)JToken.Parse(new System.Net.Http.HttpClient().PostAsync(BehindTheCheck.ServerUrl + "/login", new System.Net.Http.StringContent("{}")).Result.Content.ReadAsStringAsync().Result);
+		var friend = new FriendGacha.GameClient((int)login["user_code"], "ともだち");
+		friend.LocalPlayer.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "UserId", (int)login["user_id"] }, { "UserCode", (int)login["user_code"] }, { "DeviceId", (string)login["device_id"] }, { "FangCardId", 11001 } });
+		friend.ConnectToRegionMaster("jp");
+		RunUntil(() => { friend.Service(); return friend.State == ExitGames.Client.Photon.LoadBalancing.ClientState.JoinedLobby; });
+		friend.JoinRoom(list.Client.CurrentRoom.Name);
+		RunUntil(() => { friend.Service(); return friend.State == ExitGames.Client.Photon.LoadBalancing.ClientState.Joined; });
+		friend.LocalGamePlayer.Bet = true;
+
+		var room = home.friendRoomDialog.GetComponent<FriendGachaRoomManager>();
+		room.BetGacha();
+		RunUntil(() => { friend.Service(); var players = list.Client.CurrentRoom.Players.Values; return players.Count == 2 && players.All(p => ((FriendGacha.GamePlayer)p).Bet); });
+		room.DrawGacha();
+		RunUntil(() => { friend.Service(); return home.now_friend_gacha_play; });
+		Assert.Equal(4, user.Fangs.Count);
+		Assert.Equal(5, user.Emerald);
+		Assert.Equal(user.Fangs[3].Id, home.friendGachaFangs.Single().Fang.Id);
+		Assert.Equal(user.Name, room.gachaPre.GetComponentsInChildren<UILabel>().Single(l => l.transform.parent.name == "Sprite(NameBase)" && l.gameObject.activeInHierarchy).text);
+		friend.Disconnect();
 	}
 }
