@@ -367,10 +367,43 @@ static class Scenes
 	};
 	static readonly string[][] pvp = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
-		new[] { "PVPManager", "PVPManager", "RogueLib.PVPEngine" },
+		new[] { "PVPManager", "PVPManager", "RogueLib.PVPEngine", "RogueLib.RogueDataManager", "RogueLib.CommandQueueManager" },
+		new[] { "PVPManager/MapManager", "RogueLib.MapManager" },
+		new[] { "PVPManager/buttonLogView", "UIButton" },
+		new[] { "PVPManager/gearRestTurn", "RestTurnGearManager", "TweenRotation", "TweenScale" },
+		new[] { "PVPManager/gearRestTurn/Sprite", "TweenAlpha" },
+		new[] { "PVPManager/messageWindow", "MessageWindow" },
+		new[] { "PVPManager/messageWindow/labelObject", "UILabel" },
+		new[] { "PVPManager/prefabTurnStart", "UILabel" },
+		new[] { "PVPManager/prefabTurnStart/Label(Shadow)", "UILabel" },
 		new[] { "UIController", "UIController" },
 		new[] { "GameEffectCreator", "GameEffectCreator" },
 		new[] { "MapChipManager", "MapChipManager" },
+		new[] { "Panel(12_Fairy)", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
+		new[] { "Camera/Panel(90_ResultDialog)", "PVPResultDialogManager" },
+		new[] { "Camera/Panel(90_ResultDialog)/Container(Animation)/Container(Buttons)/Button (Movie)", "UIButton" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase", "TweenAlpha" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Base)", "UISprite" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Base)/FangMedal", "UISprite" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Base)/FangMedal/Label(MVP)", "UILabel" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Label(Name)", "UILabel" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Level)", "UISprite" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/Sprite(Level)/Label(Level)", "UILabel" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/ExpGauge", "UIProgressBar", "UIProgressBarAnimation" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/ExpGauge/Label(exp)", "UILabel" },
+		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase/ExpGauge/Label(Levelup)", "UILabel" },
+		new[] { "Camera/Button(Speed)", "UIButton" },
+		new[] { "Camera/Button(Pause)", "UIButton" },
+		new[] { "Camera/Button(Result)", "UIButton" },
+		new[] { "Camera/Medals(1P)", "PVPFangMedalManager" },
+		new[] { "Camera/Medals(2P)", "PVPFangMedalManager" },
+		new[] { "Camera/Guage(1P)", "UIProgressBar2", "PVPPartyHitPointGuage" },
+		new[] { "Camera/Guage(1P)/Label(HitPoint)", "UILabel" },
+		new[] { "Camera/Guage(2P)", "UIProgressBar2", "PVPPartyHitPointGuage" },
+		new[] { "Camera/Guage(2P)/Label(HitPoint)", "UILabel" },
 	};
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
@@ -404,14 +437,24 @@ static class Scenes
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Day)", "UILabel" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealAnim)", "UISprite" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealDone)", "UISprite" },
-		new[] { "Game/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
-		new[] { "Game/Sprite(Cursor)", "UISprite" },
-		new[] { "BraveCursor", "UnityEngine.Animation" },
-		new[] { "Enemys/Enemy", "EnemyManager" },
+		// the map's pooled chips and masks, and their atlas's material; a unit's cursor, status icon, and (in PVP) team
+		// icon with its HP gauge
 		new[] { "Map/MapChipBackFront", "UISprite", "MapChipObject" },
 		new[] { "Map/MapChipMask", "UISprite", "MapChipObject" },
 		new[] { "Map/MapChip/MapChipAtlas2", "UIAtlas" },
 		new[] { "Map/MapChip/MapChipAtlas2:material" },
+		new[] { "Game/Sprite(Cursor)", "UISprite" },
+		new[] { "Game/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
+		new[] { "Game/TeamIcon1Prefab", "PVPTeamIconManager" },
+		new[] { "Game/TeamIcon2Prefab", "PVPTeamIconManager" },
+		// the duel's ready (and replay) frame, and the history frame with its row copied for each record
+		new[] { "PvpReady", "PvpReadyManager" },
+		new[] { "PvpHistory", "PvpHistoryManager" },
+		new[] { "PvpHistory:scrollPanel", "UIWidget", "UnityEngine.BoxCollider" },
+		new[] { "PvpHistory:itemBase", "PvpHistoryItemManager" },
+		// the player's brave cursor; the enemies' base prefab
+		new[] { "BraveCursor", "UnityEngine.Animation" },
+		new[] { "Enemys/Enemy", "EnemyManager" },
 	};
 	static readonly string[][] enemies = Enumerable.Range(1, 4).SelectMany(Enemy).ToArray();
 
@@ -430,6 +473,7 @@ static class Scenes
 
 	public static void Register()
 	{
+		Prefabs.Register();
 		Host.RegisterScene("00_Initialize", () => Build(boot));
 		Host.RegisterScene("01_Title", () => Build(title));
 		Host.RegisterScene("02_Home", () => {
@@ -457,7 +501,32 @@ static class Scenes
 		});
 		Host.RegisterScene("03_Game", () => { Build(game); Link(gameLinks); });
 		Host.RegisterScene("04_Result", () => Build(result));
-		Host.RegisterScene("05_Pvp", () => Build(pvp));
+		Host.RegisterScene("05_Pvp", () => {
+			Build(pvp);
+			// what the scene file sets: each medal's party and its five slots, the party gauges; the fairy's and result dialogs shown when used, the
+			// turn's banner and the fang's plate copied when used
+			for (int no = 1; no <= 2; no++)
+			{
+				PVPFangMedalManager medal = GameObject.Find("Camera/Medals(" + no + "P)").GetComponent<PVPFangMedalManager>();
+				medal.pvpPartyNo = no;
+				medal.spriteFangs = new FangMedalSprite[5];
+				for (int i = 0; i < 5; i++)
+				{
+					GameObject slot = Make(medal.transform, "Fang" + (i + 1));
+					Add(slot, new[] { "", "UISprite", "UIButton", "FangMedalSprite" });
+					Add(Make(slot.transform, "Label(Level)"), new[] { "", "UILabel" });
+					medal.spriteFangs[i] = slot.GetComponent<FangMedalSprite>();
+				}
+			}
+			PVPManager manager = GameObject.Find("PVPManager").GetComponent<PVPManager>();
+			manager.partyGuage = new[] {
+				GameObject.Find("Camera/Guage(1P)").GetComponent<PVPPartyHitPointGuage>(), GameObject.Find("Camera/Guage(2P)").GetComponent<PVPPartyHitPointGuage>() };
+			manager.fairyDialog = GameObject.Find("Panel(12_Fairy)/FairyDialogManager").GetComponent<FairyDialogManager>();
+			manager.fairyDialog.gameObject.SetActive(false);
+			GameObject.Find("PVPManager/prefabTurnStart").SetActive(false);
+			GameObject.Find("Camera/Panel(90_ResultDialog)/fangPlateBase").SetActive(false);
+			GameObject.Find("Camera/Panel(90_ResultDialog)").SetActive(false);
+		});
 		foreach (string[] entry in prefabs.Concat(enemies))
 		{
 			string path = entry[0];
