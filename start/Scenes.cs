@@ -455,6 +455,8 @@ static class Scenes
 		// the player's brave cursor; the enemies' base prefab
 		new[] { "BraveCursor", "UnityEngine.Animation" },
 		new[] { "Enemys/Enemy", "EnemyManager" },
+		new[] { "Enemys/Enemy:effectDamage", "DispNumber", "UnityEngine.Animation" },
+		new[] { "Enemys/Enemy:effectDamageMiss/Sprite0", "UISprite" },
 	};
 	static readonly string[][] enemies = Enumerable.Range(1, 4).SelectMany(Enemy).ToArray();
 
