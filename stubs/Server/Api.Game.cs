@@ -222,15 +222,20 @@ namespace GameServer
 			return new JsonObject { ["friend_stats"] = stats, ["relations"] = relations };
 		}
 
-		/// <summary>A present holding a draw ({"lot": kind, "num": n}) is read and drawn for free.</summary>
+		/// <summary>
+		/// A present holding a draw ({"lot": kind, "num": n}) is read and drawn for free; one holding fangs ({"cards": …},
+		/// which the client draws from the box) is read and its fangs given.
+		/// </summary>
 		JsonNode ReadAndDraw(JsonObject u, int id)
 		{
 			var present = ((JsonArray)u["presents"]).FirstOrDefault(x => Int(x["id"]) == id);
-			if (present == null || present["read"].GetValue<bool>() || present["action"]["lot"] == null)
+			var action = present?["action"];
+			if (present == null || present["read"].GetValue<bool>() || action["lot"] == null && action["cards"] == null)
 				throw new ApiError(400, "present " + id + " holds no draw");
 			present["read"] = true;
-			string lot = Str(present["action"]["lot"]);
-			var fangs = Enumerable.Range(0, Int(present["action"]["num"], 1)).Select(_ => DrawOne(u, lot).DeepClone()).ToArray();
+			if (action["lot"] == null) return new JsonObject { ["fangs"] = Grant(u, action)["fangs"].DeepClone() };
+			string lot = Str(action["lot"]);
+			var fangs = Enumerable.Range(0, Int(action["num"], 1)).Select(_ => DrawOne(u, lot).DeepClone()).ToArray();
 			return new JsonObject { ["fangs"] = new JsonArray(fangs) };
 		}
 

@@ -83,6 +83,28 @@ public class HomeMenuTests : IDisposable
 	}
 
 	[Fact]
+	public void APresentHoldingAFangIsSummonedFromTheBox()
+	{
+		Ask("user/serial_code", new JObject { { "code", "FANG" } });
+		home.UpdateUserAllForce();
+		RunUntil(() => user.Presents.Count == 2);
+		var present = user.Presents.Last();
+		home.OpenPresentBox();
+		var list = home.panelPresentBox.GetComponentInChildren<PresentListManager>();
+		list.GetComponentsInChildren<PresentButton>().Single(b => b.gameObject.activeSelf && b.labelMessage.text == present.Message).OnClickButton();
+		Assert.True(list.presentDialog.buttonGacha.activeSelf);
+		list.presentDialog.OnGacha();
+		RunUntil(() => user.Fangs.Count == 4);
+		Assert.Equal(11004, user.Fangs[3].CardId);
+		Assert.True(present.Read);
+		Assert.Equal(4, ((JArray)Ask("user/get_all")["fangs"]).Count);
+		// the drawn fang's place in the results, framed by its rarity
+		Func<bool> shown = () => home.DialogGacha10Result.GetComponentsInChildren<UISprite>(true).Any(s => s.name == "Sprite(Fang)" && s.spriteName == "mc_item_fang_r2");
+		RunUntil(shown);
+		Assert.True(shown());
+	}
+
+	[Fact]
 	public void TheOptionsShowTheUsersIdsAndSetTheName()
 	{
 		home.OpenOption();
