@@ -9,12 +9,7 @@ using Xunit;
 // dungeon started on the server stand-in as the dungeon select starts it, then played by the screen's buttons.
 public class GameRunTests : System.IDisposable
 {
-	// the kept managers go with the test, so that a later test makes its own
-	public void Dispose()
-	{
-		foreach (GameObject go in Object.FindObjectsOfType<GameObject>())
-			if (go.transform.parent == null) Object.DestroyImmediate(go);
-	}
+	public void Dispose() { BehindTheCheck.End(); }
 
 	// 03_Game entered from home with dungeon 1 chosen, once the fairy's words at its start are closed
 	static GameManager EnterDungeon()
@@ -34,6 +29,12 @@ public class GameRunTests : System.IDisposable
 	static GameManager LoadGame()
 	{
 		BehindTheCheck.Load("03_Game");
+		return Running();
+	}
+
+	// the game scene once its main loop runs and the fairy's words at the floor's start are closed
+	static GameManager Running()
+	{
 		BehindTheCheck.RunUntil(() => GameManager.GetInstance() != null && GameManager.GetInstance().IsRunMainLoopFlag);
 		Assert.True(GameManager.GetInstance().IsRunMainLoopFlag);
 		Host.Run(5f);
@@ -108,5 +109,29 @@ public class GameRunTests : System.IDisposable
 		}
 		Assert.True(rat.IsDead);
 		Assert.InRange(Player.experience, 100, 150);	// the rat's 100 (half again when every fang has burst)
+	}
+
+	static string Snapshot()
+	{
+		return string.Join(" ", RogueEngine.Instance.Stage.stageId, Player.position, Player.hitPoint, Player.direction,
+			string.Join(",", Player.bag.Select(b => b.excelId)),
+			string.Join(",", RogueLib.EnemyManager.Instance.enemyClasses.Where(e => !e.IsDead).Select(e => e.excelId + "@" + e.position + ":" + e.hitPoint)));
+	}
+
+	[Fact]
+	public void TheRunIsSavedAndResumedByTheTitleAfterARestart()
+	{
+		EnterDungeon();
+		Press(4);
+		Press(4);	// with the herb
+		GameManager.GetInstance().SendMessage("OnApplicationPause", true);	// the program put away, as before it is ended
+		string saved = Snapshot();
+
+		BehindTheCheck.Boot(false);	// the program started again on this device
+		BehindTheCheck.Load("01_Title");	// the title finds the saved run and goes back into it
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "03_Game");
+		Running();
+
+		Assert.Equal(saved, Snapshot());
 	}
 }
