@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The developer menus where the code opens them, in Dev mode (a device in SecretMode): the boot scene's develop menu
+// and home's debug menu, each with a button doing its work.
+public class DebugMenuTests : IDisposable
+{
+	public void Dispose()
+	{
+		Configure.Parse("Dev=false");
+		BehindTheCheck.End();
+	}
+
+	static DebugPanel Panel(string title)
+	{
+		DebugPanel found = null;
+		BehindTheCheck.RunUntil(() => (found = UnityEngine.Object.FindObjectsOfType<DebugPanel>()
+			.FirstOrDefault(p => p.transform.Find("Label(Title)").GetComponent<UILabel>().text == title)) != null);
+		Assert.NotNull(found);
+		return found;
+	}
+
+	[Fact]
+	public void TheBootScenesDevelopMenuOpensInSecretModeAndLiftsTheForcedTutorial()
+	{
+		BehindTheCheck.Boot();
+		UnityEngine.PlayerPrefs.SetString("SecretMode", "On");
+		PellevoLib.CS.PlayerPrefs.SetBool("is_tutorial_continue", true);
+		BehindTheCheck.Fresh("00_Initialize", false);	// started again
+		var boot = UnityEngine.Object.FindObjectOfType<InitializeManager>();
+		Assert.True(boot.DevelopPanel.activeSelf);
+
+		GameObject.Find("_InitializeManager").SendMessage("OnDevelopMenuButtonPushed");
+		Panel("開発メニュー").OnButton("強制チュートリアル解除");
+
+		Assert.False(PellevoLib.CS.PlayerPrefs.GetBool("is_tutorial_continue"));
+		BehindTheCheck.RunUntil(() => !boot.DevelopPanel.activeSelf);	// the menu closed, start-up goes on
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<DebugPanel>());
+	}
+
+	[Fact]
+	public void HomesDebugMenuOpensInDevModeAndItsPvpPlaysADuelOfTheDummies()
+	{
+		BehindTheCheck.Boot();
+		BehindTheCheck.Home();
+		var home = HomeManager.instance;
+		BehindTheCheck.RunUntil(() => !home.loadingObject.activeSelf && !home.changeScene.gameObject.activeSelf);
+		Configure.Parse("Dev=true");	// as the boot sets it in SecretMode
+
+		home.OnDebugPushed();
+		Panel("デバッグメニュー").OnButton("PVP");
+		Panel("PvP").OnButton("対戦開始");
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "05_Pvp");
+		BehindTheCheck.RunUntil(() => ((PVPManager)GameManager.Instance).IsGameOver());
+
+		Assert.Equal(PVPManagerParamMode.Debug, PVPManagerParam.Instance.Mode);
+		Assert.Equal(new[] { "ダミー1", "ダミー1" }, PVPManagerParam.Instance.History.Data.Users.Select(u => u.Name));
+	}
+}
