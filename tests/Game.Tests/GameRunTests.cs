@@ -35,15 +35,18 @@ public class GameRunTests : System.IDisposable
 	// the game scene once its main loop runs and the fairy's words at the floor's start are closed
 	static GameManager Running()
 	{
-		BehindTheCheck.RunUntil(() => GameManager.GetInstance() != null && GameManager.GetInstance().IsRunMainLoopFlag);
-		Assert.True(GameManager.GetInstance().IsRunMainLoopFlag);
+		BehindTheCheck.RunUntil(() => Game != null && Game.IsRunMainLoopFlag);
+		Assert.True(Game.IsRunMainLoopFlag);
+		Assert.Same(Game, GameManager.GetInstance());
 		Host.Run(5f);
-		Assert.True(GameManager.GetInstance().fairyDialog.IsRunning);
-		GameManager.GetInstance().fairyDialog.SendMessage("OnPressClose");
+		Assert.True(Game.fairyDialog.IsRunning);
+		Game.fairyDialog.SendMessage("OnPressClose");
 		Host.Run(1f);
-		return GameManager.GetInstance();
+		return Game;
 	}
 
+	// the game scene's own manager
+	static GameManager Game { get { return GameObject.Find("GameManager")?.GetComponent<GameManager>(); } }
 	static PlayerClass Player { get { return PlayerManager.Instance.playerClass; } }
 	static UIController Buttons { get { return GameObject.Find("UIController").GetComponent<UIController>(); } }
 
@@ -58,7 +61,7 @@ public class GameRunTests : System.IDisposable
 	static void Played()
 	{
 		Host.Run(1f);
-		var fairy = GameManager.GetInstance().fairyDialog;
+		var fairy = Game.fairyDialog;
 		if (fairy.gameObject.activeInHierarchy) {
 			fairy.SendMessage("OnPressClose");
 			Host.Run(1f);
@@ -124,7 +127,7 @@ public class GameRunTests : System.IDisposable
 		EnterDungeon();
 		Press(4);
 		Press(4);	// with the herb
-		GameManager.GetInstance().SendMessage("OnApplicationPause", true);	// the program put away, as before it is ended
+		Game.SendMessage("OnApplicationPause", true);	// the program put away, as before it is ended
 		string saved = Snapshot();
 
 		BehindTheCheck.Boot(false);	// the program started again on this device
