@@ -21,7 +21,11 @@ public class ChangeSceneSS : MonoBehaviour {
 		// ローディング表示を1フレーム描いてから読む
 		yield return null;
 		if (fade) {
-			yield return new WaitForSeconds(fadeTime);
+			// 実時間で待つ（リザルトへはゲームの時間を止めてから来る）
+			float end = Time.unscaledTime + fadeTime;
+			while (Time.unscaledTime < end) {
+				yield return null;
+			}
 		}
 		Application.LoadLevel(sceneName);
 	}

@@ -309,6 +309,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		req["dungeon_start_uuid"] = Singleton<GameManagerParam>.Instance.DungeonStartUuid;
 		req["clear"] = RogueEngine.Instance.SystemData.isClear;
 		req["gold"] = player.gold;
+		req["exp"] = player.experience;
 		MonoAutoSingleton<WebApiManager>.Instance.Request("game/end", req, receiver.OnClearResult);
 	}
 	#endregion

@@ -314,6 +314,7 @@ static class Scenes
 		new[] { "PlayerDispManager/effectDamageMiss" },
 		new[] { "PlayerDispManager/effectDamageMiss/Sprite0", "UISprite" },
 		new[] { "PlayerDispManager/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
+		new[] { "PlayerDispManager/Sprite(Fang)", "UISprite" },
 		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Attack)" },
 		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Arrow)" },
 		new[] { "PlayerDispManager/buttonAutoMove", "AisleAutoMoveManager" },
@@ -370,6 +371,13 @@ static class Scenes
 	static readonly string[][] result = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "ResultManager", "ResultManager" },
+		new[] { "Camera/00_Label(Result)", "UILabel" },
+		new[] { "Camera/02_Sprite(Gold)", "TweenScale" },
+		new[] { "Camera/02_Label(Gold)", "UILabel" },
+		new[] { "Camera/03_Sprite(Exp)", "TweenScale" },
+		new[] { "Camera/03_Label(Exp)", "UILabel" },
+		new[] { "Camera/03_Label(HomeLv)", "UILabel" },
+		new[] { "Camera/Button (Next)", "UIButton" },
 	};
 	static readonly string[][] pvp = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },

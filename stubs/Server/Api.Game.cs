@@ -256,7 +256,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The end of the run started by game/start (its uuid): the gold picked up is kept; a clear adds the dungeon's exp,
+		/// The end of the run started by game/start (its uuid): the gold and experience picked up are kept; a clear adds the dungeon's exp,
 		/// gold and scale, and the first clear of a dungeon its emerald; the home level follows the exp by the home_levels table.
 		/// </summary>
 		JsonNode GameEnd(JsonObject u, JsonObject p)
@@ -275,7 +275,7 @@ namespace GameServer
 			int oldLevel = Int(u["home_level"]);
 			u["gold"] = Int(u["gold"]) + Int(p["gold"]) + (clear ? Int(reward["gold"]) : 0);
 			u["scale"] = Int(u["scale"]) + (clear ? Int(reward["scale"]) : 0);
-			u["exp"] = Int(u["exp"]) + (clear ? Int(reward["exp"]) : 0);
+			u["exp"] = Int(u["exp"]) + Int(p["exp"]) + (clear ? Int(reward["exp"]) : 0);
 			int emerald = first ? Int(M["first_clear_emerald"]) : 0;
 			u["emerald"] = Int(u["emerald"]) + emerald;
 			var levels = ((JsonArray)M["home_levels"]).Where(l => Int(l["level"]) >= oldLevel && Int(l["exp_total"]) <= Int(u["exp"])).ToList();

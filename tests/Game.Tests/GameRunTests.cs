@@ -88,6 +88,17 @@ public class GameRunTests : System.IDisposable
 		return System.Math.Max(System.Math.Abs(a.x - b.x), System.Math.Abs(a.y - b.y)) == 1;
 	}
 
+	// the rat let come near (the skip button) and struck down
+	static void StrikeDownTheRat()
+	{
+		var rat = RogueLib.EnemyManager.Instance.enemyClasses.First(e => !e.IsDead && e.excelId == 1);
+		for (int turn = 0; turn < 20 && !rat.IsDead; turn++) {
+			if (Next(Player.position, rat.position)) Attack(rat.position);
+			else { Buttons.OnSkipButton(); Played(); }
+		}
+		Assert.True(rat.IsDead);
+	}
+
 	[Fact]
 	public void TheChosenDungeonStartsAndIsPlayedByTheButtons()
 	{
@@ -105,12 +116,7 @@ public class GameRunTests : System.IDisposable
 		Played();
 		Assert.InRange(Player.hitPoint, 80, 85);
 
-		var rat = RogueLib.EnemyManager.Instance.enemyClasses.First(e => !e.IsDead && e.excelId == 1);
-		for (int turn = 0; turn < 20 && !rat.IsDead; turn++) {
-			if (Next(Player.position, rat.position)) Attack(rat.position);
-			else { Buttons.OnSkipButton(); Played(); }
-		}
-		Assert.True(rat.IsDead);
+		StrikeDownTheRat();
 		Assert.InRange(Player.experience, 100, 150);	// the rat's 100 (half again when every fang has burst)
 	}
 
@@ -136,5 +142,50 @@ public class GameRunTests : System.IDisposable
 		Running();
 
 		Assert.Equal(saved, Snapshot());
+	}
+
+	// steps by the direction buttons toward the cell, striking down an enemy that stands in the way
+	static void WalkTo(POINT target)
+	{
+		for (int turn = 0; turn < 40 && !Player.position.Equals(target.x, target.y); turn++) {
+			var next = new POINT(Player.position.x + System.Math.Sign(target.x - Player.position.x), Player.position.y + System.Math.Sign(target.y - Player.position.y));
+			if (MapManager.Instance.mapArray[next.x, next.y].enemyNo != 0) Attack(next);
+			else Press(DirectionToButton(DirectionHelper.CalcHeadToward(Player.position, next)));
+		}
+		Assert.Equal(target, Player.position);
+	}
+
+	// the stairs dialog's button, then the next floor once its fairy's words are closed
+	static void TakeStairs()
+	{
+		Assert.True(Game._dialogStair.activeSelf);
+		Game.StairDown();
+		Host.Run(10f);
+		if (Game.fairyDialog.IsRunning) Game.fairyDialog.SendMessage("OnPressClose");
+		Host.Run(1f);
+	}
+
+	[Fact]
+	public void ADungeonClearedReachesTheResultWithTheKillsLevelUpAndHomeFollows()
+	{
+		EnterDungeon();
+		StrikeDownTheRat();
+		WalkTo(new POINT(11, 11));
+		TakeStairs();
+		Assert.Equal(2, RogueEngine.Instance.GetFloorNo());
+		WalkTo(new POINT(11, 11));
+		Game.StairDown();
+
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
+		Host.Run(2f);
+		var screen = Object.FindObjectOfType<ResultManager>();
+		screen.SkipTouch();	// a touch shows the whole result at once
+		var user = PellevoLib.CS.Singleton<UserData>.Instance;
+		Assert.Equal(2, user.HouseLevel);	// the rat's experience and the clear's: level 2
+		Assert.Equal("2", Util.UIFindName("03_Label(HomeLv)").GetComponent<UILabel>().text);
+		Assert.Equal(user.Exp.ToString("N0"), Util.UIFindName("03_Label(Exp)").GetComponent<UILabel>().text);
+		screen.NextScene();
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
+		Assert.Equal("02_Home", Application.loadedLevelName);
 	}
 }
