@@ -115,4 +115,36 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.Equal(gold - 50, user.Gold);	// as the panel showed: 50 a feed at the base's level 1
 		Assert.Equal(3, user.Fangs.Count);
 	}
+
+	[Fact]
+	public void TheBoxIsExpandedForAnEmerald()
+	{
+		var home = Home();
+		MonsterMenu("SetTopMenuMode");
+		var user = UserData.Instance;
+		int box = user.MonsterBoxMax, emerald = user.Emerald;
+		home._monsterManager.GetComponentInChildren<MonsterBoxExpandManager>(true).OpenDialog();
+		Send("DialogBoxExpand", "SetExpand");
+		BehindTheCheck.RunUntil(() => user.MonsterBoxMax != box);
+		Assert.Equal(emerald - 1, user.Emerald);
+		Assert.Equal("ファングボックスの容量が、\n" + box + " から " + user.MonsterBoxMax + " に\n増えました！", home.labelResultBody.text);
+		Assert.True(user.MonsterBoxMax > box);
+	}
+
+	[Fact]
+	public void AFangEquippedInTheFirstSlotIsSavedOnTheServer()
+	{
+		Home(1);
+		MonsterMenu("SetEquipMode");
+		var user = UserData.Instance;
+		var fang = user.Fangs.First(f => !user.IsFangEquiped(f));
+		Send("MonsterEquipManager1", "GoFangSelect");
+		Send("monster" + user.FindFangIndexById(fang.Id).ToString("D5"), "OnClick");
+		Send("_monsterManager", "OnBackButton");
+		Assert.Same(fang, user.EquipFangs[0]);
+		JToken saved = null;
+		WebApiManager.Instance.Request("user/get_all", null, res => saved = res);
+		BehindTheCheck.RunUntil(() => saved != null);
+		Assert.Equal(fang.Id, (int)saved["equip_fang_sets"][0][0]);
+	}
 }
