@@ -484,8 +484,8 @@ static class Scenes
 		Transform parent = root;
 		foreach (string name in path.Split('/'))
 		{
-			GameObject top = parent == null ? GameObject.Find(name) : null;
-			Transform t = parent != null ? parent.Find(name) : top != null && top.transform.parent == null ? top.transform : null;
+			GameObject top = parent == null ? GameObject.Find("/" + name) : null;
+			Transform t = parent != null ? parent.Find(name) : top != null ? top.transform : null;
 			if (t == null)
 			{
 				GameObject go = new GameObject(name);
