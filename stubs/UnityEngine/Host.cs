@@ -157,7 +157,7 @@ namespace UnityEngine
 			{
 				if (f.GetValue(c) != null) continue;
 				Type t = f.FieldType;
-				if (stand && (c.transform.Find(f.Name) == null || !typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject))) continue;
+				if (stand && c.transform.Find(f.Name) == null) continue;
 				if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
 				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
 				else if (t == typeof(GameObject) || t == typeof(Object) || typeof(Component).IsAssignableFrom(t))
