@@ -1,5 +1,6 @@
 // The scene builders: each creates a scene's root objects with the managers the code finds there.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -63,7 +64,7 @@ static class Scenes
 		new[] { "!_HomeManager/panelBeltDialog", "PanelBeltDialog", "MoveEndClose", "TweenPosition" },
 		new[] { "_HomeManager/PvpDuelButtonSprite", "UISprite", "UISpriteAnimation" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager" },
-		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager" },
+		new[] { "!_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager/panelBelt", "UIPanel" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView/Container" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView", "UIScrollView" },
@@ -112,6 +113,7 @@ static class Scenes
 		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster/Sprite(Back)", "UISprite" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager/mergeStart/Label", "UILabel" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager/labelGold", "UILabel" },
+		new[] { "!_HomeManager/_monsterManager/DialogBoxExpand", "MonsterBoxExpandManager" },
 		new[] { "ShopManager", "ShopManager" },
 		new[] { "FooterButtonManager", "FooterButtonManager" },
 		new[] { "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "UIButton", "UISpriteAnimation" },
@@ -270,23 +272,101 @@ static class Scenes
 	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
-		new[] { "GameManager", "GameManager", "RogueLib.RogueEngine", "RogueLib.LoadSaveManager" },
+		new[] { "Panel(BossHP)/Gauge(BossHP)", "HPGaugeController" },
+		new[] { "GameManager", "GameManager", "RogueLib.RogueEngine", "RogueLib.LoadSaveManager", "RogueLib.RogueDataManager", "RogueLib.CommandQueueManager" },
+		new[] { "GameManager/_itemPrefab", "UISprite", "ItemSpriteManager" },
+		new[] { "GameManager/_trapPrefab", "UISprite", "ItemSpriteManager" },
+		new[] { "GameManager/_eventPrefab", "UISprite" },
+		new[] { "GameManager/gearRestTurn", "RestTurnGearManager" },
+		new[] { "GameManager/_hpGaugeController", "HPGaugeController" },
+		new[] { "GameManager/medalManager", "FangMedalManager" },
+		new[] { "GameManager/medalManager/Fang1", "FangMedalSprite", "UISprite" },
+		new[] { "GameManager/medalManager/Fang2", "FangMedalSprite", "UISprite" },
+		new[] { "GameManager/medalManager/Fang3", "FangMedalSprite", "UISprite" },
+		new[] { "GameManager/_mapRoot", "TweenPosition" },
+		new[] { "GameManager/messageWindow", "MessageWindow" },
+		new[] { "GameManager/messageWindow/labelObject", "UILabel" },
+		new[] { "GameManager/messageLogWindow", "MessageLogWindow" },
+		new[] { "!GameManager/_dialogStair" },
+		new[] { "!GameManager/_dialogPickupFang" },
+		new[] { "!GameManager/_dialogFangList" },
+		new[] { "!GameManager/_dialogGameOver", "DialogGameOver" },
+		new[] { "!GameManager/_dialogDespair", "GeneralDialogManager" },
+		new[] { "!GameManager/dialogActiveSKill", "ActiveSkillDialogManager" },
+		new[] { "GameManager/spriteBag", "UISprite", "TweenScale" },
+		new[] { "GameManager/_goldNumber", "DispNumber" },
+		new[] { "GameManager/buttonFairyGuide", "UIButton" },
+		new[] { "GameManager/Container(ActionButtonPop)" },
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)" },
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(02_Skip)" },
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(03_Arrow)" },
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(04_Attack)" },
+		new[] { "GameManager/darkMapManager", "MapDarkManager" },
+		new[] { "GameManager/darkMapManager/mapDarkWallSprite", "UISprite" },
+		new[] { "GameManager/darkMapManager/mapDarkPrefab", "UISprite" },
 		new[] { "UIController", "UIController" },
+		new[] { "InputManager", "InputManager" },
 		new[] { "GameEffectCreator", "GameEffectCreator" },
 		new[] { "PlayerDispManager", "PlayerDispManager" },
+		new[] { "PlayerDispManager/_spritePlayer", "UISprite", "TweenAlpha" },
+		new[] { "PlayerDispManager/spriteDirectionArrow", "UISprite", "TweenAlpha" },
+		new[] { "PlayerDispManager/effectAttackPrefab", "EffectAttackManager" },
+		new[] { "PlayerDispManager/effectDamage", "DispNumber", "UnityEngine.Animation" },
+		new[] { "PlayerDispManager/effectDamageMiss" },
+		new[] { "PlayerDispManager/effectDamageMiss/Sprite0", "UISprite" },
+		new[] { "PlayerDispManager/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
+		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Attack)" },
+		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Arrow)" },
+		new[] { "PlayerDispManager/buttonAutoMove", "AisleAutoMoveManager" },
+		new[] { "PlayerDispManager/objChangeDirArrow/Sprite(Button)", "UISprite" },
 		new[] { "MapChipManager", "MapChipManager" },
+		new[] { "MapChipManager/rootPanel", "TweenPositionInt" },
 		new[] { "GuideGridManager", "GuideGridManager" },
 		new[] { "ItemMenuManager", "ItemMenuManager" },
+		new[] { "ItemMenuManager/panelItem", "TweenPosition", "TweenAlpha" },
+		new[] { "ItemMenuManager/panelFang", "TweenPosition", "TweenAlpha" },
+		new[] { "ItemMenuManager/itemSortButton", "UIButton" },
+		new[] { "ItemMenuManager/itemCloseButton", "UIButton" },
 		new[] { "KillBonusManager", "KillBonusManager" },
-		new[] { "BraveChainGuage", "BraveChainGuage" },
+		new[] { "BraveChainGuage", "RogueLib.BraveChainGuage" },
 		new[] { "StoryManager", "StoryManager" },
-		new[] { "_HomeManager/Button(Present)/buttonPresent", "UISprite" },
-		new[] { "!_HomeManager/dialogNoEquip" },
-		new[] { "!_HomeManager/dialogEquipCostOver" },
-		new[] { "FairyDialogManager", "FairyDialogManager" },
+		new[] { "Panel(12_Fairy)", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/fadeObject", "UISprite" },
+		new[] { "!Panel(12_Fairy)/FairyDialogManager/dialogObject", "FairyDialogManagerSelect" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Back", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_BG", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Chara", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Front", "UIPanel" },
 		new[] { "PlayConfigManager", "PlayConfigManager" },
+		new[] { "PlayConfigManager/objMenu" },
+		new[] { "PlayConfigManager/objMenu/Container(1_Speed)" },
+		new[] { "PlayConfigManager/objMenu/Container(1_Speed)/Button (1_ON)", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(1_Speed)/Button (2_OFF)", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(2_Fairy)" },
+		new[] { "PlayConfigManager/objMenu/Container(2_Fairy)/Button (1_ON)", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(2_Fairy)/Button (2_OFF)", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(3_Reverse)" },
+		new[] { "PlayConfigManager/objMenu/Container(3_Reverse)/Button (1_ON)", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(4_AutoAttack)" },
+		new[] { "PlayConfigManager/objMenu/Container(4_AutoAttack)/Button (1_ON)", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)" },
+		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (1_ON)", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (2_OFF)", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (3_Custom)", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (3_Custom)/Background(ON)" },
+		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (3_Custom)/Background(ON)/Container(6_AutoCustom)" },
+		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (3_Custom)/Background(ON)/Container(6_AutoCustom)/game_autoplay_config_move", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (3_Custom)/Background(ON)/Container(6_AutoCustom)/game_autoplay_config_enemy", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (3_Custom)/Background(ON)/Container(6_AutoCustom)/game_autoplay_config_item", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (3_Custom)/Background(ON)/Container(6_AutoCustom)/game_autoplay_config_autostair", "UIToggle" },
+		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (3_Custom)/Background(ON)/Container(6_AutoCustom)/game_autoplay_config_demoskip", "UIToggle" },
 		new[] { "TipsDialogManager", "TipsDialogManager" },
-		new[] { "RogueStateChecker", "RogueStateChecker" },
+		new[] { "!TipsDialogManager/_homeManager" },
+	};
+	static readonly string[][] gameLinks = {
+		new[] { "GameManager", "GameManager._bosshpGaugeController", "Panel(BossHP)/Gauge(BossHP)" },
+		new[] { "GameManager/medalManager", "FangMedalManager.spriteFangs", "GameManager/medalManager/Fang1", "GameManager/medalManager/Fang2", "GameManager/medalManager/Fang3" },
 	};
 	static readonly string[][] result = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -368,9 +448,12 @@ static class Scenes
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Day)", "UILabel" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealAnim)", "UISprite" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealDone)", "UISprite" },
-		// the map's pooled chips and masks; a unit's cursor, status icon, and (in PVP) team icon with its HP gauge
-		new[] { "Map/MapChipBackFront", "UISprite" },
-		new[] { "Map/MapChipMask", "UISprite" },
+		// the map's pooled chips and masks, and their atlas's material; a unit's cursor, status icon, and (in PVP) team
+		// icon with its HP gauge
+		new[] { "Map/MapChipBackFront", "UISprite", "MapChipObject" },
+		new[] { "Map/MapChipMask", "UISprite", "MapChipObject" },
+		new[] { "Map/MapChip/MapChipAtlas2", "UIAtlas" },
+		new[] { "Map/MapChip/MapChipAtlas2:material" },
 		new[] { "Game/Sprite(Cursor)", "UISprite" },
 		new[] { "Game/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
 		new[] { "Game/TeamIcon1Prefab", "PVPTeamIconManager" },
@@ -380,7 +463,26 @@ static class Scenes
 		new[] { "PvpHistory", "PvpHistoryManager" },
 		new[] { "PvpHistory:scrollPanel", "UIWidget", "UnityEngine.BoxCollider" },
 		new[] { "PvpHistory:itemBase", "PvpHistoryItemManager" },
+		// the player's brave cursor; the enemies' base prefab
+		new[] { "BraveCursor", "UnityEngine.Animation" },
+		new[] { "Enemys/Enemy", "EnemyManager" },
+		new[] { "Enemys/Enemy:effectDamage", "DispNumber", "UnityEngine.Animation" },
+		new[] { "Enemys/Enemy:effectDamageMiss/Sprite0", "UISprite" },
 	};
+	static readonly string[][] enemies = Enumerable.Range(1, 4).SelectMany(Enemy).ToArray();
+
+	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
+	// one it draws
+	static string[][] Enemy(int no)
+	{
+		string path = "Enemy" + no.ToString("0000") + "Atlas/Enemy" + no.ToString("0000");
+		return new[] {
+			new[] { path, "EnemyManager", "TweenPosition" },
+			new[] { path + ":Sprite", "UISprite" },
+			new[] { path + ":_spriteEnemy", "UISprite" },
+			new[] { path + ":_spriteEnemy/mAtlas", "UIAtlas" },
+		};
+	}
 
 	public static void Register()
 	{
@@ -410,7 +512,7 @@ static class Scenes
 			}
 			Link(friendLinks);
 		});
-		Host.RegisterScene("03_Game", () => Build(game));
+		Host.RegisterScene("03_Game", () => { Build(game); Link(gameLinks); });
 		Host.RegisterScene("04_Result", () => Build(result));
 		Host.RegisterScene("05_Pvp", () => {
 			Build(pvp);
@@ -438,7 +540,7 @@ static class Scenes
 			GameObject.Find("Camera/Panel(90_ResultDialog)/fangPlateBase").SetActive(false);
 			GameObject.Find("Camera/Panel(90_ResultDialog)").SetActive(false);
 		});
-		foreach (string[] entry in prefabs)
+		foreach (string[] entry in prefabs.Concat(enemies))
 		{
 			string path = entry[0];
 			if (!path.Contains(":")) Host.RegisterPrefab(path, () => Prefab(path));
@@ -483,8 +585,8 @@ static class Scenes
 		Transform parent = root;
 		foreach (string name in path.Split('/'))
 		{
-			GameObject top = parent == null ? GameObject.Find(name) : null;
-			Transform t = parent != null ? parent.Find(name) : top != null && top.transform.parent == null ? top.transform : null;
+			GameObject top = parent == null ? GameObject.Find("/" + name) : null;
+			Transform t = parent != null ? parent.Find(name) : top != null ? top.transform : null;
 			if (t == null)
 			{
 				GameObject go = new GameObject(name);
@@ -499,7 +601,7 @@ static class Scenes
 	static GameObject Prefab(string path)
 	{
 		GameObject go = null;
-		foreach (string[] entry in prefabs)
+		foreach (string[] entry in prefabs.Concat(enemies))
 			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
 			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
 		return go;
