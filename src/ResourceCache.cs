@@ -32,7 +32,15 @@ public static class ResourceCache
 		/// </summary>
 		public Object FindObject(string name, Type type)
 		{
-			return objects.Find(o => o != null && type.IsInstanceOfType(o) && (name == null || o.name == name));
+			var found = objects.Find(o => o != null && type.IsInstanceOfType(o) && (name == null || o.name == name));
+			// 中に無いサブアセットは、リソースのフォルダの中のその名前のもの
+			if (found == null && name != null) {
+				found = Resources.Load(Name + "/" + name, type);
+				if (found != null) {
+					objects.Add(found);
+				}
+			}
+			return found;
 		}
 	}
 
@@ -59,8 +67,7 @@ public static class ResourceCache
 			var found = (assetName == null)
 				? res.FindObject(null, typeof(T)) ?? res.FindObject(null, typeof(Object))
 				: res.FindObject(assetName, typeof(T));
-			// "名前#サブアセット" で中に無いものは、リソースのフォルダの中のその名前のもの
-			return (found ?? (assetName != null ? Resources.Load(parts[0] + "/" + assetName, typeof(T)) : null)) as T;
+			return found as T;
 		});
 	}
 
