@@ -362,6 +362,7 @@ static class Scenes
 		new[] { "PlayConfigManager/objMenu/Container(5_AutoConfig)/Button (3_Custom)/Background(ON)/Container(6_AutoCustom)/game_autoplay_config_demoskip", "UIToggle" },
 		new[] { "TipsDialogManager", "TipsDialogManager" },
 		new[] { "!TipsDialogManager/_homeManager" },
+		new[] { "!Camera/DebugWindow", "DebugWindowManager" },
 	};
 	static readonly string[][] gameLinks = {
 		new[] { "GameManager", "GameManager._bosshpGaugeController", "Panel(BossHP)/Gauge(BossHP)" },
@@ -389,6 +390,8 @@ static class Scenes
 		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
+		new[] { "TipsDialogManager", "TipsDialogManager" },
+		new[] { "!TipsDialogManager/_homeManager" },
 		new[] { "Camera/Panel(90_ResultDialog)", "PVPResultDialogManager" },
 		new[] { "Camera/Panel(90_ResultDialog)/Container(Animation)/Container(Buttons)/Button (Movie)", "UIButton" },
 		new[] { "Camera/Panel(90_ResultDialog)/fangPlateBase", "TweenAlpha" },
@@ -485,7 +488,6 @@ static class Scenes
 
 	public static void Register()
 	{
-		Prefabs.Register();
 		Host.RegisterScene("00_Initialize", () => Build(boot));
 		Host.RegisterScene("01_Title", () => Build(title));
 		Host.RegisterScene("02_Home", () => {

@@ -155,6 +155,9 @@ namespace UnityEngine
 			bool stand = c.GetType().Assembly == typeof(Host).Assembly;
 			foreach (FieldInfo f in SerializedFields(c.GetType()))
 			{
+				// the strings of a serialized array are never null: Unity reads them back empty
+				string[] strings = f.GetValue(c) as string[];
+				if (strings != null) for (int i = 0; i < strings.Length; i++) strings[i] = strings[i] ?? "";
 				if (f.GetValue(c) != null) continue;
 				Type t = f.FieldType;
 				if (stand && c.transform.Find(f.Name) == null) continue;

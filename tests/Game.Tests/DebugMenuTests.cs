@@ -58,4 +58,20 @@ public class DebugMenuTests : IDisposable
 		Assert.Equal(PVPManagerParamMode.Debug, PVPManagerParam.Instance.Mode);
 		Assert.Equal(new[] { "ダミー1", "ダミー1" }, PVPManagerParam.Instance.History.Data.Users.Select(u => u.Name));
 	}
+
+	[Fact]
+	public void TheDungeonsDebugWindowOpensInDevModeAndFeedsThePlayer()
+	{
+		GameRunTests.EnterDungeon();
+		var window = GameObject.Find("Camera").transform.Find("DebugWindow").gameObject;	// hidden until its button
+		Configure.Parse("Dev=true");
+		var player = RogueLib.PlayerManager.Instance.playerClass;
+		int satiety = player.satiety;
+
+		window.GetComponent<DebugWindowManager>().OnOpen();
+		Assert.True(window.activeSelf);
+		window.GetComponent<DebugWindowManager>().OnButtonPlusTurn();
+
+		Assert.Equal(satiety + 50, player.satiety);
+	}
 }

@@ -17,7 +17,7 @@ public class GameRunTests : System.IDisposable
 	}
 
 	// 03_Game entered from home with dungeon 1 chosen, once the fairy's words at its start are closed
-	static GameManager EnterDungeon()
+	internal static GameManager EnterDungeon()
 	{
 		BehindTheCheck.Boot();
 		BehindTheCheck.Home();
