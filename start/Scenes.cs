@@ -64,7 +64,7 @@ static class Scenes
 		new[] { "!_HomeManager/panelBeltDialog", "PanelBeltDialog", "MoveEndClose", "TweenPosition" },
 		new[] { "_HomeManager/PvpDuelButtonSprite", "UISprite", "UISpriteAnimation" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager" },
-		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager" },
+		new[] { "!_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager/panelBelt", "UIPanel" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView/Container" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView", "UIScrollView" },
@@ -113,6 +113,7 @@ static class Scenes
 		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster/Sprite(Back)", "UISprite" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager/mergeStart/Label", "UILabel" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager/labelGold", "UILabel" },
+		new[] { "!_HomeManager/_monsterManager/DialogBoxExpand", "MonsterBoxExpandManager" },
 		new[] { "ShopManager", "ShopManager" },
 		new[] { "FooterButtonManager", "FooterButtonManager" },
 		new[] { "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "UIButton", "UISpriteAnimation" },
@@ -586,8 +587,8 @@ static class Scenes
 		Transform parent = root;
 		foreach (string name in path.Split('/'))
 		{
-			GameObject top = parent == null ? GameObject.Find(name) : null;
-			Transform t = parent != null ? parent.Find(name) : top != null && top.transform.parent == null ? top.transform : null;
+			GameObject top = parent == null ? GameObject.Find("/" + name) : null;
+			Transform t = parent != null ? parent.Find(name) : top != null ? top.transform : null;
 			if (t == null)
 			{
 				GameObject go = new GameObject(name);
