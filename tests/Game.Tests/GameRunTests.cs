@@ -12,7 +12,7 @@ public class GameRunTests : System.IDisposable
 	public void Dispose() { BehindTheCheck.End(); }
 
 	// 03_Game entered from home with dungeon 1 chosen, once the fairy's words at its start are closed
-	static GameManager EnterDungeon()
+	internal static GameManager EnterDungeon()
 	{
 		BehindTheCheck.Boot();
 		BehindTheCheck.Home();
