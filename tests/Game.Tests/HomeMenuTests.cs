@@ -238,6 +238,22 @@ public class HomeMenuTests : IDisposable
 	}
 
 	[Fact]
+	public void TheShopRestoresTheStaminaForAnEmerald()
+	{
+		Ask("game/start", new JObject { { "dungeon_id", 1 } });	// a run took some stamina
+		home.UpdateUserAllForce();
+		RunUntil(() => user.StaminaNow < user.StaminaMax);
+		home.OpenShop();
+		home.OpenStaminaRecoveryDialog();
+		CommonDialog.Instance.OnButton0();
+		RunUntil(() => user.Emerald == 9);
+		Assert.Equal(user.StaminaMax, user.StaminaNow);
+		Assert.Equal(StringManager.GetString("System:STAMINA_RECOVERED"), CommonDialog.Instance.labelTitle.text);
+		UnityEngine.Host.RunFrame();
+		Assert.Equal("9", home.emeraldNumber.text);
+	}
+
+	[Fact]
 	public void AnEmeraldPurchaseStaysUnpaid()
 	{
 		home.OpenShop();
