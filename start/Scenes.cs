@@ -107,7 +107,26 @@ static class Scenes
 		new[] { "_HomeManager/_monsterManager/_sellManager/labelDialogTotal", "UILabel" },
 		new[] { "!_HomeManager/_monsterManager/_sellManager/dialogConfirm" },
 		new[] { "!_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager", "UnityEngine.Animation" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)", "UnityEngine.Animation" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)/Sprite(03_StatusPlate)", "UISprite" },
 		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)/Sprite(03_StatusPlate)/ButtonPlate", "UnityEngine.BoxCollider" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Button(Protect)", "UIButton" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Button(Protect)/Sprite", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/labelLevel/Sprite(ToppaIcon)/Label", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Plate(Serif)", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Plate(Serif)/Label", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Plate(Special)/Label", "UILabel" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/spriteIcon/Sprite(Back)", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/generalWindow/ButtonPlate" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)", "UIButton" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)/Sprite", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)/Label(Lock)" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Soul(1)", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Soul(2)", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(0)", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(1)", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(2)", "UISprite" },
+		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(3)", "UISprite" },
 		new[] { "!_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster", "UISprite", "UIButton", "MonsterButtonSimple" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster/Sprite(Back)", "UISprite" },
@@ -204,7 +223,22 @@ static class Scenes
 		new[] { "Sprite(Icon)/Sprite(Back)", "UISprite" },
 		new[] { "Sprite(Icon)/Sprite(PlusBase)/Label(Plus)", "UILabel" },
 	};
+	// the detail's three auras, one a rarity pair, each with its magic circle
+	const string monsterDetail = "_HomeManager/_monsterManager/_detailManager";
+	static readonly string[][] aura = {
+		new[] { "", "UnityEngine.ParticleSystem" },
+		new[] { "Container(MagicCircle)/MagicRing(Inner)", "UISprite" },
+		new[] { "Container(MagicCircle)/MagicRing(Outer)", "UISprite" },
+	};
 	static readonly string[][] homeLinks = {
+		new[] { monsterDetail, "MonsterDetailManager.plateStatus", monsterDetail + "/Container(Bottom)/Sprite(03_StatusPlate)" },
+		new[] { monsterDetail, "MonsterDetailManager.effectAuraObjects", monsterDetail + "/Aura(0)", monsterDetail + "/Aura(1)", monsterDetail + "/Aura(2)" },
+		new[] { monsterDetail, "MonsterDetailManager.customSoulSprite", monsterDetail + "/Soul(1)", monsterDetail + "/Soul(2)" },
+		new[] { monsterDetail, "MonsterDetailManager.bgObject", monsterDetail + "/Bg(0)", monsterDetail + "/Bg(1)", monsterDetail + "/Bg(2)", monsterDetail + "/Bg(3)" },
+		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.spriteButtonProtect", "_HomeManager/_monsterManager/_detailManager/Button(Protect)/Sprite" },
+		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.labelSerif", "_HomeManager/_monsterManager/_detailManager/Plate(Serif)/Label" },
+		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.labelSpecialText", "_HomeManager/_monsterManager/_detailManager/Plate(Special)/Label" },
+		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.spriteButtonAutoDir", "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)/Sprite" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelMerge", "_HomeManager/_monsterManager/_mergeManager" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager.panelMerge", "_HomeManager/_monsterManager/_mergeManager" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager.spriteFeedsMonsters", mergeFeeds + "/Button(Monster01/Sprite(Icon)", mergeFeeds + "/Button(Monster02/Sprite(Icon)", mergeFeeds + "/Button(Monster03/Sprite(Icon)", mergeFeeds + "/Button(Monster04/Sprite(Icon)", mergeFeeds + "/Button(Monster05/Sprite(Icon)" },
@@ -503,6 +537,7 @@ static class Scenes
 				Build(Array.ConvertAll(mergeFeed, row => Under(mergeFeeds + "/Button(Monster0" + i, row, int.MaxValue)));
 				if (i > 1) Build(new[] { new[] { "_HomeManager/_monsterManager/_mergeManager/limitBreakFeedCover/Button(Monster0" + i } });
 			}
+			for (int i = 0; i < 3; i++) Build(Array.ConvertAll(aura, row => Under(monsterDetail + "/Aura(" + i + ")", row, int.MaxValue)));
 			Link(homeLinks);
 			Build(friendGacha);
 			foreach (string plate in new[] { friendList + "/FriendGachaJoinButtonBase/Button(Monster01)", friendRoom + "/Container/Container(UserBase)/Button(Monster01)" })
@@ -614,7 +649,7 @@ static class Scenes
 		{
 			string[] member = link[1].Split('.');
 			Component owner = Make(null, link[0]).GetComponent(Type.GetType(member[0] + ", Game"));
-			FieldInfo field = owner.GetType().GetField(member[1]);
+			FieldInfo field = owner.GetType().GetField(member[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			Type element = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
 			Array values = Array.CreateInstance(element, link.Length - 2);
 			for (int i = 2; i < link.Length; i++)

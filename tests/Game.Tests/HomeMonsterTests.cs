@@ -147,4 +147,17 @@ public class HomeMonsterTests : System.IDisposable
 		BehindTheCheck.RunUntil(() => saved != null);
 		Assert.Equal(fang.Id, (int)saved["equip_fang_sets"][0][0]);
 	}
+
+	[Fact]
+	public void AFangTappedInTheListOpensItsDetail()
+	{
+		Home();
+		var menu = MonsterMenu("SetListMode");
+		var fang = UserData.Instance.Fangs[1];
+		Send("monster00001", "OnClick");
+		Host.Run(1f);
+		Assert.True(menu._detailManager.gameObject.activeSelf);
+		Assert.Equal(fang.Name, menu._detailManager.labelName.text);
+		Assert.Equal(fang.Level + "/" + fang.MaxLevel, menu._detailManager.labelLevel.text);
+	}
 }
