@@ -100,10 +100,11 @@ public static class BehindTheCheck
 		Assert.Equal("02_Home", Application.loadedLevelName);
 	}
 
-	// Frames until done (web requests run on other threads, so a little real time goes by too).
+	// Frames until done, for at most 20 s (web requests run on other threads, so a little real time goes by too).
 	public static void RunUntil(Func<bool> done)
 	{
-		for (int i = 0; i < 2000 && !done(); i++) RunFrame();
+		var clock = System.Diagnostics.Stopwatch.StartNew();
+		while (!done() && clock.Elapsed.TotalSeconds < 20) RunFrame();
 	}
 
 	static void RunFrame()
