@@ -116,6 +116,11 @@ public class HomeMenuTests : IDisposable
 		RunUntil(() => user.Name == "りゅう");
 		Assert.Equal("りゅう", (string)Ask("user/get_all")["user"]["name"]);
 		Assert.Equal(StringManager.GetString("System:CHANGE_NAME_SUCCESS"), CommonDialog.Instance.labelMessage.text);
+
+		var options = home.panelOption.GetComponent<OptionManager>();
+		options.volumeBGMslider.GetComponent<UISlider>().value = 0.25f;
+		options.ChangeBGMVolume();
+		Assert.Equal(0.25f, PellevoLib.CS.PlayerPrefs.GetFloat("volumeBGM", 1f));	// kept for the next start
 	}
 
 	[Fact]
