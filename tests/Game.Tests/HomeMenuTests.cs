@@ -19,12 +19,10 @@ public class HomeMenuTests : IDisposable
 		user = UserData.Instance;
 	}
 
-	// the objects kept across scenes go with the test, so that the next test makes its own
 	public void Dispose()
 	{
 		LocationWrapper.IsDebug = false;
-		UnityEngine.Host.RegisterScene("test_empty", () => { });
-		BehindTheCheck.Fresh("test_empty");
+		BehindTheCheck.End();
 	}
 
 	static void RunUntil(Func<bool> done) { BehindTheCheck.RunUntil(done); }
