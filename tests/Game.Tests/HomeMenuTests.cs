@@ -19,12 +19,10 @@ public class HomeMenuTests : IDisposable
 		user = UserData.Instance;
 	}
 
-	// the objects kept across scenes go with the test, so that the next test makes its own
 	public void Dispose()
 	{
 		LocationWrapper.IsDebug = false;
-		UnityEngine.Host.RegisterScene("test_empty", () => { });
-		BehindTheCheck.Fresh("test_empty");
+		BehindTheCheck.End();
 	}
 
 	static void RunUntil(Func<bool> done) { BehindTheCheck.RunUntil(done); }
@@ -116,6 +114,11 @@ public class HomeMenuTests : IDisposable
 		RunUntil(() => user.Name == "りゅう");
 		Assert.Equal("りゅう", (string)Ask("user/get_all")["user"]["name"]);
 		Assert.Equal(StringManager.GetString("System:CHANGE_NAME_SUCCESS"), CommonDialog.Instance.labelMessage.text);
+
+		var options = home.panelOption.GetComponent<OptionManager>();
+		options.volumeBGMslider.GetComponent<UISlider>().value = 0.25f;
+		options.ChangeBGMVolume();
+		Assert.Equal(0.25f, PellevoLib.CS.PlayerPrefs.GetFloat("volumeBGM", 1f));	// kept for the next start
 	}
 
 	[Fact]
@@ -235,6 +238,22 @@ public class HomeMenuTests : IDisposable
 		RunUntil(() => user.Emerald == 0);
 		Assert.Equal(4, user.FindStackItemById(1001).Num);
 		Assert.Equal("アイテム交換完了", CommonDialog.Instance.labelTitle.text);
+	}
+
+	[Fact]
+	public void TheShopRestoresTheStaminaForAnEmerald()
+	{
+		Ask("game/start", new JObject { { "dungeon_id", 1 } });	// a run took some stamina
+		home.UpdateUserAllForce();
+		RunUntil(() => user.StaminaNow < user.StaminaMax);
+		home.OpenShop();
+		home.OpenStaminaRecoveryDialog();
+		CommonDialog.Instance.OnButton0();
+		RunUntil(() => user.Emerald == 9);
+		Assert.Equal(user.StaminaMax, user.StaminaNow);
+		Assert.Equal(StringManager.GetString("System:STAMINA_RECOVERED"), CommonDialog.Instance.labelTitle.text);
+		UnityEngine.Host.RunFrame();
+		Assert.Equal("9", home.emeraldNumber.text);
 	}
 
 	[Fact]
