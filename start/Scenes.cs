@@ -452,6 +452,14 @@ static class Scenes
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
 	static readonly string[][] prefabs = {
+		new[] { "ItemBoxManager", "ItemBoxManager" },
+		new[] { "ItemBoxManager:scrollView", "UIScrollView" },
+		new[] { "ItemBoxManager:scrollPanel", "UIWidget", "UnityEngine.BoxCollider" },
+		new[] { "ItemBoxManager:itemBase", "ItemBoxItemManager" },
+		new[] { "ItemBoxManager:itemBase/itemName", "UILabel" },
+		new[] { "ItemBoxManager:itemBase/itemNum", "UILabel" },
+		new[] { "ItemBoxManager:itemBase/itemImage", "UISprite" },
+		new[] { "ItemBoxManager:itemBase/useButton", "UIButton" },
 		new[] { "Home/Panel(31_MergeAnimeBase)", "MergePlayManager" },
 		new[] { "Home/Panel(31_MergeAnimeBase):MergeAnimeBase", "UnityEngine.Animation" },
 		new[] { "Tutorial/TutorialObject00", "TutorialController" },

@@ -8,17 +8,25 @@ public class HomeMonsterTests : System.IDisposable
 {
 	public void Dispose() { BehindTheCheck.End(); }
 
-	// home with a user that holds, besides its three equipped fangs, the given number drawn from the normal lot
-	static HomeManager Home(int drawn = 0)
+	// home with a user that holds, besides its three equipped fangs, the given number drawn from the normal lot;
+	// a tired one has spent stamina on a dungeon
+	static HomeManager Home(int drawn = 0, bool tired = false)
 	{
 		BehindTheCheck.Boot();
-		bool done = drawn == 0;
-		if (!done) WebApiManager.Instance.Request("lot/draw", new JObject { { "kind", "NORMAL" }, { "num", drawn } }, res => done = true);
-		BehindTheCheck.RunUntil(() => done);
+		if (drawn > 0) Ask("lot/draw", new JObject { { "kind", "NORMAL" }, { "num", drawn } });
+		if (tired) Ask("game/start", new JObject { { "dungeon_id", 1 } });
 		BehindTheCheck.Home();
 		BehindTheCheck.RunUntil(() => HomeManager.instance != null && UserData.Instance.IsReady);
 		Host.Run(1f);
 		return HomeManager.instance;
+	}
+
+	static JToken Ask(string path, JObject param)
+	{
+		JToken answer = null;
+		WebApiManager.Instance.Request(path, param, res => answer = res);
+		BehindTheCheck.RunUntil(() => answer != null);
+		return answer;
 	}
 
 	// a tap as start's typed line "send <object> <method> [arg]" makes it
@@ -159,5 +167,25 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.True(menu._detailManager.gameObject.activeSelf);
 		Assert.Equal(fang.Name, menu._detailManager.labelName.text);
 		Assert.Equal(fang.Level + "/" + fang.MaxLevel, menu._detailManager.labelLevel.text);
+	}
+
+	[Fact]
+	public void TheItemBoxListsTheUsersItemsAndUsesOne()
+	{
+		var home = Home(0, true);
+		var user = UserData.Instance;
+		Send("_HomeManager", "OpenItemBox");
+		BehindTheCheck.RunUntil(() => GameObject.Find("Item:1001") != null);
+		var item = GameObject.Find("Item:1001").GetComponent<ItemBoxItemManager>();
+		Assert.Equal("スタミナ回復薬", item.itemName.text);
+		Assert.Equal("×1", item.itemNum.text);
+		UIButton.current = item.useButton;	// the use button's onClick, as NGUI runs it
+		Object.FindObjectOfType<ItemBoxManager>().OnUseClick();
+		UIButton.current = null;
+		CommonDialog.Instance.OnButton0();
+		BehindTheCheck.RunUntil(() => user.Stamina == user.StaminaMax);
+		Assert.Equal(0, user.FindStackItemById(1001).Num);
+		Host.RunFrame();
+		Assert.Null(GameObject.Find("Item:1001"));
 	}
 }
