@@ -187,5 +187,7 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.Equal(0, user.FindStackItemById(1001).Num);
 		Host.RunFrame();
 		Assert.Null(GameObject.Find("Item:1001"));
+		WindowManager.PopFrame();	// closed, so that it no longer follows the user's changes
+		Host.Run(1f);
 	}
 }
