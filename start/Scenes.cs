@@ -374,7 +374,7 @@ static class Scenes
 		new[] { "ResultManager", "ResultManager" },
 	};
 	static readonly string[][] pvp = {
-		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
+		new[] { "Camera", "UnityEngine.Camera", "UIRoot", "UICamera" },
 		new[] { "PVPManager", "PVPManager", "RogueLib.PVPEngine", "RogueLib.RogueDataManager", "RogueLib.CommandQueueManager" },
 		new[] { "PVPManager/MapManager", "RogueLib.MapManager" },
 		new[] { "PVPManager/buttonLogView", "UIButton" },
@@ -466,6 +466,9 @@ static class Scenes
 		new[] { "PvpHistory", "PvpHistoryManager" },
 		new[] { "PvpHistory:scrollPanel", "UIWidget", "UnityEngine.BoxCollider" },
 		new[] { "PvpHistory:itemBase", "PvpHistoryItemManager" },
+		// the tip shown before going home from a lost duel
+		new[] { "Home/TipsDialog", "TipsDialog" },
+		new[] { "Home/TipsDialog:Panel", "TweenPosition" },
 		// the player's brave cursor; the enemies' base prefab
 		new[] { "BraveCursor", "UnityEngine.Animation" },
 		new[] { "Enemys/Enemy", "EnemyManager" },

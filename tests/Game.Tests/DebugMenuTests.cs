@@ -41,7 +41,7 @@ public class DebugMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void HomesDebugMenuOpensInDevModeAndItsPvpPlaysADuelOfTheDummies()
+	public void HomesDebugMenuOpensInDevModeAndItsPvpPlaysADuelOfTheDummiesThatGoesHomeThroughATip()
 	{
 		BehindTheCheck.Boot();
 		BehindTheCheck.Home();
@@ -51,12 +51,21 @@ public class DebugMenuTests : IDisposable
 
 		home.OnDebugPushed();
 		Panel("デバッグメニュー").OnButton("PVP");
+		Panel("PvP").OnButton("チーム2:ダミー1");
+		Panel("チーム2").OnButton("2:ダミー2");	// the stronger dummy: team 1 loses
 		Panel("PvP").OnButton("対戦開始");
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "05_Pvp");
-		BehindTheCheck.RunUntil(() => ((PVPManager)GameManager.Instance).IsGameOver());
+		var pvp = (PVPManager)GameManager.Instance;
+		BehindTheCheck.RunUntil(() => pvp.IsGameOver());
 
 		Assert.Equal(PVPManagerParamMode.Debug, PVPManagerParam.Instance.Mode);
-		Assert.Equal(new[] { "ダミー1", "ダミー1" }, PVPManagerParam.Instance.History.Data.Users.Select(u => u.Name));
+		Assert.Equal(new[] { "ダミー1", "ダミー2" }, PVPManagerParam.Instance.History.Data.Users.Select(u => u.Name));
+		Assert.Equal(1, PVPManagerParam.Instance.History.Winner);
+		pvp.OnBackHome();
+		Assert.Equal("A party of other fangs may win the next duel.", TipsDialog.Instance.MessageLabel.text.Replace("\n", ""));
+		TipsDialog.Instance.OnClosePushed();
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
+		Assert.Equal("PvpHistory", HomeManager.Param.frameUrl);	// a debug duel goes back to the history
 	}
 
 	[Fact]
