@@ -64,8 +64,8 @@ public class DebugMenuTests : IDisposable
 		pvp.OnBackHome();
 		Assert.Equal("A party of other fangs may win the next duel.", TipsDialog.Instance.MessageLabel.text.Replace("\n", ""));
 		TipsDialog.Instance.OnClosePushed();
-		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
-		Assert.Equal("PvpHistory", HomeManager.Param.frameUrl);	// a debug duel goes back to the history
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home" && UnityEngine.Object.FindObjectOfType<PvpHistoryManager>() != null);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PvpHistoryManager>());	// home opens the history again
 	}
 
 	[Fact]

@@ -83,7 +83,7 @@ public class PvpTests : IDisposable
 		Assert.Equal(PVPManagerParamMode.Replay, PVPManagerParam.Instance.Mode);
 		Assert.Equal((long)history["id"], PVPManagerParam.Instance.History.Id);
 		((PVPManager)GameManager.Instance).OnBackHome();
-		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
-		Assert.Equal("PvpHistory", HomeManager.Param.frameUrl);	// home is to open the history again
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home" && UnityEngine.Object.FindObjectOfType<PvpHistoryManager>() != null);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PvpHistoryManager>());	// home opens the history again
 	}
 }
