@@ -19,12 +19,10 @@ public class HomeMenuTests : IDisposable
 		user = UserData.Instance;
 	}
 
-	// the objects kept across scenes go with the test, so that the next test makes its own
 	public void Dispose()
 	{
 		LocationWrapper.IsDebug = false;
-		UnityEngine.Host.RegisterScene("test_empty", () => { });
-		BehindTheCheck.Fresh("test_empty");
+		BehindTheCheck.End();
 	}
 
 	static void RunUntil(Func<bool> done) { BehindTheCheck.RunUntil(done); }
@@ -116,6 +114,11 @@ public class HomeMenuTests : IDisposable
 		RunUntil(() => user.Name == "りゅう");
 		Assert.Equal("りゅう", (string)Ask("user/get_all")["user"]["name"]);
 		Assert.Equal(StringManager.GetString("System:CHANGE_NAME_SUCCESS"), CommonDialog.Instance.labelMessage.text);
+
+		var options = home.panelOption.GetComponent<OptionManager>();
+		options.volumeBGMslider.GetComponent<UISlider>().value = 0.25f;
+		options.ChangeBGMVolume();
+		Assert.Equal(0.25f, PellevoLib.CS.PlayerPrefs.GetFloat("volumeBGM", 1f));	// kept for the next start
 	}
 
 	[Fact]
