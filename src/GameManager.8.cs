@@ -274,11 +274,11 @@ public partial class GameManager : MonoSingleton<GameManager>
 	#endregion
 
 	#region 終了
-	// あきらめてホームへ戻る
+	// あきらめて帰還する。持ち帰った分はリザルトで見せる
 	public void Retire()
 	{
 		this.is_retired = true;
-		StartCoroutine(this.nextScene());
+		StartCoroutine(this.nextSceneResult());
 	}
 
 	// 遊んでいる途中をやめてホームへ

@@ -188,4 +188,30 @@ public class GameRunTests : System.IDisposable
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
 		Assert.Equal("02_Home", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void AGameOverGivenUpReachesTheResultAndHomeFollows()
+	{
+		EnterDungeon();
+		Player.hitPoint = 1;	// starving on the last point
+		Player.satiety = 0;
+		for (int turn = 0; turn < 20 && !Player.IsDead; turn++) {
+			Buttons.OnSkipButton();
+			Played();
+		}
+		Host.Run(3f);
+		Assert.True(Game._dialogGameOver.activeSelf);
+		Game._dialogGameOver.GetComponent<DialogGameOver>().CloseLastConfirm();	// gives up at the last confirmation
+
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
+		Host.Run(2f);
+		var screen = Object.FindObjectOfType<ResultManager>();
+		screen.SkipTouch();
+		var user = PellevoLib.CS.Singleton<UserData>.Instance;
+		Assert.Equal(1, user.HouseLevel);	// no clear, no kill: no experience
+		Assert.Equal("1", Util.UIFindName("03_Label(HomeLv)").GetComponent<UILabel>().text);
+		screen.NextScene();
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
+		Assert.Equal("02_Home", Application.loadedLevelName);
+	}
 }
