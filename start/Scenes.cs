@@ -516,6 +516,15 @@ static class Scenes
 	};
 	static readonly string[][] enemies = Enumerable.Range(1, 4).SelectMany(Enemy).ToArray();
 
+	// the monster list's sort dialog: a button a sort key, named "Button:<key>" as the dialog reads it, with its arrow
+	const string sortDialog = "Panel(DialogSort)";
+	static readonly string[] sortButtons = Array.ConvertAll(Enum.GetNames(typeof(SortKey)), key => sortDialog + ":Sort/Button:" + key);
+	static readonly string[][] sortDialogParts = new[] { new[] { sortDialog, "UIPanel", "MonsterSortButtonManager" } }
+		.Concat(sortButtons.SelectMany(button => new[] { new[] { button, "UISprite", "UIButton" }, new[] { button + "/Label(Arrow)", "UILabel" } })).ToArray();
+	static readonly string[][] prefabLinks = {
+		new[] { sortDialog, "MonsterSortButtonManager.SortButtons" }.Concat(sortButtons).ToArray(),
+	};
+
 	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
 	// one it draws
 	static string[][] Enemy(int no)
@@ -585,7 +594,7 @@ static class Scenes
 			GameObject.Find("Camera/Panel(90_ResultDialog)/fangPlateBase").SetActive(false);
 			GameObject.Find("Camera/Panel(90_ResultDialog)").SetActive(false);
 		});
-		foreach (string[] entry in prefabs.Concat(enemies))
+		foreach (string[] entry in prefabs.Concat(enemies).Concat(sortDialogParts))
 		{
 			string path = entry[0];
 			if (!path.Contains(":")) Host.RegisterPrefab(path, () => Prefab(path));
@@ -646,25 +655,27 @@ static class Scenes
 	static GameObject Prefab(string path)
 	{
 		GameObject go = null;
-		foreach (string[] entry in prefabs.Concat(enemies))
+		foreach (string[] entry in prefabs.Concat(enemies).Concat(sortDialogParts))
 			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
 			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
+		foreach (string[] link in prefabLinks)
+			if (link[0] == path) Link(new[] { Array.ConvertAll(link, part => part == path ? "" : part.StartsWith(path + ":") ? part.Substring(path.Length + 1) : part) }, go.transform);
 		return go;
 	}
 
 	// the references a scene file holds beyond names: object path, Class.field, then the objects (an array field takes them all)
-	static void Link(string[][] links)
+	static void Link(string[][] links, Transform root = null)
 	{
 		foreach (string[] link in links)
 		{
 			string[] member = link[1].Split('.');
-			Component owner = Make(null, link[0]).GetComponent(Type.GetType(member[0] + ", Game"));
+			Component owner = (link[0] == "" ? root.gameObject : Make(root, link[0])).GetComponent(Type.GetType(member[0] + ", Game"));
 			FieldInfo field = owner.GetType().GetField(member[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			Type element = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
 			Array values = Array.CreateInstance(element, link.Length - 2);
 			for (int i = 2; i < link.Length; i++)
 			{
-				GameObject go = Make(null, link[i]);
+				GameObject go = Make(root, link[i]);
 				values.SetValue(element == typeof(GameObject) ? (object)go : go.GetComponent(element), i - 2);
 			}
 			field.SetValue(owner, field.FieldType.IsArray ? values : values.GetValue(0));

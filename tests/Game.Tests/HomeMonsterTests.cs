@@ -190,4 +190,21 @@ public class HomeMonsterTests : System.IDisposable
 		WindowManager.PopFrame();	// closed, so that it no longer follows the user's changes
 		Host.Run(1f);
 	}
+
+	[Fact]
+	public void TheListIsSortedByTheKeyChosenInTheSortDialog()
+	{
+		Home(2);
+		var menu = MonsterMenu("SetListMode");
+		Send("_monsterManager", "OpenSortDialog");
+		var dialog = GameObject.Find("Panel(DialogSort)").GetComponent<MonsterSortButtonManager>();
+		UIButton.current = GameObject.Find("Button:RANK").GetComponent<UIButton>();	// the rank button's onClick, as NGUI runs it
+		dialog.OnSortButtonPushed();
+		UIButton.current = null;
+		var user = UserData.Instance;
+		Assert.Equal(SortKey.RANK, user.GetSortOption("LIST").SortKey);
+		Assert.Equal(user.Fangs.Select(f => f.Rarity).OrderByDescending(r => r), user.Fangs.Select(f => f.Rarity));
+		Assert.Equal(user.Fangs[0].Name, GameObject.Find("monster00000").GetComponent<MonsterButton>().Fang.Name);
+		Assert.StartsWith(SortOption.SortKeyString(SortKey.RANK), menu.labelSort.text);
+	}
 }
