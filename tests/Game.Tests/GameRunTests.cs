@@ -38,10 +38,10 @@ public class GameRunTests : System.IDisposable
 		BehindTheCheck.RunUntil(() => Game != null && Game.IsRunMainLoopFlag);
 		Assert.True(Game.IsRunMainLoopFlag);
 		Assert.Same(Game, GameManager.GetInstance());
-		Host.Run(5f);
+		Run(5f);
 		Assert.True(Game.fairyDialog.IsRunning);
 		Game.fairyDialog.SendMessage("OnPressClose");
-		Host.Run(1f);
+		Run(1f);
 		return Game;
 	}
 
@@ -57,14 +57,23 @@ public class GameRunTests : System.IDisposable
 		Played();
 	}
 
-	// the turn played out; the fairy's words on something new are closed as the player closes them
+	// the turn played out (the server stand-in's answers on the way come in real time); the fairy's words on
+	// something new are closed as the player closes them; then the game waits for the next button
 	static void Played()
 	{
-		Host.Run(1f);
-		var fairy = Game.fairyDialog;
-		if (fairy.gameObject.activeInHierarchy) {
-			fairy.SendMessage("OnPressClose");
-			Host.Run(1f);
+		Run(1f);
+		if (Game.fairyDialog.gameObject.activeInHierarchy) {
+			Game.fairyDialog.SendMessage("OnPressClose");
+			Run(1f);
+		}
+		BehindTheCheck.RunUntil(() => Game.viewCommandList.Count == 0);
+	}
+
+	static void Run(float seconds)
+	{
+		for (float end = Time.unscaledTime + seconds; Time.unscaledTime < end; ) {
+			Host.RunFrame();
+			System.Threading.Thread.Sleep(2);
 		}
 	}
 
@@ -160,9 +169,9 @@ public class GameRunTests : System.IDisposable
 	{
 		Assert.True(Game._dialogStair.activeSelf);
 		Game.StairDown();
-		Host.Run(10f);
+		Run(10f);
 		if (Game.fairyDialog.IsRunning) Game.fairyDialog.SendMessage("OnPressClose");
-		Host.Run(1f);
+		Run(1f);
 	}
 
 	[Fact]
@@ -177,7 +186,7 @@ public class GameRunTests : System.IDisposable
 		Game.StairDown();
 
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
-		Host.Run(2f);
+		Run(2f);
 		var screen = Object.FindObjectOfType<ResultManager>();
 		screen.SkipTouch();	// a touch shows the whole result at once
 		var user = PellevoLib.CS.Singleton<UserData>.Instance;
@@ -199,12 +208,12 @@ public class GameRunTests : System.IDisposable
 			Buttons.OnSkipButton();
 			Played();
 		}
-		Host.Run(3f);
+		Run(3f);
 		Assert.True(Game._dialogGameOver.activeSelf);
 		Game._dialogGameOver.GetComponent<DialogGameOver>().CloseLastConfirm();	// gives up at the last confirmation
 
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
-		Host.Run(2f);
+		Run(2f);
 		var screen = Object.FindObjectOfType<ResultManager>();
 		screen.SkipTouch();
 		var user = PellevoLib.CS.Singleton<UserData>.Instance;
