@@ -24,7 +24,7 @@ public class DungeonTests : System.IDisposable
 	// the game scene with its data bound and the run reset, as GameManager.Start leaves it; a fresh one has no save
 	static RogueEngine LoadGame(bool fresh = true)
 	{
-		string cache = Path.Combine(Path.GetTempPath(), "dungeon-tests");
+		string cache = Path.Combine(Path.GetTempPath(), "dungeon-tests-" + System.Environment.ProcessId);	// not another test run's
 		if (fresh && Directory.Exists(cache)) Directory.Delete(cache, true);
 		Application.persistentDataPath = cache;	// nothing downloaded: the shipped copies are read
 		if (StringManager.Instance == null)

@@ -16,7 +16,6 @@ public class PvpTests : IDisposable
 		BehindTheCheck.Boot();
 		BehindTheCheck.Home();
 		home = HomeManager.instance;
-		BehindTheCheck.RunUntil(() => !home.loadingObject.activeSelf && !home.changeScene.gameObject.activeSelf);	// home has come up
 		// a duel asks for a name first: the user has one
 		Ask("user/set_name", new JObject { { "name", "りゅう" } });
 		Singleton<UserData>.Instance.Name = "りゅう";
