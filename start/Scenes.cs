@@ -349,6 +349,7 @@ static class Scenes
 		new[] { "PlayerDispManager/effectDamageMiss" },
 		new[] { "PlayerDispManager/effectDamageMiss/Sprite0", "UISprite" },
 		new[] { "PlayerDispManager/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
+		new[] { "PlayerDispManager/Sprite(Fang)", "UISprite" },
 		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Attack)" },
 		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Arrow)" },
 		new[] { "PlayerDispManager/buttonAutoMove", "AisleAutoMoveManager" },
@@ -406,9 +407,16 @@ static class Scenes
 	static readonly string[][] result = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "ResultManager", "ResultManager" },
+		new[] { "Camera/00_Label(Result)", "UILabel" },
+		new[] { "Camera/02_Sprite(Gold)", "TweenScale" },
+		new[] { "Camera/02_Label(Gold)", "UILabel" },
+		new[] { "Camera/03_Sprite(Exp)", "TweenScale" },
+		new[] { "Camera/03_Label(Exp)", "UILabel" },
+		new[] { "Camera/03_Label(HomeLv)", "UILabel" },
+		new[] { "Camera/Button (Next)", "UIButton" },
 	};
 	static readonly string[][] pvp = {
-		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
+		new[] { "Camera", "UnityEngine.Camera", "UIRoot", "UICamera" },
 		new[] { "PVPManager", "PVPManager", "RogueLib.PVPEngine", "RogueLib.RogueDataManager", "RogueLib.CommandQueueManager" },
 		new[] { "PVPManager/MapManager", "RogueLib.MapManager" },
 		new[] { "PVPManager/buttonLogView", "UIButton" },
@@ -452,6 +460,14 @@ static class Scenes
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
 	static readonly string[][] prefabs = {
+		new[] { "ItemBoxManager", "ItemBoxManager" },
+		new[] { "ItemBoxManager:scrollView", "UIScrollView" },
+		new[] { "ItemBoxManager:scrollPanel", "UIWidget", "UnityEngine.BoxCollider" },
+		new[] { "ItemBoxManager:itemBase", "ItemBoxItemManager" },
+		new[] { "ItemBoxManager:itemBase/itemName", "UILabel" },
+		new[] { "ItemBoxManager:itemBase/itemNum", "UILabel" },
+		new[] { "ItemBoxManager:itemBase/itemImage", "UISprite" },
+		new[] { "ItemBoxManager:itemBase/useButton", "UIButton" },
 		new[] { "Home/Panel(31_MergeAnimeBase)", "MergePlayManager" },
 		new[] { "Home/Panel(31_MergeAnimeBase):MergeAnimeBase", "UnityEngine.Animation" },
 		new[] { "Tutorial/TutorialObject00", "TutorialController" },
@@ -500,6 +516,9 @@ static class Scenes
 		new[] { "PvpHistory", "PvpHistoryManager" },
 		new[] { "PvpHistory:scrollPanel", "UIWidget", "UnityEngine.BoxCollider" },
 		new[] { "PvpHistory:itemBase", "PvpHistoryItemManager" },
+		// the tip shown before going home from a lost duel
+		new[] { "Home/TipsDialog", "TipsDialog" },
+		new[] { "Home/TipsDialog:Panel", "TweenPosition" },
 		// the player's brave cursor; the enemies' base prefab
 		new[] { "BraveCursor", "UnityEngine.Animation" },
 		new[] { "Enemys/Enemy", "EnemyManager" },
@@ -507,6 +526,15 @@ static class Scenes
 		new[] { "Enemys/Enemy:effectDamageMiss/Sprite0", "UISprite" },
 	};
 	static readonly string[][] enemies = Enumerable.Range(1, 4).SelectMany(Enemy).ToArray();
+
+	// the monster list's sort dialog: a button a sort key, named "Button:<key>" as the dialog reads it, with its arrow
+	const string sortDialog = "Panel(DialogSort)";
+	static readonly string[] sortButtons = Array.ConvertAll(Enum.GetNames(typeof(SortKey)), key => sortDialog + ":Sort/Button:" + key);
+	static readonly string[][] sortDialogParts = new[] { new[] { sortDialog, "UIPanel", "MonsterSortButtonManager" } }
+		.Concat(sortButtons.SelectMany(button => new[] { new[] { button, "UISprite", "UIButton" }, new[] { button + "/Label(Arrow)", "UILabel" } })).ToArray();
+	static readonly string[][] prefabLinks = {
+		new[] { sortDialog, "MonsterSortButtonManager.SortButtons" }.Concat(sortButtons).ToArray(),
+	};
 
 	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
 	// one it draws
@@ -577,7 +605,7 @@ static class Scenes
 			GameObject.Find("Camera/Panel(90_ResultDialog)/fangPlateBase").SetActive(false);
 			GameObject.Find("Camera/Panel(90_ResultDialog)").SetActive(false);
 		});
-		foreach (string[] entry in prefabs.Concat(enemies))
+		foreach (string[] entry in prefabs.Concat(enemies).Concat(sortDialogParts))
 		{
 			string path = entry[0];
 			if (!path.Contains(":")) Host.RegisterPrefab(path, () => Prefab(path));
@@ -638,25 +666,27 @@ static class Scenes
 	static GameObject Prefab(string path)
 	{
 		GameObject go = null;
-		foreach (string[] entry in prefabs.Concat(enemies))
+		foreach (string[] entry in prefabs.Concat(enemies).Concat(sortDialogParts))
 			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
 			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
+		foreach (string[] link in prefabLinks)
+			if (link[0] == path) Link(new[] { Array.ConvertAll(link, part => part == path ? "" : part.StartsWith(path + ":") ? part.Substring(path.Length + 1) : part) }, go.transform);
 		return go;
 	}
 
 	// the references a scene file holds beyond names: object path, Class.field, then the objects (an array field takes them all)
-	static void Link(string[][] links)
+	static void Link(string[][] links, Transform root = null)
 	{
 		foreach (string[] link in links)
 		{
 			string[] member = link[1].Split('.');
-			Component owner = Make(null, link[0]).GetComponent(Type.GetType(member[0] + ", Game"));
+			Component owner = (link[0] == "" ? root.gameObject : Make(root, link[0])).GetComponent(Type.GetType(member[0] + ", Game"));
 			FieldInfo field = owner.GetType().GetField(member[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			Type element = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
 			Array values = Array.CreateInstance(element, link.Length - 2);
 			for (int i = 2; i < link.Length; i++)
 			{
-				GameObject go = Make(null, link[i]);
+				GameObject go = Make(root, link[i]);
 				values.SetValue(element == typeof(GameObject) ? (object)go : go.GetComponent(element), i - 2);
 			}
 			field.SetValue(owner, field.FieldType.IsArray ? values : values.GetValue(0));
