@@ -182,6 +182,10 @@ static class Scenes
 		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Sprite(Icon)", "UISprite" },
 		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Sprite(Icon)/Label(Num)", "UILabel" },
 		new[] { "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/TicketButtonBase/Sprite(Base)/Sprite(Limit)/Label", "UILabel" },
+		new[] { "_HomeManager/tipsDialog", "TipsDialogManager" },
+		new[] { "!_HomeManager/tipsDialog/_gameManager" },
+		new[] { "!_HomeManager/tipsDialog/_itemManager" },
+		new[] { "!_HomeManager/tipsDialog/_uiController" },
 		new[] { "!_HomeManager/panelPresentBox" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View", "UIScrollView" },
 		new[] { "_HomeManager/panelPresentBox/Scroll View/verticalScrollBar", "UIProgressBar" },
@@ -362,6 +366,7 @@ static class Scenes
 		new[] { "ItemMenuManager/panelFang", "TweenPosition", "TweenAlpha" },
 		new[] { "ItemMenuManager/itemSortButton", "UIButton" },
 		new[] { "ItemMenuManager/itemCloseButton", "UIButton" },
+		new[] { "ItemMenuManager/itemListManager", "ItemListManager" },
 		new[] { "KillBonusManager", "KillBonusManager" },
 		new[] { "BraveChainGuage", "RogueLib.BraveChainGuage" },
 		new[] { "StoryManager", "StoryManager" },
@@ -400,8 +405,25 @@ static class Scenes
 		new[] { "!TipsDialogManager/_homeManager" },
 		new[] { "!Camera/DebugWindow", "DebugWindowManager" },
 	};
+	// the item menu's three fang slots: the monster's icon on its button, the fang, its burst gauge
+	const string fangSlots = "ItemMenuManager/panelFang/Fang";
+	static readonly string[][] fangSlot = {
+		new[] { "Button", "UIButton" },
+		new[] { "Button/Sprite(Monster)", "UISprite" },
+		new[] { "Button/Sprite(Monster)/Sprite(Back)", "UISprite" },
+		new[] { "Fang", "UISprite" },
+		new[] { "Gauge", "UIProgressBar" },
+	};
+	static string[] FangSlots(string field, string part)
+	{
+		return new[] { "ItemMenuManager", "ItemMenuManager." + field }.Concat(Enumerable.Range(1, 3).Select(i => fangSlots + i + "/" + part)).ToArray();
+	}
 	static readonly string[][] gameLinks = {
 		new[] { "GameManager", "GameManager._bosshpGaugeController", "Panel(BossHP)/Gauge(BossHP)" },
+		FangSlots("spriteMonster", "Button/Sprite(Monster)"),
+		FangSlots("spriteFang", "Fang"),
+		FangSlots("fangObject", "Fang"),
+		FangSlots("gaugeObject", "Gauge"),
 		new[] { "GameManager/medalManager", "FangMedalManager.spriteFangs", "GameManager/medalManager/Fang1", "GameManager/medalManager/Fang2", "GameManager/medalManager/Fang3" },
 	};
 	static readonly string[][] result = {
@@ -468,6 +490,10 @@ static class Scenes
 		new[] { "ItemBoxManager:itemBase/itemNum", "UILabel" },
 		new[] { "ItemBoxManager:itemBase/itemImage", "UISprite" },
 		new[] { "ItemBoxManager:itemBase/useButton", "UIButton" },
+		// the item menu's line of two item buttons, each with its three insurance marks
+		new[] { itemLine, "WarehouseButtonManager" },
+		new[] { itemLine + ":Button(0)", "UIButton", "WarehouseButton" },
+		new[] { itemLine + ":Button(1)", "UIButton", "WarehouseButton" },
 		new[] { "Home/Panel(31_MergeAnimeBase)", "MergePlayManager" },
 		new[] { "Home/Panel(31_MergeAnimeBase):MergeAnimeBase", "UnityEngine.Animation" },
 		new[] { "Tutorial/TutorialObject00", "TutorialController" },
@@ -532,8 +558,12 @@ static class Scenes
 	static readonly string[] sortButtons = Array.ConvertAll(Enum.GetNames(typeof(SortKey)), key => sortDialog + ":Sort/Button:" + key);
 	static readonly string[][] sortDialogParts = new[] { new[] { sortDialog, "UIPanel", "MonsterSortButtonManager" } }
 		.Concat(sortButtons.SelectMany(button => new[] { new[] { button, "UISprite", "UIButton" }, new[] { button + "/Label(Arrow)", "UILabel" } })).ToArray();
+	const string itemLine = "Game/ItemButtonLine";
 	static readonly string[][] prefabLinks = {
 		new[] { sortDialog, "MonsterSortButtonManager.SortButtons" }.Concat(sortButtons).ToArray(),
+		new[] { itemLine, "WarehouseButtonManager.warehouseButton", itemLine + ":Button(0)", itemLine + ":Button(1)" },
+		new[] { itemLine + ":Button(0)", "WarehouseButton.spriteInsurance", itemLine + ":Button(0)/Insurance(0)", itemLine + ":Button(0)/Insurance(1)", itemLine + ":Button(0)/Insurance(2)" },
+		new[] { itemLine + ":Button(1)", "WarehouseButton.spriteInsurance", itemLine + ":Button(1)/Insurance(0)", itemLine + ":Button(1)/Insurance(1)", itemLine + ":Button(1)/Insurance(2)" },
 	};
 
 	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
@@ -577,7 +607,12 @@ static class Scenes
 			}
 			Link(friendLinks);
 		});
-		Host.RegisterScene("03_Game", () => { Build(game); Link(gameLinks); });
+		Host.RegisterScene("03_Game", () => {
+			Build(game);
+			for (int i = 1; i <= 3; i++) Build(Array.ConvertAll(fangSlot, row => Under(fangSlots + i, row, int.MaxValue)));
+			Link(gameLinks);
+			GameObject.Find("ItemMenuManager/itemListManager").GetComponent<ItemListManager>()._warehouseButtonsPrefab = (GameObject)Resources.Load(itemLine);
+		});
 		Host.RegisterScene("04_Result", () => Build(result));
 		Host.RegisterScene("05_Pvp", () => {
 			Build(pvp);
@@ -670,7 +705,7 @@ static class Scenes
 			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
 			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
 		foreach (string[] link in prefabLinks)
-			if (link[0] == path) Link(new[] { Array.ConvertAll(link, part => part == path ? "" : part.StartsWith(path + ":") ? part.Substring(path.Length + 1) : part) }, go.transform);
+			if (link[0] == path || link[0].StartsWith(path + ":")) Link(new[] { Array.ConvertAll(link, part => part == path ? "" : part.StartsWith(path + ":") ? part.Substring(path.Length + 1) : part) }, go.transform);
 		return go;
 	}
 

@@ -121,7 +121,10 @@ public class GameRunTests : System.IDisposable
 		Assert.Equal(new POINT(6, 8), Player.position);
 		Assert.Equal(3, Player.bag[0].excelId);
 		Player.hitPoint = 50;
-		game._itemManager.UseItem(Player.bag[0].itemNo);	// the item menu's use button
+		Buttons.OnItemButton();	// the item button: the menu opens at the turn's start
+		Played();
+		Assert.True(game._itemManager.gameObject.activeSelf);
+		game._itemManager.itemListManager._warehouseButtonManager[0].warehouseButton[0].OnButtonUse();	// the herb's use button
 		Played();
 		Assert.InRange(Player.hitPoint, 80, 85);
 
