@@ -20,6 +20,7 @@ public class WebApiManagerTests : IDisposable
 		probe.Stop();
 		server = GameServer.Host.Start(port, Path.Combine(AppContext.BaseDirectory, "data"));
 		WebApiManager.WEBAPI_URL = server.BaseUrl;
+		UnityEngine.Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "webapi-tests-" + Path.GetRandomFileName());	// downloads of this test only, not a folder another run shares
 	}
 
 	public void Dispose() { server.Dispose(); }
