@@ -38,10 +38,10 @@ public class GameRunTests : System.IDisposable
 		BehindTheCheck.RunUntil(() => Game != null && Game.IsRunMainLoopFlag);
 		Assert.True(Game.IsRunMainLoopFlag);
 		Assert.Same(Game, GameManager.GetInstance());
-		Host.Run(5f);
+		Run(5f);
 		Assert.True(Game.fairyDialog.IsRunning);
 		Game.fairyDialog.SendMessage("OnPressClose");
-		Host.Run(1f);
+		Run(1f);
 		return Game;
 	}
 
@@ -57,14 +57,23 @@ public class GameRunTests : System.IDisposable
 		Played();
 	}
 
-	// the turn played out; the fairy's words on something new are closed as the player closes them
+	// the turn played out (the server stand-in's answers on the way come in real time); the fairy's words on
+	// something new are closed as the player closes them; then the game waits for the next button
 	static void Played()
 	{
-		Host.Run(1f);
-		var fairy = Game.fairyDialog;
-		if (fairy.gameObject.activeInHierarchy) {
-			fairy.SendMessage("OnPressClose");
-			Host.Run(1f);
+		Run(1f);
+		if (Game.fairyDialog.gameObject.activeInHierarchy) {
+			Game.fairyDialog.SendMessage("OnPressClose");
+			Run(1f);
+		}
+		BehindTheCheck.RunUntil(() => Game.viewCommandList.Count == 0);
+	}
+
+	static void Run(float seconds)
+	{
+		for (float end = Time.unscaledTime + seconds; Time.unscaledTime < end; ) {
+			Host.RunFrame();
+			System.Threading.Thread.Sleep(2);
 		}
 	}
 
@@ -160,9 +169,9 @@ public class GameRunTests : System.IDisposable
 	{
 		Assert.True(Game._dialogStair.activeSelf);
 		Game.StairDown();
-		Host.Run(10f);
+		Run(10f);
 		if (Game.fairyDialog.IsRunning) Game.fairyDialog.SendMessage("OnPressClose");
-		Host.Run(1f);
+		Run(1f);
 	}
 
 	[Fact]
@@ -177,13 +186,39 @@ public class GameRunTests : System.IDisposable
 		Game.StairDown();
 
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
-		Host.Run(2f);
+		Run(2f);
 		var screen = Object.FindObjectOfType<ResultManager>();
 		screen.SkipTouch();	// a touch shows the whole result at once
 		var user = PellevoLib.CS.Singleton<UserData>.Instance;
 		Assert.Equal(2, user.HouseLevel);	// the rat's experience and the clear's: level 2
 		Assert.Equal("2", Util.UIFindName("03_Label(HomeLv)").GetComponent<UILabel>().text);
 		Assert.Equal(user.Exp.ToString("N0"), Util.UIFindName("03_Label(Exp)").GetComponent<UILabel>().text);
+		screen.NextScene();
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
+		Assert.Equal("02_Home", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void AGameOverGivenUpReachesTheResultAndHomeFollows()
+	{
+		EnterDungeon();
+		Player.hitPoint = 1;	// starving on the last point
+		Player.satiety = 0;
+		for (int turn = 0; turn < 20 && !Player.IsDead; turn++) {
+			Buttons.OnSkipButton();
+			Played();
+		}
+		Run(3f);
+		Assert.True(Game._dialogGameOver.activeSelf);
+		Game._dialogGameOver.GetComponent<DialogGameOver>().CloseLastConfirm();	// gives up at the last confirmation
+
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
+		Run(2f);
+		var screen = Object.FindObjectOfType<ResultManager>();
+		screen.SkipTouch();
+		var user = PellevoLib.CS.Singleton<UserData>.Instance;
+		Assert.Equal(1, user.HouseLevel);	// no clear, no kill: no experience
+		Assert.Equal("1", Util.UIFindName("03_Label(HomeLv)").GetComponent<UILabel>().text);
 		screen.NextScene();
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
 		Assert.Equal("02_Home", Application.loadedLevelName);
