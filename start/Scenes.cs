@@ -170,9 +170,6 @@ static class Scenes
 		new[] { "!Panel(12_Fairy)/FairyDialogManager/dialogObject", "FairyDialogManagerSelect" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
-		new[] { "TipsDialogManager", "TipsDialogManager" },
-		new[] { "!TipsDialogManager/_gameManager" },	// the tips' game and item managers are the game scene's: none runs in home
-		new[] { "!TipsDialogManager/_itemManager" },
 		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)", "UIButton" },
 		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)/Container(Mainte)/Label", "UILabel" },
 		new[] { "!_HomeManager/dialogBuyTicketList", "GeneralDialogManager" },
