@@ -1,7 +1,6 @@
 // The console host: plays the game from its boot scene and reads typed lines that stand in for touches.
 using System;
 using System.Globalization;
-using System.Threading;
 using UnityEngine;
 
 static class Program
@@ -10,7 +9,7 @@ static class Program
 	{
 		Scenes.Register();
 		Application.LoadLevel("00_Initialize");
-		Wait(1f);
+		Host.Run(1f);
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null)
 		{
@@ -29,7 +28,7 @@ static class Program
 				case "wait":
 					float seconds;
 					if (words.Length < 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) Console.WriteLine("usage: wait <seconds>");
-					else Wait(seconds);
+					else Host.Run(seconds);
 					break;
 				case "show":
 					Show();
@@ -43,17 +42,6 @@ static class Program
 			}
 		}
 		if (!Host.quit) Application.Quit();
-	}
-
-	// Frames for that much game time, each given a millisecond, so that web requests come back as on a device.
-	static void Wait(float seconds)
-	{
-		float until = Time.unscaledTime + seconds;
-		while (!Host.quit && Time.unscaledTime < until)
-		{
-			Host.RunFrame();
-			Thread.Sleep(1);
-		}
 	}
 
 	// The screen's stand-in: the active objects as a tree, and each label's text.

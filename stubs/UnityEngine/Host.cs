@@ -59,10 +59,15 @@ namespace UnityEngine
 		internal static string SceneName(int index) { return index >= 0 && index < sceneNames.Count ? sceneNames[index] : null; }
 		internal static int SceneIndex(string name) { return sceneNames.IndexOf(name); }
 
-		// Runs frames until Application.Quit or until the unscaled game time reaches the given time.
+		// Runs frames until Application.Quit or until the unscaled game time reaches the given time, each given a little
+		// real time as on a device, so that web requests answered on other threads come back.
 		public static void RunUntil(float time)
 		{
-			while (!quit && Time.unscaledTime < time) RunFrame();
+			while (!quit && Time.unscaledTime < time)
+			{
+				RunFrame();
+				System.Threading.Thread.Sleep(2);
+			}
 		}
 		// Runs frames for that many seconds of game time.
 		public static void Run(float seconds) { RunUntil(Time.unscaledTime + seconds); }

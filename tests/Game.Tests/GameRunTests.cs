@@ -38,10 +38,10 @@ public class GameRunTests : System.IDisposable
 		BehindTheCheck.RunUntil(() => Game != null && Game.IsRunMainLoopFlag);
 		Assert.True(Game.IsRunMainLoopFlag);
 		Assert.Same(Game, GameManager.GetInstance());
-		Run(5f);
+		Host.Run(5f);
 		Assert.True(Game.fairyDialog.IsRunning);
 		Game.fairyDialog.SendMessage("OnPressClose");
-		Run(1f);
+		Host.Run(1f);
 		return Game;
 	}
 
@@ -61,20 +61,12 @@ public class GameRunTests : System.IDisposable
 	// something new are closed as the player closes them; then the game waits for the next button
 	static void Played()
 	{
-		Run(1f);
+		Host.Run(1f);
 		if (Game.fairyDialog.gameObject.activeInHierarchy) {
 			Game.fairyDialog.SendMessage("OnPressClose");
-			Run(1f);
+			Host.Run(1f);
 		}
 		BehindTheCheck.RunUntil(() => Game.viewCommandList.Count == 0);
-	}
-
-	static void Run(float seconds)
-	{
-		for (float end = Time.unscaledTime + seconds; Time.unscaledTime < end; ) {
-			Host.RunFrame();
-			System.Threading.Thread.Sleep(2);
-		}
 	}
 
 	// turned toward the next cell with the direction-change button held, then the attack button
@@ -172,9 +164,9 @@ public class GameRunTests : System.IDisposable
 	{
 		Assert.True(Game._dialogStair.activeSelf);
 		Game.StairDown();
-		Run(10f);
+		Host.Run(10f);
 		if (Game.fairyDialog.IsRunning) Game.fairyDialog.SendMessage("OnPressClose");
-		Run(1f);
+		Host.Run(1f);
 	}
 
 	[Fact]
@@ -189,7 +181,7 @@ public class GameRunTests : System.IDisposable
 		Game.StairDown();
 
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
-		Run(2f);
+		Host.Run(2f);
 		var screen = Object.FindObjectOfType<ResultManager>();
 		screen.SkipTouch();	// a touch shows the whole result at once
 		var user = PellevoLib.CS.Singleton<UserData>.Instance;
@@ -211,12 +203,12 @@ public class GameRunTests : System.IDisposable
 			Buttons.OnSkipButton();
 			Played();
 		}
-		Run(3f);
+		Host.Run(3f);
 		Assert.True(Game._dialogGameOver.activeSelf);
 		Game._dialogGameOver.GetComponent<DialogGameOver>().CloseLastConfirm();	// gives up at the last confirmation
 
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
-		Run(2f);
+		Host.Run(2f);
 		var screen = Object.FindObjectOfType<ResultManager>();
 		screen.SkipTouch();
 		var user = PellevoLib.CS.Singleton<UserData>.Instance;
