@@ -40,6 +40,7 @@ public class CommonDialog : MonoBehaviour {
 				instance.buttons = new UILabel[3];
 				for (int i = 0; i < 3; i++) {
 					instance.buttons[i] = NewLabel(obj, "Button" + i);
+					instance.buttons[i].gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(instance, "OnButton" + i));
 				}
 				obj.SetActive(false);
 			}

@@ -566,6 +566,10 @@ static class Scenes
 		new[] { itemLine + ":Button(1)", "WarehouseButton.spriteInsurance", itemLine + ":Button(1)/Insurance(0)", itemLine + ":Button(1)/Insurance(1)", itemLine + ":Button(1)/Insurance(2)" },
 	};
 
+	// the prefabs' buttons, as Click takes them ("path:child" the button or the script's object in the prefab)
+	static readonly string[][] prefabClicks = {
+	};
+
 	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
 	// one it draws
 	static string[][] Enemy(int no)
@@ -705,8 +709,33 @@ static class Scenes
 			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
 			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
 		foreach (string[] link in prefabLinks)
-			if (link[0] == path || link[0].StartsWith(path + ":")) Link(new[] { Array.ConvertAll(link, part => part == path ? "" : part.StartsWith(path + ":") ? part.Substring(path.Length + 1) : part) }, go.transform);
+			if (link[0] == path || link[0].StartsWith(path + ":")) Link(new[] { Inside(link, path) }, go.transform);
+		foreach (string[] click in prefabClicks)
+			if (click[0] == path || click[0].StartsWith(path + ":")) Click(new[] { Inside(click, path) }, go.transform);
 		return go;
+	}
+
+	// the buttons a job presses, as the scene file wires their onClick: the button's path (a UIButton is added where it
+	// has none), the object whose script runs, then Class.Method, or Class.Method:arg for a method taking an int or a string
+	static void Click(string[][] clicks, Transform root = null)
+	{
+		foreach (string[] click in clicks)
+		{
+			GameObject go = click[0] == "" ? root.gameObject : Make(root, click[0]);
+			UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
+			string[] call = click[2].Split(':');
+			string[] member = call[0].Split('.');
+			MonoBehaviour target = (MonoBehaviour)(click[1] == "" ? root.gameObject : Make(root, click[1])).GetComponent(Type.GetType(member[0] + ", Game") ?? Type.GetType(member[0] + ", Stubs"));
+			EventDelegate del = new EventDelegate(target, member[1]);
+			if (call.Length > 1) del.parameters = new object[] { int.TryParse(call[1], out int n) ? (object)n : call[1] };
+			button.onClick.Add(del);
+		}
+	}
+
+	// a row of a prefab's table with its paths made relative to the prefab's root
+	static string[] Inside(string[] row, string path)
+	{
+		return Array.ConvertAll(row, part => part == path ? "" : part.StartsWith(path + ":") ? part.Substring(path.Length + 1) : part);
 	}
 
 	// the references a scene file holds beyond names: object path, Class.field, then the objects (an array field takes them all)

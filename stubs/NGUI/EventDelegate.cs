@@ -10,6 +10,8 @@ public class EventDelegate
 	public MonoBehaviour target;
 	public string methodName;
 	public bool oneShot;
+	/// <summary>The values passed to the method, as the scene file sets them.</summary>
+	public object[] parameters;
 
 	Callback mCallback;
 
@@ -26,7 +28,7 @@ public class EventDelegate
 	public bool isValid { get { return mCallback != null || (target != null && !string.IsNullOrEmpty(methodName)); } }
 
 	/// <summary>
-	/// Runs the callback, or the target's parameterless method of that name (any visibility,
+	/// Runs the callback, or the target's method of that name taking the parameters (any visibility,
 	/// declared on its class or a base class). Returns false when there is nothing to run.
 	/// </summary>
 	public bool Execute()
@@ -39,10 +41,11 @@ public class EventDelegate
 		if (target == null || string.IsNullOrEmpty(methodName)) return false;
 		for (System.Type t = target.GetType(); t != null; t = t.BaseType)
 		{
-			MethodInfo mi = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
+			System.Type[] types = parameters == null ? System.Type.EmptyTypes : System.Array.ConvertAll(parameters, p => p.GetType());
+			MethodInfo mi = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null);
 			if (mi != null)
 			{
-				mi.Invoke(target, null);
+				mi.Invoke(target, parameters);
 				return true;
 			}
 		}

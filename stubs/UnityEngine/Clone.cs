@@ -80,6 +80,10 @@ namespace UnityEngine
 				for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
 				return copy;
 			}
+			// a button's delegate on a script of the copied tree calls the copy's script
+			EventDelegate del = value as EventDelegate;
+			if (del != null && del.target != null && map.ContainsKey(del.target))
+				return new EventDelegate((MonoBehaviour)map[del.target], del.methodName) { oneShot = del.oneShot, parameters = del.parameters };
 			IList list = value as IList;
 			if (list != null && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
 			{
