@@ -321,6 +321,8 @@ public partial class HomeManager : MonoSingleton<HomeManager> {
 								rb2.SetActive(true);
 								n++;
 							}
+							// 台紙ができたので演出を進める
+							dlbm.IsReady = true;
 
 						});
 					}

@@ -1,5 +1,6 @@
 // The scene builders: each creates a scene's root objects with the managers the code finds there.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -32,6 +33,14 @@ static class Scenes
 		new[] { "RetryCounter", "RetryCounter" },
 		new[] { "FPSDebugManager", "FPSDebugManager" },
 	};
+	// the payment dialogs shown when a purchase asks for them
+	static readonly string[][] paymentDialogs = {
+		new[] { "!PaymentManager/_dialogConfirm" },
+		new[] { "!PaymentManager/_dialogComplete" },
+		new[] { "!PaymentManager/_dialogRestoreComplete" },
+		new[] { "!PaymentManager/_dialogNotPurchase" },
+		new[] { "!PaymentManager/_dialogNotBilling" },
+	};
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
@@ -49,7 +58,7 @@ static class Scenes
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "UI Root (2D)", "UIRoot" },
 		new[] { "_HomeManager", "HomeManager" },
-		new[] { "!_HomeManager/DialogTutorialConfirmFirst", "GeneralDialogManager" },
+		new[] { "!_HomeManager/TutorialConfirmDialog", "GeneralDialogManager" },
 		new[] { "!_HomeManager/DialogTutorialConfirm" },
 		new[] { "!_HomeManager/DialogTutorialForce" },
 		new[] { "!_HomeManager/DialogTutorialForceFinal" },
@@ -308,6 +317,121 @@ static class Scenes
 		new[] { "_HomeManager", "HomeManager.friendRoomDialog", friendRoom },
 		new[] { friendList, "FriendGachaRoomListManager.friendGachaRoom", friendRoom },
 	};
+	// home's menus other than the monster menu: the dialogs the code opens later (hidden), the summon result's
+	// monster detail, the fairy's panels, the anchors the tutorial enables again, and the opt-in tutorial offer
+	const string gachaWindow = "_HomeManager/panelGacha/Container/Sprite (general_window)";
+	const string summonDetail = "_HomeManager/DialogMonsterDetail/MonsterDetail";
+	const string presentList = "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager";
+	const string ticketList = "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager";
+	static readonly string[][] homeMenu = {
+		new[] { "!_HomeManager/DialogPremium" },
+		new[] { "!_HomeManager/DialogMonsterDetail" },
+		new[] { summonDetail, "UnityEngine.Animation" },
+		new[] { "!_HomeManager/_noEmeraldDialog", "GeneralDialogManager" },
+		new[] { "!_HomeManager/DialogNormal" },
+		new[] { "!_HomeManager/DialogPremium10" },
+		new[] { "!_HomeManager/DialogLotsMaxError" },
+		new[] { "!_HomeManager/DialogLotsMaxOverError" },
+		new[] { "!_HomeManager/_noScaleDialog", "GeneralDialogManager" },
+		new[] { "!_HomeManager/_noStaminaMaxDialog" },
+		new[] { "!_HomeManager/getFangDialog" },
+		new[] { "!_HomeManager/homeLevelDialog", "HomeLevelDialogManager" },
+		new[] { "!_HomeManager/dialogGetEmerald", "GetEmeraldDialogManager" },
+		new[] { "!_HomeManager/trophyDialog", "TrophyDialogManager" },
+		new[] { "!_HomeManager/inviteDialogManager", "InviteDialogManager" },
+		new[] { "!_HomeManager/buttonBack" },
+		new[] { "!StoryManager/objectStroyList" },
+		new[] { "UI Root (2D)/Anchor(01_Top)" },
+		new[] { "UI Root (2D)/Anchor(02_Center)" },
+		new[] { "UI Root (2D)/Anchor(03_Bottom)" },
+		new[] { presentList + "/buttonBase", "PresentButton", "UIButton" },
+		new[] { "!" + presentList + "/presentDialog", "PresentDialogManager" },
+		new[] { "_HomeManager/panelShop/panelTopMenu" },
+		new[] { "!_HomeManager/panelShop/panelEmeraldMenu" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Back", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_BG", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Chara", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Front", "UIPanel" },
+	};
+	// a monster detail's parts, as the monster list's detail holds them
+	static readonly string[][] detailParts = {
+		new[] { "Container(Bottom)", "UnityEngine.Animation" },
+		new[] { "Container(Bottom)/Sprite(03_StatusPlate)", "UISprite" },
+		new[] { "Container(Bottom)/Sprite(03_StatusPlate)/ButtonPlate", "UnityEngine.BoxCollider" },
+		new[] { "Button(Protect)", "UIButton" },
+		new[] { "Button(Protect)/Sprite", "UISprite" },
+		new[] { "labelLevel/Sprite(ToppaIcon)/Label", "UILabel" },
+		new[] { "Plate(Serif)", "UISprite" },
+		new[] { "Plate(Serif)/Label", "UILabel" },
+		new[] { "Plate(Special)/Label", "UILabel" },
+		new[] { "Plate(MVP)/Sprite(MVP)/Label", "UILabel" },
+		new[] { "spriteIcon/Sprite(Back)", "UISprite" },
+		new[] { "generalWindow/ButtonPlate" },
+		new[] { "Button(AutoDir)", "UIButton" },
+		new[] { "Button(AutoDir)/Sprite", "UISprite" },
+		new[] { "Button(AutoDir)/Label(Lock)" },
+		new[] { "Soul(1)", "UISprite" },
+		new[] { "Soul(2)", "UISprite" },
+		new[] { "Bg(0)", "UISprite" },
+		new[] { "Bg(1)", "UISprite" },
+		new[] { "Bg(2)", "UISprite" },
+		new[] { "Bg(3)", "UISprite" },
+	};
+	static readonly string[][] detailLinks = {
+		new[] { "", "MonsterDetailManager.plateStatus", "Container(Bottom)/Sprite(03_StatusPlate)" },
+		new[] { "", "MonsterDetailManager.effectAuraObjects", "Aura(0)", "Aura(1)", "Aura(2)" },
+		new[] { "", "MonsterDetailManager.customSoulSprite", "Soul(1)", "Soul(2)" },
+		new[] { "", "MonsterDetailManager.bgObject", "Bg(0)", "Bg(1)", "Bg(2)", "Bg(3)" },
+		new[] { "", "MonsterDetailManager.spriteButtonProtect", "Button(Protect)/Sprite" },
+		new[] { "", "MonsterDetailManager.labelSerif", "Plate(Serif)/Label" },
+		new[] { "", "MonsterDetailManager.labelSpecialText", "Plate(Special)/Label" },
+		new[] { "", "MonsterDetailManager.labelMVP", "Plate(MVP)/Sprite(MVP)/Label" },
+		new[] { "", "MonsterDetailManager.spriteButtonAutoDir", "Button(AutoDir)/Sprite" },
+	};
+	static readonly string[][] homeMenuLinks = {
+		new[] { "_HomeManager", "HomeManager.DialogTutorialConfirmFirst", "_HomeManager/TutorialConfirmDialog" },
+		new[] { "_HomeManager", "HomeManager.anchorUITop", "UI Root (2D)/Anchor(01_Top)" },
+		new[] { "_HomeManager", "HomeManager.anchorUICenter", "UI Root (2D)/Anchor(02_Center)" },
+		new[] { "_HomeManager", "HomeManager.anchorUIBottom", "UI Root (2D)/Anchor(03_Bottom)" },
+		new[] { "_HomeManager", "HomeManager.objOptionSerialCodeButton", "_HomeManager/panelOption/Button(Serial)" },
+		new[] { presentList + "/presentDialog", "PresentDialogManager.listManager", "_HomeManager/panelPresentBox" },
+		new[] { "ShopManager", "ShopManager.panelTopMenu", "_HomeManager/panelShop/panelTopMenu" },
+		new[] { "ShopManager", "ShopManager.panelEmeraldMenu", "_HomeManager/panelShop/panelEmeraldMenu" },
+	};
+	// the buttons of home's menus, as Click takes them
+	static readonly string[][] homeMenuClicks = {
+		new[] { gachaWindow + "/Button(EnterGachaPremium)", "_HomeManager", "HomeManager.OpenDialogPremium" },
+		new[] { "_HomeManager/DialogPremium/Button(OK)", "_HomeManager", "HomeManager.gachaPremiumPlay" },
+		new[] { summonDetail, summonDetail, "MonsterDetailManager.CloseWindow" },
+		new[] { "_HomeManager/_noEmeraldDialog/Button(Close)", "_HomeManager/_noEmeraldDialog", "GeneralDialogManager.OnClose" },
+		new[] { gachaWindow + "/Button(EnterGachaFriend)", "_HomeManager/FriendGacha", "GeneralDialogManager.OnCheckNameOpen" },
+		new[] { "_HomeManager/FriendGacha/Button(CreateRoom)", friendList, "FriendGachaRoomListManager.CreateRoom" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(EnterGachaPremium)", friendRoom, "FriendGachaRoomManager.BetGacha" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(Go)", friendRoom, "FriendGachaRoomManager.DrawGacha" },
+		new[] { "_HomeManager/Button(Present)", "_HomeManager", "HomeManager.OpenPresentBox" },
+		new[] { presentList + "/buttonBase", presentList + "/buttonBase", "PresentButton.OnClickButton" },
+		new[] { presentList + "/presentDialog/buttonGacha", presentList + "/presentDialog", "PresentDialogManager.OnGacha" },
+		new[] { presentList + "/presentDialog/Button(Close)", presentList + "/presentDialog", "PresentDialogManager.OnClose" },
+		new[] { "_HomeManager/Button(Mission)", "_HomeManager", "HomeManager.OpenMissionButton" },
+		new[] { "_HomeManager/Button(Trophy)", "_HomeManager", "HomeManager.PushTrophy" },
+		new[] { "_HomeManager/trophyDialog/Button(Close)", "_HomeManager/trophyDialog", "TrophyDialogManager.OnClose" },
+		new[] { "_HomeManager/panelOption/Button(Name)", "_HomeManager/panelOption", "OptionManager.OpenChangeName" },
+		new[] { "_HomeManager/panelOption/volumeBGMslider", "_HomeManager/panelOption", "OptionManager.ChangeBGMVolume" },
+		new[] { "_HomeManager/panelOption/Button(Info)", "_HomeManager/panelOption", "OptionManager.OpenInfo" },
+		new[] { "_HomeManager/panelInfoWeb/Button(Close)", "_HomeManager", "HomeManager.CloseWebView" },
+		new[] { "_HomeManager/panelOption/Button(Moving)", "_HomeManager/panelOption", "OptionManager.OpenMoving" },
+		new[] { "_HomeManager/panelOption/Button(Invite)", "_HomeManager", "HomeManager.OnInviteDialog" },
+		new[] { "_HomeManager/inviteDialogManager/buttonOk", "_HomeManager/inviteDialogManager", "InviteDialogManager.OnOk" },
+		new[] { "_HomeManager/panelOption/Button(Serial)", "_HomeManager", "HomeManager.OnSerialDialog" },
+		new[] { "_HomeManager/panelShop/panelTopMenu/Button(Exchange)", "_HomeManager/dialogBuyTicketList", "GeneralDialogManager.OnOpen" },
+		new[] { ticketList + "/TicketButtonBase/Sprite(Base)/Button(Change)", ticketList, "BuyTicketListManager.BuyTicketConfirm" },
+		new[] { "_HomeManager/panelShop/panelTopMenu/Button(Stamina)", "_HomeManager", "HomeManager.OpenStaminaRecoveryDialog" },
+		new[] { "_HomeManager/panelShop/panelTopMenu/Button(Emerald)", "ShopManager", "ShopManager.OpenEmeraldMenu" },
+		new[] { "_HomeManager/panelShop/panelEmeraldMenu/Button(0)", "PaymentManager", "PaymentManager.BuyEmerald:0" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/closeButtonObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPressClose" },
+		new[] { "_HomeManager/buttonBack", "_HomeManager", "HomeManager.OnBackButton" },
+		new[] { "_HomeManager/TutorialConfirmDialog/Button(OK)", "_HomeManager/TutorialConfirmDialog", "GeneralDialogManager.OnClose" },
+	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "Panel(BossHP)/Gauge(BossHP)", "HPGaugeController" },
@@ -501,6 +625,8 @@ static class Scenes
 		new[] { "TitleMenu:LanguageSelection", "UIPopupList", "LanguageSelection" },
 		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },
 		new[] { "Home/DialogLoginBonus:Container(2_DailyBonus)/Sprite(Banner)Base", "UISprite" },
+		new[] { "Home/DialogLoginBonus:!Dialog(Reward)Base", "DialogRewardManager" },
+		new[] { "Home/DialogLoginBonus:!Button (Next)" },
 		new[] { "Home/Panel(07_GachaAnime)", "GachaAnimeManager" },
 		new[] { "Home/Panel(07_GachaAnime):spriteHokora", "UISprite" },
 		new[] { "Home/Panel(07_GachaAnime):HokoraPremium", "UISprite" },
@@ -525,8 +651,8 @@ static class Scenes
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(Reward)", "UISprite" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Reward)", "UILabel" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Day)", "UILabel" },
-		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealAnim)", "UISprite" },
-		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealDone)", "UISprite" },
+		new[] { "BonusSheet_basic:!Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealAnim)", "UISprite" },
+		new[] { "BonusSheet_basic:!Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealDone)", "UISprite" },
 		// the map's pooled chips and masks, and their atlas's material; a unit's cursor, status icon, and (in PVP) team
 		// icon with its HP gauge
 		new[] { "Map/MapChipBackFront", "UISprite", "MapChipObject" },
@@ -569,6 +695,14 @@ static class Scenes
 	// the prefabs' buttons, as Click takes them ("path:child" the button or the script's object in the prefab)
 	static readonly string[][] prefabClicks = {
 	};
+	static readonly string[][] homeMenuPrefabClicks = {
+		new[] { "Home/DialogLoginBonus:Button (Next)", "Home/DialogLoginBonus", "GenericDialog.OnButton0" },
+		new[] { "Home/DialogLoginBonus:Dialog(Reward)Base/Button(Close)", "Home/DialogLoginBonus:Dialog(Reward)Base", "DialogRewardManager.OnCloseDeactive" },
+		new[] { "Quest:itemPool", "Quest", "QuestManager.OnItemClick" },
+		new[] { "MovingMain:Button(Publish)", "MovingMain", "MovingMainDialogManager.OnPublishClick" },
+		new[] { "MovingMain:Button(Use)", "MovingMain", "MovingMainDialogManager.OnUseClick" },
+		new[] { "MovingConfirm:Button(OK)", "MovingConfirm", "MovingConfirmDialogManager.OnOkClick" },
+	};
 
 	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
 	// one it draws
@@ -585,7 +719,7 @@ static class Scenes
 
 	public static void Register()
 	{
-		Host.RegisterScene("00_Initialize", () => Build(boot));
+		Host.RegisterScene("00_Initialize", () => { Build(boot); Build(paymentDialogs); });
 		Host.RegisterScene("01_Title", () => Build(title));
 		Host.RegisterScene("02_Home", () => {
 			Build(home);
@@ -610,6 +744,12 @@ static class Scenes
 				Link(Array.ConvertAll(monsterButtonLinks, row => Under(plate, row, 2)));
 			}
 			Link(friendLinks);
+			Build(homeMenu);
+			Build(Array.ConvertAll(detailParts, row => Under(summonDetail, row, int.MaxValue)));
+			for (int i = 0; i < 3; i++) Build(Array.ConvertAll(aura, row => Under(summonDetail + "/Aura(" + i + ")", row, int.MaxValue)));
+			Link(Array.ConvertAll(detailLinks, row => Under(summonDetail, row, 2)));
+			Link(homeMenuLinks);
+			Click(homeMenuClicks);
 		});
 		Host.RegisterScene("03_Game", () => {
 			Build(game);
@@ -707,10 +847,16 @@ static class Scenes
 		GameObject go = null;
 		foreach (string[] entry in prefabs.Concat(enemies).Concat(sortDialogParts))
 			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
-			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
+			else if (entry[0].StartsWith(path + ":"))
+			{
+				string part = entry[0].Substring(path.Length + 1);
+				GameObject child = Make(go.transform, part.TrimStart('!'));
+				if (part[0] == '!') child.SetActive(false);
+				Add(child, entry);
+			}
 		foreach (string[] link in prefabLinks)
 			if (link[0] == path || link[0].StartsWith(path + ":")) Link(new[] { Inside(link, path) }, go.transform);
-		foreach (string[] click in prefabClicks)
+		foreach (string[] click in prefabClicks.Concat(homeMenuPrefabClicks))
 			if (click[0] == path || click[0].StartsWith(path + ":")) Click(new[] { Inside(click, path) }, go.transform);
 		return go;
 	}
@@ -722,13 +868,15 @@ static class Scenes
 		foreach (string[] click in clicks)
 		{
 			GameObject go = click[0] == "" ? root.gameObject : Make(root, click[0]);
-			UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
+			// a slider runs its delegate on each change of its value
+			UIProgressBar slider = go.GetComponent<UIProgressBar>();
+			List<EventDelegate> onClick = slider != null ? slider.onChange : (go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>()).onClick;
 			string[] call = click[2].Split(':');
 			string[] member = call[0].Split('.');
 			MonoBehaviour target = (MonoBehaviour)(click[1] == "" ? root.gameObject : Make(root, click[1])).GetComponent(Type.GetType(member[0] + ", Game") ?? Type.GetType(member[0] + ", Stubs"));
 			EventDelegate del = new EventDelegate(target, member[1]);
 			if (call.Length > 1) del.parameters = new object[] { int.TryParse(call[1], out int n) ? (object)n : call[1] };
-			button.onClick.Add(del);
+			onClick.Add(del);
 		}
 	}
 
