@@ -183,14 +183,6 @@ public static class DfangUtil
 	/// </summary>
 	public static string GetFangSpriteNameByProperty(string property)
 	{
-		switch (property) {
-		case "NONE": return "fang_base_none";
-		case "FIRE": return "fang_base_red";
-		case "WATER": return "fang_base_blue";
-		case "TREE": return "fang_base_green";
-		case "LIGHT": return "fang_base_light";
-		case "DARK": return "fang_base_dark";
-		default: return string.Empty;
-		}
+		return MonsterEquipManager.getFangKindName(property);
 	}
 }

@@ -10,6 +10,6 @@ public class FangIconManager : IconAtlasManager<FangIconManager> {
 
 	/// <summary>属性ごとのファングの台座</summary>
 	public string GetFangBaseName(string property) {
-		return DfangUtil.GetFangSpriteNameByProperty(property);
+		return MonsterEquipManager.getFangKindName(property);
 	}
 }

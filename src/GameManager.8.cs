@@ -128,9 +128,9 @@ public partial class GameManager : MonoSingleton<GameManager>
 		MapManager mm = MapManager.Instance;
 		POINT p = PlayerManager.Instance.playerClass.position;
 		int roomNo = mm.mapArray[p.x, p.y].roomNo;
-		for (int y = 0; y < 68; y++)
+		for (int y = 0; y < MapManager.MAP_HEIGHT; y++)
 		{
-			for (int x = 0; x < 42; x++)
+			for (int x = 0; x < MapManager.MAP_WIDTH; x++)
 			{
 				bool near = Math.Abs(x - p.x) <= 1 && Math.Abs(y - p.y) <= 1;
 				this.viewFlag[x, y] = near || (roomNo != 0 && mm.mapArray[x, y].roomNo == roomNo);
@@ -168,9 +168,9 @@ public partial class GameManager : MonoSingleton<GameManager>
 	public void ReUpdateGoal()
 	{
 		MapManager mm = MapManager.Instance;
-		for (int y = 0; y < 68; y++)
+		for (int y = 0; y < MapManager.MAP_HEIGHT; y++)
 		{
-			for (int x = 0; x < 42; x++)
+			for (int x = 0; x < MapManager.MAP_WIDTH; x++)
 			{
 				if (!string.IsNullOrEmpty(mm.mapArray[x, y].goalCommand))
 				{

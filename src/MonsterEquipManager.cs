@@ -271,7 +271,7 @@ public class MonsterEquipManager : MonoBehaviour {
 		calcTotalCost();
 	}
 
-	private string getFangKindName(string property) {
+	internal static string getFangKindName(string property) {
 		switch(property) {
 		case "NONE": return "fang_base_none";
 		case "FIRE": return "fang_base_red";

@@ -6,6 +6,7 @@ using UnityEngine;
 using UniRx;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using PellevoLib.Http;
 
 public class UserPvp : Singleton<UserData> {
 	public const int DpMax = 3;

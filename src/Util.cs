@@ -212,11 +212,6 @@ public static class Util
 	
 	
 	/// <summary>
-	/// 指定階層下層から再帰的に任意の処理を呼び出す
-	/// </summary>
-	/// <param name="tf">処理させたいオブジェクトのTransform</param>
-	/// <param name="ta">実行させたい処理</param>
-	/// <summary>
 	/// obj とその子すべての T を有効・無効にする
 	/// </summary>
 	public static void SetComponentsEnable<T>(GameObject obj, bool enable) where T : Behaviour {
@@ -225,6 +220,11 @@ public static class Util
 		}
 	}
 
+	/// <summary>
+	/// 指定階層下層から再帰的に任意の処理を呼び出す
+	/// </summary>
+	/// <param name="tf">処理させたいオブジェクトのTransform</param>
+	/// <param name="ta">実行させたい処理</param>
 	public static void HierarchyTraversal(Transform tf, Action<Transform> ta){
 		ta (tf);
 		foreach (Transform child in tf) {

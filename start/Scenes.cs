@@ -7,7 +7,7 @@ using UnityEngine;
 static class Scenes
 {
 	// object name (a child as "parent/child": the one its parent's field of that name refers to; "!" first: kept
-	// hidden until the code shows it), then the components it holds (a class not in the build yet is skipped)
+	// hidden until the code shows it), then the components it holds
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
@@ -668,8 +668,8 @@ static class Scenes
 	{
 		for (int i = 1; i < entry.Length; i++)
 		{
-			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs");
-			if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
+			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs") ?? throw new TypeLoadException("no class " + entry[i]);
+			if (typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
 		}
 		if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
 	}

@@ -101,7 +101,7 @@ namespace RogueLib
 					// bytes.
 					fileEncryptDecrypt.EncryptSave (path, rgbKey, stream.GetBuffer (), out nextNum, out nextKey);
 
-					// The slot number and key reported by EncryptSave are stored only after the
+					// The size and hash reported by EncryptSave are stored only after the
 					// file write returns, so the next save and the next load use the updated
 					// values.
 					PellevoLib.CS.DataPrefs.SetNext ("state", nextNum, nextKey);

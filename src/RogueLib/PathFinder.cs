@@ -14,8 +14,6 @@ namespace RogueLib
 		public delegate int Stepable(POINT from, POINT to);
 
 		public const int BLOCKED = 9999;
-		private const int WIDTH = 42;
-		private const int HEIGHT = 68;
 
 		private PriorityQueue<PathFinderNode> open = new PriorityQueue<PathFinderNode>(new ComparePFNode());
 
@@ -124,7 +122,7 @@ namespace RogueLib
 
 		private static bool Inside(POINT p)
 		{
-			return p.x >= 0 && p.y >= 0 && p.x < WIDTH && p.y < HEIGHT;
+			return p.x >= 0 && p.y >= 0 && p.x < MapManager.MAP_WIDTH && p.y < MapManager.MAP_HEIGHT;
 		}
 
 		#region Stepable
@@ -337,7 +335,7 @@ namespace RogueLib
 
 		private static int Key(POINT p)
 		{
-			return p.y * WIDTH + p.x;
+			return p.y * MapManager.MAP_WIDTH + p.x;
 		}
 
 		private class CompareCost : IComparer<KeyValuePair<int, POINT>>

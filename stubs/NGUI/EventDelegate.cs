@@ -25,8 +25,6 @@ public class EventDelegate
 		this.methodName = methodName;
 	}
 
-	public bool isValid { get { return mCallback != null || (target != null && !string.IsNullOrEmpty(methodName)); } }
-
 	/// <summary>
 	/// Runs the callback, or the target's method of that name taking the parameters (any visibility,
 	/// declared on its class or a base class). Returns false when there is nothing to run.

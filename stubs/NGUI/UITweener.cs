@@ -16,9 +16,6 @@ public abstract class UITweener : MonoBehaviour
 	float mDelayLeft = 0f;
 	bool mStarted = false;
 
-	/// <summary>How far the tween has come, 0 (start) to 1 (end).</summary>
-	public float tweenFactor { get { return mFactor; } }
-
 	/// <summary>Sets the tweened value at factor f (0 = from, 1 = to).</summary>
 	protected abstract void OnUpdate(float f);
 

@@ -1,4 +1,4 @@
-// Stand-in for OnePF's OpenIAB plugin: billing is supported, the inventory is empty, and a purchase is answered unpaid unless a test has called OpenIAB.SetPaidForTest(true). Built into src/Game.csproj, as its Options uses the game's OnePF.OptionsVerifyMode.
+// Stand-in for OnePF's OpenIAB plugin: billing is supported, the inventory is empty, and a purchase is answered unpaid. Built into src/Game.csproj, as its Options uses the game's OnePF.OptionsVerifyMode.
 using System;
 using System.Collections.Generic;
 
@@ -41,7 +41,6 @@ namespace OnePF
 
 		internal static void BillingSupported() { if (billingSupportedEvent != null) billingSupportedEvent(); }
 		internal static void QueryInventorySucceeded(Inventory inventory) { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(inventory); }
-		internal static void PurchaseSucceeded(Purchase purchase) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(purchase); }
 		internal static void PurchaseFailed(int errorCode, string error) { if (purchaseFailedEvent != null) purchaseFailedEvent(errorCode, error); }
 	}
 
@@ -50,13 +49,8 @@ namespace OnePF
 		/// <summary>OpenIAB's error code for a general billing error.</summary>
 		const int BillingResponseError = 6;
 
-		static bool paidForTest;
-
 		public static Options Options { get; private set; }
 		public static bool DebugLogging { get; private set; }
-
-		/// <summary>For tests only: whether the next purchases are paid.</summary>
-		public static void SetPaidForTest(bool paid) { paidForTest = paid; }
 
 		public static void enableDebugLogging(bool enabled) { DebugLogging = enabled; }
 
@@ -73,16 +67,7 @@ namespace OnePF
 
 		public static void purchaseProduct(string sku)
 		{
-			if (!paidForTest) {
-				OpenIABEventManager.PurchaseFailed(BillingResponseError, "Purchase not paid: " + sku);
-				return;
-			}
-			string orderId = Guid.NewGuid().ToString();
-			OpenIABEventManager.PurchaseSucceeded(new Purchase {
-				Sku = sku,
-				OriginalJson = System.Text.Json.JsonSerializer.Serialize(new { orderId = orderId, productId = sku, purchaseState = 0 }),
-				Signature = string.Empty,
-			});
+			OpenIABEventManager.PurchaseFailed(BillingResponseError, "Purchase not paid: " + sku);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Prime31's Google IAB plugin (GoogleIAB, GoogleIABManager): billing is supported, no product is owned, and a purchase is answered unpaid unless a test has called GoogleIAB.SetPaidForTest(true).
+// Stand-in for Prime31's Google IAB plugin (GoogleIAB, GoogleIABManager): billing is supported, no product is owned, and a purchase is answered unpaid.
 using System;
 using System.Collections.Generic;
 
@@ -36,7 +36,6 @@ public static class GoogleIABManager
 		if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(purchases, skus);
 	}
 
-	internal static void PurchaseSucceeded(GooglePurchase purchase) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(purchase); }
 	internal static void PurchaseFailed(string error, int response) { if (purchaseFailedEvent != null) purchaseFailedEvent(error, response); }
 }
 
@@ -45,14 +44,9 @@ public static class GoogleIAB
 	/// <summary>Google Play's response code for a general error.</summary>
 	const int BillingResponseError = 6;
 
-	static bool paidForTest;
-
 	public static string PublicKey { get; private set; }
 	public static bool LoggingEnabled { get; private set; }
 	public static bool AutoVerifySignatures { get; private set; }
-
-	/// <summary>For tests only: whether the next purchases are paid.</summary>
-	public static void SetPaidForTest(bool paid) { paidForTest = paid; }
 
 	public static void init(string publicKey)
 	{
@@ -71,17 +65,6 @@ public static class GoogleIAB
 
 	public static void purchaseProduct(string sku)
 	{
-		if (!paidForTest) {
-			GoogleIABManager.PurchaseFailed("Purchase not paid: " + sku, BillingResponseError);
-			return;
-		}
-		string orderId = Guid.NewGuid().ToString();
-		GoogleIABManager.PurchaseSucceeded(new GooglePurchase {
-			orderId = orderId,
-			productId = sku,
-			originalJson = System.Text.Json.JsonSerializer.Serialize(new { orderId = orderId, productId = sku, purchaseState = 0 }),
-			signature = string.Empty,
-			purchaseState = GooglePurchase.GooglePurchaseState.Purchased,
-		});
+		GoogleIABManager.PurchaseFailed("Purchase not paid: " + sku, BillingResponseError);
 	}
 }

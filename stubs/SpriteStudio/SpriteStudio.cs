@@ -75,11 +75,6 @@ public class Script_SpriteStudio_PartsRoot : MonoBehaviour
 		return true;
 	}
 
-	public void AnimationStop()
-	{
-		IsPlaying = false;
-	}
-
 	public ColorBlendOverwrite DataGetColorBlendOverwrite()
 	{
 		return colorBlend;

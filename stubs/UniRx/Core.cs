@@ -100,8 +100,6 @@ namespace UniRx
 	{
 		readonly ObserverList<T> observers = new ObserverList<T>();
 
-		public bool HasObservers { get { return observers.Count > 0; } }
-
 		public void OnNext(T value)
 		{
 			if (observers.Stopped) return;

@@ -9,7 +9,6 @@ namespace UnityEngine
 		Vector3 c0, c1, c2, t;
 
 		public Vector3 MultiplyPoint(Vector3 p) { return Apply(p) + t; }
-		public Vector3 MultiplyVector(Vector3 v) { return Apply(v); }
 		Vector3 Apply(Vector3 v) { return c0 * v.x + c1 * v.y + c2 * v.z; }
 
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
@@ -83,7 +82,6 @@ namespace UnityEngine
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public bool HasProperty(string name) { return colors.ContainsKey(name); }
 		public void SetColor(string name, Color value) { colors[name] = value; }
-		public Color GetColor(string name) { return colors[name]; }
 	}
 
 	public partial class Camera

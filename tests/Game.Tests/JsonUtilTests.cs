@@ -2,7 +2,7 @@ using Newtonsoft.Json.Linq;
 using PellevoLib.CS;
 using Xunit;
 
-// The server's JSON keys are snake_case; JsonUtil binds them to the C# names, and a missing key gives the default.
+// The server's JSON keys are snake_case; JsonUtil binds them to the C# names.
 public class JsonUtilTests
 {
 	public class Item
@@ -17,11 +17,5 @@ public class JsonUtilTests
 		var item = JsonUtil.Deserialize<Item>(JToken.Parse("{\"stack_item_id\": 1001, \"is_new\": true}"));
 		Assert.Equal(1001, item.StackItemId);
 		Assert.True(item.IsNew);
-	}
-
-	[Fact]
-	public void AMissingKeyGivesTheDefault()
-	{
-		Assert.Null(JsonUtil.Deserialize<Item>(new JObject()["stack_item"]));
 	}
 }

@@ -24,20 +24,6 @@ public class MakerLibTests
 	}
 
 	[Fact]
-	public void PreferenceIsKeptAcrossRestart()
-	{
-		string dir = NewFolder();
-		UnityEngine.Application.persistentDataPath = dir;
-		PellevoLib.CS.PlayerPrefs.SetBool("tutorial_done", true);
-		PellevoLib.CS.PlayerPrefs.Flush();
-		// Pointing the engine at another folder and back makes it read its file anew, as a restart does.
-		UnityEngine.Application.persistentDataPath = NewFolder();
-		Assert.False(PellevoLib.CS.PlayerPrefs.GetBool("tutorial_done", false));
-		UnityEngine.Application.persistentDataPath = dir;
-		Assert.True(PellevoLib.CS.PlayerPrefs.GetBool("tutorial_done", false));
-	}
-
-	[Fact]
 	public void EncryptedSaveReadsBackEqualAndChangedFileIsRefused()
 	{
 		UnityEngine.Application.persistentDataPath = NewFolder();

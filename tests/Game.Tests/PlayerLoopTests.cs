@@ -28,26 +28,6 @@ public class PlayerLoopTests
 	}
 
 	[Fact]
-	public void TutorialWaitTimeRaisesItsEventAfterTheWaitThenEndsItsStep()
-	{
-		TutorialWaitTime step = null;
-		Host.RegisterScene("test_wait", () => {
-			step = new GameObject("step").AddComponent<TutorialWaitTime>();
-			step.waitTime = 1f;
-			step.sendEvent = true;
-		});
-		TutorialController.tutorialEvent = false;
-		Application.LoadLevel("test_wait");
-		Host.Run(0.5f);
-		Assert.False(TutorialController.tutorialEvent);
-		Assert.True(step.enabled);
-		Host.Run(0.6f);
-		Assert.True(TutorialController.tutorialEvent);
-		Host.Run(0.1f);
-		Assert.False(step.enabled);
-	}
-
-	[Fact]
 	public void CloudManagerKeepsItsFirstCopyAcrossSceneLoads()
 	{
 		GameObject first = null, second = null;

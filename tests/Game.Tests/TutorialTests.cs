@@ -21,11 +21,15 @@ public class TutorialTests : System.IDisposable
 		Assert.Equal(0, TutorialController.tutorialNo);
 		var step = tutorial.gameObject.AddComponent<TutorialWaitTime>();	// a step, as the tutorial's prefab holds them
 		step.waitTime = 1f;
+		step.sendEvent = true;
 		UnityEngine.Host.RunFrame();
 		Assert.True(TutorialController.isTutorial);
 		Assert.True(step.enabled);	// running its step
+		float started = Time.time;
 
-		UnityEngine.Host.Run(1.5f);
+		BehindTheCheck.RunUntil(() => TutorialController.tutorialEvent);
+		Assert.True(Time.time - started >= step.waitTime);	// the step raises its event after its wait
+		BehindTheCheck.RunUntil(() => !TutorialController.isTutorial);
 		Assert.False(TutorialController.isTutorial);	// the steps done, the tutorial ends
 		Assert.False(tutorial);
 	}

@@ -24,7 +24,7 @@ namespace RogueLib.Specials
             if (target.Type == CharacterType.Enemy)
             {
                 // Without "not_drop" the kill goes through PlayerManager.KilledEnemy, which is
-                // called with isNotDrop: true; with "not_drop" set the enemy just shows its death
+                // called with killByPlayer: true; with "not_drop" set the enemy just shows its death
                 // message and dies.
                 if (param.GetOrDefault("not_drop", false) == false)
                 {
@@ -75,7 +75,7 @@ namespace RogueLib.Specials
 
             if (target is PlayerClass)
             {
-                // The player is moved to a random spot and the map is shown.
+                // The player is moved to a random spot and the teleport message is shown.
                 PlayerManager.Instance.positionTeleport(showMessage: true);
             }
             else if (target is EnemyClass)
