@@ -318,7 +318,7 @@ static class Scenes
 		new[] { friendList, "FriendGachaRoomListManager.friendGachaRoom", friendRoom },
 	};
 	// home's menus other than the monster menu: the dialogs the code opens later (hidden), the summon result's
-	// monster detail, the fairy's panels, the anchors the tutorial enables again, and the opt-in tutorial offer
+	// monster detail, the anchors the tutorial enables again, and the opt-in tutorial offer
 	const string gachaWindow = "_HomeManager/panelGacha/Container/Sprite (general_window)";
 	const string summonDetail = "_HomeManager/DialogMonsterDetail/MonsterDetail";
 	const string presentList = "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager";
@@ -348,10 +348,6 @@ static class Scenes
 		new[] { "!" + presentList + "/presentDialog", "PresentDialogManager" },
 		new[] { "_HomeManager/panelShop/panelTopMenu" },
 		new[] { "!_HomeManager/panelShop/panelEmeraldMenu" },
-		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Back", "UIPanel" },
-		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_BG", "UIPanel" },
-		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Chara", "UIPanel" },
-		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Front", "UIPanel" },
 	};
 	// a monster detail's parts, as the monster list's detail holds them
 	static readonly string[][] detailParts = {
@@ -418,7 +414,6 @@ static class Scenes
 		new[] { "_HomeManager/panelOption/Button(Name)", "_HomeManager/panelOption", "OptionManager.OpenChangeName" },
 		new[] { "_HomeManager/panelOption/volumeBGMslider", "_HomeManager/panelOption", "OptionManager.ChangeBGMVolume" },
 		new[] { "_HomeManager/panelOption/Button(Info)", "_HomeManager/panelOption", "OptionManager.OpenInfo" },
-		new[] { "_HomeManager/panelInfoWeb/Button(Close)", "_HomeManager", "HomeManager.CloseWebView" },
 		new[] { "_HomeManager/panelOption/Button(Moving)", "_HomeManager/panelOption", "OptionManager.OpenMoving" },
 		new[] { "_HomeManager/panelOption/Button(Invite)", "_HomeManager", "HomeManager.OnInviteDialog" },
 		new[] { "_HomeManager/inviteDialogManager/buttonOk", "_HomeManager/inviteDialogManager", "InviteDialogManager.OnOk" },
