@@ -616,6 +616,8 @@ static class Scenes
 		new[] { "Home/Panel(31_MergeAnimeBase)", "MergePlayManager" },
 		new[] { "Home/Panel(31_MergeAnimeBase):MergeAnimeBase", "UnityEngine.Animation" },
 		new[] { "Tutorial/TutorialObject00", "TutorialController" },
+		new[] { "Tutorial/TutorialObject00:ScreenBarrier" },
+		new[] { "Tutorial/TutorialObject00:DialogImage" },
 		new[] { "TitleMenu", "TitleMenuManager" },
 		new[] { "TitleMenu:LanguageSelection", "UIPopupList", "LanguageSelection" },
 		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },
@@ -856,14 +858,14 @@ static class Scenes
 		return go;
 	}
 
-	// the buttons a job presses, as the scene file wires their onClick: the button's path (a UIButton is added where it
-	// has none), the object whose script runs, then Class.Method, or Class.Method:arg for a method taking an int or a string
+	// the buttons a job presses, as the scene file wires their onClick (a slider's onChange): the button's path (a UIButton
+	// is added where it has none), the object whose script runs, then Class.Method, or Class.Method:arg for a method taking
+	// an int or a string
 	static void Click(string[][] clicks, Transform root = null)
 	{
 		foreach (string[] click in clicks)
 		{
 			GameObject go = click[0] == "" ? root.gameObject : Make(root, click[0]);
-			// a slider runs its delegate on each change of its value
 			UIProgressBar slider = go.GetComponent<UIProgressBar>();
 			List<EventDelegate> onClick = slider != null ? slider.onChange : (go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>()).onClick;
 			string[] call = click[2].Split(':');

@@ -15,7 +15,8 @@ public class TutorialTests : System.IDisposable
 		BehindTheCheck.RunUntil(() => home.DialogTutorialConfirmFirst.activeSelf);
 		Assert.True(home.DialogTutorialConfirmFirst.activeSelf);
 
-		home.StartTutorial0();	// the dialog's button
+		GameObject.Find("_HomeManager/TutorialConfirmDialog/Button(OK)").SendMessage("OnClick");	// the offer closed starts the tutorial
+		Assert.False(home.DialogTutorialConfirmFirst.activeSelf);
 		var tutorial = Object.FindObjectOfType<TutorialController>();
 		Assert.Equal("TutorialObject00", tutorial.name);
 		Assert.Equal(0, TutorialController.tutorialNo);
