@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 開発用のボタン一覧パネル。ボタンは OnButton(ラベル) で押す。
+/// 開発用のボタン一覧パネル。ボタン（"Button:ラベル"）を押すと OnButton(ラベル) が動く。
 /// HistoryCount を付けると、同じタイトルのパネルで最近押したボタンをその数だけ先頭に並べる。
 /// </summary>
 public class DebugPanel : MonoBehaviour {
@@ -36,6 +36,7 @@ public class DebugPanel : MonoBehaviour {
 		obj.transform.parent = transform;
 		var text = obj.AddComponent<UILabel>();
 		text.text = label;
+		obj.AddComponent<UIButton>().onClick.Add(new EventDelegate(() => OnButton(label)));
 		buttons.Add(new KeyValuePair<UILabel, Action>(text, action));
 		Arrange();
 	}

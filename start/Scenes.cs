@@ -32,6 +32,30 @@ static class Scenes
 		new[] { "RetryCounter", "RetryCounter" },
 		new[] { "FPSDebugManager", "FPSDebugManager" },
 	};
+	// the boot scene's buttons: each error dialog's (the labels its CommonDialog shows; the download error's retry, and the
+	// later ones' retry and reload), and the develop menu's opener on the panel shown in SecretMode
+	const string bootError = "_InitializeManager/errorMessageObject", bootErrorEx = "_InitializeManager/errorExMessageObject", bootErrorExSuper = "_InitializeManager/errorExSuperMessageObject";
+	static readonly string[][] bootButtons = {
+		new[] { "!_InitializeManager/DevelopPanel" },
+		new[] { bootError + "/Button0", "UILabel" },
+		new[] { bootErrorEx + "/Button0", "UILabel" },
+		new[] { bootErrorEx + "/Button1", "UILabel" },
+		new[] { bootErrorExSuper + "/Button0", "UILabel" },
+		new[] { bootErrorExSuper + "/Button1", "UILabel" },
+	};
+	static readonly string[][] bootLinks = {
+		new[] { bootError, "CommonDialog.buttons", bootError + "/Button0" },
+		new[] { bootErrorEx, "CommonDialog.buttons", bootErrorEx + "/Button0", bootErrorEx + "/Button1" },
+		new[] { bootErrorExSuper, "CommonDialog.buttons", bootErrorExSuper + "/Button0", bootErrorExSuper + "/Button1" },
+	};
+	static readonly string[][] bootClicks = {
+		new[] { bootError + "/Button0", bootError, "CommonDialog.OnButton0" },
+		new[] { bootErrorEx + "/Button0", bootErrorEx, "CommonDialog.OnButton0" },
+		new[] { bootErrorEx + "/Button1", bootErrorEx, "CommonDialog.OnButton1" },
+		new[] { bootErrorExSuper + "/Button0", bootErrorExSuper, "CommonDialog.OnButton0" },
+		new[] { bootErrorExSuper + "/Button1", bootErrorExSuper, "CommonDialog.OnButton1" },
+		new[] { "_InitializeManager/DevelopPanel/Button(Develop)", "_InitializeManager", "InitializeManager.OnDevelopMenuButtonPushed" },
+	};
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
@@ -44,6 +68,17 @@ static class Scenes
 		new[] { "RogueStateChecker", "RogueStateChecker", "RogueLib.LoadSaveManager" },
 		new[] { "LoadBind", "LoadBind" },
 		new[] { "WindowManager", "WindowManager" },
+	};
+	// the title's buttons: the touch that starts, the menu's opener and (on the menu's window) its back button, the
+	// terms' accept
+	static readonly string[][] titleClicks = {
+		new[] { "_TitleManager/Button(Start)", "_TitleManager", "TitleManager.GotoHome" },
+		new[] { "_TitleManager/optionButton", "_TitleManager", "TitleManager.OnSettingClick" },
+		new[] { "_TitleManager/windowRoot/backButton", "_TitleManager", "TitleManager.OnBackClick" },
+		new[] { "_TitleManager/dialogKiyaku/Button(Agree)", "_TitleManager", "TitleManager.GotoTutorial" },
+	};
+	static readonly string[][] titleLinks = {
+		new[] { "_TitleManager", "TitleManager.backButton", "_TitleManager/windowRoot/backButton" },
 	};
 	static readonly string[][] home = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -308,6 +343,19 @@ static class Scenes
 		new[] { "_HomeManager", "HomeManager.friendRoomDialog", friendRoom },
 		new[] { friendList, "FriendGachaRoomListManager.friendGachaRoom", friendRoom },
 	};
+	// home's debug menu's opener (it opens in Dev mode) and the location test panel that the menu shows (found while
+	// active, as MonoSingleton finds it), with its buttons
+	static readonly string[][] homeDebug = {
+		new[] { "GeolocationTestManager", "GeolocationTestManager" },
+	};
+	static readonly string[][] homeDebugClicks = {
+		new[] { "_HomeManager/Button(Debug)", "_HomeManager", "HomeManager.OnDebugPushed" },
+		new[] { "GeolocationTestManager/Button(Debug)", "GeolocationTestManager", "GeolocationTestManager.OnDebugPushed" },
+		new[] { "GeolocationTestManager/LatitudeDown", "GeolocationTestManager", "GeolocationTestManager.OnLatitudeDownPushed" },
+		new[] { "GeolocationTestManager/LatitudeUp", "GeolocationTestManager", "GeolocationTestManager.OnLatitudeUpPushed" },
+		new[] { "GeolocationTestManager/LongitudeDown", "GeolocationTestManager", "GeolocationTestManager.OnLongitudeDownPushed" },
+		new[] { "GeolocationTestManager/LongitudeUp", "GeolocationTestManager", "GeolocationTestManager.OnLongitudeUpPushed" },
+	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "Panel(BossHP)/Gauge(BossHP)", "HPGaugeController" },
@@ -426,6 +474,12 @@ static class Scenes
 		FangSlots("gaugeObject", "Gauge"),
 		new[] { "GameManager/medalManager", "FangMedalManager.spriteFangs", "GameManager/medalManager/Fang1", "GameManager/medalManager/Fang2", "GameManager/medalManager/Fang3" },
 	};
+	// the dungeon's debug window (Dev mode): its opener, its close and its button that feeds the player
+	static readonly string[][] gameDebugClicks = {
+		new[] { "Camera/Button(Debug)", "Camera/DebugWindow", "DebugWindowManager.OnOpen" },
+		new[] { "Camera/DebugWindow/Button(Close)", "Camera/DebugWindow", "DebugWindowManager.OnClose" },
+		new[] { "Camera/DebugWindow/Button(Turn)", "Camera/DebugWindow", "DebugWindowManager.OnButtonPlusTurn" },
+	};
 	static readonly string[][] result = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "ResultManager", "ResultManager" },
@@ -478,6 +532,12 @@ static class Scenes
 		new[] { "Camera/Guage(1P)/Label(HitPoint)", "UILabel" },
 		new[] { "Camera/Guage(2P)", "UIProgressBar2", "PVPPartyHitPointGuage" },
 		new[] { "Camera/Guage(2P)/Label(HitPoint)", "UILabel" },
+	};
+
+	// the result dialog's buttons, shown when its sequence ends: home, and the battle played again
+	static readonly string[][] pvpClicks = {
+		new[] { "Camera/Panel(90_ResultDialog)/buttonsNext/Button(Home)", "PVPManager", "PVPManager.OnBackHome" },
+		new[] { "Camera/Panel(90_ResultDialog)/buttonsNext/Button(Replay)", "PVPManager", "PVPManager.OnReplay" },
 	};
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
@@ -537,7 +597,9 @@ static class Scenes
 		new[] { "Game/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
 		new[] { "Game/TeamIcon1Prefab", "PVPTeamIconManager" },
 		new[] { "Game/TeamIcon2Prefab", "PVPTeamIconManager" },
-		// the duel's ready (and replay) frame, and the history frame with its row copied for each record
+		// home's duel menu, whose buttons push the duel's frames over it; the duel's ready (and replay) frame, and the
+		// history frame with its row copied for each record
+		new[] { "Panel(31_PvP)", "UIPanel" },
 		new[] { "PvpReady", "PvpReadyManager" },
 		new[] { "PvpHistory", "PvpHistoryManager" },
 		new[] { "PvpHistory:scrollPanel", "UIWidget", "UnityEngine.BoxCollider" },
@@ -566,8 +628,14 @@ static class Scenes
 		new[] { itemLine + ":Button(1)", "WarehouseButton.spriteInsurance", itemLine + ":Button(1)/Insurance(0)", itemLine + ":Button(1)/Insurance(1)", itemLine + ":Button(1)/Insurance(2)" },
 	};
 
-	// the prefabs' buttons, as Click takes them ("path:child" the button or the script's object in the prefab)
+	// the prefabs' buttons, as Click takes them ("path:child" the button or the script's object in the prefab, "/name"
+	// the scene's object that the prefab is shown in)
 	static readonly string[][] prefabClicks = {
+		new[] { "Panel(31_PvP):Button(Duel)", "/_HomeManager", "HomeManager.OpenUrl:/PvpReady" },
+		new[] { "Panel(31_PvP):Button(History)", "/_HomeManager", "HomeManager.OpenUrl:/PvpHistory" },
+		new[] { "PvpReady:Button(Battle)", "", "PvpReadyManager.OnBattleClick" },
+		new[] { "PvpHistory:itemBase/buttonReplay", "", "PvpHistoryManager.OnReplayClick" },
+		new[] { "Home/TipsDialog:CloseButton", "", "TipsDialog.OnClosePushed" },
 	};
 
 	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
@@ -585,8 +653,17 @@ static class Scenes
 
 	public static void Register()
 	{
-		Host.RegisterScene("00_Initialize", () => Build(boot));
-		Host.RegisterScene("01_Title", () => Build(title));
+		Host.RegisterScene("00_Initialize", () => {
+			Build(boot);
+			Build(bootButtons);
+			Link(bootLinks);
+			Click(bootClicks);
+		});
+		Host.RegisterScene("01_Title", () => {
+			Build(title);
+			Link(titleLinks);
+			Click(titleClicks);
+		});
 		Host.RegisterScene("02_Home", () => {
 			Build(home);
 			foreach (string list in dungeonLists) Build(Array.ConvertAll(dungeonButton, row => Under(list, row, int.MaxValue)));
@@ -610,16 +687,20 @@ static class Scenes
 				Link(Array.ConvertAll(monsterButtonLinks, row => Under(plate, row, 2)));
 			}
 			Link(friendLinks);
+			Build(homeDebug);
+			Click(homeDebugClicks);
 		});
 		Host.RegisterScene("03_Game", () => {
 			Build(game);
 			for (int i = 1; i <= 3; i++) Build(Array.ConvertAll(fangSlot, row => Under(fangSlots + i, row, int.MaxValue)));
 			Link(gameLinks);
+			Click(gameDebugClicks);
 			GameObject.Find("ItemMenuManager/itemListManager").GetComponent<ItemListManager>()._warehouseButtonsPrefab = (GameObject)Resources.Load(itemLine);
 		});
 		Host.RegisterScene("04_Result", () => Build(result));
 		Host.RegisterScene("05_Pvp", () => {
 			Build(pvp);
+			Click(pvpClicks);
 			// what the scene file sets: each medal's party and its five slots, the party gauges; the fairy's and result dialogs shown when used, the
 			// turn's banner and the fang's plate copied when used
 			for (int no = 1; no <= 2; no++)
@@ -725,10 +806,13 @@ static class Scenes
 			UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
 			string[] call = click[2].Split(':');
 			string[] member = call[0].Split('.');
-			MonoBehaviour target = (MonoBehaviour)(click[1] == "" ? root.gameObject : Make(root, click[1])).GetComponent(Type.GetType(member[0] + ", Game") ?? Type.GetType(member[0] + ", Stubs"));
+			Type type = Type.GetType(member[0] + ", Game") ?? Type.GetType(member[0] + ", Stubs");
+			// "/name": the scene's object of that name, found when the button is pressed
+			string scene = click[1].StartsWith("/") ? click[1] : null;
+			MonoBehaviour target = scene != null ? null : (MonoBehaviour)(click[1] == "" ? root.gameObject : Make(root, click[1])).GetComponent(type);
 			EventDelegate del = new EventDelegate(target, member[1]);
 			if (call.Length > 1) del.parameters = new object[] { int.TryParse(call[1], out int n) ? (object)n : call[1] };
-			button.onClick.Add(del);
+			button.onClick.Add(scene == null ? del : new EventDelegate(() => { del.target = (MonoBehaviour)GameObject.Find(scene).GetComponent(type); del.Execute(); }));
 		}
 	}
 

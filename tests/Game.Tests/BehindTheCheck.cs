@@ -91,14 +91,22 @@ public static class BehindTheCheck
 	{
 		if (!newUser) PellevoLib.CS.PlayerPrefs.SetBool("first_boot", true);
 		var title = Title();
-		title.GotoHome();
+		Tap("_TitleManager/Button(Start)");
 		if (newUser) {
 			Assert.True(title.dialogKiyaku.activeSelf);
-			title.GotoTutorial();
+			Tap("_TitleManager/dialogKiyaku/Button(Agree)");
 		}
 		RunUntil(() => Application.loadedLevelName == "02_Home");
 		Assert.Equal("02_Home", Application.loadedLevelName);
 		RunUntil(() => !HomeManager.instance.loadingObject.activeSelf && !HomeManager.instance.changeScene.gameObject.activeSelf);	// home has come up
+	}
+
+	// A touch on the active button at that path, as NGUI sends it.
+	public static void Tap(string path)
+	{
+		GameObject button = GameObject.Find(path);
+		Assert.True(button != null, path);
+		button.SendMessage("OnClick");
 	}
 
 	// Frames until done, for at most 20 s (web requests run on other threads, so a little real time goes by too).

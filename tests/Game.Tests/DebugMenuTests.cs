@@ -3,13 +3,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The developer menus where the code opens them, in Dev mode (a device in SecretMode): the boot scene's develop menu
-// and home's debug menu, each with a button doing its work.
+// The developer menus where the code opens them, in Dev mode (a device in SecretMode): the boot scene's develop menu,
+// home's debug menu and the dungeon's debug window, each opened by its button and with a button doing its work.
 public class DebugMenuTests : IDisposable
 {
 	public void Dispose()
 	{
 		Configure.Parse("Dev=false");
+		LocationWrapper.IsDebug = false;
 		BehindTheCheck.End();
 	}
 
@@ -22,6 +23,22 @@ public class DebugMenuTests : IDisposable
 		return found;
 	}
 
+	// a touch on the menu's button of that label
+	static void Tap(DebugPanel panel, string label)
+	{
+		panel.transform.Find("Button:" + label).GetComponent<UIButton>().OnClick();
+	}
+
+	// home in Dev mode (as the boot sets it in SecretMode), its debug menu opened by its button
+	static DebugPanel HomesDebugMenu()
+	{
+		BehindTheCheck.Boot();
+		BehindTheCheck.Home();
+		Configure.Parse("Dev=true");
+		BehindTheCheck.Tap("_HomeManager/Button(Debug)");
+		return Panel("デバッグメニュー");
+	}
+
 	[Fact]
 	public void TheBootScenesDevelopMenuOpensInSecretModeAndLiftsTheForcedTutorial()
 	{
@@ -32,8 +49,8 @@ public class DebugMenuTests : IDisposable
 		var boot = UnityEngine.Object.FindObjectOfType<InitializeManager>();
 		Assert.True(boot.DevelopPanel.activeSelf);
 
-		GameObject.Find("_InitializeManager").SendMessage("OnDevelopMenuButtonPushed");
-		Panel("開発メニュー").OnButton("強制チュートリアル解除");
+		BehindTheCheck.Tap("_InitializeManager/DevelopPanel/Button(Develop)");
+		Tap(Panel("開発メニュー"), "強制チュートリアル解除");
 
 		Assert.False(PellevoLib.CS.PlayerPrefs.GetBool("is_tutorial_continue"));
 		BehindTheCheck.RunUntil(() => !boot.DevelopPanel.activeSelf);	// the menu closed, start-up goes on
@@ -43,29 +60,35 @@ public class DebugMenuTests : IDisposable
 	[Fact]
 	public void HomesDebugMenuOpensInDevModeAndItsPvpPlaysADuelOfTheDummiesThatGoesHomeThroughATip()
 	{
-		BehindTheCheck.Boot();
-		BehindTheCheck.Home();
-		var home = HomeManager.instance;
-		BehindTheCheck.RunUntil(() => !home.loadingObject.activeSelf && !home.changeScene.gameObject.activeSelf);
-		Configure.Parse("Dev=true");	// as the boot sets it in SecretMode
-
-		home.OnDebugPushed();
-		Panel("デバッグメニュー").OnButton("PVP");
-		Panel("PvP").OnButton("チーム2:ダミー1");
-		Panel("チーム2").OnButton("2:ダミー2");	// the stronger dummy: team 1 loses
-		Panel("PvP").OnButton("対戦開始");
+		Tap(HomesDebugMenu(), "PVP");
+		Tap(Panel("PvP"), "チーム2:ダミー1");
+		Tap(Panel("チーム2"), "2:ダミー2");	// the stronger dummy: team 1 loses
+		Tap(Panel("PvP"), "対戦開始");
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "05_Pvp");
-		var pvp = (PVPManager)GameManager.Instance;
-		BehindTheCheck.RunUntil(() => pvp.IsGameOver());
+		BehindTheCheck.RunUntil(() => GameObject.Find("Camera/Panel(90_ResultDialog)/buttonsNext") != null);
 
 		Assert.Equal(PVPManagerParamMode.Debug, PVPManagerParam.Instance.Mode);
 		Assert.Equal(new[] { "ダミー1", "ダミー2" }, PVPManagerParam.Instance.History.Data.Users.Select(u => u.Name));
 		Assert.Equal(1, PVPManagerParam.Instance.History.Winner);
-		pvp.OnBackHome();
+		BehindTheCheck.Tap("Camera/Panel(90_ResultDialog)/buttonsNext/Button(Home)");
 		Assert.Equal("A party of other fangs may win the next duel.", TipsDialog.Instance.MessageLabel.text.Replace("\n", ""));
-		TipsDialog.Instance.OnClosePushed();
+		TipsDialog.Instance.CloseButton.OnClick();
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home" && UnityEngine.Object.FindObjectOfType<PvpHistoryManager>() != null);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PvpHistoryManager>());	// home opens the history again
+	}
+
+	[Fact]
+	public void HomesDebugMenusLocationTestShowsThePanelWhoseButtonsMoveTheDebugLocation()
+	{
+		Tap(HomesDebugMenu(), "位置情報テスト");
+		BehindTheCheck.Tap("GeolocationTestManager/Button(Debug)");
+		BehindTheCheck.Tap("GeolocationTestManager/LatitudeUp");
+		BehindTheCheck.Tap("GeolocationTestManager/LongitudeDown");
+		BehindTheCheck.RunUntil(() => GameObject.Find("GeolocationTestManager/DebugLabel").GetComponent<UILabel>().text == "Enabled");
+
+		Assert.True(LocationWrapper.IsDebug);
+		Assert.Equal("035.701", GameObject.Find("GeolocationTestManager/LatitudeLabel").GetComponent<UILabel>().text);
+		Assert.Equal("139.769", GameObject.Find("GeolocationTestManager/LongitudeLabel").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
@@ -77,9 +100,9 @@ public class DebugMenuTests : IDisposable
 		var player = RogueLib.PlayerManager.Instance.playerClass;
 		int satiety = player.satiety;
 
-		window.GetComponent<DebugWindowManager>().OnOpen();
+		BehindTheCheck.Tap("Camera/Button(Debug)");
 		Assert.True(window.activeSelf);
-		window.GetComponent<DebugWindowManager>().OnButtonPlusTurn();
+		BehindTheCheck.Tap("Camera/DebugWindow/Button(Turn)");
 
 		Assert.Equal(satiety + 50, player.satiety);
 	}

@@ -13,13 +13,13 @@ public class InitializeTests : System.IDisposable
 	{
 		BehindTheCheck.PointAt(Nobody);
 		BehindTheCheck.Fresh("00_Initialize");
+		BehindTheCheck.RunUntil(() => GameObject.Find("CommonDialog") != null);	// the login's error opened it
 		var dialog = CommonDialog.Instance;
-		BehindTheCheck.RunUntil(() => dialog.gameObject.activeSelf);
 		Assert.Equal("サーバーとの通信エラーが発生しました。", dialog.labelMessage.text);
 		Assert.Equal(WebApiManager.ApiState.Error, WebApiManager.State);
 
 		BehindTheCheck.PointAt(BehindTheCheck.ServerUrl);	// the server stand-in started
-		dialog.OnButton0();
+		GameObject.Find("CommonDialog/Button0").SendMessage("OnClick");	// リトライ
 		BehindTheCheck.RunUntil(() => WebApiManager.State == WebApiManager.ApiState.Ready);
 		Assert.Equal(WebApiManager.ApiState.Ready, WebApiManager.State);
 		Assert.False(dialog.gameObject.activeSelf);
@@ -35,7 +35,7 @@ public class InitializeTests : System.IDisposable
 		Assert.True(error.activeSelf);
 
 		BehindTheCheck.PointAt(BehindTheCheck.ServerUrl);
-		error.GetComponent<CommonDialog>().OnButton0();
+		GameObject.Find("_InitializeManager/errorMessageObject/Button0").SendMessage("OnClick");
 		string downloaded = FileManager.FileIOManager.CachePath + "versionlist.json";
 		BehindTheCheck.RunUntil(() => System.IO.File.Exists(downloaded));
 		Assert.False(error.activeSelf);

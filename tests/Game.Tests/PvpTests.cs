@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
-using PellevoLib.CS;
 using UnityEngine;
 using Xunit;
 
@@ -9,16 +8,10 @@ using Xunit;
 // against the server stand-in, and its record is listed in the history and replayed.
 public class PvpTests : IDisposable
 {
-	readonly HomeManager home;
-
 	public PvpTests()
 	{
 		BehindTheCheck.Boot();
-		BehindTheCheck.Home();
-		home = HomeManager.instance;
-		// a duel asks for a name first: the user has one
-		Ask("user/set_name", new JObject { { "name", "りゅう" } });
-		Singleton<UserData>.Instance.Name = "りゅう";
+		Ask("user/set_name", new JObject { { "name", "りゅう" } });	// a duel asks for a name first: the user has one
 	}
 
 	public void Dispose() { BehindTheCheck.End(); }
@@ -31,27 +24,38 @@ public class PvpTests : IDisposable
 		return answer;
 	}
 
-	// frames until the battle has ended and its result dialog is up
-	static GameObject PlayToResult()
+	// home's duel menu, from the footer
+	static void OpenDuelMenu()
+	{
+		BehindTheCheck.Home();
+		BehindTheCheck.Tap("FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)");
+		BehindTheCheck.RunUntil(() => GameObject.Find("Button(Duel)") != null);
+	}
+
+	// the frame of that manager, once pushed
+	static T Frame<T>() where T : Component
+	{
+		BehindTheCheck.RunUntil(() => UnityEngine.Object.FindObjectOfType<T>() != null);
+		return UnityEngine.Object.FindObjectOfType<T>();
+	}
+
+	// the battle played in 05_Pvp until its result dialog offers its buttons
+	static PVPResultDialogManager PlayToResult()
 	{
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "05_Pvp");
-		GameObject dialog = null;
-		for (int i = 0; i < 20000 && (dialog == null || !dialog.activeInHierarchy); i++) {
-			Host.RunFrame();
-			dialog = Util.UIFindName("Panel(90_ResultDialog)");
-		}
-		Assert.True(dialog != null && dialog.activeInHierarchy, Application.loadedLevelName);
-		return dialog;
+		BehindTheCheck.RunUntil(() => GameObject.Find("Camera/Panel(90_ResultDialog)/buttonsNext") != null);
+		Assert.NotNull(GameObject.Find("Camera/Panel(90_ResultDialog)/buttonsNext"));
+		return GameObject.Find("Camera/Panel(90_ResultDialog)").GetComponent<PVPResultDialogManager>();
 	}
 
 	[Fact]
 	public void ADuelFromHomeIsPlayedToItsResult()
 	{
-		home.OpenPvpReady();
-		BehindTheCheck.RunUntil(() => UnityEngine.Object.FindObjectOfType<PvpReadyManager>() != null);
-		UnityEngine.Object.FindObjectOfType<PvpReadyManager>().OnBattleClick();
+		OpenDuelMenu();
+		BehindTheCheck.Tap("Button(Duel)");
+		Frame<PvpReadyManager>().transform.Find("Button(Battle)").SendMessage("OnClick");
 
-		var result = PlayToResult().GetComponent<PVPResultDialogManager>();
+		var result = PlayToResult();
 
 		var history = PVPManagerParam.Instance.History;
 		Assert.Equal(PVPManagerParamMode.Battle, PVPManagerParam.Instance.Mode);
@@ -61,27 +65,34 @@ public class PvpTests : IDisposable
 		Assert.True(pvp.IsGameOver());
 		Assert.True(RogueLib.PVPEngine.rule.IsEndGame());	// a party fell or the turns ran out
 		Assert.Equal(2, (int)Ask("user/get_all")["user"]["pvp"]["dp"]);	// the duel took its DP
+
+		BehindTheCheck.Tap("Camera/Panel(90_ResultDialog)/buttonsNext/Button(Home)");
+		if (history.Winner != 0) TipsDialog.Instance.CloseButton.OnClick();	// a lost duel shows a tip first
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home" && GameObject.Find("Button(Duel)") != null);
+		Assert.NotNull(GameObject.Find("Button(Duel)"));	// home opens the duel menu again
 	}
 
 	[Fact]
 	public void TheDuelsRecordIsListedInTheHistoryAndReplayedBackToIt()
 	{
-		var history = Ask("pvp/battle")["history"];
-		WindowManager.PushFrame("PvpHistory");
+		var history = Ask("pvp/battle")["history"];	// a duel fought before
+		OpenDuelMenu();
+		BehindTheCheck.Tap("Button(History)");
 		BehindTheCheck.RunUntil(() => UnityEngine.Object.FindObjectsOfType<PvpHistoryItemManager>().Length == 1);
 		var row = UnityEngine.Object.FindObjectOfType<PvpHistoryItemManager>();
 		Assert.Equal((string)history["data"]["users"][1]["name"], row.labelName.text);
 		Assert.Equal((int)history["winner"] == 0 ? "WIN" : "LOSE", row.labelResult.text);
 
-		UIButton.current = row.buttonReplay.AddComponent<UIButton>();
-		UnityEngine.Object.FindObjectOfType<PvpHistoryManager>().OnReplayClick();
-		BehindTheCheck.RunUntil(() => UnityEngine.Object.FindObjectOfType<PvpReadyManager>() != null);
-		UnityEngine.Object.FindObjectOfType<PvpReadyManager>().OnBattleClick();
+		row.buttonReplay.SendMessage("OnClick");
+		Frame<PvpReadyManager>().transform.Find("Button(Battle)").SendMessage("OnClick");
 		PlayToResult();
-
 		Assert.Equal(PVPManagerParamMode.Replay, PVPManagerParam.Instance.Mode);
 		Assert.Equal((long)history["id"], PVPManagerParam.Instance.History.Id);
-		((PVPManager)GameManager.Instance).OnBackHome();
+
+		BehindTheCheck.Tap("Camera/Panel(90_ResultDialog)/buttonsNext/Button(Replay)");	// watched again
+		Assert.False(GameObject.Find("Camera").transform.Find("Panel(90_ResultDialog)").gameObject.activeSelf);
+		PlayToResult();
+		BehindTheCheck.Tap("Camera/Panel(90_ResultDialog)/buttonsNext/Button(Home)");
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home" && UnityEngine.Object.FindObjectOfType<PvpHistoryManager>() != null);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PvpHistoryManager>());	// home opens the history again
 	}

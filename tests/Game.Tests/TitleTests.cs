@@ -15,9 +15,9 @@ public class TitleTests : System.IDisposable
 
 		var title = BehindTheCheck.Title();
 		Assert.False(title.dialogKiyaku.activeSelf);
-		title.GotoHome();
+		BehindTheCheck.Tap("_TitleManager/Button(Start)");
 		Assert.True(title.dialogKiyaku.activeSelf);	// a first start asks for the terms
-		title.GotoTutorial();
+		BehindTheCheck.Tap("_TitleManager/dialogKiyaku/Button(Agree)");
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
 
 		Assert.Equal("02_Home", Application.loadedLevelName);
@@ -37,7 +37,7 @@ public class TitleTests : System.IDisposable
 		BehindTheCheck.Boot(newInstall: false);
 		Assert.Equal(device, WebApiManager.DeviceId);
 		var title = BehindTheCheck.Title();
-		title.GotoHome();
+		BehindTheCheck.Tap("_TitleManager/Button(Start)");
 		Assert.False(title.dialogKiyaku.activeSelf);
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
 
@@ -50,13 +50,16 @@ public class TitleTests : System.IDisposable
 	{
 		BehindTheCheck.Boot();
 		var title = BehindTheCheck.Title();
-		title.OnSettingClick();
+		BehindTheCheck.Tap("_TitleManager/optionButton");
+		Assert.True(title.windowRoot.activeSelf);
 		BehindTheCheck.RunUntil(() => Object.FindObjectOfType<LanguageSelection>() != null);
 		var popup = Object.FindObjectOfType<LanguageSelection>().GetComponent<UIPopupList>();
 		BehindTheCheck.RunUntil(() => popup.onChange.Count > 0);	// its Start has hooked the choice
 
-		popup.value = "Japanese";	// the item touched
-		Assert.Equal("Japanese", Localization.language);
-		Assert.Equal("メニュー", title.windowTitle.text);
+		popup.value = "Japanese";	// the item touched in the opened list
+		BehindTheCheck.Tap("_TitleManager/windowRoot/backButton");
+
+		Assert.False(title.windowRoot.activeSelf);	// the menu closed
+		Assert.Equal("Japanese", Localization.language);	// what the choice changes: no screen text here follows it
 	}
 }
