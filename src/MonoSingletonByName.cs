@@ -15,6 +15,15 @@ public class MonoSingletonByName<T> : MonoBehaviour where T : MonoBehaviour
 				if (obj != null) {
 					_instance = obj.GetComponent<T>();
 				}
+				// 隠れていて一度も起きていなければ、隠れたものから名前で探します
+				if (_instance == null) {
+					foreach (T t in Resources.FindObjectsOfTypeAll<T>()) {
+						if (t.name == typeof(T).Name) {
+							_instance = t;
+							break;
+						}
+					}
+				}
 			}
 			return _instance;
 		}

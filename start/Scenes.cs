@@ -165,9 +165,13 @@ static class Scenes
 		new[] { "!_HomeManager/panelInfoWeb" },
 		new[] { "_HomeManager/panelInfoWeb/Label(Info)", "UILabel" },
 		new[] { "Panel(12_Fairy)", "UIPanel" },
-		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
+		new[] { "!Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/fadeObject", "UISprite" },
 		new[] { "!Panel(12_Fairy)/FairyDialogManager/dialogObject", "FairyDialogManagerSelect" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Back", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_BG", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Chara", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Front", "UIPanel" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
 		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)", "UIButton" },
@@ -257,6 +261,18 @@ static class Scenes
 		new[] { monsterLine, "MonsterButtonManager.monsterButton", monsterLine + "/Button(0)", monsterLine + "/Button(1)", monsterLine + "/Button(2)", monsterLine + "/Button(3)", monsterLine + "/Button(4)" },
 		new[] { "FooterButtonManager", "FooterButtonManager.footerButton", "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "FooterButtonManager/Footer(02_Dungeon)/ButtonSprite(02_Dungeon)", "FooterButtonManager/Footer(03_Monster)/ButtonSprite(03_Monster)", "FooterButtonManager/Footer(04_Shop)/ButtonSprite(04_Shop)", "FooterButtonManager/Footer(05_Gacha)/ButtonSprite(05_Gacha)", "FooterButtonManager/Footer(06_Etc)/ButtonSprite(06_Etc)", "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)" },
 	};
+	// home's fairy, hidden until a line is played (as its dialog leaves it when it ends), and who plays it
+	const string homeFairy = "Panel(12_Fairy)/FairyDialogManager";
+	static readonly string[][] homeFairyLinks = {
+		new[] { "_HomeManager", "HomeManager.fairyDialog", homeFairy },
+		new[] { "_HomeManager/tipsDialog", "TipsDialogManager.dialogFairy", homeFairy },
+	};
+	// the footer's seven buttons: each tells FooterButtonManager its name; the day's news (shown before the footer is
+	// enabled) and its close button
+	static readonly string[] footerNames = { "01_Home", "02_Dungeon", "03_Monster", "04_Shop", "05_Gacha", "06_Etc", "07_Pvp" };
+	static readonly string[][] footerClicks = Array.ConvertAll(footerNames,
+		name => new[] { "FooterButtonManager/Footer(" + name + ")/ButtonSprite(" + name + ")", "FooterButtonManager", "FooterButtonManager.OnPushButton" })
+		.Concat(new[] { new[] { "_HomeManager/panelInfoWeb/Button(Close)", "_HomeManager", "HomeManager.CloseWebView" } }).ToArray();
 	// the friend summon: its room list (a dialog) and its room with the result panel beside it
 	const string friendList = "_HomeManager/FriendGacha/Scroll/RoomList", friendRoom = "_HomeManager/FriendGachaRoom/Panel(45_FriendGachaRoom)";
 	const string friendPre = "_HomeManager/FriendGachaRoom/Panel(46_FriendGachaPre)";
@@ -603,6 +619,8 @@ static class Scenes
 			}
 			for (int i = 0; i < 3; i++) Build(Array.ConvertAll(aura, row => Under(monsterDetail + "/Aura(" + i + ")", row, int.MaxValue)));
 			Link(homeLinks);
+			Link(homeFairyLinks);
+			Click(footerClicks);
 			Build(friendGacha);
 			foreach (string plate in new[] { friendList + "/FriendGachaJoinButtonBase/Button(Monster01)", friendRoom + "/Container/Container(UserBase)/Button(Monster01)" })
 			{

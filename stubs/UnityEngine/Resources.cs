@@ -11,6 +11,19 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 		static readonly string[] textKinds = { ".txt", ".json", ".csv", ".xml", ".lua", ".bytes", ".html", ".yaml", ".asset" };
 
+		// every object of the type, hidden ones too (the prefabs start/ builds are kept out of the scene's objects)
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			List<T> found = new List<T>();
+			foreach (GameObject go in Host.Objects())
+			{
+				if (go is T) found.Add(go as T);
+				foreach (Component c in go.components)
+					if (c is T) found.Add(c as T);
+			}
+			return found.ToArray();
+		}
+
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type systemTypeInstance)

@@ -98,7 +98,7 @@ public static class BehindTheCheck
 		}
 		RunUntil(() => Application.loadedLevelName == "02_Home");
 		Assert.Equal("02_Home", Application.loadedLevelName);
-		RunUntil(() => !HomeManager.instance.loadingObject.activeSelf && !HomeManager.instance.changeScene.gameObject.activeSelf);	// home has come up
+		RunUntil(() => (!HomeManager.instance.loadingObject.activeSelf || HomeManager.instance.panelInfoWeb.activeSelf) && !HomeManager.instance.changeScene.gameObject.activeSelf);	// home has come up (or shows the day's news over its loading)
 	}
 
 	// Frames until done, for at most 20 s (web requests run on other threads, so a little real time goes by too).

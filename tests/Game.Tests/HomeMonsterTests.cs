@@ -9,16 +9,27 @@ public class HomeMonsterTests : System.IDisposable
 	public void Dispose() { BehindTheCheck.End(); }
 
 	// home with a user that holds, besides its three equipped fangs, the given number drawn from the normal lot;
-	// a tired one has spent stamina on a dungeon
+	// a tired one has spent stamina on a dungeon. The day's login bonus was taken on an earlier start; the day's news
+	// is closed, and home waits for a tap on its footer.
 	static HomeManager Home(int drawn = 0, bool tired = false)
 	{
 		BehindTheCheck.Boot();
 		if (drawn > 0) Ask("lot/draw", new JObject { { "kind", "NORMAL" }, { "num", drawn } });
 		if (tired) Ask("game/start", new JObject { { "dungeon_id", 1 } });
+		Ask("user/login_bonus", null);
 		BehindTheCheck.Home();
-		BehindTheCheck.RunUntil(() => HomeManager.instance != null && UserData.Instance.IsReady);
-		Host.Run(1f);
+		Tap("_HomeManager/panelInfoWeb/Button(Close)");
+		BehindTheCheck.RunUntil(() => FooterButtonManager.instance.footerButton.All(b => b.GetComponent<UIButton>().isEnabled));
 		return HomeManager.instance;
+	}
+
+	// a tap on a button the scene built
+	static void Tap(string path)
+	{
+		GameObject button = GameObject.Find(path);
+		Assert.True(button != null, "no active object " + path);
+		button.SendMessage("OnClick");
+		Host.RunFrame();
 	}
 
 	static JToken Ask(string path, JObject param)
@@ -41,8 +52,8 @@ public class HomeMonsterTests : System.IDisposable
 	// the monster menu from the footer, in one of its modes (SetListMode, SetSellMode, ...)
 	static MonsterManager MonsterMenu(string mode)
 	{
-		FooterButtonManager.instance.OnChangeButton("ButtonSprite(03_Monster)");
-		Host.Run(0.5f);
+		Tap("ButtonSprite(03_Monster)");
+		BehindTheCheck.RunUntil(() => HomeManager.instance.panelMonsterMenu.activeSelf);
 		Send("_monsterManager", mode);
 		Host.Run(0.5f);
 		return HomeManager.instance._monsterManager;
@@ -81,8 +92,8 @@ public class HomeMonsterTests : System.IDisposable
 	public void TheDungeonChosenFromTheAreaListStartsWithItsStaminaPaid()
 	{
 		var home = Home();
-		FooterButtonManager.instance.OnChangeButton("ButtonSprite(02_Dungeon)");
-		Host.Run(0.5f);
+		Tap("ButtonSprite(02_Dungeon)");
+		BehindTheCheck.RunUntil(() => GameObject.Find("Area001") != null);
 		Send("Area001", "ClickButton");
 		Host.Run(1f);
 		Send("Dungeon001", "ClickButton");
