@@ -24,10 +24,14 @@ public class PvpTests : IDisposable
 		return answer;
 	}
 
-	// home's duel menu, from the footer
+	// home's duel menu, from the footer once the day's news is closed (the day's login bonus was taken on an earlier
+	// start)
 	static void OpenDuelMenu()
 	{
+		Ask("user/login_bonus");
 		BehindTheCheck.Home();
+		BehindTheCheck.Tap("_HomeManager/panelInfoWeb/Button(Close)");
+		BehindTheCheck.RunUntil(() => FooterButtonManager.instance.footerButton.All(b => b.GetComponent<UIButton>().isEnabled));
 		BehindTheCheck.Tap("FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)");
 		BehindTheCheck.RunUntil(() => GameObject.Find("Button(Duel)") != null);
 	}
