@@ -33,13 +33,7 @@ public class HomeMenuTests : IDisposable
 
 	static bool Shown(string path) { return GameObject.Find(path) != null; }
 
-	// a tap on the button at that path, which must be shown
-	static void Tap(string path)
-	{
-		GameObject button = GameObject.Find(path);
-		Assert.True(button != null, path + " is not shown");
-		button.SendMessage("OnClick");
-	}
+	static void Tap(string path) { BehindTheCheck.Tap(path); }
 
 	static void Footer(string name) { Tap("FooterButtonManager/Footer(" + name + ")/ButtonSprite(" + name + ")"); }
 
