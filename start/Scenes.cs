@@ -73,7 +73,7 @@ static class Scenes
 		new[] { "CustomButtonManager", "CustomButtonManager" },
 		new[] { "StoryManager", "StoryManager" },
 		new[] { "_HomeManager/Button(Present)/buttonPresent", "UISprite" },
-		new[] { "!_HomeManager/dialogNoEquip" },
+		new[] { "!_HomeManager/dialogNoEquip", "GeneralDialogManager" },
 		new[] { "!_HomeManager/dialogEquipCostOver" },
 		new[] { "_HomeManager/informationManager", "InformationManager" },
 		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
@@ -273,6 +273,80 @@ static class Scenes
 	static readonly string[][] footerClicks = Array.ConvertAll(footerNames,
 		name => new[] { "FooterButtonManager/Footer(" + name + ")/ButtonSprite(" + name + ")", "FooterButtonManager", "FooterButtonManager.OnPushButton" })
 		.Concat(new[] { new[] { "_HomeManager/panelInfoWeb/Button(Close)", "_HomeManager", "HomeManager.CloseWebView" } }).ToArray();
+	// the monster menu: its top menu and the panels its modes show (hidden until then), the detail's MVP plate, the
+	// belt's sub menu of a fang slot (one for the three sets), the dialogs of the box expansion and of a start with no fang
+	const string monsterMenu = "_HomeManager/_monsterManager", sword = "_HomeManager/panelBeltDialog/monsterSwordManager";
+	const string equipBase = sword + "/baseEquipManager";
+	static readonly string[][] monsterMenuParts = {
+		new[] { "!" + monsterMenu + "/panelTopMenu" },
+		new[] { "!" + monsterMenu + "/panelMergeMulti" },
+		new[] { "!" + monsterMenu + "/sortWidget" },
+		new[] { "!" + monsterMenu + "/_mergeManager/buttonMultiAddFeeds" },
+		new[] { monsterDetail + "/Plate(MVP)/Sprite(MVP)/Label", "UILabel" },
+		new[] { "!" + sword + "/dialogSubMenu" },
+		new[] { "!" + sword + "/buttonStart" },
+		new[] { homeFairy + "/inputObject", "UIEventTrigger" },
+	};
+	// a belt slot of a fang set (MonsterEquipManagerFang): its button (named for OpenSubMenu: the slot's number last) with
+	// the fang's icon, the skill's icon, the frame, and the fang's values
+	static readonly string[] equipValues = { "Name", "Level", "HP", "Attack", "Defense", "Cost", "Brave" };
+	static string[][] EquipSlot(int no)
+	{
+		string slot = equipBase + "/Fang" + no, button = slot + "/Button(Fang)0" + no;
+		return new[] {
+			new[] { button, "UIButton", "MonsterButtonSimple" },
+			new[] { button + "/Sprite(Monster)", "UISprite" },
+			new[] { button + "/Sprite(Monster)/Sprite(Back)", "UISprite" },
+			new[] { slot + "/Sprite(Skill)", "UISprite" },
+			new[] { slot + "/Sprite(Skill)/Sprite(Back)", "UISprite" },
+			new[] { slot + "/Sprite(Frame)", "UISprite" },
+		}.Concat(equipValues.Select(value => new[] { slot + "/Status/Label(" + value + ")", "UILabel" })).ToArray();
+	}
+	static MonsterEquipManagerFang EquipFang(int no)
+	{
+		string slot = equipBase + "/Fang" + no;
+		Func<string, UILabel> label = value => Make(null, slot + "/Status/Label(" + value + ")").GetComponent<UILabel>();
+		return new MonsterEquipManagerFang {
+			spriteMonster = Make(null, slot + "/Button(Fang)0" + no + "/Sprite(Monster)").GetComponent<UISprite>(),
+			spriteFangSkill = Make(null, slot + "/Sprite(Skill)").GetComponent<UISprite>(),
+			spriteFang = Make(null, slot + "/Sprite(Frame)").GetComponent<UISprite>(),
+			fangObject = Make(null, slot + "/Status"),
+			labelMonsterName = label("Name"), labelMonsterLevel = label("Level"), labelMonsterHP = label("HP"),
+			labelMonsterAttack = label("Attack"), labelMonsterDefense = label("Defense"), labelMonsterCost = label("Cost"),
+			labelMonsterBrave = label("Brave"),
+		};
+	}
+	static readonly string[][] monsterMenuLinks = {
+		new[] { monsterMenu + "/_detailManager", "MonsterDetailManager.labelMVP", monsterMenu + "/_detailManager/Plate(MVP)/Sprite(MVP)/Label" },
+		new[] { sword, "MonsterSwordManager.dialogSubMenu", sword + "/dialogSubMenu" },
+		new[] { equipBase, "MonsterEquipManager.dialogSubMenu", sword + "/dialogSubMenu" },
+	};
+	static readonly string[][] monsterMenuClicks = {
+		new[] { monsterMenu + "/ModeButtons/Button(01_List)", monsterMenu, "MonsterManager.SetListMode:false" },
+		new[] { monsterMenu + "/ModeButtons/Button(02_Merge)", monsterMenu, "MonsterManager.SetMergeBaseModePowerUp" },
+		new[] { monsterMenu + "/ModeButtons/Button(03_Sell)", monsterMenu, "MonsterManager.SetSellMode" },
+		new[] { monsterMenu + "/panelTopMenu/Button(Equip)", monsterMenu, "MonsterManager.SetEquipMode" },
+		new[] { monsterMenu + "/panelTopMenu/Button(BoxExpand)", monsterMenu + "/DialogBoxExpand", "MonsterBoxExpandManager.OpenDialog" },
+		new[] { monsterMenu + "/panelTopMenu/Button(ItemBox)", "_HomeManager", "HomeManager.OpenItemBox" },
+		new[] { monsterMenu + "/DialogBoxExpand/Button(Yes)", monsterMenu + "/DialogBoxExpand", "MonsterBoxExpandManager.SetExpand" },
+		new[] { monsterMenu + "/sortWidget/Button(Sort)", monsterMenu, "MonsterManager.OpenSortDialog" },
+		new[] { monsterMenu + "/_sellManager/Button(Sell)", monsterMenu + "/_sellManager", "MonsterSellModeManager.OpenConfirm" },
+		new[] { monsterMenu + "/_sellManager/dialogConfirm/Button(Yes)", monsterMenu + "/_sellManager", "MonsterSellModeManager.StartMonsterSell" },
+		new[] { monsterMenu + "/_mergeManager/buttonMultiAddFeeds", monsterMenu + "/_mergeManager", "MonsterMergeManager.OpenFeedsSelectPanelMulti" },
+		new[] { monsterMenu + "/panelMergeMulti/Button(Decide)", monsterMenu, "MonsterManager.DecideFeedsMulti" },
+		new[] { monsterMenu + "/_mergeManager/mergeStart", monsterMenu + "/_mergeManager", "MonsterMergeManager.StartMonsterMerge" },
+		new[] { equipBase + "/Fang1/Button(Fang)01", equipBase, "MonsterEquipManager.OpenSubMenu" },
+		new[] { equipBase + "/Fang2/Button(Fang)02", equipBase, "MonsterEquipManager.OpenSubMenu" },
+		new[] { equipBase + "/Fang3/Button(Fang)03", equipBase, "MonsterEquipManager.OpenSubMenu" },
+		new[] { sword + "/dialogSubMenu/Button(Change)", sword, "MonsterSwordManager.ChangeFang" },
+		new[] { sword + "/buttonStart", "_HomeManager", "HomeManager.CheckFangEquipAndGoToGame" },
+		new[] { "_HomeManager/dialogNoEquip/Button(Close)", "_HomeManager/dialogNoEquip", "GeneralDialogManager.OnSwitch" },
+	};
+	// the fairy's screen: a touch on it presses and releases (NGUI's UIEventTrigger): object, script's object, then
+	// Class.OnPress and Class.OnRelease
+	static readonly string[][] homeTouches = {
+		new[] { homeFairy + "/inputObject", homeFairy, "FairyDialogManager.OnPress", "FairyDialogManager.OnRelease" },
+	};
 	// the friend summon: its room list (a dialog) and its room with the result panel beside it
 	const string friendList = "_HomeManager/FriendGacha/Scroll/RoomList", friendRoom = "_HomeManager/FriendGachaRoom/Panel(45_FriendGachaRoom)";
 	const string friendPre = "_HomeManager/FriendGachaRoom/Panel(46_FriendGachaPre)";
@@ -585,6 +659,9 @@ static class Scenes
 	// the prefabs' buttons, as Click takes them ("path:child" the button or the script's object in the prefab)
 	static readonly string[][] prefabClicks = {
 	};
+	// the monster menu's: the sort dialog's keys, the item box's use button
+	static readonly string[][] monsterPrefabClicks = Array.ConvertAll(sortButtons, button => new[] { button, sortDialog, "MonsterSortButtonManager.OnSortButtonPushed" })
+		.Concat(new[] { new[] { "ItemBoxManager:itemBase/useButton", "ItemBoxManager", "ItemBoxManager.OnUseClick" } }).ToArray();
 
 	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
 	// one it draws
@@ -605,7 +682,11 @@ static class Scenes
 		Host.RegisterScene("01_Title", () => Build(title));
 		Host.RegisterScene("02_Home", () => {
 			Build(home);
-			foreach (string list in dungeonLists) Build(Array.ConvertAll(dungeonButton, row => Under(list, row, int.MaxValue)));
+			foreach (string list in dungeonLists)
+			{
+				Build(Array.ConvertAll(dungeonButton, row => Under(list, row, int.MaxValue)));
+				Click(new[] { new[] { list + "/DungeonButtonBase", list + "/DungeonButtonBase", "DungeonButton.ClickButton" } });
+			}
 			for (int i = 0; i < 5; i++)
 			{
 				string button = monsterLine + "/Button(" + i + ")";
@@ -621,6 +702,12 @@ static class Scenes
 			Link(homeLinks);
 			Link(homeFairyLinks);
 			Click(footerClicks);
+			Build(monsterMenuParts);
+			for (int i = 1; i <= 3; i++) Build(EquipSlot(i));
+			Make(null, equipBase).GetComponent<MonsterEquipManager>().objectData = Enumerable.Range(1, 3).Select(EquipFang).ToArray();
+			Link(monsterMenuLinks);
+			Click(monsterMenuClicks);
+			Touch(homeTouches);
 			Build(friendGacha);
 			foreach (string plate in new[] { friendList + "/FriendGachaJoinButtonBase/Button(Monster01)", friendRoom + "/Container/Container(UserBase)/Button(Monster01)" })
 			{
@@ -728,13 +815,14 @@ static class Scenes
 			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
 		foreach (string[] link in prefabLinks)
 			if (link[0] == path || link[0].StartsWith(path + ":")) Link(new[] { Inside(link, path) }, go.transform);
-		foreach (string[] click in prefabClicks)
+		foreach (string[] click in prefabClicks.Concat(monsterPrefabClicks))
 			if (click[0] == path || click[0].StartsWith(path + ":")) Click(new[] { Inside(click, path) }, go.transform);
 		return go;
 	}
 
 	// the buttons a job presses, as the scene file wires their onClick: the button's path (a UIButton is added where it
-	// has none), the object whose script runs, then Class.Method, or Class.Method:arg for a method taking an int or a string
+	// has none), the object whose script runs, then Class.Method, or Class.Method:arg for a method taking an int, a bool or a
+	// string
 	static void Click(string[][] clicks, Transform root = null)
 	{
 		foreach (string[] click in clicks)
@@ -745,8 +833,22 @@ static class Scenes
 			string[] member = call[0].Split('.');
 			MonoBehaviour target = (MonoBehaviour)(click[1] == "" ? root.gameObject : Make(root, click[1])).GetComponent(Type.GetType(member[0] + ", Game") ?? Type.GetType(member[0] + ", Stubs"));
 			EventDelegate del = new EventDelegate(target, member[1]);
-			if (call.Length > 1) del.parameters = new object[] { int.TryParse(call[1], out int n) ? (object)n : call[1] };
+			if (call.Length > 1) del.parameters = new object[] { int.TryParse(call[1], out int n) ? (object)n : bool.TryParse(call[1], out bool b) ? (object)b : call[1] };
 			button.onClick.Add(del);
+		}
+	}
+
+	// the objects a touch presses and releases (an UIEventTrigger is added where it has none): the object's path, the
+	// object whose script runs, then Class.Method on the press and Class.Method on the release
+	static void Touch(string[][] touches)
+	{
+		foreach (string[] touch in touches)
+		{
+			GameObject go = Make(null, touch[0]);
+			UIEventTrigger trigger = go.GetComponent<UIEventTrigger>() ?? go.AddComponent<UIEventTrigger>();
+			MonoBehaviour target = (MonoBehaviour)Make(null, touch[1]).GetComponent(Type.GetType(touch[2].Split('.')[0] + ", Game"));
+			trigger.onPress.Add(new EventDelegate(target, touch[2].Split('.')[1]));
+			trigger.onRelease.Add(new EventDelegate(target, touch[3].Split('.')[1]));
 		}
 	}
 

@@ -3,33 +3,29 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-// 02_Home's monster menus, item box, warehouse and dungeon select against the server stand-in, behind the piracy check.
+// 02_Home's monster menu, item box and dungeon select against the server stand-in, behind the piracy check: each job is
+// reached by tapping from home's footer on.
 public class HomeMonsterTests : System.IDisposable
 {
+	const string menu = "_HomeManager/_monsterManager", sword = "_HomeManager/panelBeltDialog/monsterSwordManager";
+
 	public void Dispose() { BehindTheCheck.End(); }
 
 	// home with a user that holds, besides its three equipped fangs, the given number drawn from the normal lot;
-	// a tired one has spent stamina on a dungeon. The day's login bonus was taken on an earlier start; the day's news
-	// is closed, and home waits for a tap on its footer.
-	static HomeManager Home(int drawn = 0, bool tired = false)
+	// a tired one has spent stamina on a dungeon, an unequipped one took its fangs off. The day's login bonus was taken
+	// on an earlier start; the day's news is closed, and home waits for a tap on its footer.
+	static HomeManager Home(int drawn = 0, bool tired = false, bool unequipped = false)
 	{
 		BehindTheCheck.Boot();
 		if (drawn > 0) Ask("lot/draw", new JObject { { "kind", "NORMAL" }, { "num", drawn } });
 		if (tired) Ask("game/start", new JObject { { "dungeon_id", 1 } });
+		var none = new JArray(0, 0, 0);
+		if (unequipped) Ask("user/set_equip_fangs", new JObject { { "ids", new JArray(none, none, none) }, { "current_equip_fang_set", 0 } });
 		Ask("user/login_bonus", null);
 		BehindTheCheck.Home();
 		Tap("_HomeManager/panelInfoWeb/Button(Close)");
 		BehindTheCheck.RunUntil(() => FooterButtonManager.instance.footerButton.All(b => b.GetComponent<UIButton>().isEnabled));
 		return HomeManager.instance;
-	}
-
-	// a tap on a button the scene built
-	static void Tap(string path)
-	{
-		GameObject button = GameObject.Find(path);
-		Assert.True(button != null, "no active object " + path);
-		button.SendMessage("OnClick");
-		Host.RunFrame();
 	}
 
 	static JToken Ask(string path, JObject param)
@@ -40,94 +36,108 @@ public class HomeMonsterTests : System.IDisposable
 		return answer;
 	}
 
-	// a tap as start's typed line "send <object> <method> [arg]" makes it
-	static void Send(string name, string method, object arg = null)
+	// a tap on a button the scene built, once it is shown
+	static void Tap(string path)
 	{
-		GameObject target = GameObject.Find(name);
-		Assert.True(target != null, "no active object " + name);
-		target.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+		BehindTheCheck.RunUntil(() => GameObject.Find(path) != null);
+		GameObject button = GameObject.Find(path);
+		Assert.True(button != null, "no active object " + path);
+		button.SendMessage("OnClick");
 		Host.RunFrame();
 	}
 
-	// the monster menu from the footer, in one of its modes (SetListMode, SetSellMode, ...)
-	static MonsterManager MonsterMenu(string mode)
+	// the monster menu from the footer, at its top menu
+	static MonsterManager MonsterMenu()
 	{
 		Tap("ButtonSprite(03_Monster)");
-		BehindTheCheck.RunUntil(() => HomeManager.instance.panelMonsterMenu.activeSelf);
-		Send("_monsterManager", mode);
-		Host.Run(0.5f);
+		BehindTheCheck.RunUntil(() => GameObject.Find(menu + "/panelTopMenu") != null);
 		return HomeManager.instance._monsterManager;
+	}
+
+	// the list's button of a fang
+	static string FangButton(MonsterFang fang)
+	{
+		return "monster" + UserData.Instance.FindFangIndexById(fang.Id).ToString("D5");
 	}
 
 	[Fact]
 	public void TheMonsterListShowsTheUsersFangsAndTheBox()
 	{
 		var home = Home();
-		var menu = MonsterMenu("SetListMode");
+		var monsters = MonsterMenu();
+		Tap(menu + "/ModeButtons/Button(01_List)");
+		BehindTheCheck.RunUntil(() => GameObject.Find("monster00002") != null);
 		Assert.Equal("ファング一覧", home.spriteHeaderLabel.text);
-		Assert.Equal("所持数 3/" + UserData.Instance.MonsterBoxMax, menu.labelBox.text);
+		Assert.Equal("所持数 3/" + UserData.Instance.MonsterBoxMax, monsters.labelBox.text);
 		var shown = Enumerable.Range(0, 3).Select(i => GameObject.Find("monster" + i.ToString("D5")).GetComponent<MonsterButton>().Fang.Name);
 		Assert.Equal(UserData.Instance.Fangs.Select(f => f.Name), shown);
+	}
+
+	[Fact]
+	public void TheListIsSortedByTheKeyChosenInTheSortDialog()
+	{
+		Home(2);
+		var monsters = MonsterMenu();
+		Tap(menu + "/ModeButtons/Button(01_List)");
+		Tap(menu + "/sortWidget/Button(Sort)");
+		Tap("Button:RANK");
+		var user = UserData.Instance;
+		Assert.Equal(SortKey.RANK, user.GetSortOption("LIST").SortKey);
+		Assert.Equal(user.Fangs.Select(f => f.Rarity).OrderByDescending(r => r), user.Fangs.Select(f => f.Rarity));
+		Assert.Equal(user.Fangs[0].Name, GameObject.Find("monster00000").GetComponent<MonsterButton>().Fang.Name);
+		Assert.StartsWith(SortOption.SortKeyString(SortKey.RANK), monsters.labelSort.text);
+		Assert.Null(GameObject.Find("Panel(DialogSort)"));
+	}
+
+	[Fact]
+	public void AFangTappedInTheListOpensItsDetail()
+	{
+		Home();
+		var monsters = MonsterMenu();
+		Tap(menu + "/ModeButtons/Button(01_List)");
+		var fang = UserData.Instance.Fangs[1];
+		Tap("monster00001");
+		BehindTheCheck.RunUntil(() => monsters._detailManager.gameObject.activeInHierarchy);
+		Assert.True(monsters._detailManager.gameObject.activeInHierarchy);
+		Assert.Equal(fang.Name, monsters._detailManager.labelName.text);
+		Assert.Equal(fang.Level + "/" + fang.MaxLevel, monsters._detailManager.labelLevel.text);
 	}
 
 	[Fact]
 	public void SellingAFangGivesItsGoldAndTakesItFromTheBox()
 	{
 		Home(1);
-		var menu = MonsterMenu("SetSellMode");
+		var monsters = MonsterMenu();
+		Tap(menu + "/ModeButtons/Button(03_Sell)");
 		var fang = UserData.Instance.Fangs.First(f => !UserData.Instance.IsFangEquiped(f));
 		int gold = UserData.Instance.Gold;
-		Send("monster" + UserData.Instance.FindFangIndexById(fang.Id).ToString("D5"), "OnClick");
-		Send("_sellManager", "OpenConfirm");
-		Assert.Equal("合計売却額 " + fang.Gold + "G", menu._sellManager.labelDialogTotal.text);
-		Send("_sellManager", "StartMonsterSell");
+		Tap(FangButton(fang));
+		Tap(menu + "/_sellManager/Button(Sell)");
+		Assert.Equal("合計売却額 " + fang.Gold + "G", monsters._sellManager.labelDialogTotal.text);
+		Tap(menu + "/_sellManager/dialogConfirm/Button(Yes)");
 		BehindTheCheck.RunUntil(() => UserData.Instance.Gold != gold);
 		Assert.Equal(gold + fang.Gold, UserData.Instance.Gold);
 		Assert.Null(UserData.Instance.FindFangById(fang.Id));
 		Assert.Equal("売却完了", HomeManager.instance.labelResultHeader.text);
-		Assert.Equal("所持数 3/" + UserData.Instance.MonsterBoxMax, menu.labelBox.text);
-	}
-
-	[Fact]
-	public void TheDungeonChosenFromTheAreaListStartsWithItsStaminaPaid()
-	{
-		var home = Home();
-		Tap("ButtonSprite(02_Dungeon)");
-		BehindTheCheck.RunUntil(() => GameObject.Find("Area001") != null);
-		Send("Area001", "ClickButton");
-		Host.Run(1f);
-		Send("Dungeon001", "ClickButton");
-		Host.Run(1f);
-		Assert.True(home.panelBeltDialog.activeSelf);	// the equipped fangs, to start with
-		int stamina = UserData.Instance.StaminaNow;
-		Send("_HomeManager", "CheckFangEquipAndGoToGame");
-		// the fairy's start line, tapped through
-		for (int i = 0; i < 20 && !home.fairyDialog.IsEndScript; i++) {
-			Host.Run(0.5f);
-			Send("FairyDialogManager", "OnPress");
-			Send("FairyDialogManager", "OnRelease");
-		}
-		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "03_Game");
-		Assert.Equal("03_Game", Application.loadedLevelName);
-		Assert.Equal(1, PellevoLib.CS.PlayerPrefs.GetInt("dungeon_id"));
-		Assert.Equal(stamina - StageDataManager.Instance.dungeonDataDict[1].stamina, UserData.Instance.Stamina);
+		Assert.Equal("所持数 3/" + UserData.Instance.MonsterBoxMax, monsters.labelBox.text);
 	}
 
 	[Fact]
 	public void MergingFeedsAFangIntoTheBaseAndTakesItsCost()
 	{
 		Home(1);
-		MonsterMenu("SetMergeBaseModePowerUp");
+		var monsters = MonsterMenu();
+		Tap(menu + "/ModeButtons/Button(02_Merge)");
 		var user = UserData.Instance;
 		var feed = user.Fangs.First(f => !user.IsFangEquiped(f));
 		var baseFang = user.EquipFangs[0];
 		int gold = user.Gold, exp = baseFang.Exp;
-		Send("monster" + user.FindFangIndexById(baseFang.Id).ToString("D5"), "OnClick");
-		Send("_mergeManager", "OpenFeedsSelectPanelMulti");
-		Send("monster" + user.FindFangIndexById(feed.Id).ToString("D5"), "OnClick");
-		Send("_monsterManager", "DecideFeedsMulti");
-		Assert.Equal("50", HomeManager.instance._monsterManager._mergeManager.labelGold.text);
-		Send("_mergeManager", "StartMonsterMerge");
+		Tap(FangButton(baseFang));
+		Tap(menu + "/_mergeManager/buttonMultiAddFeeds");
+		Tap(FangButton(feed));
+		Tap(menu + "/panelMergeMulti/Button(Decide)");
+		Assert.Equal("50", monsters._mergeManager.labelGold.text);
+		Tap(menu + "/_mergeManager/mergeStart");
 		BehindTheCheck.RunUntil(() => user.Gold != gold);
 		Assert.Null(user.FindFangById(feed.Id));
 		Assert.True(user.FindFangById(baseFang.Id).Exp > exp);
@@ -139,11 +149,11 @@ public class HomeMonsterTests : System.IDisposable
 	public void TheBoxIsExpandedForAnEmerald()
 	{
 		var home = Home();
-		MonsterMenu("SetTopMenuMode");
+		MonsterMenu();
 		var user = UserData.Instance;
 		int box = user.MonsterBoxMax, emerald = user.Emerald;
-		home._monsterManager.GetComponentInChildren<MonsterBoxExpandManager>(true).OpenDialog();
-		Send("DialogBoxExpand", "SetExpand");
+		Tap(menu + "/panelTopMenu/Button(BoxExpand)");
+		Tap(menu + "/DialogBoxExpand/Button(Yes)");
 		BehindTheCheck.RunUntil(() => user.MonsterBoxMax != box);
 		Assert.Equal(emerald - 1, user.Emerald);
 		Assert.Equal("ファングボックスの容量が、\n" + box + " から " + user.MonsterBoxMax + " に\n増えました！", home.labelResultBody.text);
@@ -154,12 +164,17 @@ public class HomeMonsterTests : System.IDisposable
 	public void AFangEquippedInTheFirstSlotIsSavedOnTheServer()
 	{
 		Home(1);
-		MonsterMenu("SetEquipMode");
+		MonsterMenu();
 		var user = UserData.Instance;
 		var fang = user.Fangs.First(f => !user.IsFangEquiped(f));
-		Send("MonsterEquipManager1", "GoFangSelect");
-		Send("monster" + user.FindFangIndexById(fang.Id).ToString("D5"), "OnClick");
-		Send("_monsterManager", "OnBackButton");
+		string set = sword + "/scrollView/Container/MonsterEquipManager1";
+		Tap(menu + "/panelTopMenu/Button(Equip)");
+		BehindTheCheck.RunUntil(() => GameObject.Find(set) != null);
+		Assert.Equal(user.EquipFangs.Sum(f => f.Cost) + "/" + user.CostMax, GameObject.Find(set).GetComponent<MonsterEquipManager>().labelCost.text);
+		Tap(set + "/Fang1/Button(Fang)01");
+		Tap(sword + "/dialogSubMenu/Button(Change)");
+		Tap(FangButton(fang));
+		Tap("_HomeManager/buttonBack");
 		Assert.Same(fang, user.EquipFangs[0]);
 		JToken saved = null;
 		WebApiManager.Instance.Request("user/get_all", null, res => saved = res);
@@ -168,54 +183,65 @@ public class HomeMonsterTests : System.IDisposable
 	}
 
 	[Fact]
-	public void AFangTappedInTheListOpensItsDetail()
-	{
-		Home();
-		var menu = MonsterMenu("SetListMode");
-		var fang = UserData.Instance.Fangs[1];
-		Send("monster00001", "OnClick");
-		Host.Run(1f);
-		Assert.True(menu._detailManager.gameObject.activeSelf);
-		Assert.Equal(fang.Name, menu._detailManager.labelName.text);
-		Assert.Equal(fang.Level + "/" + fang.MaxLevel, menu._detailManager.labelLevel.text);
-	}
-
-	[Fact]
 	public void TheItemBoxListsTheUsersItemsAndUsesOne()
 	{
-		var home = Home(0, true);
+		Home(0, true);
+		MonsterMenu();
 		var user = UserData.Instance;
-		Send("_HomeManager", "OpenItemBox");
+		Tap(menu + "/panelTopMenu/Button(ItemBox)");
 		BehindTheCheck.RunUntil(() => GameObject.Find("Item:1001") != null);
 		var item = GameObject.Find("Item:1001").GetComponent<ItemBoxItemManager>();
 		Assert.Equal("スタミナ回復薬", item.itemName.text);
 		Assert.Equal("×1", item.itemNum.text);
-		UIButton.current = item.useButton;	// the use button's onClick, as NGUI runs it
-		Object.FindObjectOfType<ItemBoxManager>().OnUseClick();
-		UIButton.current = null;
-		CommonDialog.Instance.OnButton0();
+		Tap(item.useButton.name);
+		Tap("CommonDialog/Button0");
 		BehindTheCheck.RunUntil(() => user.Stamina == user.StaminaMax);
 		Assert.Equal(0, user.FindStackItemById(1001).Num);
-		Host.RunFrame();
+		BehindTheCheck.RunUntil(() => GameObject.Find("Item:1001") == null);
 		Assert.Null(GameObject.Find("Item:1001"));
-		WindowManager.PopFrame();	// closed, so that it no longer follows the user's changes
-		Host.Run(1f);
+	}
+
+	// the dungeon chosen from the area list, with the belt of equipped fangs shown to start with
+	static void ChooseDungeon()
+	{
+		Tap("ButtonSprite(02_Dungeon)");
+		Tap("Area001");
+		Tap("Dungeon001");
+		BehindTheCheck.RunUntil(() => HomeManager.instance.panelBeltDialog.activeSelf);
+		Assert.True(HomeManager.instance.panelBeltDialog.activeSelf);
 	}
 
 	[Fact]
-	public void TheListIsSortedByTheKeyChosenInTheSortDialog()
+	public void TheDungeonChosenFromTheAreaListStartsWithItsStaminaPaid()
 	{
-		Home(2);
-		var menu = MonsterMenu("SetListMode");
-		Send("_monsterManager", "OpenSortDialog");
-		var dialog = GameObject.Find("Panel(DialogSort)").GetComponent<MonsterSortButtonManager>();
-		UIButton.current = GameObject.Find("Button:RANK").GetComponent<UIButton>();	// the rank button's onClick, as NGUI runs it
-		dialog.OnSortButtonPushed();
-		UIButton.current = null;
-		var user = UserData.Instance;
-		Assert.Equal(SortKey.RANK, user.GetSortOption("LIST").SortKey);
-		Assert.Equal(user.Fangs.Select(f => f.Rarity).OrderByDescending(r => r), user.Fangs.Select(f => f.Rarity));
-		Assert.Equal(user.Fangs[0].Name, GameObject.Find("monster00000").GetComponent<MonsterButton>().Fang.Name);
-		Assert.StartsWith(SortOption.SortKeyString(SortKey.RANK), menu.labelSort.text);
+		var home = Home();
+		ChooseDungeon();
+		int stamina = UserData.Instance.StaminaNow;
+		Tap(sword + "/buttonStart");
+		// the fairy's start line, touched through
+		string screen = "Panel(12_Fairy)/FairyDialogManager/inputObject";
+		BehindTheCheck.RunUntil(() => GameObject.Find(screen) != null);
+		BehindTheCheck.RunUntil(() => {
+			if (home.fairyDialog.IsEndScript) return true;
+			GameObject.Find(screen).SendMessage("OnPress", true);
+			GameObject.Find(screen).SendMessage("OnPress", false);
+			return false;
+		});
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "03_Game");
+		Assert.Equal("03_Game", Application.loadedLevelName);
+		Assert.Equal(1, PellevoLib.CS.PlayerPrefs.GetInt("dungeon_id"));
+		Assert.Equal(stamina - StageDataManager.Instance.dungeonDataDict[1].stamina, UserData.Instance.Stamina);
+	}
+
+	[Fact]
+	public void ADungeonIsNotStartedWithNoFangEquipped()
+	{
+		var home = Home(0, false, true);
+		ChooseDungeon();
+		Tap(sword + "/buttonStart");
+		Assert.True(home.dialogNoEquip.activeSelf);
+		Assert.False(home.changeScene.gameObject.activeSelf);
+		Tap("_HomeManager/dialogNoEquip/Button(Close)");
+		Assert.False(home.dialogNoEquip.activeSelf);
 	}
 }
