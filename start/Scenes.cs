@@ -273,8 +273,8 @@ static class Scenes
 	static readonly string[][] footerClicks = Array.ConvertAll(footerNames,
 		name => new[] { "FooterButtonManager/Footer(" + name + ")/ButtonSprite(" + name + ")", "FooterButtonManager", "FooterButtonManager.OnPushButton" })
 		.Concat(new[] { new[] { "_HomeManager/panelInfoWeb/Button(Close)", "_HomeManager", "HomeManager.CloseWebView" } }).ToArray();
-	// the monster menu: its top menu and the panels its modes show (hidden until then), the detail's MVP plate, the
-	// belt's sub menu of a fang slot (one for the three sets), the dialogs of the box expansion and of a start with no fang
+	// the monster menu: its top menu and the panels and widgets its modes show (hidden until then), the detail's MVP plate,
+	// the belt's sub menu of a fang slot (one for the three sets) and its start button
 	const string monsterMenu = "_HomeManager/_monsterManager", sword = "_HomeManager/panelBeltDialog/monsterSwordManager";
 	const string equipBase = sword + "/baseEquipManager";
 	static readonly string[][] monsterMenuParts = {
@@ -285,7 +285,6 @@ static class Scenes
 		new[] { monsterDetail + "/Plate(MVP)/Sprite(MVP)/Label", "UILabel" },
 		new[] { "!" + sword + "/dialogSubMenu" },
 		new[] { "!" + sword + "/buttonStart" },
-		new[] { homeFairy + "/inputObject", "UIEventTrigger" },
 	};
 	// a belt slot of a fang set (MonsterEquipManagerFang): its button (named for OpenSubMenu: the slot's number last) with
 	// the fang's icon, the skill's icon, the frame, and the fang's values
