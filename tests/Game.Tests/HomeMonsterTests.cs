@@ -40,9 +40,7 @@ public class HomeMonsterTests : System.IDisposable
 	static void Tap(string path)
 	{
 		BehindTheCheck.RunUntil(() => GameObject.Find(path) != null);
-		GameObject button = GameObject.Find(path);
-		Assert.True(button != null, "no active object " + path);
-		button.SendMessage("OnClick");
+		BehindTheCheck.Tap(path);
 		Host.RunFrame();
 	}
 
@@ -174,7 +172,7 @@ public class HomeMonsterTests : System.IDisposable
 		Tap(set + "/Fang1/Button(Fang)01");
 		Tap(sword + "/dialogSubMenu/Button(Change)");
 		Tap(FangButton(fang));
-		Tap("_HomeManager/buttonBack");
+		Tap("ButtonSprite(03_Monster)");	// back to the top menu, the sets saved
 		Assert.Same(fang, user.EquipFangs[0]);
 		JToken saved = null;
 		WebApiManager.Instance.Request("user/get_all", null, res => saved = res);
