@@ -11,16 +11,14 @@ public class HomeMonsterTests : System.IDisposable
 
 	public void Dispose() { BehindTheCheck.End(); }
 
-	// home with a user that holds, besides its three equipped fangs, the given number drawn from the normal lot;
-	// a tired one has spent stamina on a dungeon, an unequipped one took its fangs off. The day's login bonus was taken
-	// on an earlier start; the day's news is closed, and home waits for a tap on its footer.
-	static HomeManager Home(int drawn = 0, bool tired = false, bool unequipped = false)
+	// home with a user that holds, besides its three equipped fangs, the given number drawn from the normal lot, and
+	// has done on an earlier start what the server is then asked. The day's login bonus was taken then too; the day's
+	// news is closed, and home waits for a tap on its footer.
+	static HomeManager Home(int drawn = 0, params (string path, JObject param)[] before)
 	{
 		BehindTheCheck.Boot();
 		if (drawn > 0) Ask("lot/draw", new JObject { { "kind", "NORMAL" }, { "num", drawn } });
-		if (tired) Ask("game/start", new JObject { { "dungeon_id", 1 } });
-		var none = new JArray(0, 0, 0);
-		if (unequipped) Ask("user/set_equip_fangs", new JObject { { "ids", new JArray(none, none, none) }, { "current_equip_fang_set", 0 } });
+		foreach (var ask in before) Ask(ask.path, ask.param);
 		Ask("user/login_bonus", null);
 		BehindTheCheck.Home();
 		Tap("_HomeManager/panelInfoWeb/Button(Close)");
@@ -159,6 +157,24 @@ public class HomeMonsterTests : System.IDisposable
 	}
 
 	[Fact]
+	public void WithNoEmeraldTheBoxIsNotExpandedAndTheNoEmeraldDialogShows()
+	{
+		// the ten emeralds of a new user spent on box expansions
+		var home = Home(0, Enumerable.Repeat(("user/extent_fang_box", (JObject)null), 10).ToArray());
+		MonsterMenu();
+		var user = UserData.Instance;
+		int box = user.MonsterBoxMax;
+		Assert.Equal(0, user.Emerald);
+		Tap(menu + "/panelTopMenu/Button(BoxExpand)");
+		Tap(menu + "/DialogBoxExpand/Button(Yes)");
+		Assert.True(home._noEmeraldDialog.activeSelf);
+		Assert.False(GameObject.Find(menu).transform.Find("DialogBoxExpand").gameObject.activeSelf);
+		Tap("_HomeManager/_noEmeraldDialog/Button(Close)");
+		Assert.False(home._noEmeraldDialog.activeSelf);
+		Assert.Equal(box, user.MonsterBoxMax);
+	}
+
+	[Fact]
 	public void AFangEquippedInTheFirstSlotIsSavedOnTheServer()
 	{
 		Home(1);
@@ -172,7 +188,7 @@ public class HomeMonsterTests : System.IDisposable
 		Tap(set + "/Fang1/Button(Fang)01");
 		Tap(sword + "/dialogSubMenu/Button(Change)");
 		Tap(FangButton(fang));
-		Tap("ButtonSprite(03_Monster)");	// back to the top menu, the sets saved
+		Tap("_HomeManager/buttonBack");
 		Assert.Same(fang, user.EquipFangs[0]);
 		JToken saved = null;
 		WebApiManager.Instance.Request("user/get_all", null, res => saved = res);
@@ -183,7 +199,7 @@ public class HomeMonsterTests : System.IDisposable
 	[Fact]
 	public void TheItemBoxListsTheUsersItemsAndUsesOne()
 	{
-		Home(0, true);
+		Home(0, ("game/start", new JObject { { "dungeon_id", 1 } }));	// stamina spent on a dungeon
 		MonsterMenu();
 		var user = UserData.Instance;
 		Tap(menu + "/panelTopMenu/Button(ItemBox)");
@@ -234,7 +250,8 @@ public class HomeMonsterTests : System.IDisposable
 	[Fact]
 	public void ADungeonIsNotStartedWithNoFangEquipped()
 	{
-		var home = Home(0, false, true);
+		var none = new JArray(0, 0, 0);
+		var home = Home(0, ("user/set_equip_fangs", new JObject { { "ids", new JArray(none, none, none) }, { "current_equip_fang_set", 0 } }));
 		ChooseDungeon();
 		Tap(sword + "/buttonStart");
 		Assert.True(home.dialogNoEquip.activeSelf);
