@@ -310,6 +310,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		req["clear"] = RogueEngine.Instance.SystemData.isClear;
 		req["gold"] = player.gold;
 		req["exp"] = player.experience;
+		req["fangs"] = JArray.Parse(JsonUtil.Serialize(player.getFangs));	// 倒して手に入れた牙
 		MonoAutoSingleton<WebApiManager>.Instance.Request("game/end", req, receiver.OnClearResult);
 	}
 	#endregion

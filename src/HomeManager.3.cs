@@ -628,6 +628,9 @@ public partial class HomeManager : MonoSingleton<HomeManager> {
             user.Scale = (int)result["scale"];
             user.Emerald = (int)result["emerald"];
             user.Fangs.Add(fang);
+            if (result["stack_item"] != null) {
+                user.UpdateStackItem(JsonUtil.Deserialize<UserData.StackItem>(result["stack_item"]));
+            }
 
             // After adding one fang the count always changes, so the fang is always tracked here.
             if (beginFangCount != user.Fangs.Count) {

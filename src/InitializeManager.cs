@@ -464,7 +464,7 @@ public class InitializeManager : MonoSingleton<InitializeManager>
 					"接続先選択",
 					GameObject.Find("Camera")
 				);
-				StartCoroutine(DfangUtil.HttpRequestInCoroutine ( "http://www.game-server.example/host_list.txt", (result) =>
+				StartCoroutine(DfangUtil.HttpRequestInCoroutine ( Configure.Get("Url.HostList", "http://www.game-server.example/host_list.txt"), (result) =>
 				{					
 					foreach(var line in result.Split('\n')) {
 						var row = line.Split(',');

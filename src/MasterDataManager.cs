@@ -8,7 +8,7 @@ using Newtonsoft.Json.Linq;
 using PellevoLib.CS;
 
 /// <summary>
-/// マスターデータ (ファング・スキル・魂・アイテム・ショップ・ログインボーナス・クエスト・PvP・レベルの表) を、
+/// マスターデータ (ファング・スキル・魂・アイテム・ショップ・ログインボーナス・クエスト・PvP・レベル・カットインの表) を、
 /// サーバーからダウンロードした masters.json ({"表の名前": [行, ...], ...}) から各クラスの Dict / List に入れます。
 /// </summary>
 public class MasterDataManager : MonoBehaviour
@@ -101,6 +101,7 @@ public class MasterDataManager : MonoBehaviour
 		PvpLeague.Dict = Table<int, PvpLeague>(m, "pvp_leagues", t => t.Id);
 		PvpUnificationRule.Dict = Table<int, PvpUnificationRule>(m, "pvp_unification_rules", t => t.Id);
 		PvpGrade.List = JsonUtil.Deserialize<PvpGrade[]>(m["pvp_grades"]);
+		SpecialCutinOption.Dict = Table<string, SpecialCutinOption>(m, "special_cutin_options", t => t.Id);
 		foreach (FangTemplate f in FangTemplate.Dict.Values) {
 			f.PvpAttributes = new string[]{ f.PvpAttribute0, f.PvpAttribute1, f.PvpAttribute2, f.PvpAttribute3, f.PvpAttribute4 }
 				.Where(s => !string.IsNullOrEmpty(s)).Select(s => PvpAttribute.Dict[s]).ToArray();

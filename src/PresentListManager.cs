@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// プレゼントBOXの一覧。UserData.Presents の順にボタンを並べ、ボタンの Index がその番号。
-/// ファングの入ったプレゼントはガシャで受け取り、それ以外は開いたときに既読になる。
+/// ファングの入ったプレゼントはガシャで受け取り、それ以外は開いたときに受信され (サーバーが報酬を付与する) 既読になる。
 /// </summary>
 public class PresentListManager : MonoBehaviour {
 	const int ButtonHeight = 120;
@@ -46,6 +46,9 @@ public class PresentListManager : MonoBehaviour {
 		if (!isGacha && !present.Read) {
 			present.Read = true;
 			buttons[index].GetComponent<PresentButton>().SetOpenIcon(true);
+			// 受信した報酬はサーバーが付与して既読にし、その後の残高で置き換える
+			WebApiManager.Instance.Request("presents/read_and_draw", new Newtonsoft.Json.Linq.JObject { { "id", present.Id } },
+				res => JsonUtil.Deserialize<UserData.PresentCommandResult>(res).UpdateUserData(Singleton<UserData>.Instance));
 		}
 	}
 

@@ -46,7 +46,7 @@ namespace GameServer
 		{
 			var sheets = (JsonArray)M["tables"]["login_sheets"];
 			var state = u["login_bonus"] as JsonObject ?? new JsonObject { ["sheet"] = 0, ["num"] = 0, ["date"] = "" };
-			string today = DateTimeOffset.Now.ToString("yyyy-MM-dd");
+			string today = Today();
 			if (Str(state["date"]) == today || sheets.Count == 0)
 				return new JsonObject { ["has_bonus"] = false, ["login_sheets"] = new JsonArray(), ["bonuses"] = new JsonArray() };
 			int sheet = Int(state["sheet"]), num = Int(state["num"]) + 1;
@@ -66,12 +66,16 @@ namespace GameServer
 			};
 		}
 
+		/// <summary>Another user's invite id entered: once a user, one a day, and the limit in all; each gives the reward.</summary>
 		JsonNode RegisterInvite(JsonObject u, string inviteId)
 		{
 			var inviter = store.FindUser("invite_id", inviteId);
-			string result = inviter == null ? "not_found" : inviter == u ? "self" : u["invited_by"] != null ? "already_registered" : "success";
+			var invitedBy = u["invited_by"] as JsonArray ?? (JsonArray)(u["invited_by"] = new JsonArray());
+			string result = inviter == null ? "not_found" : inviter == u ? "self" : invitedBy.Any(i => Int(i) == Int(inviter["id"])) ? "already_registered"
+				: Str(u["invite_used_on"]) == Today() ? "used_in_today" : invitedBy.Count >= Int(M["invite_reward"]["limit"]) ? "limit" : "success";
 			if (result != "success") return new JsonObject { ["result"] = result, ["message"] = "招待IDを登録できません (" + result + ")" };
-			u["invited_by"] = Int(inviter["id"]);
+			invitedBy.Add(Int(inviter["id"]));
+			u["invite_used_on"] = Today();
 			return new JsonObject { ["result"] = result, ["action_result"] = Grant(u, M["invite_reward"]["action"]) };
 		}
 
@@ -145,10 +149,13 @@ namespace GameServer
 			return new JsonObject { ["stats"] = Stats(u) };
 		}
 
-		JsonObject DrawOne(JsonObject u, string lot)
+		// one fang of the lot's, of the rarity given and above when the lot has such (else any of the lot's)
+		JsonObject DrawOne(JsonObject u, string lot, int rarity = 0)
 		{
-			var cards = (JsonArray)M["lots"][lot]["cards"];
-			return store.AddFang(u, Int(cards[store.Random(cards.Count)]));
+			var cards = ((JsonArray)M["lots"][lot]["cards"]).Select(c => Int(c)).ToList();
+			var rare = cards.Where(c => Int(Template("fang_templates", c)?["rarity"]) >= rarity).ToList();
+			if (rare.Count > 0) cards = rare;
+			return store.AddFang(u, cards[store.Random(cards.Count)]);
 		}
 
 		/// <summary>
@@ -177,32 +184,47 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Each user in the room who bet pays a friend ticket (or 5 emeralds without one) and draws one fang; every pair of
-		/// them counts one more draw together. The answer is what the room's players read: each fang with its drawer, and
-		/// each drawer's emeralds and friend tickets after.
+		/// A friend summon of the room's players, as each plate counts it: a player who bet pays a friend ticket (or 5
+		/// emeralds without one). Each player draws premium fangs (type -1, from the PREMIUM lot): one for its own bet and
+		/// one with each player it never drew with (either of the two bet), at most 10 less its friend draws so far; and
+		/// bonus fangs (from the FRIEND lot): one a bet in the room and one for each pair over that limit. A bonus fang's
+		/// grade (type 1 S to 4 C) is rolled with the room's level (server.json's friend_bonus_grades: the least of 0-9 plus
+		/// the level for S, A and B) and draws among the lot's fangs of rarity 3 (S), 2 (A), 1 (B) or any (C) and above.
+		/// The answer is what the room's players read: each fang with its drawer (the partner of a pair), and each
+		/// player's emeralds and friend tickets after.
 		/// </summary>
-		JsonNode DrawWithFriend(JsonObject u, JsonObject users)
+		JsonNode DrawWithFriend(JsonObject u, JsonObject users, int level)
 		{
-			var drawers = (users ?? new JsonObject()).Where(kv => kv.Value["bet"]?.GetValue<bool>() == true)
-				.Select(kv => store.FindUser("user_code", kv.Key) ?? (Str(u["user_code"]) == kv.Key ? u : null))
-				.Where(x => x != null).Distinct().ToList();
-			foreach (var d in drawers) {
+			var room = (users ?? new JsonObject())
+				.Select(kv => (user: store.FindUser("user_code", kv.Key) ?? (Str(u["user_code"]) == kv.Key ? u : null), bet: kv.Value["bet"]?.GetValue<bool>() == true))
+				.Where(x => x.user != null).ToList();
+			foreach (var d in room.Where(x => x.bet).Select(x => x.user)) {
 				if (Int(d["stack_items"][FriendTicket.ToString()]) > 0) AddStackItem(d, FriendTicket, -1);
 				else Pay(d, "emerald", 5);
 			}
+			int bets = room.Count(x => x.bet);
+			var friendLots = room.ToDictionary(x => x.user, x => x.user["friend_lots"] as JsonObject ?? (JsonObject)(x.user["friend_lots"] = new JsonObject()));
 			var fangs = new JsonArray();
 			var result = new JsonArray();
-			foreach (var d in drawers) {
-				var lots = d["friend_lots"] as JsonObject ?? (JsonObject)(d["friend_lots"] = new JsonObject());
-				bool first = drawers.Any(o => o != d && Int(lots[Int(o["id"]).ToString()]) == 0);
-				fangs.Add(new JsonObject {
-					["user_id"] = Int(d["id"]), ["drawer_name"] = Str(d["name"]), ["type"] = 0, ["is_first_lot"] = first,
-					["fang"] = DrawOne(d, "FRIEND").DeepClone(),
+			foreach (var (d, bet) in room) {
+				var lots = friendLots[d];
+				var firsts = room.Where(o => o.user != d && (o.bet || bet) && Int(lots[Int(o.user["id"]).ToString()]) == 0).Select(o => o.user).ToList();
+				int limit = Math.Max(10 - lots.Sum(kv => Int(kv.Value)), 0);
+				Action<JsonObject, int, bool, JsonObject> draw = (drawer, type, first, fang) => fangs.Add(new JsonObject {
+					["user_id"] = Int(d["id"]), ["drawer_name"] = Str(drawer["name"]), ["type"] = type, ["is_first_lot"] = first, ["fang"] = fang.DeepClone(),
 				});
+				if (bet) draw(d, -1, false, DrawOne(d, "PREMIUM"));
+				foreach (var partner in firsts.Take(limit)) draw(partner, -1, true, DrawOne(d, "PREMIUM"));
+				for (int i = 0; i < bets + Math.Max(firsts.Count - limit, 0); i++) {
+					int roll = store.Random(10) + Math.Max(level, 0);
+					int grade = 1 + ((JsonArray)M["friend_bonus_grades"]).TakeWhile(least => roll < Int(least)).Count();
+					draw(d, grade, false, DrawOne(d, "FRIEND", 4 - grade));
+				}
 				result.Add(new JsonObject { ["user_id"] = Int(d["id"]), ["emerald"] = Int(d["emerald"]), ["stack_item"] = StackItem(d, FriendTicket) });
-				foreach (var other in drawers.Where(o => o != d))
-					lots[Int(other["id"]).ToString()] = Int(lots[Int(other["id"]).ToString()]) + 1;
 			}
+			foreach (var (d, bet) in room)
+				foreach (var other in room.Where(o => o.user != d && (o.bet || bet)))
+					friendLots[d][Int(other.user["id"]).ToString()] = Int(friendLots[d][Int(other.user["id"]).ToString()]) + 1;
 			return new JsonObject { ["fangs"] = fangs, ["users"] = result };
 		}
 
@@ -216,39 +238,48 @@ namespace GameServer
 				var lots = store.FindUser(id)?["friend_lots"] as JsonObject ?? new JsonObject();
 				stats[id.ToString()] = new JsonObject { ["user_id"] = id, ["friend_lot_num"] = lots.Sum(kv => Int(kv.Value)) };
 				var row = new JsonObject();
-				foreach (int other in ids) row[other.ToString()] = new JsonObject { ["friend_lot_num"] = Int(lots[other.ToString()]) };
+				foreach (int other in ids.Where(o => o != id))
+					row[other.ToString()] = new JsonObject { ["user_id"] = id, ["target_id"] = other, ["friend_lot_num"] = Int(lots[other.ToString()]) };
 				relations[id.ToString()] = row;
 			}
 			return new JsonObject { ["friend_stats"] = stats, ["relations"] = relations };
 		}
 
 		/// <summary>
-		/// A present holding a draw ({"lot": kind, "num": n}) is read and drawn for free; one holding fangs ({"cards": …},
-		/// which the client draws from the box) is read and its fangs given.
+		/// A present is received once and kept read: one holding a draw ({"lot": kind, "num": n}) is drawn for free; one
+		/// holding fangs ({"cards": …}, which the client draws from the box) gives its fangs; any other (emerald, gold,
+		/// scale, stack items, opened in the box) is credited and answered as a PresentCommandResult.
 		/// </summary>
 		JsonNode ReadAndDraw(JsonObject u, int id)
 		{
 			var present = ((JsonArray)u["presents"]).FirstOrDefault(x => Int(x["id"]) == id);
 			var action = present?["action"];
-			if (present == null || present["read"].GetValue<bool>() || action["lot"] == null && action["cards"] == null)
-				throw new ApiError(400, "present " + id + " holds no draw");
+			if (present == null || present["read"].GetValue<bool>())
+				throw new ApiError(400, "present " + id + " is not there to receive");
 			present["read"] = true;
+			if (action["lot"] == null && action["cards"] == null) return Grant(u, action);
 			if (action["lot"] == null) return new JsonObject { ["fangs"] = Grant(u, action)["fangs"].DeepClone() };
 			string lot = Str(action["lot"]);
 			var fangs = Enumerable.Range(0, Int(action["num"], 1)).Select(_ => DrawOne(u, lot).DeepClone()).ToArray();
 			return new JsonObject { ["fangs"] = new JsonArray(fangs) };
 		}
 
+		JsonObject Dungeon(int id)
+		{
+			return Template("dungeons", id) ?? throw new ApiError(400, "no dungeon " + id);
+		}
+
+		/// <summary>A run of a dungeon of the masters: its stamina is paid, and its fangs to drop are handed to the client.</summary>
 		JsonNode GameStart(JsonObject u, int dungeonId)
 		{
-			var dungeon = M["dungeons"][dungeonId.ToString()];
-			int cost = Int(dungeon?["stamina"], Int(M["dungeon_stamina"]));
+			var dungeon = Dungeon(dungeonId);
+			int cost = Int(dungeon["stamina"]);
 			int stamina = StaminaNow(u);
 			if (stamina < cost) throw new ApiError(400, "not enough stamina");
 			SetStamina(u, stamina - cost);
 			var o = Pick(u, "stamina", "last_stamina_changed_at");
 			o["now"] = Now();
-			o["drop_fangs"] = dungeon?["drop_fangs"]?.DeepClone() ?? new JsonArray();
+			o["drop_fangs"] = dungeon["drop_fangs"]?.DeepClone() ?? new JsonArray();
 			string uuid = Guid.NewGuid().ToString();
 			u["dungeon_start_uuid"] = uuid;
 			o["dungeon_start_uuid"] = uuid;
@@ -256,17 +287,21 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The end of the run started by game/start (its uuid): the gold and experience picked up are kept; a clear adds the dungeon's exp,
-		/// gold and scale, and the first clear of a dungeon its emerald; the home level follows the exp by the home_levels table.
+		/// The end of the run started by game/start (its uuid): the gold and experience picked up and the fangs won (the
+		/// drops the player struck down, as the client sends them) are kept; a clear adds the dungeon's exp, gold and scale
+		/// from the masters, the first clear of a dungeon its emerald, and a clear of the newest open dungeon of a normal
+		/// area opens the next one (the area's next dungeon, or the next area's first). The home level follows the exp by
+		/// the home_levels table, and a new level refills the stamina to its new maximum, as the client does. A run in a
+		/// hell area (its kind holds "HELL") counts its souls (the gold counter there) in the trophy.
 		/// </summary>
 		JsonNode GameEnd(JsonObject u, JsonObject p)
 		{
 			string uuid = Str(p["dungeon_start_uuid"]);
 			if (string.IsNullOrEmpty(uuid) || uuid != Str(u["dungeon_start_uuid"]))
 				return new JsonObject { ["result"] = "invalid", ["message"] = "このダンジョンの記録がありません。" };
-			u["dungeon_start_uuid"] = null;
 			int dungeonId = Int(p["dungeon_id"]);
-			var reward = M["dungeons"][dungeonId.ToString()] ?? M["dungeon_reward"];
+			var reward = Dungeon(dungeonId);
+			u["dungeon_start_uuid"] = null;
 			bool clear = p["clear"]?.GetValue<bool>() == true;
 			var cleared = (JsonArray)u["cleared_dungeons"];
 			bool first = clear && !cleared.Any(d => Int(d) == dungeonId);
@@ -278,20 +313,42 @@ namespace GameServer
 			u["exp"] = Int(u["exp"]) + Int(p["exp"]) + (clear ? Int(reward["exp"]) : 0);
 			int emerald = first ? Int(M["first_clear_emerald"]) : 0;
 			u["emerald"] = Int(u["emerald"]) + emerald;
+			var fangs = new JsonArray();
+			foreach (var drop in p["fangs"] as JsonArray ?? new JsonArray()) {
+				int card = Int(drop["enemy_id"]);	// the enemy's card_id: the fang it dropped, as the client keeps it
+				if (Template("fang_templates", card) == null) throw new ApiError(400, "no fang template " + card);
+				var fang = store.AddFang(u, card);
+				foreach (var k in new[] { "level", "plus_hp", "plus_attack", "plus_defense" }) fang[k] = Int(drop[k], k == "level" ? 1 : 0);
+				fangs.Add(fang.DeepClone());
+			}
 			var levels = ((JsonArray)M["home_levels"]).Where(l => Int(l["level"]) >= oldLevel && Int(l["exp_total"]) <= Int(u["exp"])).ToList();
 			var now = levels.Last();
 			foreach (var k in new[] { "cost_max", "stamina_max", "next_exp_total" }) u[k] = Int(now[k]);
 			u["home_level"] = Int(now["level"]);
 			u["home_image_base"] = Int(now["image_base"]);
 			u["cur_exp_total"] = Int(now["exp_total"]);
+			if (Int(now["level"]) != oldLevel && StaminaNow(u) <= Int(u["stamina_max"])) SetStamina(u, Int(u["stamina_max"]));
+			bool opened = clear && Str(reward["kind"]) == "NORMAL" && Int(reward["area_no"]) == Int(u["area_no"]) && Int(reward["dungeon_no"]) == Int(u["dungeon_no"]);
+			if (opened && Table("dungeons").Any(d => Int(d["area_no"]) == Int(u["area_no"]) && Int(d["dungeon_no"]) == Int(u["dungeon_no"]) + 1)) {
+				u["dungeon_no"] = Int(u["dungeon_no"]) + 1;
+			} else if (opened) {
+				u["area_no"] = Int(u["area_no"]) + 1;
+				u["dungeon_no"] = 0;
+			}
+			if (Str(reward["kind"]).Contains("HELL")) {
+				var helheim = u["trophy"]["helheim"];
+				helheim["num_clear"] = Int(helheim["num_clear"]) + (clear ? 1 : 0);
+				helheim["max_soul"] = Math.Max(Int(helheim["max_soul"]), Int(p["gold"]));
+				helheim["total_soul"] = Int(helheim["total_soul"]) + Int(p["gold"]);
+			}
 			o["exp_total"] = Int(u["exp"]);
 			o["gold"] = Int(u["gold"]);
 			o["scale"] = Int(u["scale"]);
 			o["emerald"] = Int(u["emerald"]);
 			o["reward_emerald"] = emerald;
 			o["dungeon_clear_present"] = first;
-			o["new_dungeon"] = first;
-			o["fangs"] = new JsonArray();
+			o["new_dungeon"] = opened;
+			o["fangs"] = fangs;
 			o["home_level_history"] = new JsonArray(levels.Select(l => l.DeepClone()).ToArray());
 			o["dungeon_no"] = Int(u["dungeon_no"]);
 			o["area_no"] = Int(u["area_no"]);
@@ -337,35 +394,85 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Feeds the fangs into base: it gains each feed's plus_exp times its level and levels up by the level table
-		/// (capped at its max level and 5 a limit break); with pskillIdx it takes the first feed's soul instead.
-		/// Only a merge of the user's own fangs is kept and costs gold.
+		/// Feeds the fangs into base as the merge screen reckons it: each feed gives its level times its plus_exp, half again
+		/// on the base's property, and the merge's success rate (1, or a great 1.5 or super 2 by their percent in
+		/// server.json, doubled while the settings' merge bonus runs) multiplies the sum; the base levels up by the level
+		/// table (capped at its max level and 5 a limit break). The feeds' plus values add to the base's (33 at most), and
+		/// the cost is 50 gold a feed at the base's level and the plus values' cost. The skill gains each feed's skill exp
+		/// (10 for the same skill, else its plus_skill_exp, twice on the same property) and levels up by the skill's table;
+		/// a rise is the skill success. With pskillIdx it takes the first feed's soul instead. Only a merge of the user's
+		/// own fangs is kept and costs gold.
 		/// </summary>
 		JsonNode Merge(JsonObject u, JsonObject fang, int[] feedIds, int pskillIdx, bool keep)
 		{
 			var feeds = feedIds.Select(id => keep ? Fang(u, id) : FindFang(u, id) ?? NewFang(id, Int(fang["card_id"]))).ToList();
 			if (feeds.Count == 0) throw new ApiError(400, "no feeds");
 			var template = FangTemplate(fang);
-			if (keep) Pay(u, "gold", Int(M["merge_gold"]) * Int(fang["level"]) * feeds.Count);
+			int cost = Int(M["merge_gold"]) * Int(fang["level"]) * feeds.Count;
+			double rate = 1;
+			bool skillUp = false;
 			if (pskillIdx >= 0) {
+				if (keep) Pay(u, "gold", cost);
 				var souls = (JsonArray)fang["custom_soul_ids"];
 				while (souls.Count <= pskillIdx) souls.Add(0);
 				souls[pskillIdx] = Int(FangTemplate(feeds[0])["pskill_id"]);
 			} else {
-				int exp = Int(fang["exp"]) + feeds.Sum(f => Int(FangTemplate(f)["plus_exp"]) * Int(f["level"]));
+				rate = SuccessRate();
+				int gain = feeds.Sum(f => (int)(Int(f["level"]) * Int(FangTemplate(f)["plus_exp"]) * (Str(FangTemplate(f)["property"]) == Str(template["property"]) ? 1.5 : 1)));
+				int exp = Int(fang["exp"]) + (int)(gain * rate);
 				int max = Int(template["max_level"]) + 5 * Int(fang["limit_break_count"]);
 				var levels = Table("monster_levels");
 				int level = Int(fang["level"]);
 				while (level < max && level + 1 < levels.Count && Int(levels[level + 1]["exp_total"]) <= exp) level++;
+				var plus = new[] { "plus_hp", "plus_attack", "plus_defense" }.ToDictionary(k => k, k => Int(fang[k]));
+				if (feeds.Any(f => plus.Keys.Any(k => Int(f[k]) > 0))) {
+					foreach (var k in plus.Keys.ToList()) plus[k] = Math.Min(plus[k] + feeds.Sum(f => Int(f[k])), 33);
+					cost += plus.Values.Sum() * Int(M["settings"]["merge_plus_cost"]);
+				}
+				var skill = Template("skills", Int(template["skill_id"]));
+				int skillLevel = Int(fang["skill_level"], 1), skillExp = Int(fang["skill_exp"]) + feeds.Sum(f => MergeSkillExp(template, FangTemplate(f), skill));
+				while (skill != null && skillLevel < Int(skill["level_max"]) && skillExp >= SkillExpMax(skill, skillLevel)) skillExp -= SkillExpMax(skill, skillLevel++);
+				skillUp = skillLevel > Int(fang["skill_level"], 1);
+				if (keep) Pay(u, "gold", cost);
 				fang["exp"] = exp;
 				fang["level"] = level;
+				foreach (var kv in plus) fang[kv.Key] = kv.Value;
+				fang["skill_level"] = skillLevel;
+				fang["skill_exp"] = skillExp;
 			}
 			if (keep) foreach (var f in feeds) ((JsonArray)u["fangs"]).Remove(f);
 			var o = new JsonObject {
-				["fang"] = fang.DeepClone(), ["gold_after"] = Int(u["gold"]), ["success_rate"] = 1, ["is_skill_success"] = false,
+				["fang"] = fang.DeepClone(), ["gold_after"] = Int(u["gold"]), ["success_rate"] = rate, ["is_skill_success"] = skillUp,
 				["merge_ids"] = new JsonArray(feedIds.Select(i => (JsonNode)i).ToArray()),
 			};
 			return o;
+		}
+
+		double SuccessRate()
+		{
+			var settings = M["settings"];
+			int times = Time(settings["merge_bonus_enabled_at"]) <= DateTimeOffset.Now && Time(settings["merge_bonus_disabled_at"]) > DateTimeOffset.Now ? 2 : 1;
+			int roll = store.Random(100);
+			foreach (var success in (JsonArray)M["merge_success"]) {
+				roll -= Int(success["percent"]) * times;
+				if (roll < 0) return success["rate"].GetValue<double>();
+			}
+			return 1;
+		}
+
+		// the skill exp a feed gives the base (MonsterFang.GetMergeSkillExp)
+		int MergeSkillExp(JsonObject baseTemplate, JsonObject feedTemplate, JsonObject skill)
+		{
+			if (skill != null && Int(feedTemplate["skill_id"]) == Int(baseTemplate["skill_id"])) return 10;
+			if (Int(feedTemplate["plus_skill_exp"]) <= 0 || Int(feedTemplate["plus_skill_rarity"]) != 0 && Int(feedTemplate["plus_skill_rarity"]) < Int(baseTemplate["rarity"])) return 0;
+			bool same = Str(feedTemplate["property"]) == Str(baseTemplate["property"]) && baseTemplate["no_plus_skill_property_bonus"]?.GetValue<bool>() != true;
+			return Int(feedTemplate["plus_skill_exp"]) * (same ? 2 : 1);
+		}
+
+		// the skill exp from a level to the next (Skill.GetExpMax)
+		static int SkillExpMax(JsonObject skill, int level)
+		{
+			return Int(skill["skill_level_rate"]) * 10 / Math.Max(1, Int(skill["base_turn"]) - (level - 1) - Int(skill["skill_level_rate2"]));
 		}
 
 		JsonObject PvpUser(string name, int userId, IEnumerable<JsonNode> fangs, JsonNode pvp)

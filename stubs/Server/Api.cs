@@ -57,7 +57,7 @@ namespace GameServer
 			case "quests/give_reward": return GiveQuestReward(u, Int(p["quest_id"]));
 			case "quests/update_user_stat": return UpdateUserStat(u, p["stats"] as JsonObject);
 			case "lot/draw": return Draw(u, Str(p["kind"]) ?? "NORMAL", Math.Max(1, Int(p["num"], 1)));
-			case "lot/draw_with_friend": return DrawWithFriend(u, p["users"] as JsonObject);
+			case "lot/draw_with_friend": return DrawWithFriend(u, p["users"] as JsonObject, Int(p["level"]));
 			case "presents/read_and_draw": return ReadAndDraw(u, Int(p["id"]));
 			case "game/start": return GameStart(u, Int(p["dungeon_id"]));
 			case "game/do_continue": Pay(u, "emerald", 1); return Pick(u, "emerald");
@@ -179,7 +179,8 @@ namespace GameServer
 		/// <summary>What UserData.Update reads: stamina, DP, rate-up, time tables, settings, invite info and events.</summary>
 		JsonObject UpdateFields(JsonObject u)
 		{
-			int invited = store.Users.OfType<JsonObject>().Count(o => Int(o["invited_by"]) == Int(u["id"]));
+			// this user's code entered by others; the codes this user entered (one a day, limit in all)
+			int invited = store.Users.OfType<JsonObject>().Count(o => (o["invited_by"] as JsonArray)?.Any(i => Int(i) == Int(u["id"])) == true);
 			var o = Pick(u, "stamina", "last_stamina_changed_at", "rate_up_type", "rate_up_desc", "rate_up_types", "custom_buttons");
 			o["now"] = Now();
 			o["dp"] = u["pvp"]["dp"]?.DeepClone();
@@ -189,7 +190,7 @@ namespace GameServer
 			o["event"] = M["event"].DeepClone();
 			var reward = M["invite_reward"]["action"];
 			o["invite_info"] = new JsonObject {
-				["used_in_today"] = false, ["invite_count"] = invited, ["invited_count"] = u["invited_by"] != null ? 1 : 0,
+				["used_in_today"] = Str(u["invite_used_on"]) == Today(), ["invite_count"] = invited, ["invited_count"] = (u["invited_by"] as JsonArray)?.Count ?? 0,
 				["limit"] = Int(M["invite_reward"]["limit"]), ["reward_emerald"] = Int(reward["emerald"]),
 			};
 			return o;
@@ -202,11 +203,26 @@ namespace GameServer
 					"stamina_max", "cost_max", "home_level", "home_image_base", "exp", "cur_exp_total", "next_exp_total", "area_no",
 					"dungeon_no", "fang_box", "pref", "current_equip_fang_set", "trophy", "missions", "pack_no", "pvp" })
 				user[k] = u[k]?.DeepClone();
-			user["pvp"]["rankings"] = new JsonArray();
+			user["pvp"]["rankings"] = Rankings(u);
 			return new JsonObject {
 				["user"] = user, ["fangs"] = u["fangs"].DeepClone(), ["stack_items"] = StackItems(u),
 				["presents"] = u["presents"].DeepClone(), ["equip_fang_sets"] = u["equip_fang_sets"]?.DeepClone(),
 			};
+		}
+
+		/// <summary>
+		/// The user's place in each league of the masters: ranked by grade, then points, among the server's users.
+		/// </summary>
+		JsonArray Rankings(JsonObject u)
+		{
+			var pvp = u["pvp"];
+			int rank = 1 + store.Users.OfType<JsonObject>().Count(o => Int(o["pvp"]["grade"]) > Int(pvp["grade"])
+				|| Int(o["pvp"]["grade"]) == Int(pvp["grade"]) && Int(o["pvp"]["point"]) > Int(pvp["point"]));
+			return new JsonArray(Table("pvp_leagues").Select(l => (JsonNode)new JsonObject {
+				["id"] = Int(l["id"]) * 1000000L + Int(u["id"]), ["user_id"] = Int(u["id"]), ["pvp_league_id"] = Int(l["id"]),
+				["season"] = Int(l["season"]), ["point"] = Int(pvp["point"]), ["rank"] = rank,
+				["enabled_at"] = l["enabled_at"]?.DeepClone(), ["disabled_at"] = l["disabled_at"]?.DeepClone(),
+			}).ToArray());
 		}
 
 		JsonNode UpdateAll(JsonObject u, int latestPresentId)

@@ -1,4 +1,5 @@
-// Stands in for the game's server: the HTTP side on 127.0.0.1 (API answers as JSON, data files under /download/).
+// Stands in for the game's server: the HTTP side on 127.0.0.1 (API answers as JSON, data files under /download/, and
+// the develop menu's host list /host_list.txt).
 using System;
 using System.IO;
 using System.Net;
@@ -63,6 +64,12 @@ namespace GameServer
 		void Serve(HttpListenerContext ctx)
 		{
 			string path = ctx.Request.Url.AbsolutePath.Trim('/');
+			if (path == HostList) {
+				// the develop menu's servers to connect to, a "name,url" line each: this one
+				Console.WriteLine("200 /" + path);
+				Send(ctx, 200, "text/plain", Encoding.UTF8.GetBytes("このマシン (" + BaseUrl + ")," + BaseUrl + "\n"));
+				return;
+			}
 			if (path.StartsWith("download/")) {
 				ServeFile(ctx, Uri.UnescapeDataString(path.Substring("download/".Length)));
 				return;
@@ -108,6 +115,7 @@ namespace GameServer
 		}
 
 		const string VersionList = "versionlist.json";
+		const string HostList = "host_list.txt";
 
 		/// <summary>The download list the client checks its cache against: each file's name (path under download/), size and hash.</summary>
 		JsonArray ListFiles()

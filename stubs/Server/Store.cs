@@ -86,6 +86,8 @@ namespace GameServer
 
 		public static string Now() { return DateTimeOffset.Now.ToString("yyyy-MM-dd'T'HH:mm:sszzz"); }
 
+		public static string Today() { return DateTimeOffset.Now.ToString("yyyy-MM-dd"); }
+
 		public static DateTimeOffset Time(JsonNode n) { return DateTimeOffset.Parse(Str(n)); }
 
 		public static int Int(JsonNode n, int otherwise = 0)
