@@ -187,16 +187,16 @@ public class HomeMonsterTests : System.IDisposable
 		MonsterMenu();
 		var user = UserData.Instance;
 		Tap(menu + "/panelTopMenu/Button(ItemBox)");
-		BehindTheCheck.RunUntil(() => GameObject.Find("Item:1001") != null);
-		var item = GameObject.Find("Item:1001").GetComponent<ItemBoxItemManager>();
+		BehindTheCheck.RunUntil(() => GameObject.Find("Item:1003") != null);
+		var item = GameObject.Find("Item:1003").GetComponent<ItemBoxItemManager>();
 		Assert.Equal("スタミナ回復薬", item.itemName.text);
 		Assert.Equal("×1", item.itemNum.text);
 		Tap(item.useButton.name);
 		Tap("CommonDialog/Button0");
 		BehindTheCheck.RunUntil(() => user.Stamina == user.StaminaMax);
-		Assert.Equal(0, user.FindStackItemById(1001).Num);
-		BehindTheCheck.RunUntil(() => GameObject.Find("Item:1001") == null);
-		Assert.Null(GameObject.Find("Item:1001"));
+		Assert.Equal(0, user.FindStackItemById(1003).Num);
+		BehindTheCheck.RunUntil(() => GameObject.Find("Item:1003") == null);
+		Assert.Null(GameObject.Find("Item:1003"));
 	}
 
 	// the dungeon chosen from the area list, with the belt of equipped fangs shown to start with
