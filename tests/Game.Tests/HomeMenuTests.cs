@@ -323,7 +323,7 @@ public class HomeMenuTests : IDisposable
 		Tap(change);
 		Tap("CommonDialog/Button0");	// はい
 		RunUntil(() => user.Emerald == 0);
-		Assert.Equal(4, user.FindStackItemById(1001).Num);
+		Assert.Equal(4, user.FindStackItemById(1003).Num);
 		Assert.Equal("アイテム交換完了", CommonDialog.Instance.labelTitle.text);
 		Tap("CommonDialog/Button1");	// 閉じる
 
@@ -406,11 +406,13 @@ public class HomeMenuTests : IDisposable
 		RunUntil(() => { friend.Service(); var players = list.Client.CurrentRoom.Players.Values; return players.Count == 2 && players.All(p => ((FriendGacha.GamePlayer)p).Bet); });
 		Tap(buttons + "Button(Go)");
 		RunUntil(() => { friend.Service(); return home.now_friend_gacha_play; });
-		Assert.Equal(4, user.Fangs.Count);
+		// as its plate counts them: premium for its bet and for its first draw with the friend, a bonus for each bet
+		Assert.Equal(new[] { -1, -1, 1, 1 }, home.friendGachaFangs.Select(f => System.Math.Sign(f.Type)));
+		Assert.Equal(7, user.Fangs.Count);
 		Assert.Equal(5, user.Emerald);
-		Assert.Equal(user.Fangs[3].Id, home.friendGachaFangs.Single().Fang.Id);
+		Assert.Equal(user.Fangs.Skip(3).Select(f => f.Id), home.friendGachaFangs.Select(f => f.Fang.Id));
 		var room = home.friendRoomDialog.GetComponent<FriendGachaRoomManager>();
-		Assert.Equal(user.Name, room.gachaPre.GetComponentsInChildren<UILabel>().Single(l => l.transform.parent.name == "Sprite(NameBase)" && l.gameObject.activeInHierarchy).text);
+		Assert.Contains(user.Name, room.gachaPre.GetComponentsInChildren<UILabel>().Where(l => l.transform.parent.name == "Sprite(NameBase)" && l.gameObject.activeInHierarchy).Select(l => l.text));
 		friend.Disconnect();
 	}
 }
