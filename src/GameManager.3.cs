@@ -306,6 +306,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 							RogueEngine.Instance.StateDelete();
 							if (loaded)
 							{
+											isAutoLoaded = true;
 											maxStageNo = RogueEngine.Instance.GetStageCount(dungeonNo);
 											Debug.Log(dungeonNo + " " + maxStageNo);
 											// The stage number is taken from the digits of the
@@ -416,6 +417,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 			isLoaded = RogueEngine.Instance.StateLoad ();
 			RogueEngine.Instance.StateDelete ();
 			if (isLoaded) {
+				isAutoLoaded = true;
 				maxStageNo = RogueEngine.Instance.GetStageCount (dungeonNo);
 				Debug.Log (dungeonNo + " " + maxStageNo);
 				stageNo = int.Parse (Regex.Replace (RogueEngine.Instance.GetStageTitle (), @"[^\d]", string.Empty));

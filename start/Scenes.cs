@@ -324,7 +324,7 @@ static class Scenes
 		new[] { "GameManager/_mapRoot", "TweenPosition" },
 		new[] { "GameManager/messageWindow", "MessageWindow" },
 		new[] { "GameManager/messageWindow/labelObject", "UILabel" },
-		new[] { "GameManager/messageLogWindow", "MessageLogWindow" },
+		new[] { "!GameManager/messageLogWindow", "MessageLogWindow" },
 		new[] { "!GameManager/_dialogStair" },
 		new[] { "!GameManager/_dialogPickupFang" },
 		new[] { "!GameManager/_dialogFangList" },
@@ -405,6 +405,43 @@ static class Scenes
 		new[] { "!TipsDialogManager/_homeManager" },
 		new[] { "!Camera/DebugWindow", "DebugWindowManager" },
 	};
+	// 03_Game's dialogs that the buttons below close: the game over's cut-in (its tween, when played, shows the
+	// dialog's buttons), the dialog asking to go on for an emerald or give up, the stairs' question; the fairy's
+	// cursor shown when its words wait for a touch
+	static readonly string[][] gameDialogs = {
+		new[] { "GameManager/_dialogGameOver/cutinGameObject", "UIPlayTween", "TweenAlpha" },
+		new[] { "!GameManager/_dialogGameOver/windowBack" },
+		new[] { "!GameManager/_dialogGameOver/continueDialog" },
+		new[] { "!GameManager/_dialogGameOver/failedDialog" },
+		new[] { "!GameManager/_dialogGameOver/dialogNoEmerald" },
+		new[] { "!GameManager/_dialogGameOver/movieGameObject" },
+		new[] { "GameManager/stairGuide", "UILabel" },
+		new[] { "!Panel(12_Fairy)/FairyDialogManager/nextCursorObject" },
+	};
+	// the buttons a run is played by: UIController's pad (0 north, clockwise to 7), its direction-change and item
+	// buttons, the action buttons, the attack and arrow shown while turning; the fairy's close, the stairs' yes and
+	// no, the game over's go on and give up
+	static readonly string[][] gameClicks = Enumerable.Range(0, 8).Select(i => new[] { "UIController/panelButtons/SpriteButton(Direction" + i + ")", "UIController", "UIController.OnDirectionButton:" + i }).Concat(new[] {
+		new[] { "UIController/panelButtons/SpriteButton(ChangeDirection)", "UIController", "UIController.OnChangeDirectionButton" },
+		new[] { "UIController/panelButtons/SpriteButton(Item)", "UIController", "UIController.OnItemButton" },
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(02_Skip)", "UIController", "UIController.OnSkipButton" },
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(03_Arrow)", "UIController", "UIController.OnArrowButton" },
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(04_Attack)", "UIController", "UIController.OnAttackButton" },
+		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Attack)", "UIController", "UIController.OnAttackButton" },
+		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Arrow)", "UIController", "UIController.OnArrowButton" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/closeButtonObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPressClose" },
+		new[] { "GameManager/_dialogStair/Button(Yes)", "GameManager", "GameManager.StairDown" },
+		new[] { "GameManager/_dialogStair/Button(No)", "GameManager", "GameManager.eventReady" },
+		new[] { "GameManager/_dialogGameOver/continueDialog/continueButton", "GameManager", "GameManager.gameContinue" },
+		new[] { "GameManager/_dialogGameOver/continueDialog/nextButton", "GameManager/_dialogGameOver", "DialogGameOver.CloseLastConfirm" },
+		new[] { "GameManager/_dialogGameOver/dialogNoEmerald/Button(Close)", "GameManager/_dialogGameOver", "DialogGameOver.CloseNoEmeraldDialog" },
+	}).ToArray();
+	static readonly string[][] gameDialogLinks = {
+		new[] { "GameManager/_dialogGameOver", "DialogGameOver.continueButton", "GameManager/_dialogGameOver/continueDialog/continueButton" },
+		new[] { "GameManager/_dialogGameOver", "DialogGameOver.nextButton", "GameManager/_dialogGameOver/continueDialog/nextButton" },
+		new[] { "GameManager", "GameManager.fairyDialog", "Panel(12_Fairy)/FairyDialogManager" },
+		new[] { "ItemMenuManager", "ItemMenuManager.fairyDialog", "Panel(12_Fairy)/FairyDialogManager" },
+	};
 	// the item menu's three fang slots: the monster's icon on its button, the fang, its burst gauge
 	const string fangSlots = "ItemMenuManager/panelFang/Fang";
 	static readonly string[][] fangSlot = {
@@ -436,6 +473,15 @@ static class Scenes
 		new[] { "Camera/03_Label(Exp)", "UILabel" },
 		new[] { "Camera/03_Label(HomeLv)", "UILabel" },
 		new[] { "Camera/Button (Next)", "UIButton" },
+	};
+	// the result's upload button (shown while a recording is kept)
+	static readonly string[][] resultButtons = {
+		new[] { "Camera/Button (Upload)", "UIButton" },
+	};
+	// the result's touch over the whole screen (shows the whole result at once), and its Next
+	static readonly string[][] resultClicks = {
+		new[] { "Camera/SpriteButton(TouchArea)", "ResultManager", "ResultManager.SkipTouch" },
+		new[] { "Camera/Button (Next)", "ResultManager", "ResultManager.NextScene" },
 	};
 	static readonly string[][] pvp = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot", "UICamera" },
@@ -568,6 +614,8 @@ static class Scenes
 
 	// the prefabs' buttons, as Click takes them ("path:child" the button or the script's object in the prefab)
 	static readonly string[][] prefabClicks = {
+		new[] { itemLine + ":Button(0)/Button(Use)", itemLine + ":Button(0)", "WarehouseButton.OnButtonUse" },
+		new[] { itemLine + ":Button(1)/Button(Use)", itemLine + ":Button(1)", "WarehouseButton.OnButtonUse" },
 	};
 
 	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
@@ -616,8 +664,24 @@ static class Scenes
 			for (int i = 1; i <= 3; i++) Build(Array.ConvertAll(fangSlot, row => Under(fangSlots + i, row, int.MaxValue)));
 			Link(gameLinks);
 			GameObject.Find("ItemMenuManager/itemListManager").GetComponent<ItemListManager>()._warehouseButtonsPrefab = (GameObject)Resources.Load(itemLine);
+			Build(gameDialogs);
+			Click(gameClicks);
+			Link(gameDialogLinks);
+			Make(null, "GameManager/_dialogGameOver/cutinGameObject").GetComponent<TweenAlpha>().onFinished.Add(new EventDelegate(Make(null, "GameManager/_dialogGameOver").GetComponent<DialogGameOver>(), "SetNextButton"));
+			// the fairy's touch area: a press and its release go to the fairy, through NGUI's UIEventTrigger
+			FairyDialogManager fairy = Make(null, "Panel(12_Fairy)/FairyDialogManager").GetComponent<FairyDialogManager>();
+			UIEventTrigger touch = Make(fairy.transform, "inputObject").AddComponent<UIEventTrigger>();
+			touch.onPress.Add(new EventDelegate(fairy, "OnPress"));
+			touch.onRelease.Add(new EventDelegate(fairy, "OnRelease"));
+			touch.gameObject.SetActive(false);
+			fairy.gameObject.SetActive(false);	// shown when it speaks
 		});
-		Host.RegisterScene("04_Result", () => Build(result));
+		Host.RegisterScene("04_Result", () => {
+			Build(result);
+			Build(resultButtons);
+			Click(resultClicks);
+			GameObject.Find("Camera/Button (Next)").GetComponent<UIButton>().enabled = false;	// until the result has been shown
+		});
 		Host.RegisterScene("05_Pvp", () => {
 			Build(pvp);
 			// what the scene file sets: each medal's party and its five slots, the party gauges; the fairy's and result dialogs shown when used, the

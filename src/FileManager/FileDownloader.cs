@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Net.Http;
-using System.Threading.Tasks;
 using Newtonsoft.Json;
 
 namespace FileManager
@@ -24,7 +22,6 @@ namespace FileManager
 
 		const string VersionList = "versionlist.json";
 
-		static readonly HttpClient http = new HttpClient();
 		static Dictionary<string, string> cached;
 		static readonly List<Entry> pending = new List<Entry>();
 
@@ -121,12 +118,10 @@ namespace FileManager
 				onFailed();
 				yield break;
 			}
-			Task<byte[]> task = http.GetByteArrayAsync(baseUrl.TrimEnd('/') + "/" + string.Join("/", Array.ConvertAll(name.Split('/'), Uri.EscapeDataString)));
-			while (!task.IsCompleted) {
-				yield return null;
-			}
-			if (task.IsCompletedSuccessfully) {
-				onLoaded(task.Result);
+			UnityEngine.WWW www = new UnityEngine.WWW(baseUrl.TrimEnd('/') + "/" + string.Join("/", Array.ConvertAll(name.Split('/'), Uri.EscapeDataString)));
+			yield return www;
+			if (www.error == null) {
+				onLoaded(www.bytes);
 			} else {
 				onFailed();
 			}

@@ -19,6 +19,7 @@ namespace UnityEngine
 
 		async Task<byte[]> Send(HttpRequestMessage request)
 		{
+			lock (answers) inFlight++;
 			try
 			{
 				using (HttpResponseMessage r = await client.SendAsync(request).ConfigureAwait(false))
@@ -33,6 +34,23 @@ namespace UnityEngine
 				failure = e.Message;
 				return new byte[0];
 			}
+			finally
+			{
+				lock (answers) { inFlight--; System.Threading.Monitor.PulseAll(answers); }
+			}
+		}
+
+		static readonly object answers = new object();
+		static int inFlight;
+
+		// Waits (for a while at most) until the answers on their way have come, as they have by the next frame on a
+		// device whose server answers at once.
+		internal static void AwaitAnswers(int milliseconds)
+		{
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			lock (answers)
+				while (inFlight > 0 && clock.ElapsedMilliseconds < milliseconds)
+					System.Threading.Monitor.Wait(answers, milliseconds - (int)clock.ElapsedMilliseconds);
 		}
 	}
 }

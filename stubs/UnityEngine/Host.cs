@@ -59,21 +59,18 @@ namespace UnityEngine
 		internal static string SceneName(int index) { return index >= 0 && index < sceneNames.Count ? sceneNames[index] : null; }
 		internal static int SceneIndex(string name) { return sceneNames.IndexOf(name); }
 
-		// Runs frames until Application.Quit or until the unscaled game time reaches the given time, each given a little
-		// real time as on a device, so that web requests answered on other threads come back.
+		// Runs frames until Application.Quit or until the unscaled game time reaches the given time.
 		public static void RunUntil(float time)
 		{
-			while (!quit && Time.unscaledTime < time)
-			{
-				RunFrame();
-				System.Threading.Thread.Sleep(2);
-			}
+			while (!quit && Time.unscaledTime < time) RunFrame();
 		}
 		// Runs frames for that many seconds of game time.
 		public static void Run(float seconds) { RunUntil(Time.unscaledTime + seconds); }
 
+		// A frame, once the web requests of the frames before have been answered (10 s at most).
 		public static void RunFrame()
 		{
+			WWW.AwaitAnswers(10000);
 			if (pendingScene != null) { string name = pendingScene; pendingScene = null; Load(name); }
 			Time.Advance();
 			foreach (Behaviour b in Behaviours())

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -41,10 +40,20 @@ public static class BehindTheCheck
 	{
 		PointAt(ServerUrl);
 		Fresh("00_Initialize", newInstall);
-		RunUntil(() => WebApiManager.State == WebApiManager.ApiState.Ready && File.Exists(FileManager.FileIOManager.CachePath + "versionlist.json") && FileManager.FileDownloader.RestDownloadSize == 0);
-		for (int i = 0; i < 100; i++) RunFrame();
+		RunUntil(() => WebApiManager.State == WebApiManager.ApiState.Ready && Checked());
 		Assert.Equal(WebApiManager.ApiState.Ready, WebApiManager.State);
+		Assert.True(Checked());
+		Assert.True(File.Exists(FileManager.FileIOManager.CachePath + "versionlist.json"));
 		Assert.Equal("00_Initialize", Application.loadedLevelName);	// the check stopped it: no title
+	}
+
+	// the boot's download check done: InitializeManager's status 9 (nothing to download) or 7 (downloaded), where
+	// only the piracy check keeps it from going on to the title
+	static bool Checked()
+	{
+		var boot = UnityEngine.Object.FindObjectOfType<InitializeManager>();
+		var status = boot == null ? 0 : (int)typeof(InitializeManager).GetField("status", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(boot);
+		return status == 7 || status == 9;
 	}
 
 	// A scene loaded as the program's first, with no objects of an earlier test and (newInstall) a new folder for
@@ -101,16 +110,10 @@ public static class BehindTheCheck
 		RunUntil(() => !HomeManager.instance.loadingObject.activeSelf && !HomeManager.instance.changeScene.gameObject.activeSelf);	// home has come up
 	}
 
-	// Frames until done, for at most 20 s (web requests run on other threads, so a little real time goes by too).
+	// Frames until done, for at most 20 s of real time (each frame comes once the web requests before it are answered).
 	public static void RunUntil(Func<bool> done)
 	{
 		var clock = System.Diagnostics.Stopwatch.StartNew();
-		while (!done() && clock.Elapsed.TotalSeconds < 20) RunFrame();
-	}
-
-	static void RunFrame()
-	{
-		Host.RunFrame();
-		Thread.Sleep(2);
+		while (!done() && clock.Elapsed.TotalSeconds < 20) Host.RunFrame();
 	}
 }

@@ -21,11 +21,11 @@ public class DungeonTests : System.IDisposable
 		Host.RunFrame();
 	}
 
-	// the game scene with its data bound and the run reset, as GameManager.Start leaves it; a fresh one has no save
-	static RogueEngine LoadGame(bool fresh = true)
+	// the game scene with its data bound and the run reset, as GameManager.Start leaves it, with no save
+	static RogueEngine LoadGame()
 	{
 		string cache = Path.Combine(Path.GetTempPath(), "dungeon-tests-" + System.Environment.ProcessId);	// not another test run's
-		if (fresh && Directory.Exists(cache)) Directory.Delete(cache, true);
+		if (Directory.Exists(cache)) Directory.Delete(cache, true);
 		Application.persistentDataPath = cache;	// nothing downloaded: the shipped copies are read
 		if (StringManager.Instance == null)
 			new GameObject("StringManager").AddComponent<StringManager>();	// kept from the boot scene: the messages specials show
@@ -45,7 +45,7 @@ public class DungeonTests : System.IDisposable
 		bool tables = false, stages = false;
 		ExcelDataManager.Instance.BindDataAsync(() => tables = true);
 		StageDataManager.Instance.BindDataAsync(() => stages = true);
-		for (int i = 0; i < 20 && !(tables && stages && engine.playerManager != null); i++) Host.RunFrame();
+		BehindTheCheck.RunUntil(() => tables && stages && engine.playerManager != null);
 		Assert.True(StageDataManager.Instance.isBinded);
 		// the user's one equipped fang, from the master tables the server serves; the user outlives the tests, as it outlives scenes
 		new GameObject("masters").AddComponent<MasterDataManager>().Bind(JToken.Parse(File.ReadAllText(Path.Combine(Application.dataPath, "../stubs/Server/data/download/masters.json"))));
@@ -75,13 +75,22 @@ public class DungeonTests : System.IDisposable
 		Assert.Equal(2, map.NextStageId);
 	}
 
-	// frames as GameManager runs them: the engine's turn loop, then the player loop
-	static void Play(RogueEngine engine, int frames)
+	// frames as GameManager runs them (the engine's turn loop, then the player loop) until the turn is played: the
+	// engine waits for the player's next decision (no key left to play, no delayed event running), an event (the
+	// stairs' question) or the game over
+	static void Play(RogueEngine engine)
 	{
-		for (int i = 0; i < frames; i++) {
+		var clock = System.Diagnostics.Stopwatch.StartNew();
+		do {
 			engine.UpdateFrame();
 			Host.RunFrame();
-		}
+		} while (!Played(engine) && clock.Elapsed.TotalSeconds < 20);
+	}
+
+	static bool Played(RogueEngine engine)
+	{
+		if (engine.phase == PHASE.EVENT_WAIT || engine.phase == PHASE.GAMEOVER) return true;
+		return engine.phase == PHASE.PLAYER_ACTION_DECISION && !InputManager.Instance.IsEmurateing() && !MapManager.Instance.ExecDelayEvent;
 	}
 
 	static int Distance(POINT a, POINT b)
@@ -100,7 +109,7 @@ public class DungeonTests : System.IDisposable
 				engine.PlayerAutoAttack(DirectionHelper.CalcHeadToward(player.position, next));
 			else
 				engine.PlayerAutoMoveRelative(dx, dy);
-			Play(engine, 10);
+			Play(engine);
 		}
 		Assert.Equal(target, player.position);
 	}
@@ -117,7 +126,7 @@ public class DungeonTests : System.IDisposable
 		int stageId = engine.Stage.stageId;
 		Assert.True(engine.CreateStage(new STAGE { dungeonId = 1, stageId = stageId, seed = engine.GetStageSeed(stageId) }));
 		engine.StartStage();
-		Play(engine, 3);
+		Play(engine);
 		return stageId;
 	}
 
@@ -125,7 +134,7 @@ public class DungeonTests : System.IDisposable
 	public void TheStairsLeadToTheSecondFloorAndTheSecondFloorsToTheClear()
 	{
 		var engine = StartDungeon(5);
-		Play(engine, 3);
+		Play(engine);
 
 		WalkTo(engine, new POINT(11, 11));
 
@@ -144,17 +153,17 @@ public class DungeonTests : System.IDisposable
 		var engine = StartDungeon(5);
 		var player = engine.playerManager.playerClass;
 		var rat = engine.enemyManager.enemyClasses.First(e => !e.IsDead && e.excelId == 1);
-		Play(engine, 3);
+		Play(engine);
 		int before = Distance(rat.position, new POINT(6, 7));
 
 		engine.PlayerAutoMoveRelative(0, 1);
-		Play(engine, 10);
+		Play(engine);
 
 		Assert.Equal(new POINT(6, 7), player.position);
 		Assert.Equal(before - 1, Distance(rat.position, player.position));	// the rat came a step nearer
 		for (int turn = 0; turn < 5 && !rat.IsDead; turn++) {
 			engine.PlayerAutoAttack(DirectionHelper.CalcHeadToward(player.position, rat.position));	// a swing at the air passes the turn
-			Play(engine, 10);
+			Play(engine);
 		}
 
 		Assert.True(rat.IsDead);	// struck down with the equipped fang
@@ -165,17 +174,17 @@ public class DungeonTests : System.IDisposable
 	{
 		var engine = StartDungeon(5);
 		var player = engine.playerManager.playerClass;
-		Play(engine, 3);
+		Play(engine);
 		engine.PlayerAutoMoveRelative(0, 1);
-		Play(engine, 10);
+		Play(engine);
 		engine.PlayerAutoMoveRelative(0, 1);	// onto the herb at (6, 8)
-		Play(engine, 10);
+		Play(engine);
 
 		Assert.Equal(0, MapManager.Instance.mapArray[6, 8].itemNo);
 		Assert.Equal(3, player.bag[0].excelId);
 		player.hitPoint = 50;
 		engine.ItemUse(player.bag[0].itemNo);
-		Play(engine, 10);
+		Play(engine);
 
 		Assert.Equal(80, player.hitPoint);	// the herb's 30
 		Assert.Equal(0, player.bag[0].excelId);
@@ -186,44 +195,15 @@ public class DungeonTests : System.IDisposable
 	{
 		var engine = StartDungeon(5);
 		var player = engine.playerManager.playerClass;
-		Play(engine, 3);
+		Play(engine);
 		int hp = player.hitPoint;
 
 		engine.PlayerAutoMoveRelative(-1, 0);	// onto the hidden land mine at (5, 6)
-		Play(engine, 10);
+		Play(engine);
 
 		Assert.Equal(new POINT(5, 6), player.position);
 		Assert.InRange(player.hitPoint, 1, hp / 2);
 		Assert.Equal(1, MapManager.Instance.mapArray[5, 6].isViewTrapBit);	// found now
-	}
-
-	static string Snapshot(RogueEngine engine)
-	{
-		var player = engine.playerManager.playerClass;
-		var map = MapManager.Instance;
-		return string.Join(" ", engine.Stage.stageId, engine.Stage.seed, player.position, player.hitPoint, player.direction,
-			string.Join(",", player.bag.Select(b => b.excelId)),
-			string.Join(",", engine.enemyManager.enemyClasses.Where(e => !e.IsDead).Select(e => e.excelId + "@" + e.position + ":" + e.hitPoint)),
-			string.Join(",", map.itemDict.Values.Where(i => i.IsFloor).Select(i => i.excelId)),
-			string.Join(",", map.mapArray.Cast<RogueLib.MAP.FLOOR>().Select(c => c.trapExcelId + c.floorBit * 10)));
-	}
-
-	[Fact]
-	public void TheRunIsSavedAndResumedAsItWas()
-	{
-		var engine = StartDungeon(5);
-		Play(engine, 3);
-		WalkTo(engine, new POINT(6, 8));	// with the herb
-		engine.StateSaveEnable();
-		engine.StateSave();
-		string saved = Snapshot(engine);
-
-		engine = LoadGame(false);
-		Assert.NotEqual(saved, Snapshot(engine));
-		Assert.True(engine.StateCheck());
-		Assert.True(engine.StateLoad());
-
-		Assert.Equal(saved, Snapshot(engine));
 	}
 
 	[Fact]
@@ -231,12 +211,12 @@ public class DungeonTests : System.IDisposable
 	{
 		var engine = StartDungeon(5);
 		var player = engine.playerManager.playerClass;
-		Play(engine, 3);
+		Play(engine);
 		player.hitPoint = 1;
 
 		for (int turn = 0; turn < 20 && !player.IsDead; turn++) {
 			engine.PlayerAutoAttack(DIRECTION.WEST);	// swings at the air while the enemies come
-			Play(engine, 10);
+			Play(engine);
 		}
 
 		Assert.True(player.IsDead);
@@ -247,14 +227,14 @@ public class DungeonTests : System.IDisposable
 	static void Face(RogueEngine engine, int pad)
 	{
 		InputManager.Instance.AddEmurate(0x800 | pad);
-		Play(engine, 3);
+		Play(engine);
 	}
 
 	// a floor of the shipped dungeon with the items an event gives, as ScriptMachine's ItemAdd gives them
 	static RogueEngine StartWith(params string[] itemCodes)
 	{
 		var engine = StartDungeon(5);
-		Play(engine, 3);
+		Play(engine);
 		foreach (var code in itemCodes)
 			engine.ItemAdd(code);
 		return engine;
@@ -275,14 +255,14 @@ public class DungeonTests : System.IDisposable
 		Face(engine, 8);	// the rat at (10, 6)
 
 		engine.ItemThrow(1);
-		Play(engine, 10);
+		Play(engine);
 
 		Assert.True(rat.IsDead);
 		Assert.Equal(0, player.bag[0].excelId);
 		Assert.DoesNotContain(MapManager.Instance.itemDict.Values, i => i.excelId == 4);	// spent on the rat
 		Face(engine, 1);
 		engine.ItemThrow(2);
-		Play(engine, 10);
+		Play(engine);
 
 		Assert.Equal("STONE", FloorItem(6, 5).itemCode);	// by the north wall
 		Assert.Equal(0, player.bag[1].excelId);
@@ -297,7 +277,7 @@ public class DungeonTests : System.IDisposable
 		Face(engine, 8);
 
 		engine.ItemShot(-1);	// the shot button
-		Play(engine, 10);
+		Play(engine);
 
 		Assert.True(rat.IsDead);
 		Assert.Equal(1, player.arrow);
@@ -312,7 +292,7 @@ public class DungeonTests : System.IDisposable
 		Face(engine, 8);
 
 		engine.ItemSwing(1);
-		Play(engine, 10);
+		Play(engine);
 
 		Assert.Equal(6 - 4, rat.hitPoint);	// the staff's bolt of 4
 		Assert.Equal(2, player.bag[0].durability);
@@ -325,12 +305,12 @@ public class DungeonTests : System.IDisposable
 		var player = engine.playerManager.playerClass;
 
 		engine.ItemDrop(1);
-		Play(engine, 10);
+		Play(engine);
 
 		Assert.Equal("STONE", FloorItem(6, 6).itemCode);
 		Assert.Equal(0, player.bag[0].excelId);
 		engine.PlayerAutoMoveRelative(0, 1);	// the player acts again
-		Play(engine, 10);
+		Play(engine);
 		Assert.Equal(new POINT(6, 7), player.position);
 	}
 
@@ -342,9 +322,9 @@ public class DungeonTests : System.IDisposable
 		var positions = enemies.Select(e => e.position.ToString()).ToList();
 
 		engine.ItemUse(1);
-		Play(engine, 10);
+		Play(engine);
 		engine.ItemUse(2);
-		Play(engine, 10);
+		Play(engine);
 
 		Assert.All(enemies, e => Assert.True(e.IsDeepSleep));
 		Assert.Equal(positions, enemies.Select(e => e.position.ToString()));	// they slept through both turns

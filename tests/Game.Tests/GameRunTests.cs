@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // 03_Game and 04_Result as the game enters them: behind the boot scene's check, the program's scene builders, the
-// dungeon started on the server stand-in as the dungeon select starts it, then played by the screen's buttons.
+// dungeon started on the server stand-in as the dungeon select starts it, then played by taps on the scene's buttons.
 public class GameRunTests : System.IDisposable
 {
 	public void Dispose() { BehindTheCheck.End(); }
@@ -23,59 +23,79 @@ public class GameRunTests : System.IDisposable
 		StageDataManager.Instance.stageDataDict[1].seeds = "5";	// the first floor as DungeonTests play it (the stage's fixed seed)
 		PellevoLib.CS.PlayerPrefs.SetInt("dungeon_id", 1);
 		DungeonInData.WriteData(1);
-		return LoadGame();
-	}
-
-	static GameManager LoadGame()
-	{
 		BehindTheCheck.Load("03_Game");
-		return Running();
+		Running();
+		Assert.True(Fairy.IsRunning);	// the fairy's words at the floor's start
+		CloseTheFairy();
+		return Game;
 	}
 
-	// the game scene once its main loop runs and the fairy's words at the floor's start are closed
-	static GameManager Running()
+	// the fairy's words closed by its close button, each time they show, until the game waits for a button
+	static void CloseTheFairy()
+	{
+		for (int i = 0; i < 5 && Fairy.IsRunning; i++) {
+			Tap("Panel(12_Fairy)/FairyDialogManager/closeButtonObject");
+			BehindTheCheck.RunUntil(() => InputOpen || Fairy.IsRunning);
+		}
+		Assert.True(InputOpen);
+	}
+
+	// the game scene once its main loop runs, and then until it waits for a button or the fairy speaks
+	static void Running()
 	{
 		BehindTheCheck.RunUntil(() => Game != null && Game.IsRunMainLoopFlag);
 		Assert.True(Game.IsRunMainLoopFlag);
 		Assert.Same(Game, GameManager.GetInstance());
-		Host.Run(5f);
-		Assert.True(Game.fairyDialog.IsRunning);
-		Game.fairyDialog.SendMessage("OnPressClose");
-		Host.Run(1f);
-		return Game;
+		BehindTheCheck.RunUntil(() => Fairy.IsRunning || InputOpen);
 	}
 
-	// the game scene's own manager
+	// the game scene's own manager, its fairy, the player
 	static GameManager Game { get { return GameObject.Find("GameManager")?.GetComponent<GameManager>(); } }
+	static FairyDialogManager Fairy { get { return Game.fairyDialog; } }
 	static PlayerClass Player { get { return PlayerManager.Instance.playerClass; } }
-	static UIController Buttons { get { return GameObject.Find("UIController").GetComponent<UIController>(); } }
+
+	// the last frame found nothing to play or show: the game waits for the next button
+	static bool InputOpen { get { return !Game.isDemo; } }
+
+	// a tap on a button that the scene shows, as NGUI sends it, and the frame that reads it
+	static void Tap(string path)
+	{
+		var button = GameObject.Find(path);
+		Assert.True(button != null && button.activeInHierarchy, "no button shown at " + path);
+		button.SendMessage("OnClick");
+		Host.RunFrame();
+	}
+
+	// the turn played out, until the game waits for the next button or shows a dialog; the fairy's words on something
+	// new are tapped through as the player taps them
+	static void Played()
+	{
+		BehindTheCheck.RunUntil(() => InputOpen || Fairy.IsRunning || Game._dialogStair.activeSelf || Game._dialogGameOver.activeSelf);
+		while (Fairy.IsRunning && !Fairy.closeButtonObject.activeSelf) {
+			BehindTheCheck.RunUntil(() => !Fairy.IsRunning || Fairy.IsEndScript);	// its words shown to the end
+			var touch = GameObject.Find("Panel(12_Fairy)/FairyDialogManager/inputObject");
+			touch.SendMessage("OnPress", true);
+			touch.SendMessage("OnPress", false);
+			Host.RunFrame();
+			BehindTheCheck.RunUntil(() => InputOpen || Fairy.IsRunning || Game._dialogStair.activeSelf || Game._dialogGameOver.activeSelf);
+		}
+	}
 
 	// a press of a direction button (0 north, clockwise to 7), then the turn played out
 	static void Press(int direction)
 	{
-		Buttons.OnDirectionButton(direction);
+		Assert.True(InputOpen);
+		Tap("UIController/panelButtons/SpriteButton(Direction" + direction + ")");
 		Played();
-	}
-
-	// the turn played out (the server stand-in's answers on the way come in real time); the fairy's words on
-	// something new are closed as the player closes them; then the game waits for the next button
-	static void Played()
-	{
-		Host.Run(1f);
-		if (Game.fairyDialog.gameObject.activeInHierarchy) {
-			Game.fairyDialog.SendMessage("OnPressClose");
-			Host.Run(1f);
-		}
-		BehindTheCheck.RunUntil(() => Game.viewCommandList.Count == 0);
 	}
 
 	// turned toward the next cell with the direction-change button held, then the attack button
 	static void Attack(POINT at)
 	{
-		Buttons.OnChangeDirectionButton();
+		Tap("UIController/panelButtons/SpriteButton(ChangeDirection)");
 		Press(DirectionToButton(DirectionHelper.CalcHeadToward(Player.position, at)));
-		Buttons.OnChangeDirectionButton();
-		Buttons.OnAttackButton();
+		Tap("UIController/panelButtons/SpriteButton(ChangeDirection)");
+		Tap("GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(04_Attack)");
 		Played();
 	}
 
@@ -95,57 +115,9 @@ public class GameRunTests : System.IDisposable
 		var rat = RogueLib.EnemyManager.Instance.enemyClasses.First(e => !e.IsDead && e.excelId == 1);
 		for (int turn = 0; turn < 20 && !rat.IsDead; turn++) {
 			if (Next(Player.position, rat.position)) Attack(rat.position);
-			else { Buttons.OnSkipButton(); Played(); }
+			else { Tap("GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(02_Skip)"); Played(); }
 		}
 		Assert.True(rat.IsDead);
-	}
-
-	[Fact]
-	public void TheChosenDungeonStartsAndIsPlayedByTheButtons()
-	{
-		var game = EnterDungeon();
-		Assert.Equal(1, game.currentDungeonId);
-		Assert.Equal(0, DungeonInData.GetData());	// the game began: no stamina to give back at home
-		Assert.Equal(new POINT(6, 6), Player.position);
-
-		Press(4);
-		Press(4);	// onto the herb
-		Assert.Equal(new POINT(6, 8), Player.position);
-		Assert.Equal(3, Player.bag[0].excelId);
-		Player.hitPoint = 50;
-		Buttons.OnItemButton();	// the item button: the menu opens at the turn's start
-		Played();
-		Assert.True(game._itemManager.gameObject.activeSelf);
-		game._itemManager.itemListManager._warehouseButtonManager[0].warehouseButton[0].OnButtonUse();	// the herb's use button
-		Played();
-		Assert.InRange(Player.hitPoint, 80, 85);
-
-		StrikeDownTheRat();
-		Assert.InRange(Player.experience, 100, 150);	// the rat's 100 (half again when every fang has burst)
-	}
-
-	static string Snapshot()
-	{
-		return string.Join(" ", RogueEngine.Instance.Stage.stageId, Player.position, Player.hitPoint, Player.direction,
-			string.Join(",", Player.bag.Select(b => b.excelId)),
-			string.Join(",", RogueLib.EnemyManager.Instance.enemyClasses.Where(e => !e.IsDead).Select(e => e.excelId + "@" + e.position + ":" + e.hitPoint)));
-	}
-
-	[Fact]
-	public void TheRunIsSavedAndResumedByTheTitleAfterARestart()
-	{
-		EnterDungeon();
-		Press(4);
-		Press(4);	// with the herb
-		Game.SendMessage("OnApplicationPause", true);	// the program put away, as before it is ended
-		string saved = Snapshot();
-
-		BehindTheCheck.Boot(false);	// the program started again on this device
-		BehindTheCheck.Load("01_Title");	// the title finds the saved run and goes back into it
-		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "03_Game");
-		Running();
-
-		Assert.Equal(saved, Snapshot());
 	}
 
 	// steps by the direction buttons toward the cell, striking down an enemy that stands in the way
@@ -159,38 +131,96 @@ public class GameRunTests : System.IDisposable
 		Assert.Equal(target, Player.position);
 	}
 
-	// the stairs dialog's button, then the next floor once its fairy's words are closed
-	static void TakeStairs()
+	// 04_Result shown: a touch shows the whole result, then Next (usable once it is shown) goes home
+	static void ResultThenHome()
 	{
-		Assert.True(Game._dialogStair.activeSelf);
-		Game.StairDown();
-		Host.Run(10f);
-		if (Game.fairyDialog.IsRunning) Game.fairyDialog.SendMessage("OnPressClose");
-		Host.Run(1f);
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
+		Assert.Equal("04_Result", Application.loadedLevelName);
+		var message = Util.UIFindName("00_Label(Result)").GetComponent<UILabel>();
+		BehindTheCheck.RunUntil(() => message.text != "");	// the result's message: the screen is up
+		Assert.NotEqual("", message.text);
+		var next = GameObject.Find("Camera/Button (Next)").GetComponent<UIButton>();
+		Assert.False(next.isEnabled);
+		Tap("Camera/SpriteButton(TouchArea)");
+		Assert.True(next.isEnabled);
+	}
+
+	static void Home()
+	{
+		Tap("Camera/Button (Next)");
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
+		Assert.Equal("02_Home", Application.loadedLevelName);
 	}
 
 	[Fact]
-	public void ADungeonClearedReachesTheResultWithTheKillsLevelUpAndHomeFollows()
+	public void ADungeonPlayedByItsButtonsIsClearedToTheResultWithTheKillsLevelUpAndHomeFollows()
 	{
-		EnterDungeon();
-		StrikeDownTheRat();
-		WalkTo(new POINT(11, 11));
-		TakeStairs();
-		Assert.Equal(2, RogueEngine.Instance.GetFloorNo());
-		WalkTo(new POINT(11, 11));
-		Game.StairDown();
+		var game = EnterDungeon();
+		Assert.Equal(1, game.currentDungeonId);
+		Assert.Equal(0, DungeonInData.GetData());	// the game began: no stamina to give back at home
+		Assert.Equal(new POINT(6, 6), Player.position);
 
-		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
-		Host.Run(2f);
-		var screen = Object.FindObjectOfType<ResultManager>();
-		screen.SkipTouch();	// a touch shows the whole result at once
+		Press(4);
+		Press(4);	// onto the herb
+		Assert.Equal(new POINT(6, 8), Player.position);
+		Assert.Equal(3, Player.bag[0].excelId);
+		Player.hitPoint = 50;
+		Tap("UIController/panelButtons/SpriteButton(Item)");	// the menu opens at the turn's start
+		BehindTheCheck.RunUntil(() => game._itemManager.gameObject.activeSelf);
+		Assert.True(game._itemManager.gameObject.activeSelf);
+		Tap("ItemMenuManager/itemListManager/ItemButtonLine0/Button(0)/Button(Use)");	// the herb's use button
+		Played();
+		Assert.False(game._itemManager.gameObject.activeSelf);
+		Assert.InRange(Player.hitPoint, 80, 85);	// the herb's 30 (and a turn's healing)
+		Assert.Equal(0, Player.bag[0].excelId);
+
+		StrikeDownTheRat();
+		Assert.InRange(Player.experience, 100, 150);	// the rat's 100 (half again when every fang has burst)
+		WalkTo(new POINT(11, 11));
+		Assert.True(Game._dialogStair.activeSelf);
+		Tap("GameManager/_dialogStair/Button(Yes)");
+		BehindTheCheck.RunUntil(() => RogueEngine.Instance.GetFloorNo() == 2 && (Fairy.IsRunning || InputOpen));
+		Assert.Equal(2, RogueEngine.Instance.GetFloorNo());
+		Assert.True(Fairy.IsRunning);	// the last floor's words
+		CloseTheFairy();
+		WalkTo(new POINT(11, 11));
+		Tap("GameManager/_dialogStair/Button(Yes)");
+
+		ResultThenHome();
 		var user = PellevoLib.CS.Singleton<UserData>.Instance;
 		Assert.Equal(2, user.HouseLevel);	// the rat's experience and the clear's: level 2
 		Assert.Equal("2", Util.UIFindName("03_Label(HomeLv)").GetComponent<UILabel>().text);
 		Assert.Equal(user.Exp.ToString("N0"), Util.UIFindName("03_Label(Exp)").GetComponent<UILabel>().text);
-		screen.NextScene();
-		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
-		Assert.Equal("02_Home", Application.loadedLevelName);
+		Home();
+	}
+
+	static string Snapshot()
+	{
+		var map = MapManager.Instance;
+		return string.Join(" ", RogueEngine.Instance.Stage.stageId, RogueEngine.Instance.Stage.seed, Player.position, Player.hitPoint, Player.direction,
+			string.Join(",", Player.bag.Select(b => b.excelId)),
+			string.Join(",", RogueLib.EnemyManager.Instance.enemyClasses.Where(e => !e.IsDead).Select(e => e.excelId + "@" + e.position + ":" + e.hitPoint)),
+			string.Join(",", map.itemDict.Values.Where(i => i.IsFloor).Select(i => i.excelId)),
+			string.Join(",", map.mapArray.Cast<RogueLib.MAP.FLOOR>().Select(c => c.trapExcelId + c.floorBit * 10)));
+	}
+
+	[Fact]
+	public void TheRunIsSavedAndResumedByTheTitleAfterARestartWithoutTheFloorsStartAgain()
+	{
+		EnterDungeon();
+		Press(4);
+		Press(4);	// with the herb
+		Game.SendMessage("OnApplicationPause", true);	// the program put away, as before it is ended
+		string saved = Snapshot();
+
+		BehindTheCheck.Boot(false);	// the program started again on this device
+		BehindTheCheck.Load("01_Title");	// the title finds the saved run and goes back into it
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "03_Game");
+		Running();
+
+		Assert.False(Fairy.IsRunning);	// resumed: the floor's start is not played again
+		Assert.True(InputOpen);
+		Assert.Equal(saved, Snapshot());
 	}
 
 	[Fact]
@@ -200,22 +230,18 @@ public class GameRunTests : System.IDisposable
 		Player.hitPoint = 1;	// starving on the last point
 		Player.satiety = 0;
 		for (int turn = 0; turn < 20 && !Player.IsDead; turn++) {
-			Buttons.OnSkipButton();
+			Tap("GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(02_Skip)");
 			Played();
 		}
-		Host.Run(3f);
 		Assert.True(Game._dialogGameOver.activeSelf);
-		Game._dialogGameOver.GetComponent<DialogGameOver>().CloseLastConfirm();	// gives up at the last confirmation
+		var dialog = Game._dialogGameOver.GetComponent<DialogGameOver>();
+		BehindTheCheck.RunUntil(() => dialog.continueDialog.activeSelf);	// after the cut-in, go on or give up
+		Tap("GameManager/_dialogGameOver/continueDialog/nextButton");	// gives up
 
-		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
-		Host.Run(2f);
-		var screen = Object.FindObjectOfType<ResultManager>();
-		screen.SkipTouch();
+		ResultThenHome();
 		var user = PellevoLib.CS.Singleton<UserData>.Instance;
 		Assert.Equal(1, user.HouseLevel);	// no clear, no kill: no experience
 		Assert.Equal("1", Util.UIFindName("03_Label(HomeLv)").GetComponent<UILabel>().text);
-		screen.NextScene();
-		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
-		Assert.Equal("02_Home", Application.loadedLevelName);
+		Home();
 	}
 }
