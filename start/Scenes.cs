@@ -1,5 +1,6 @@
 // The scene builders: each creates a scene's root objects with the managers the code finds there.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -7,7 +8,7 @@ using UnityEngine;
 static class Scenes
 {
 	// object name (a child as "parent/child": the one its parent's field of that name refers to; "!" first: kept
-	// hidden until the code shows it), then the components it holds (a class not in the build yet is skipped)
+	// hidden until the code shows it), then the components it holds
 	static readonly string[][] boot = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_InitializeManager", "InitializeManager" },
@@ -32,6 +33,38 @@ static class Scenes
 		new[] { "RetryCounter", "RetryCounter" },
 		new[] { "FPSDebugManager", "FPSDebugManager" },
 	};
+	// the payment dialogs shown when a purchase asks for them
+	static readonly string[][] paymentDialogs = {
+		new[] { "!PaymentManager/_dialogConfirm" },
+		new[] { "!PaymentManager/_dialogComplete" },
+		new[] { "!PaymentManager/_dialogRestoreComplete" },
+		new[] { "!PaymentManager/_dialogNotPurchase" },
+		new[] { "!PaymentManager/_dialogNotBilling" },
+	};
+	// the boot scene's buttons: each error dialog's (the labels its CommonDialog shows; the download error's retry, and the
+	// later ones' retry and reload), and the develop menu's opener on the panel shown in SecretMode
+	const string bootError = "_InitializeManager/errorMessageObject", bootErrorEx = "_InitializeManager/errorExMessageObject", bootErrorExSuper = "_InitializeManager/errorExSuperMessageObject";
+	static readonly string[][] bootButtons = {
+		new[] { "!_InitializeManager/DevelopPanel" },
+		new[] { bootError + "/Button0", "UILabel" },
+		new[] { bootErrorEx + "/Button0", "UILabel" },
+		new[] { bootErrorEx + "/Button1", "UILabel" },
+		new[] { bootErrorExSuper + "/Button0", "UILabel" },
+		new[] { bootErrorExSuper + "/Button1", "UILabel" },
+	};
+	static readonly string[][] bootLinks = {
+		new[] { bootError, "CommonDialog.buttons", bootError + "/Button0" },
+		new[] { bootErrorEx, "CommonDialog.buttons", bootErrorEx + "/Button0", bootErrorEx + "/Button1" },
+		new[] { bootErrorExSuper, "CommonDialog.buttons", bootErrorExSuper + "/Button0", bootErrorExSuper + "/Button1" },
+	};
+	static readonly string[][] bootClicks = {
+		new[] { bootError + "/Button0", bootError, "CommonDialog.OnButton0" },
+		new[] { bootErrorEx + "/Button0", bootErrorEx, "CommonDialog.OnButton0" },
+		new[] { bootErrorEx + "/Button1", bootErrorEx, "CommonDialog.OnButton1" },
+		new[] { bootErrorExSuper + "/Button0", bootErrorExSuper, "CommonDialog.OnButton0" },
+		new[] { bootErrorExSuper + "/Button1", bootErrorExSuper, "CommonDialog.OnButton1" },
+		new[] { "_InitializeManager/DevelopPanel/Button(Develop)", "_InitializeManager", "InitializeManager.OnDevelopMenuButtonPushed" },
+	};
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
@@ -45,11 +78,22 @@ static class Scenes
 		new[] { "LoadBind", "LoadBind" },
 		new[] { "WindowManager", "WindowManager" },
 	};
+	// the title's buttons: the touch that starts, the menu's opener and (on the menu's window) its back button, the
+	// terms' accept
+	static readonly string[][] titleClicks = {
+		new[] { "_TitleManager/Button(Start)", "_TitleManager", "TitleManager.GotoHome" },
+		new[] { "_TitleManager/optionButton", "_TitleManager", "TitleManager.OnSettingClick" },
+		new[] { "_TitleManager/windowRoot/backButton", "_TitleManager", "TitleManager.OnBackClick" },
+		new[] { "_TitleManager/dialogKiyaku/Button(Agree)", "_TitleManager", "TitleManager.GotoTutorial" },
+	};
+	static readonly string[][] titleLinks = {
+		new[] { "_TitleManager", "TitleManager.backButton", "_TitleManager/windowRoot/backButton" },
+	};
 	static readonly string[][] home = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "UI Root (2D)", "UIRoot" },
 		new[] { "_HomeManager", "HomeManager" },
-		new[] { "!_HomeManager/DialogTutorialConfirmFirst", "GeneralDialogManager" },
+		new[] { "!_HomeManager/TutorialConfirmDialog", "GeneralDialogManager" },
 		new[] { "!_HomeManager/DialogTutorialConfirm" },
 		new[] { "!_HomeManager/DialogTutorialForce" },
 		new[] { "!_HomeManager/DialogTutorialForceFinal" },
@@ -73,7 +117,7 @@ static class Scenes
 		new[] { "CustomButtonManager", "CustomButtonManager" },
 		new[] { "StoryManager", "StoryManager" },
 		new[] { "_HomeManager/Button(Present)/buttonPresent", "UISprite" },
-		new[] { "!_HomeManager/dialogNoEquip" },
+		new[] { "!_HomeManager/dialogNoEquip", "GeneralDialogManager" },
 		new[] { "!_HomeManager/dialogEquipCostOver" },
 		new[] { "_HomeManager/informationManager", "InformationManager" },
 		new[] { "_HomeManager/informationManager/messageLabel", "UILabel", "TweenPosition" },
@@ -165,9 +209,13 @@ static class Scenes
 		new[] { "!_HomeManager/panelInfoWeb" },
 		new[] { "_HomeManager/panelInfoWeb/Label(Info)", "UILabel" },
 		new[] { "Panel(12_Fairy)", "UIPanel" },
-		new[] { "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
+		new[] { "!Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/fadeObject", "UISprite" },
 		new[] { "!Panel(12_Fairy)/FairyDialogManager/dialogObject", "FairyDialogManagerSelect" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Back", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_BG", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Chara", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Front", "UIPanel" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Sprite(Reward)", "UISprite" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/rewardObject/Label(Reward)", "UILabel" },
 		new[] { "_HomeManager/panelGacha/Container/Sprite (general_window)/Button(EnterGachaFriend)", "UIButton" },
@@ -257,6 +305,91 @@ static class Scenes
 		new[] { monsterLine, "MonsterButtonManager.monsterButton", monsterLine + "/Button(0)", monsterLine + "/Button(1)", monsterLine + "/Button(2)", monsterLine + "/Button(3)", monsterLine + "/Button(4)" },
 		new[] { "FooterButtonManager", "FooterButtonManager.footerButton", "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "FooterButtonManager/Footer(02_Dungeon)/ButtonSprite(02_Dungeon)", "FooterButtonManager/Footer(03_Monster)/ButtonSprite(03_Monster)", "FooterButtonManager/Footer(04_Shop)/ButtonSprite(04_Shop)", "FooterButtonManager/Footer(05_Gacha)/ButtonSprite(05_Gacha)", "FooterButtonManager/Footer(06_Etc)/ButtonSprite(06_Etc)", "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)" },
 	};
+	// home's fairy, hidden until a line is played (as its dialog leaves it when it ends), and who plays it
+	const string homeFairy = "Panel(12_Fairy)/FairyDialogManager";
+	static readonly string[][] homeFairyLinks = {
+		new[] { "_HomeManager", "HomeManager.fairyDialog", homeFairy },
+		new[] { "_HomeManager/tipsDialog", "TipsDialogManager.dialogFairy", homeFairy },
+	};
+	// the footer's seven buttons: each tells FooterButtonManager its name; the day's news (shown before the footer is
+	// enabled) and its close button
+	static readonly string[] footerNames = { "01_Home", "02_Dungeon", "03_Monster", "04_Shop", "05_Gacha", "06_Etc", "07_Pvp" };
+	static readonly string[][] footerClicks = Array.ConvertAll(footerNames,
+		name => new[] { "FooterButtonManager/Footer(" + name + ")/ButtonSprite(" + name + ")", "FooterButtonManager", "FooterButtonManager.OnPushButton" })
+		.Concat(new[] { new[] { "_HomeManager/panelInfoWeb/Button(Close)", "_HomeManager", "HomeManager.CloseWebView" } }).ToArray();
+	// the monster menu: its top menu and the panels and widgets its modes show (hidden until then), the detail's MVP plate,
+	// the belt's sub menu of a fang slot (one for the three sets) and its start button
+	const string monsterMenu = "_HomeManager/_monsterManager", sword = "_HomeManager/panelBeltDialog/monsterSwordManager";
+	const string equipBase = sword + "/baseEquipManager";
+	static readonly string[][] monsterMenuParts = {
+		new[] { "!" + monsterMenu + "/panelTopMenu" },
+		new[] { "!" + monsterMenu + "/panelMergeMulti" },
+		new[] { "!" + monsterMenu + "/sortWidget" },
+		new[] { "!" + monsterMenu + "/_mergeManager/buttonMultiAddFeeds" },
+		new[] { monsterDetail + "/Plate(MVP)/Sprite(MVP)/Label", "UILabel" },
+		new[] { "!" + sword + "/dialogSubMenu" },
+		new[] { "!" + sword + "/buttonStart" },
+	};
+	// a belt slot of a fang set (MonsterEquipManagerFang): its button (named for OpenSubMenu: the slot's number last) with
+	// the fang's icon, the skill's icon, the frame, and the fang's values
+	static readonly string[] equipValues = { "Name", "Level", "HP", "Attack", "Defense", "Cost", "Brave" };
+	static string[][] EquipSlot(int no)
+	{
+		string slot = equipBase + "/Fang" + no, button = slot + "/Button(Fang)0" + no;
+		return new[] {
+			new[] { button, "UIButton", "MonsterButtonSimple" },
+			new[] { button + "/Sprite(Monster)", "UISprite" },
+			new[] { button + "/Sprite(Monster)/Sprite(Back)", "UISprite" },
+			new[] { slot + "/Sprite(Skill)", "UISprite" },
+			new[] { slot + "/Sprite(Skill)/Sprite(Back)", "UISprite" },
+			new[] { slot + "/Sprite(Frame)", "UISprite" },
+		}.Concat(equipValues.Select(value => new[] { slot + "/Status/Label(" + value + ")", "UILabel" })).ToArray();
+	}
+	static MonsterEquipManagerFang EquipFang(int no)
+	{
+		string slot = equipBase + "/Fang" + no;
+		Func<string, UILabel> label = value => Make(null, slot + "/Status/Label(" + value + ")").GetComponent<UILabel>();
+		return new MonsterEquipManagerFang {
+			spriteMonster = Make(null, slot + "/Button(Fang)0" + no + "/Sprite(Monster)").GetComponent<UISprite>(),
+			spriteFangSkill = Make(null, slot + "/Sprite(Skill)").GetComponent<UISprite>(),
+			spriteFang = Make(null, slot + "/Sprite(Frame)").GetComponent<UISprite>(),
+			fangObject = Make(null, slot + "/Status"),
+			labelMonsterName = label("Name"), labelMonsterLevel = label("Level"), labelMonsterHP = label("HP"),
+			labelMonsterAttack = label("Attack"), labelMonsterDefense = label("Defense"), labelMonsterCost = label("Cost"),
+			labelMonsterBrave = label("Brave"),
+		};
+	}
+	static readonly string[][] monsterMenuLinks = {
+		new[] { monsterMenu + "/_detailManager", "MonsterDetailManager.labelMVP", monsterMenu + "/_detailManager/Plate(MVP)/Sprite(MVP)/Label" },
+		new[] { sword, "MonsterSwordManager.dialogSubMenu", sword + "/dialogSubMenu" },
+		new[] { equipBase, "MonsterEquipManager.dialogSubMenu", sword + "/dialogSubMenu" },
+	};
+	static readonly string[][] monsterMenuClicks = {
+		new[] { monsterMenu + "/ModeButtons/Button(01_List)", monsterMenu, "MonsterManager.SetListMode:false" },
+		new[] { monsterMenu + "/ModeButtons/Button(02_Merge)", monsterMenu, "MonsterManager.SetMergeBaseModePowerUp" },
+		new[] { monsterMenu + "/ModeButtons/Button(03_Sell)", monsterMenu, "MonsterManager.SetSellMode" },
+		new[] { monsterMenu + "/panelTopMenu/Button(Equip)", monsterMenu, "MonsterManager.SetEquipMode" },
+		new[] { monsterMenu + "/panelTopMenu/Button(BoxExpand)", monsterMenu + "/DialogBoxExpand", "MonsterBoxExpandManager.OpenDialog" },
+		new[] { monsterMenu + "/panelTopMenu/Button(ItemBox)", "_HomeManager", "HomeManager.OpenItemBox" },
+		new[] { monsterMenu + "/DialogBoxExpand/Button(Yes)", monsterMenu + "/DialogBoxExpand", "MonsterBoxExpandManager.SetExpand" },
+		new[] { monsterMenu + "/sortWidget/Button(Sort)", monsterMenu, "MonsterManager.OpenSortDialog" },
+		new[] { monsterMenu + "/_sellManager/Button(Sell)", monsterMenu + "/_sellManager", "MonsterSellModeManager.OpenConfirm" },
+		new[] { monsterMenu + "/_sellManager/dialogConfirm/Button(Yes)", monsterMenu + "/_sellManager", "MonsterSellModeManager.StartMonsterSell" },
+		new[] { monsterMenu + "/_mergeManager/buttonMultiAddFeeds", monsterMenu + "/_mergeManager", "MonsterMergeManager.OpenFeedsSelectPanelMulti" },
+		new[] { monsterMenu + "/panelMergeMulti/Button(Decide)", monsterMenu, "MonsterManager.DecideFeedsMulti" },
+		new[] { monsterMenu + "/_mergeManager/mergeStart", monsterMenu + "/_mergeManager", "MonsterMergeManager.StartMonsterMerge" },
+		new[] { equipBase + "/Fang1/Button(Fang)01", equipBase, "MonsterEquipManager.OpenSubMenu" },
+		new[] { equipBase + "/Fang2/Button(Fang)02", equipBase, "MonsterEquipManager.OpenSubMenu" },
+		new[] { equipBase + "/Fang3/Button(Fang)03", equipBase, "MonsterEquipManager.OpenSubMenu" },
+		new[] { sword + "/dialogSubMenu/Button(Change)", sword, "MonsterSwordManager.ChangeFang" },
+		new[] { sword + "/buttonStart", "_HomeManager", "HomeManager.CheckFangEquipAndGoToGame" },
+		new[] { "_HomeManager/dialogNoEquip/Button(Close)", "_HomeManager/dialogNoEquip", "GeneralDialogManager.OnSwitch" },
+	};
+	// the fairy's screen: a touch on it presses and releases (NGUI's UIEventTrigger): object, script's object, then
+	// Class.OnPress and Class.OnRelease
+	static readonly string[][] homeTouches = {
+		new[] { homeFairy + "/inputObject", homeFairy, "FairyDialogManager.OnPress", "FairyDialogManager.OnRelease" },
+	};
 	// the friend summon: its room list (a dialog) and its room with the result panel beside it
 	const string friendList = "_HomeManager/FriendGacha/Scroll/RoomList", friendRoom = "_HomeManager/FriendGachaRoom/Panel(45_FriendGachaRoom)";
 	const string friendPre = "_HomeManager/FriendGachaRoom/Panel(46_FriendGachaPre)";
@@ -307,6 +440,129 @@ static class Scenes
 		new[] { "_HomeManager", "HomeManager.friendRoomListDialog", friendList },
 		new[] { "_HomeManager", "HomeManager.friendRoomDialog", friendRoom },
 		new[] { friendList, "FriendGachaRoomListManager.friendGachaRoom", friendRoom },
+	};
+	// home's menus other than the monster menu: the dialogs the code opens later (hidden), the summon result's
+	// monster detail, the anchors the tutorial enables again, and the opt-in tutorial offer
+	const string gachaWindow = "_HomeManager/panelGacha/Container/Sprite (general_window)";
+	const string summonDetail = "_HomeManager/DialogMonsterDetail/MonsterDetail";
+	const string presentList = "_HomeManager/panelPresentBox/Scroll View/Sprite/PresentListManager";
+	const string ticketList = "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager";
+	static readonly string[][] homeMenu = {
+		new[] { "!_HomeManager/DialogPremium" },
+		new[] { "!_HomeManager/DialogMonsterDetail" },
+		new[] { summonDetail, "UnityEngine.Animation" },
+		new[] { "!_HomeManager/_noEmeraldDialog", "GeneralDialogManager" },
+		new[] { "!_HomeManager/DialogNormal" },
+		new[] { "!_HomeManager/DialogPremium10" },
+		new[] { "!_HomeManager/DialogLotsMaxError" },
+		new[] { "!_HomeManager/DialogLotsMaxOverError" },
+		new[] { "!_HomeManager/_noScaleDialog", "GeneralDialogManager" },
+		new[] { "!_HomeManager/_noStaminaMaxDialog" },
+		new[] { "!_HomeManager/getFangDialog" },
+		new[] { "!_HomeManager/homeLevelDialog", "HomeLevelDialogManager" },
+		new[] { "!_HomeManager/dialogGetEmerald", "GetEmeraldDialogManager" },
+		new[] { "!_HomeManager/trophyDialog", "TrophyDialogManager" },
+		new[] { "!_HomeManager/inviteDialogManager", "InviteDialogManager" },
+		new[] { "!_HomeManager/buttonBack" },
+		new[] { "!StoryManager/objectStroyList" },
+		new[] { "UI Root (2D)/Anchor(01_Top)" },
+		new[] { "UI Root (2D)/Anchor(02_Center)" },
+		new[] { "UI Root (2D)/Anchor(03_Bottom)" },
+		new[] { presentList + "/buttonBase", "PresentButton", "UIButton" },
+		new[] { "!" + presentList + "/presentDialog", "PresentDialogManager" },
+		new[] { "_HomeManager/panelShop/panelTopMenu" },
+		new[] { "!_HomeManager/panelShop/panelEmeraldMenu" },
+	};
+	// a monster detail's parts, as the monster list's detail holds them
+	static readonly string[][] detailParts = {
+		new[] { "Container(Bottom)", "UnityEngine.Animation" },
+		new[] { "Container(Bottom)/Sprite(03_StatusPlate)", "UISprite" },
+		new[] { "Container(Bottom)/Sprite(03_StatusPlate)/ButtonPlate", "UnityEngine.BoxCollider" },
+		new[] { "Button(Protect)", "UIButton" },
+		new[] { "Button(Protect)/Sprite", "UISprite" },
+		new[] { "labelLevel/Sprite(ToppaIcon)/Label", "UILabel" },
+		new[] { "Plate(Serif)", "UISprite" },
+		new[] { "Plate(Serif)/Label", "UILabel" },
+		new[] { "Plate(Special)/Label", "UILabel" },
+		new[] { "Plate(MVP)/Sprite(MVP)/Label", "UILabel" },
+		new[] { "spriteIcon/Sprite(Back)", "UISprite" },
+		new[] { "generalWindow/ButtonPlate" },
+		new[] { "Button(AutoDir)", "UIButton" },
+		new[] { "Button(AutoDir)/Sprite", "UISprite" },
+		new[] { "Button(AutoDir)/Label(Lock)" },
+		new[] { "Soul(1)", "UISprite" },
+		new[] { "Soul(2)", "UISprite" },
+		new[] { "Bg(0)", "UISprite" },
+		new[] { "Bg(1)", "UISprite" },
+		new[] { "Bg(2)", "UISprite" },
+		new[] { "Bg(3)", "UISprite" },
+	};
+	static readonly string[][] detailLinks = {
+		new[] { "", "MonsterDetailManager.plateStatus", "Container(Bottom)/Sprite(03_StatusPlate)" },
+		new[] { "", "MonsterDetailManager.effectAuraObjects", "Aura(0)", "Aura(1)", "Aura(2)" },
+		new[] { "", "MonsterDetailManager.customSoulSprite", "Soul(1)", "Soul(2)" },
+		new[] { "", "MonsterDetailManager.bgObject", "Bg(0)", "Bg(1)", "Bg(2)", "Bg(3)" },
+		new[] { "", "MonsterDetailManager.spriteButtonProtect", "Button(Protect)/Sprite" },
+		new[] { "", "MonsterDetailManager.labelSerif", "Plate(Serif)/Label" },
+		new[] { "", "MonsterDetailManager.labelSpecialText", "Plate(Special)/Label" },
+		new[] { "", "MonsterDetailManager.labelMVP", "Plate(MVP)/Sprite(MVP)/Label" },
+		new[] { "", "MonsterDetailManager.spriteButtonAutoDir", "Button(AutoDir)/Sprite" },
+	};
+	static readonly string[][] homeMenuLinks = {
+		new[] { "_HomeManager", "HomeManager.DialogTutorialConfirmFirst", "_HomeManager/TutorialConfirmDialog" },
+		new[] { "_HomeManager", "HomeManager.anchorUITop", "UI Root (2D)/Anchor(01_Top)" },
+		new[] { "_HomeManager", "HomeManager.anchorUICenter", "UI Root (2D)/Anchor(02_Center)" },
+		new[] { "_HomeManager", "HomeManager.anchorUIBottom", "UI Root (2D)/Anchor(03_Bottom)" },
+		new[] { "_HomeManager", "HomeManager.objOptionSerialCodeButton", "_HomeManager/panelOption/Button(Serial)" },
+		new[] { presentList + "/presentDialog", "PresentDialogManager.listManager", "_HomeManager/panelPresentBox" },
+		new[] { "ShopManager", "ShopManager.panelTopMenu", "_HomeManager/panelShop/panelTopMenu" },
+		new[] { "ShopManager", "ShopManager.panelEmeraldMenu", "_HomeManager/panelShop/panelEmeraldMenu" },
+	};
+	// the buttons of home's menus, as Click takes them
+	static readonly string[][] homeMenuClicks = {
+		new[] { gachaWindow + "/Button(EnterGachaPremium)", "_HomeManager", "HomeManager.OpenDialogPremium" },
+		new[] { "_HomeManager/DialogPremium/Button(OK)", "_HomeManager", "HomeManager.gachaPremiumPlay" },
+		new[] { summonDetail, summonDetail, "MonsterDetailManager.CloseWindow" },
+		new[] { "_HomeManager/_noEmeraldDialog/Button(Close)", "_HomeManager/_noEmeraldDialog", "GeneralDialogManager.OnClose" },
+		new[] { gachaWindow + "/Button(EnterGachaFriend)", "_HomeManager/FriendGacha", "GeneralDialogManager.OnCheckNameOpen" },
+		new[] { "_HomeManager/FriendGacha/Button(CreateRoom)", friendList, "FriendGachaRoomListManager.CreateRoom" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(EnterGachaPremium)", friendRoom, "FriendGachaRoomManager.BetGacha" },
+		new[] { friendRoom + "/Container(Bottom)/Container(Buttons)/Button(Go)", friendRoom, "FriendGachaRoomManager.DrawGacha" },
+		new[] { "_HomeManager/Button(Present)", "_HomeManager", "HomeManager.OpenPresentBox" },
+		new[] { presentList + "/buttonBase", presentList + "/buttonBase", "PresentButton.OnClickButton" },
+		new[] { presentList + "/presentDialog/buttonGacha", presentList + "/presentDialog", "PresentDialogManager.OnGacha" },
+		new[] { presentList + "/presentDialog/Button(Close)", presentList + "/presentDialog", "PresentDialogManager.OnClose" },
+		new[] { "_HomeManager/Button(Mission)", "_HomeManager", "HomeManager.OpenMissionButton" },
+		new[] { "_HomeManager/Button(Trophy)", "_HomeManager", "HomeManager.PushTrophy" },
+		new[] { "_HomeManager/trophyDialog/Button(Close)", "_HomeManager/trophyDialog", "TrophyDialogManager.OnClose" },
+		new[] { "_HomeManager/panelOption/Button(Name)", "_HomeManager/panelOption", "OptionManager.OpenChangeName" },
+		new[] { "_HomeManager/panelOption/volumeBGMslider", "_HomeManager/panelOption", "OptionManager.ChangeBGMVolume" },
+		new[] { "_HomeManager/panelOption/Button(Info)", "_HomeManager/panelOption", "OptionManager.OpenInfo" },
+		new[] { "_HomeManager/panelOption/Button(Moving)", "_HomeManager/panelOption", "OptionManager.OpenMoving" },
+		new[] { "_HomeManager/panelOption/Button(Invite)", "_HomeManager", "HomeManager.OnInviteDialog" },
+		new[] { "_HomeManager/inviteDialogManager/buttonOk", "_HomeManager/inviteDialogManager", "InviteDialogManager.OnOk" },
+		new[] { "_HomeManager/panelOption/Button(Serial)", "_HomeManager", "HomeManager.OnSerialDialog" },
+		new[] { "_HomeManager/panelShop/panelTopMenu/Button(Exchange)", "_HomeManager/dialogBuyTicketList", "GeneralDialogManager.OnOpen" },
+		new[] { ticketList + "/TicketButtonBase/Sprite(Base)/Button(Change)", ticketList, "BuyTicketListManager.BuyTicketConfirm" },
+		new[] { "_HomeManager/panelShop/panelTopMenu/Button(Stamina)", "_HomeManager", "HomeManager.OpenStaminaRecoveryDialog" },
+		new[] { "_HomeManager/panelShop/panelTopMenu/Button(Emerald)", "ShopManager", "ShopManager.OpenEmeraldMenu" },
+		new[] { "_HomeManager/panelShop/panelEmeraldMenu/Button(0)", "PaymentManager", "PaymentManager.BuyEmerald:0" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/closeButtonObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPressClose" },
+		new[] { "_HomeManager/buttonBack", "_HomeManager", "HomeManager.OnBackButton" },
+		new[] { "_HomeManager/TutorialConfirmDialog/Button(OK)", "_HomeManager/TutorialConfirmDialog", "GeneralDialogManager.OnClose" },
+	};
+	// home's debug menu's opener (it opens in Dev mode) and the location test panel that the menu shows (found while
+	// active, as MonoSingleton finds it), with its buttons
+	static readonly string[][] homeDebug = {
+		new[] { "GeolocationTestManager", "GeolocationTestManager" },
+	};
+	static readonly string[][] homeDebugClicks = {
+		new[] { "_HomeManager/Button(Debug)", "_HomeManager", "HomeManager.OnDebugPushed" },
+		new[] { "GeolocationTestManager/Button(Debug)", "GeolocationTestManager", "GeolocationTestManager.OnDebugPushed" },
+		new[] { "GeolocationTestManager/LatitudeDown", "GeolocationTestManager", "GeolocationTestManager.OnLatitudeDownPushed" },
+		new[] { "GeolocationTestManager/LatitudeUp", "GeolocationTestManager", "GeolocationTestManager.OnLatitudeUpPushed" },
+		new[] { "GeolocationTestManager/LongitudeDown", "GeolocationTestManager", "GeolocationTestManager.OnLongitudeDownPushed" },
+		new[] { "GeolocationTestManager/LongitudeUp", "GeolocationTestManager", "GeolocationTestManager.OnLongitudeUpPushed" },
 	};
 	static readonly string[][] game = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -436,6 +692,10 @@ static class Scenes
 		new[] { "GameManager/_dialogGameOver/continueDialog/nextButton", "GameManager/_dialogGameOver", "DialogGameOver.CloseLastConfirm" },
 		new[] { "GameManager/_dialogGameOver/dialogNoEmerald/Button(Close)", "GameManager/_dialogGameOver", "DialogGameOver.CloseNoEmeraldDialog" },
 	}).ToArray();
+	// the fairy's screen: a touch on it presses and releases
+	static readonly string[][] gameTouches = {
+		new[] { "Panel(12_Fairy)/FairyDialogManager/inputObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPress", "FairyDialogManager.OnRelease" },
+	};
 	static readonly string[][] gameDialogLinks = {
 		new[] { "GameManager/_dialogGameOver", "DialogGameOver.continueButton", "GameManager/_dialogGameOver/continueDialog/continueButton" },
 		new[] { "GameManager/_dialogGameOver", "DialogGameOver.nextButton", "GameManager/_dialogGameOver/continueDialog/nextButton" },
@@ -462,6 +722,12 @@ static class Scenes
 		FangSlots("fangObject", "Fang"),
 		FangSlots("gaugeObject", "Gauge"),
 		new[] { "GameManager/medalManager", "FangMedalManager.spriteFangs", "GameManager/medalManager/Fang1", "GameManager/medalManager/Fang2", "GameManager/medalManager/Fang3" },
+	};
+	// the dungeon's debug window (Dev mode): its opener, its close and its button that feeds the player
+	static readonly string[][] gameDebugClicks = {
+		new[] { "Camera/Button(Debug)", "Camera/DebugWindow", "DebugWindowManager.OnOpen" },
+		new[] { "Camera/DebugWindow/Button(Close)", "Camera/DebugWindow", "DebugWindowManager.OnClose" },
+		new[] { "Camera/DebugWindow/Button(Turn)", "Camera/DebugWindow", "DebugWindowManager.OnButtonPlusTurn" },
 	};
 	static readonly string[][] result = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -526,6 +792,12 @@ static class Scenes
 		new[] { "Camera/Guage(2P)/Label(HitPoint)", "UILabel" },
 	};
 
+	// the result dialog's buttons, shown when its sequence ends: home, and the battle played again
+	static readonly string[][] pvpClicks = {
+		new[] { "Camera/Panel(90_ResultDialog)/buttonsNext/Button(Home)", "PVPManager", "PVPManager.OnBackHome" },
+		new[] { "Camera/Panel(90_ResultDialog)/buttonsNext/Button(Replay)", "PVPManager", "PVPManager.OnReplay" },
+	};
+
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
 	static readonly string[][] prefabs = {
 		new[] { "ItemBoxManager", "ItemBoxManager" },
@@ -543,10 +815,14 @@ static class Scenes
 		new[] { "Home/Panel(31_MergeAnimeBase)", "MergePlayManager" },
 		new[] { "Home/Panel(31_MergeAnimeBase):MergeAnimeBase", "UnityEngine.Animation" },
 		new[] { "Tutorial/TutorialObject00", "TutorialController" },
+		new[] { "Tutorial/TutorialObject00:ScreenBarrier" },
+		new[] { "Tutorial/TutorialObject00:DialogImage" },
 		new[] { "TitleMenu", "TitleMenuManager" },
 		new[] { "TitleMenu:LanguageSelection", "UIPopupList", "LanguageSelection" },
 		new[] { "Home/DialogLoginBonus", "GenericDialog", "DialogLoginBonusManager" },
 		new[] { "Home/DialogLoginBonus:Container(2_DailyBonus)/Sprite(Banner)Base", "UISprite" },
+		new[] { "Home/DialogLoginBonus:!Dialog(Reward)Base", "DialogRewardManager" },
+		new[] { "Home/DialogLoginBonus:!Button (Next)" },
 		new[] { "Home/Panel(07_GachaAnime)", "GachaAnimeManager" },
 		new[] { "Home/Panel(07_GachaAnime):spriteHokora", "UISprite" },
 		new[] { "Home/Panel(07_GachaAnime):HokoraPremium", "UISprite" },
@@ -571,8 +847,8 @@ static class Scenes
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(Reward)", "UISprite" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Reward)", "UILabel" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Day)", "UILabel" },
-		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealAnim)", "UISprite" },
-		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealDone)", "UISprite" },
+		new[] { "BonusSheet_basic:!Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealAnim)", "UISprite" },
+		new[] { "BonusSheet_basic:!Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(SealDone)", "UISprite" },
 		// the map's pooled chips and masks, and their atlas's material; a unit's cursor, status icon, and (in PVP) team
 		// icon with its HP gauge
 		new[] { "Map/MapChipBackFront", "UISprite", "MapChipObject" },
@@ -583,7 +859,9 @@ static class Scenes
 		new[] { "Game/Sprite(StatusIcon)", "UISprite", "StatusIconManager" },
 		new[] { "Game/TeamIcon1Prefab", "PVPTeamIconManager" },
 		new[] { "Game/TeamIcon2Prefab", "PVPTeamIconManager" },
-		// the duel's ready (and replay) frame, and the history frame with its row copied for each record
+		// home's duel menu, whose buttons push the duel's frames over it; the duel's ready (and replay) frame, and the
+		// history frame with its row copied for each record
+		new[] { "Panel(31_PvP)", "UIPanel" },
 		new[] { "PvpReady", "PvpReadyManager" },
 		new[] { "PvpHistory", "PvpHistoryManager" },
 		new[] { "PvpHistory:scrollPanel", "UIWidget", "UnityEngine.BoxCollider" },
@@ -612,11 +890,31 @@ static class Scenes
 		new[] { itemLine + ":Button(1)", "WarehouseButton.spriteInsurance", itemLine + ":Button(1)/Insurance(0)", itemLine + ":Button(1)/Insurance(1)", itemLine + ":Button(1)/Insurance(2)" },
 	};
 
-	// the prefabs' buttons, as Click takes them ("path:child" the button or the script's object in the prefab)
+	// the prefabs' buttons, as Click takes them ("path:child" the button or the script's object in the prefab, "/name"
+	// the scene's object that the prefab is shown in)
 	static readonly string[][] prefabClicks = {
+		new[] { "Panel(31_PvP):Button(Duel)", "/_HomeManager", "HomeManager.OpenUrl:/PvpReady" },
+		new[] { "Panel(31_PvP):Button(History)", "/_HomeManager", "HomeManager.OpenUrl:/PvpHistory" },
+		new[] { "PvpReady:Button(Battle)", "", "PvpReadyManager.OnBattleClick" },
+		new[] { "PvpHistory:itemBase/buttonReplay", "", "PvpHistoryManager.OnReplayClick" },
+		new[] { "Home/TipsDialog:CloseButton", "", "TipsDialog.OnClosePushed" },
+	};
+	// the item menu's line: each item's use button
+	static readonly string[][] gamePrefabClicks = {
 		new[] { itemLine + ":Button(0)/Button(Use)", itemLine + ":Button(0)", "WarehouseButton.OnButtonUse" },
 		new[] { itemLine + ":Button(1)/Button(Use)", itemLine + ":Button(1)", "WarehouseButton.OnButtonUse" },
 	};
+	static readonly string[][] homeMenuPrefabClicks = {
+		new[] { "Home/DialogLoginBonus:Button (Next)", "Home/DialogLoginBonus", "GenericDialog.OnButton0" },
+		new[] { "Home/DialogLoginBonus:Dialog(Reward)Base/Button(Close)", "Home/DialogLoginBonus:Dialog(Reward)Base", "DialogRewardManager.OnCloseDeactive" },
+		new[] { "Quest:itemPool", "Quest", "QuestManager.OnItemClick" },
+		new[] { "MovingMain:Button(Publish)", "MovingMain", "MovingMainDialogManager.OnPublishClick" },
+		new[] { "MovingMain:Button(Use)", "MovingMain", "MovingMainDialogManager.OnUseClick" },
+		new[] { "MovingConfirm:Button(OK)", "MovingConfirm", "MovingConfirmDialogManager.OnOkClick" },
+	};
+	// the monster menu's: the sort dialog's keys, the item box's use button
+	static readonly string[][] monsterPrefabClicks = Array.ConvertAll(sortButtons, button => new[] { button, sortDialog, "MonsterSortButtonManager.OnSortButtonPushed" })
+		.Concat(new[] { new[] { "ItemBoxManager:itemBase/useButton", "ItemBoxManager", "ItemBoxManager.OnUseClick" } }).ToArray();
 
 	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
 	// one it draws
@@ -633,11 +931,25 @@ static class Scenes
 
 	public static void Register()
 	{
-		Host.RegisterScene("00_Initialize", () => Build(boot));
-		Host.RegisterScene("01_Title", () => Build(title));
+		Host.RegisterScene("00_Initialize", () => {
+			Build(boot);
+			Build(paymentDialogs);
+			Build(bootButtons);
+			Link(bootLinks);
+			Click(bootClicks);
+		});
+		Host.RegisterScene("01_Title", () => {
+			Build(title);
+			Link(titleLinks);
+			Click(titleClicks);
+		});
 		Host.RegisterScene("02_Home", () => {
 			Build(home);
-			foreach (string list in dungeonLists) Build(Array.ConvertAll(dungeonButton, row => Under(list, row, int.MaxValue)));
+			foreach (string list in dungeonLists)
+			{
+				Build(Array.ConvertAll(dungeonButton, row => Under(list, row, int.MaxValue)));
+				Click(new[] { new[] { list + "/DungeonButtonBase", list + "/DungeonButtonBase", "DungeonButton.ClickButton" } });
+			}
 			for (int i = 0; i < 5; i++)
 			{
 				string button = monsterLine + "/Button(" + i + ")";
@@ -651,6 +963,14 @@ static class Scenes
 			}
 			for (int i = 0; i < 3; i++) Build(Array.ConvertAll(aura, row => Under(monsterDetail + "/Aura(" + i + ")", row, int.MaxValue)));
 			Link(homeLinks);
+			Link(homeFairyLinks);
+			Click(footerClicks);
+			Build(monsterMenuParts);
+			for (int i = 1; i <= 3; i++) Build(EquipSlot(i));
+			Make(null, equipBase).GetComponent<MonsterEquipManager>().objectData = Enumerable.Range(1, 3).Select(EquipFang).ToArray();
+			Link(monsterMenuLinks);
+			Click(monsterMenuClicks);
+			Touch(homeTouches);
 			Build(friendGacha);
 			foreach (string plate in new[] { friendList + "/FriendGachaJoinButtonBase/Button(Monster01)", friendRoom + "/Container/Container(UserBase)/Button(Monster01)" })
 			{
@@ -658,23 +978,28 @@ static class Scenes
 				Link(Array.ConvertAll(monsterButtonLinks, row => Under(plate, row, 2)));
 			}
 			Link(friendLinks);
+			Build(homeMenu);
+			Build(Array.ConvertAll(detailParts, row => Under(summonDetail, row, int.MaxValue)));
+			for (int i = 0; i < 3; i++) Build(Array.ConvertAll(aura, row => Under(summonDetail + "/Aura(" + i + ")", row, int.MaxValue)));
+			Link(Array.ConvertAll(detailLinks, row => Under(summonDetail, row, 2)));
+			Link(homeMenuLinks);
+			Click(homeMenuClicks);
+			Build(homeDebug);
+			Click(homeDebugClicks);
 		});
 		Host.RegisterScene("03_Game", () => {
 			Build(game);
 			for (int i = 1; i <= 3; i++) Build(Array.ConvertAll(fangSlot, row => Under(fangSlots + i, row, int.MaxValue)));
 			Link(gameLinks);
+			Click(gameDebugClicks);
 			GameObject.Find("ItemMenuManager/itemListManager").GetComponent<ItemListManager>()._warehouseButtonsPrefab = (GameObject)Resources.Load(itemLine);
 			Build(gameDialogs);
 			Click(gameClicks);
 			Link(gameDialogLinks);
 			Make(null, "GameManager/_dialogGameOver/cutinGameObject").GetComponent<TweenAlpha>().onFinished.Add(new EventDelegate(Make(null, "GameManager/_dialogGameOver").GetComponent<DialogGameOver>(), "SetNextButton"));
-			// the fairy's touch area: a press and its release go to the fairy, through NGUI's UIEventTrigger
-			FairyDialogManager fairy = Make(null, "Panel(12_Fairy)/FairyDialogManager").GetComponent<FairyDialogManager>();
-			UIEventTrigger touch = Make(fairy.transform, "inputObject").AddComponent<UIEventTrigger>();
-			touch.onPress.Add(new EventDelegate(fairy, "OnPress"));
-			touch.onRelease.Add(new EventDelegate(fairy, "OnRelease"));
-			touch.gameObject.SetActive(false);
-			fairy.gameObject.SetActive(false);	// shown when it speaks
+			Touch(gameTouches);
+			GameObject.Find("Panel(12_Fairy)/FairyDialogManager/inputObject").SetActive(false);
+			GameObject.Find("Panel(12_Fairy)/FairyDialogManager").SetActive(false);	// shown when it speaks
 		});
 		Host.RegisterScene("04_Result", () => {
 			Build(result);
@@ -684,6 +1009,7 @@ static class Scenes
 		});
 		Host.RegisterScene("05_Pvp", () => {
 			Build(pvp);
+			Click(pvpClicks);
 			// what the scene file sets: each medal's party and its five slots, the party gauges; the fairy's and result dialogs shown when used, the
 			// turn's banner and the fang's plate copied when used
 			for (int no = 1; no <= 2; no++)
@@ -732,8 +1058,8 @@ static class Scenes
 	{
 		for (int i = 1; i < entry.Length; i++)
 		{
-			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs");
-			if (type != null && typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
+			Type type = Type.GetType(entry[i] + ", Game") ?? Type.GetType(entry[i] + ", Stubs") ?? throw new TypeLoadException("no class " + entry[i]);
+			if (typeof(Component).IsAssignableFrom(type) && go.GetComponent(type) == null) go.AddComponent(type);
 		}
 		if (go.GetComponent<Camera>() != null) go.tag = "MainCamera";
 	}
@@ -771,28 +1097,53 @@ static class Scenes
 		GameObject go = null;
 		foreach (string[] entry in prefabs.Concat(enemies).Concat(sortDialogParts))
 			if (entry[0] == path) Add(go = new GameObject(path.Substring(path.LastIndexOf('/') + 1)), entry);
-			else if (entry[0].StartsWith(path + ":")) Add(Make(go.transform, entry[0].Substring(path.Length + 1)), entry);
+			else if (entry[0].StartsWith(path + ":"))
+			{
+				string part = entry[0].Substring(path.Length + 1);
+				GameObject child = Make(go.transform, part.TrimStart('!'));
+				if (part[0] == '!') child.SetActive(false);
+				Add(child, entry);
+			}
 		foreach (string[] link in prefabLinks)
 			if (link[0] == path || link[0].StartsWith(path + ":")) Link(new[] { Inside(link, path) }, go.transform);
-		foreach (string[] click in prefabClicks)
+		foreach (string[] click in prefabClicks.Concat(monsterPrefabClicks).Concat(homeMenuPrefabClicks).Concat(gamePrefabClicks))
 			if (click[0] == path || click[0].StartsWith(path + ":")) Click(new[] { Inside(click, path) }, go.transform);
 		return go;
 	}
 
-	// the buttons a job presses, as the scene file wires their onClick: the button's path (a UIButton is added where it
-	// has none), the object whose script runs, then Class.Method, or Class.Method:arg for a method taking an int or a string
+	// the buttons a job presses, as the scene file wires their onClick (a slider's onChange): the button's path (a UIButton
+	// is added where it has none), the object whose script runs, then Class.Method, or Class.Method:arg for a method taking
+	// an int, a bool or a string
 	static void Click(string[][] clicks, Transform root = null)
 	{
 		foreach (string[] click in clicks)
 		{
 			GameObject go = click[0] == "" ? root.gameObject : Make(root, click[0]);
-			UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
+			UIProgressBar slider = go.GetComponent<UIProgressBar>();
+			List<EventDelegate> onClick = slider != null ? slider.onChange : (go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>()).onClick;
 			string[] call = click[2].Split(':');
 			string[] member = call[0].Split('.');
-			MonoBehaviour target = (MonoBehaviour)(click[1] == "" ? root.gameObject : Make(root, click[1])).GetComponent(Type.GetType(member[0] + ", Game") ?? Type.GetType(member[0] + ", Stubs"));
+			Type type = Type.GetType(member[0] + ", Game") ?? Type.GetType(member[0] + ", Stubs");
+			// "/name": the scene's object of that name, found when the button is pressed
+			string scene = click[1].StartsWith("/") ? click[1] : null;
+			MonoBehaviour target = scene != null ? null : (MonoBehaviour)(click[1] == "" ? root.gameObject : Make(root, click[1])).GetComponent(type);
 			EventDelegate del = new EventDelegate(target, member[1]);
-			if (call.Length > 1) del.parameters = new object[] { int.TryParse(call[1], out int n) ? (object)n : call[1] };
-			button.onClick.Add(del);
+			if (call.Length > 1) del.parameters = new object[] { int.TryParse(call[1], out int n) ? (object)n : bool.TryParse(call[1], out bool b) ? (object)b : call[1] };
+			onClick.Add(scene == null ? del : new EventDelegate(() => { del.target = (MonoBehaviour)GameObject.Find(scene).GetComponent(type); del.Execute(); }));
+		}
+	}
+
+	// the objects a touch presses and releases (an UIEventTrigger is added where it has none): the object's path, the
+	// object whose script runs, then Class.Method on the press and Class.Method on the release
+	static void Touch(string[][] touches)
+	{
+		foreach (string[] touch in touches)
+		{
+			GameObject go = Make(null, touch[0]);
+			UIEventTrigger trigger = go.GetComponent<UIEventTrigger>() ?? go.AddComponent<UIEventTrigger>();
+			MonoBehaviour target = (MonoBehaviour)Make(null, touch[1]).GetComponent(Type.GetType(touch[2].Split('.')[0] + ", Game"));
+			trigger.onPress.Add(new EventDelegate(target, touch[2].Split('.')[1]));
+			trigger.onRelease.Add(new EventDelegate(target, touch[3].Split('.')[1]));
 		}
 	}
 

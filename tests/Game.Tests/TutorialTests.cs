@@ -15,17 +15,22 @@ public class TutorialTests : System.IDisposable
 		BehindTheCheck.RunUntil(() => home.DialogTutorialConfirmFirst.activeSelf);
 		Assert.True(home.DialogTutorialConfirmFirst.activeSelf);
 
-		home.StartTutorial0();	// the dialog's button
+		GameObject.Find("_HomeManager/TutorialConfirmDialog/Button(OK)").SendMessage("OnClick");	// the offer closed starts the tutorial
+		Assert.False(home.DialogTutorialConfirmFirst.activeSelf);
 		var tutorial = Object.FindObjectOfType<TutorialController>();
 		Assert.Equal("TutorialObject00", tutorial.name);
 		Assert.Equal(0, TutorialController.tutorialNo);
 		var step = tutorial.gameObject.AddComponent<TutorialWaitTime>();	// a step, as the tutorial's prefab holds them
 		step.waitTime = 1f;
+		step.sendEvent = true;
 		UnityEngine.Host.RunFrame();
 		Assert.True(TutorialController.isTutorial);
 		Assert.True(step.enabled);	// running its step
+		float started = Time.time;
 
-		UnityEngine.Host.Run(1.5f);
+		BehindTheCheck.RunUntil(() => TutorialController.tutorialEvent);
+		Assert.True(Time.time - started >= step.waitTime);	// the step raises its event after its wait
+		BehindTheCheck.RunUntil(() => !TutorialController.isTutorial);
 		Assert.False(TutorialController.isTutorial);	// the steps done, the tutorial ends
 		Assert.False(tutorial);
 	}
