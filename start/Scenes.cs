@@ -740,9 +740,19 @@ static class Scenes
 		new[] { "Camera/03_Label(HomeLv)", "UILabel" },
 		new[] { "Camera/Button (Next)", "UIButton" },
 	};
-	// the result's upload button (shown while a recording is kept)
+	// the result's upload button (shown while a recording is kept); the fangs won, each copied from its plate
+	const string resultFang = "ResultManager/DialogGacha10Result/spriteFangPrefab";
 	static readonly string[][] resultButtons = {
 		new[] { "Camera/Button (Upload)", "UIButton" },
+		new[] { "ResultManager/DialogGacha10Result", "FangGetResultManager" },
+		new[] { "!" + resultFang, "TweenPosition" },
+		new[] { resultFang + "/Sprite(Fang)", "UISprite", "TweenAlpha" },
+		new[] { "!" + resultFang + "/Sprite(Fang)/Sprite(Plus)" },
+		new[] { resultFang + "/Sprite(FangResult)", "UISprite", "TweenAlpha" },
+		new[] { resultFang + "/Sprite(FangResult)/Sprite(Back)", "UISprite" },
+		new[] { "!" + resultFang + "/Sprite(FangResult)/Sprite(PlusBase)" },
+		new[] { resultFang + "/Sprite(FangResult)/Sprite(PlusBase)/Label(Plus)", "UILabel" },
+		new[] { resultFang + "/Sprite(Light)", "TweenScale" },
 	};
 	// the result's touch over the whole screen (shows the whole result at once), and its Next
 	static readonly string[][] resultClicks = {

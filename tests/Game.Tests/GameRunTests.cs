@@ -6,24 +6,38 @@ using UnityEngine;
 using Xunit;
 
 // 03_Game and 04_Result as the game enters them: behind the boot scene's check, the program's scene builders, the
-// dungeon started on the server stand-in as the dungeon select starts it, then played by taps on the scene's buttons.
+// dungeon chosen in home's dungeon select, then played by taps on the scene's buttons.
 public class GameRunTests : System.IDisposable
 {
 	public void Dispose() { BehindTheCheck.End(); }
 
-	// 03_Game entered from home with dungeon 1 chosen, once the fairy's words at its start are closed
+	// 03_Game entered from home's dungeon select with dungeon 1 chosen (the day's bonus and news of home closed), once
+	// the fairy's words at its start are closed
 	internal static GameManager EnterDungeon()
 	{
 		BehindTheCheck.Boot();
+		JToken bonus = null;
+		WebApiManager.Instance.Request("user/login_bonus", null, res => bonus = res);	// the day's bonus, taken on an earlier start
+		BehindTheCheck.RunUntil(() => bonus != null);
 		BehindTheCheck.Home();
-		JToken started = null;
-		WebApiManager.Instance.Request("game/start", new JObject { { "dungeon_id", 1 } }, res => started = res);
-		BehindTheCheck.RunUntil(() => started != null);
-		PellevoLib.CS.Singleton<GameManagerParam>.Instance.DungeonStartUuid = (string)started["dungeon_start_uuid"];
+		Tap("_HomeManager/panelInfoWeb/Button(Close)");
+		BehindTheCheck.RunUntil(() => FooterButtonManager.instance.footerButton.All(b => b.GetComponent<UIButton>().isEnabled));
+		Tap("ButtonSprite(02_Dungeon)");
+		Tap("Area001");
+		Tap("Dungeon001");
+		BehindTheCheck.RunUntil(() => HomeManager.instance.panelBeltDialog.activeSelf);
 		StageDataManager.Instance.stageDataDict[1].seeds = "5";	// the first floor as DungeonTests play it (the stage's fixed seed)
-		PellevoLib.CS.PlayerPrefs.SetInt("dungeon_id", 1);
-		DungeonInData.WriteData(1);
-		BehindTheCheck.Load("03_Game");
+		Tap("_HomeManager/panelBeltDialog/monsterSwordManager/buttonStart");
+		// the fairy's start line, touched through
+		const string screen = "Panel(12_Fairy)/FairyDialogManager/inputObject";
+		BehindTheCheck.RunUntil(() => GameObject.Find(screen) != null);
+		BehindTheCheck.RunUntil(() => {
+			if (HomeManager.instance.fairyDialog.IsEndScript) return true;
+			GameObject.Find(screen).SendMessage("OnPress", true);
+			GameObject.Find(screen).SendMessage("OnPress", false);
+			return false;
+		});
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "03_Game");
 		Running();
 		Assert.True(Fairy.IsRunning);	// the fairy's words at the floor's start
 		CloseTheFairy();
@@ -57,9 +71,10 @@ public class GameRunTests : System.IDisposable
 	// the last frame found nothing to play or show: the game waits for the next button
 	static bool InputOpen { get { return !Game.isDemo; } }
 
-	// a tap on a button that the scene shows, as NGUI sends it, and the frame that reads it
+	// a tap on a button once the scene shows it, as NGUI sends it, and the frame that reads it
 	static void Tap(string path)
 	{
+		BehindTheCheck.RunUntil(() => GameObject.Find(path) != null);
 		var button = GameObject.Find(path);
 		Assert.True(button != null && button.activeInHierarchy, "no button shown at " + path);
 		button.SendMessage("OnClick");
