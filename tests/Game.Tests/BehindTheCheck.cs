@@ -68,6 +68,10 @@ public static class BehindTheCheck
 			Application.persistentDataPath = folder;
 		}
 		WebApiManager.Clear();
+		// the program's own singletons made anew, as a start of the program makes them (a dungeon start of an earlier
+		// test left its fangs to drop in GameManagerParam, a result its data in ResultData)
+		foreach (Type type in new[] { typeof(UserData), typeof(GameManagerParam), typeof(ResultData), typeof(PVPManagerParam), typeof(FangBackupData) })
+			typeof(PellevoLib.CS.Singleton<>).MakeGenericType(type).GetField("instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		Scenes.Register();
 		Load(scene);
 	}

@@ -50,7 +50,6 @@ public class DungeonTests : System.IDisposable
 		// the user's one equipped fang, from the master tables the server serves; the user outlives the tests, as it outlives scenes
 		new GameObject("masters").AddComponent<MasterDataManager>().Bind(JToken.Parse(File.ReadAllText(Path.Combine(Application.dataPath, "../stubs/Server/data/download/masters.json"))));
 		UserData.Instance.EquipFangs = new[] { MonsterFang.GetDummyMonsterFang(11001), null, null };
-		PellevoLib.CS.Singleton<GameManagerParam>.Instance.StageDropFangs.Clear();	// no fangs to hand the enemies (an earlier test's dungeon start set them)
 		engine.ResetGame();
 		engine.ResetDungeon();
 		return engine;
