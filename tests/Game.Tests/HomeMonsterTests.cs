@@ -213,6 +213,9 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.Equal(0, user.FindStackItemById(1003).Num);
 		BehindTheCheck.RunUntil(() => GameObject.Find("Item:1003") == null);
 		Assert.Null(GameObject.Find("Item:1003"));
+		Tap("ButtonSprite(03_Monster)");	// closed, so that it no longer follows the user's changes
+		BehindTheCheck.RunUntil(() => Object.FindObjectOfType<ItemBoxManager>() == null);
+		Assert.Null(Object.FindObjectOfType<ItemBoxManager>());
 	}
 
 	// the dungeon chosen from the area list, with the belt of equipped fangs shown to start with
