@@ -90,7 +90,7 @@ static class Scenes
 		new[] { "_TitleManager", "TitleManager.backButton", "_TitleManager/windowRoot/backButton" },
 	};
 	static readonly string[][] home = {
-		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
+		new[] { "Camera", "UnityEngine.Camera", "UIRoot", "UICamera" },
 		new[] { "UI Root (2D)", "UIRoot" },
 		new[] { "_HomeManager", "HomeManager" },
 		new[] { "!_HomeManager/TutorialConfirmDialog", "GeneralDialogManager" },

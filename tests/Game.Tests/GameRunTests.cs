@@ -45,7 +45,7 @@ public class GameRunTests : System.IDisposable
 	}
 
 	// the fairy's words closed by its close button, each time they show, until the game waits for a button
-	static void CloseTheFairy()
+	internal static void CloseTheFairy()
 	{
 		for (int i = 0; i < 5 && Fairy.IsRunning; i++) {
 			Tap("Panel(12_Fairy)/FairyDialogManager/closeButtonObject");
@@ -65,14 +65,14 @@ public class GameRunTests : System.IDisposable
 
 	// the game scene's own manager, its fairy, the player
 	static GameManager Game { get { return GameObject.Find("GameManager")?.GetComponent<GameManager>(); } }
-	static FairyDialogManager Fairy { get { return Game.fairyDialog; } }
-	static PlayerClass Player { get { return PlayerManager.Instance.playerClass; } }
+	internal static FairyDialogManager Fairy { get { return Game.fairyDialog; } }
+	internal static PlayerClass Player { get { return PlayerManager.Instance.playerClass; } }
 
 	// the last frame found nothing to play or show: the game waits for the next button
-	static bool InputOpen { get { return !Game.isDemo; } }
+	internal static bool InputOpen { get { return !Game.isDemo; } }
 
 	// a tap on a button once the scene shows it, as NGUI sends it, and the frame that reads it
-	static void Tap(string path)
+	internal static void Tap(string path)
 	{
 		BehindTheCheck.RunUntil(() => GameObject.Find(path) != null);
 		var button = GameObject.Find(path);
@@ -125,7 +125,7 @@ public class GameRunTests : System.IDisposable
 	}
 
 	// the rat let come near (the skip button) and struck down
-	static void StrikeDownTheRat()
+	internal static void StrikeDownTheRat()
 	{
 		var rat = RogueLib.EnemyManager.Instance.enemyClasses.First(e => !e.IsDead && e.excelId == 1);
 		for (int turn = 0; turn < 20 && !rat.IsDead; turn++) {
@@ -136,7 +136,7 @@ public class GameRunTests : System.IDisposable
 	}
 
 	// steps by the direction buttons toward the cell, striking down an enemy that stands in the way
-	static void WalkTo(POINT target)
+	internal static void WalkTo(POINT target)
 	{
 		for (int turn = 0; turn < 40 && !Player.position.Equals(target.x, target.y); turn++) {
 			var next = new POINT(Player.position.x + System.Math.Sign(target.x - Player.position.x), Player.position.y + System.Math.Sign(target.y - Player.position.y));
@@ -147,7 +147,7 @@ public class GameRunTests : System.IDisposable
 	}
 
 	// 04_Result shown: a touch shows the whole result, then Next (usable once it is shown) goes home
-	static void ResultThenHome()
+	internal static void ResultThenHome()
 	{
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
 		Assert.Equal("04_Result", Application.loadedLevelName);
@@ -160,7 +160,7 @@ public class GameRunTests : System.IDisposable
 		Assert.True(next.isEnabled);
 	}
 
-	static void Home()
+	internal static void Home()
 	{
 		Tap("Camera/Button (Next)");
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
@@ -238,11 +238,10 @@ public class GameRunTests : System.IDisposable
 		Assert.Equal(saved, Snapshot());
 	}
 
-	[Fact]
-	public void AGameOverGivenUpReachesTheResultAndHomeFollows()
+	// the player starving on the last point, struck down by the skip button's turns, gives up at the game over
+	internal static void StarveAndGiveUp()
 	{
-		EnterDungeon();
-		Player.hitPoint = 1;	// starving on the last point
+		Player.hitPoint = 1;
 		Player.satiety = 0;
 		for (int turn = 0; turn < 20 && !Player.IsDead; turn++) {
 			Tap("GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(02_Skip)");
@@ -252,6 +251,13 @@ public class GameRunTests : System.IDisposable
 		var dialog = Game._dialogGameOver.GetComponent<DialogGameOver>();
 		BehindTheCheck.RunUntil(() => dialog.continueDialog.activeSelf);	// after the cut-in, go on or give up
 		Tap("GameManager/_dialogGameOver/continueDialog/nextButton");	// gives up
+	}
+
+	[Fact]
+	public void AGameOverGivenUpReachesTheResultAndHomeFollows()
+	{
+		EnterDungeon();
+		StarveAndGiveUp();
 
 		ResultThenHome();
 		var user = PellevoLib.CS.Singleton<UserData>.Instance;

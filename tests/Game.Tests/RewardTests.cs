@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using RogueLib;
+using RogueLib.STRUCT;
 using UnityEngine;
 using Xunit;
 
@@ -38,5 +40,56 @@ public class RewardTests : IDisposable
 		Assert.Equal(gold + 1000, user.Gold);
 		Assert.True(user.Presents.Single(p => p.Id == bonus.Id).Read);
 		Assert.Equal(0, user.NewPresent);
+	}
+
+	[Fact]
+	public void AFangWonInADungeonIsKeptAfterTheRun()
+	{
+		GameRunTests.EnterDungeon();
+		int fangs = UserData.Instance.Fangs.Count;
+		GameRunTests.WalkTo(new POINT(6, 8));	// as GameRunTests go: the rat comes near
+		GameRunTests.StrikeDownTheRat();	// it held the dungeon's fang to drop (game/start's drop_fangs)
+		Assert.Equal(11001, GameRunTests.Player.getFangs.Single().EnemyId);
+		GameRunTests.StarveAndGiveUp();	// what was won is brought home even so
+
+		GameRunTests.ResultThenHome();
+		var user = UserData.Instance;
+		Assert.Equal(11001, ResultData.Instance.Fangs.Single().CardId);	// shown on the result
+		Assert.Equal(fangs + 1, user.Fangs.Count);
+		Assert.Equal(ResultData.Instance.Fangs[0].Id, user.Fangs.Last().Id);
+		Assert.Equal(0, user.DungeonNo);	// not cleared: no dungeon opened
+		GameRunTests.Home();
+
+		BehindTheCheck.Boot(false);	// the program started again on this device: the fangs as the server keeps them
+		BehindTheCheck.Home();
+		BehindTheCheck.RunUntil(() => UserData.Instance.IsReady);
+		Assert.Contains(UserData.Instance.Fangs, f => f.Id == ResultData.Instance.Fangs[0].Id && f.CardId == 11001);
+	}
+
+	[Fact]
+	public void AClearOpensTheNextDungeonInTheDungeonSelect()
+	{
+		GameRunTests.EnterDungeon();
+		Assert.Equal(0, UserData.Instance.DungeonNo);
+		GameRunTests.WalkTo(new POINT(6, 8));
+		GameRunTests.StrikeDownTheRat();
+		GameRunTests.WalkTo(new POINT(11, 11));
+		GameRunTests.Tap("GameManager/_dialogStair/Button(Yes)");
+		BehindTheCheck.RunUntil(() => RogueEngine.Instance.GetFloorNo() == 2 && (GameRunTests.Fairy.IsRunning || GameRunTests.InputOpen));
+		GameRunTests.CloseTheFairy();
+		GameRunTests.WalkTo(new POINT(11, 11));
+		GameRunTests.Tap("GameManager/_dialogStair/Button(Yes)");
+
+		GameRunTests.ResultThenHome();
+		Assert.Equal(1, UserData.Instance.DungeonNo);	// the server's next: the cave's second dungeon
+		Assert.True(UserData.Instance.NewDungeon);
+		GameRunTests.Home();
+		BehindTheCheck.RunUntil(() => GameObject.Find("ButtonSprite(02_Dungeon)")?.GetComponent<UIButton>().isEnabled == true);
+		BehindTheCheck.Tap("ButtonSprite(02_Dungeon)");
+		BehindTheCheck.RunUntil(() => GameObject.Find("Area001") != null);
+		BehindTheCheck.Tap("Area001");
+		BehindTheCheck.RunUntil(() => GameObject.Find("Dungeon002") != null);
+		Assert.Equal(2, GameObject.Find("Dungeon002").GetComponent<DungeonButton>().GetDungeonID());
+		Assert.Equal("Deep Cave", GameObject.Find("Dungeon002").GetComponent<DungeonButton>().labelName.text);
 	}
 }
