@@ -90,7 +90,7 @@ static class Scenes
 		new[] { "_TitleManager", "TitleManager.backButton", "_TitleManager/windowRoot/backButton" },
 	};
 	static readonly string[][] home = {
-		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
+		new[] { "Camera", "UnityEngine.Camera", "UIRoot", "UICamera" },
 		new[] { "UI Root (2D)", "UIRoot" },
 		new[] { "_HomeManager", "HomeManager" },
 		new[] { "!_HomeManager/TutorialConfirmDialog", "GeneralDialogManager" },
@@ -580,7 +580,7 @@ static class Scenes
 		new[] { "GameManager/_mapRoot", "TweenPosition" },
 		new[] { "GameManager/messageWindow", "MessageWindow" },
 		new[] { "GameManager/messageWindow/labelObject", "UILabel" },
-		new[] { "GameManager/messageLogWindow", "MessageLogWindow" },
+		new[] { "!GameManager/messageLogWindow", "MessageLogWindow" },
 		new[] { "!GameManager/_dialogStair" },
 		new[] { "!GameManager/_dialogPickupFang" },
 		new[] { "!GameManager/_dialogFangList" },
@@ -661,6 +661,47 @@ static class Scenes
 		new[] { "!TipsDialogManager/_homeManager" },
 		new[] { "!Camera/DebugWindow", "DebugWindowManager" },
 	};
+	// 03_Game's dialogs that the buttons below close: the game over's cut-in (its tween, when played, shows the
+	// dialog's buttons), the dialog asking to go on for an emerald or give up, the stairs' question; the fairy's
+	// cursor shown when its words wait for a touch
+	static readonly string[][] gameDialogs = {
+		new[] { "GameManager/_dialogGameOver/cutinGameObject", "UIPlayTween", "TweenAlpha" },
+		new[] { "!GameManager/_dialogGameOver/windowBack" },
+		new[] { "!GameManager/_dialogGameOver/continueDialog" },
+		new[] { "!GameManager/_dialogGameOver/failedDialog" },
+		new[] { "!GameManager/_dialogGameOver/dialogNoEmerald" },
+		new[] { "!GameManager/_dialogGameOver/movieGameObject" },
+		new[] { "GameManager/stairGuide", "UILabel" },
+		new[] { "!Panel(12_Fairy)/FairyDialogManager/nextCursorObject" },
+	};
+	// the buttons a run is played by: UIController's pad (0 north, clockwise to 7), its direction-change and item
+	// buttons, the action buttons, the attack and arrow shown while turning; the fairy's close, the stairs' yes and
+	// no, the game over's go on and give up
+	static readonly string[][] gameClicks = Enumerable.Range(0, 8).Select(i => new[] { "UIController/panelButtons/SpriteButton(Direction" + i + ")", "UIController", "UIController.OnDirectionButton:" + i }).Concat(new[] {
+		new[] { "UIController/panelButtons/SpriteButton(ChangeDirection)", "UIController", "UIController.OnChangeDirectionButton" },
+		new[] { "UIController/panelButtons/SpriteButton(Item)", "UIController", "UIController.OnItemButton" },
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(02_Skip)", "UIController", "UIController.OnSkipButton" },
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(03_Arrow)", "UIController", "UIController.OnArrowButton" },
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(04_Attack)", "UIController", "UIController.OnAttackButton" },
+		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Attack)", "UIController", "UIController.OnAttackButton" },
+		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Arrow)", "UIController", "UIController.OnArrowButton" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/closeButtonObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPressClose" },
+		new[] { "GameManager/_dialogStair/Button(Yes)", "GameManager", "GameManager.StairDown" },
+		new[] { "GameManager/_dialogStair/Button(No)", "GameManager", "GameManager.eventReady" },
+		new[] { "GameManager/_dialogGameOver/continueDialog/continueButton", "GameManager", "GameManager.gameContinue" },
+		new[] { "GameManager/_dialogGameOver/continueDialog/nextButton", "GameManager/_dialogGameOver", "DialogGameOver.CloseLastConfirm" },
+		new[] { "GameManager/_dialogGameOver/dialogNoEmerald/Button(Close)", "GameManager/_dialogGameOver", "DialogGameOver.CloseNoEmeraldDialog" },
+	}).ToArray();
+	// the fairy's screen: a touch on it presses and releases
+	static readonly string[][] gameTouches = {
+		new[] { "Panel(12_Fairy)/FairyDialogManager/inputObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPress", "FairyDialogManager.OnRelease" },
+	};
+	static readonly string[][] gameDialogLinks = {
+		new[] { "GameManager/_dialogGameOver", "DialogGameOver.continueButton", "GameManager/_dialogGameOver/continueDialog/continueButton" },
+		new[] { "GameManager/_dialogGameOver", "DialogGameOver.nextButton", "GameManager/_dialogGameOver/continueDialog/nextButton" },
+		new[] { "GameManager", "GameManager.fairyDialog", "Panel(12_Fairy)/FairyDialogManager" },
+		new[] { "ItemMenuManager", "ItemMenuManager.fairyDialog", "Panel(12_Fairy)/FairyDialogManager" },
+	};
 	// the item menu's three fang slots: the monster's icon on its button, the fang, its burst gauge
 	const string fangSlots = "ItemMenuManager/panelFang/Fang";
 	static readonly string[][] fangSlot = {
@@ -698,6 +739,25 @@ static class Scenes
 		new[] { "Camera/03_Label(Exp)", "UILabel" },
 		new[] { "Camera/03_Label(HomeLv)", "UILabel" },
 		new[] { "Camera/Button (Next)", "UIButton" },
+	};
+	// the result's upload button (shown while a recording is kept); the fangs won, each copied from its plate
+	const string resultFang = "ResultManager/DialogGacha10Result/spriteFangPrefab";
+	static readonly string[][] resultButtons = {
+		new[] { "Camera/Button (Upload)", "UIButton" },
+		new[] { "ResultManager/DialogGacha10Result", "FangGetResultManager" },
+		new[] { "!" + resultFang, "TweenPosition" },
+		new[] { resultFang + "/Sprite(Fang)", "UISprite", "TweenAlpha" },
+		new[] { "!" + resultFang + "/Sprite(Fang)/Sprite(Plus)" },
+		new[] { resultFang + "/Sprite(FangResult)", "UISprite", "TweenAlpha" },
+		new[] { resultFang + "/Sprite(FangResult)/Sprite(Back)", "UISprite" },
+		new[] { "!" + resultFang + "/Sprite(FangResult)/Sprite(PlusBase)" },
+		new[] { resultFang + "/Sprite(FangResult)/Sprite(PlusBase)/Label(Plus)", "UILabel" },
+		new[] { resultFang + "/Sprite(Light)", "TweenScale" },
+	};
+	// the result's touch over the whole screen (shows the whole result at once), and its Next
+	static readonly string[][] resultClicks = {
+		new[] { "Camera/SpriteButton(TouchArea)", "ResultManager", "ResultManager.SkipTouch" },
+		new[] { "Camera/Button (Next)", "ResultManager", "ResultManager.NextScene" },
 	};
 	static readonly string[][] pvp = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot", "UICamera" },
@@ -849,6 +909,11 @@ static class Scenes
 		new[] { "PvpHistory:itemBase/buttonReplay", "", "PvpHistoryManager.OnReplayClick" },
 		new[] { "Home/TipsDialog:CloseButton", "", "TipsDialog.OnClosePushed" },
 	};
+	// the item menu's line: each item's use button
+	static readonly string[][] gamePrefabClicks = {
+		new[] { itemLine + ":Button(0)/Button(Use)", itemLine + ":Button(0)", "WarehouseButton.OnButtonUse" },
+		new[] { itemLine + ":Button(1)/Button(Use)", itemLine + ":Button(1)", "WarehouseButton.OnButtonUse" },
+	};
 	static readonly string[][] homeMenuPrefabClicks = {
 		new[] { "Home/DialogLoginBonus:Button (Next)", "Home/DialogLoginBonus", "GenericDialog.OnButton0" },
 		new[] { "Home/DialogLoginBonus:Dialog(Reward)Base/Button(Close)", "Home/DialogLoginBonus:Dialog(Reward)Base", "DialogRewardManager.OnCloseDeactive" },
@@ -938,8 +1003,20 @@ static class Scenes
 			Link(gameLinks);
 			Click(gameDebugClicks);
 			GameObject.Find("ItemMenuManager/itemListManager").GetComponent<ItemListManager>()._warehouseButtonsPrefab = (GameObject)Resources.Load(itemLine);
+			Build(gameDialogs);
+			Click(gameClicks);
+			Link(gameDialogLinks);
+			Make(null, "GameManager/_dialogGameOver/cutinGameObject").GetComponent<TweenAlpha>().onFinished.Add(new EventDelegate(Make(null, "GameManager/_dialogGameOver").GetComponent<DialogGameOver>(), "SetNextButton"));
+			Touch(gameTouches);
+			GameObject.Find("Panel(12_Fairy)/FairyDialogManager/inputObject").SetActive(false);
+			GameObject.Find("Panel(12_Fairy)/FairyDialogManager").SetActive(false);	// shown when it speaks
 		});
-		Host.RegisterScene("04_Result", () => Build(result));
+		Host.RegisterScene("04_Result", () => {
+			Build(result);
+			Build(resultButtons);
+			Click(resultClicks);
+			GameObject.Find("Camera/Button (Next)").GetComponent<UIButton>().enabled = false;	// until the result has been shown
+		});
 		Host.RegisterScene("05_Pvp", () => {
 			Build(pvp);
 			Click(pvpClicks);
@@ -1039,7 +1116,7 @@ static class Scenes
 			}
 		foreach (string[] link in prefabLinks)
 			if (link[0] == path || link[0].StartsWith(path + ":")) Link(new[] { Inside(link, path) }, go.transform);
-		foreach (string[] click in prefabClicks.Concat(monsterPrefabClicks).Concat(homeMenuPrefabClicks))
+		foreach (string[] click in prefabClicks.Concat(monsterPrefabClicks).Concat(homeMenuPrefabClicks).Concat(gamePrefabClicks))
 			if (click[0] == path || click[0].StartsWith(path + ":")) Click(new[] { Inside(click, path) }, go.transform);
 		return go;
 	}
