@@ -824,6 +824,9 @@ static class Scenes
 		new[] { itemLine + ":Button(1)", "UIButton", "WarehouseButton" },
 		new[] { "Home/Panel(31_MergeAnimeBase)", "MergePlayManager" },
 		new[] { "Home/Panel(31_MergeAnimeBase):MergeAnimeBase", "UnityEngine.Animation" },
+		new[] { "Home/Panel(31_MergeAnimeBase):feedPrefab/Container(Feeds)/Feeds" },
+		new[] { "Home/Panel(31_MergeAnimeBase):feedPrefab/Container(Feeds)/FeedsLight(Vertical)", "UISprite" },
+		new[] { "Home/Panel(31_MergeAnimeBase):feedPrefab/Container(Feeds)/FeedsLight(Sphere)", "UISprite" },
 		new[] { "Tutorial/TutorialObject00", "TutorialController" },
 		new[] { "Tutorial/TutorialObject00:ScreenBarrier" },
 		new[] { "Tutorial/TutorialObject00:DialogImage" },
@@ -922,9 +925,12 @@ static class Scenes
 		new[] { "MovingMain:Button(Use)", "MovingMain", "MovingMainDialogManager.OnUseClick" },
 		new[] { "MovingConfirm:Button(OK)", "MovingConfirm", "MovingConfirmDialogManager.OnOkClick" },
 	};
-	// the monster menu's: the sort dialog's keys, the item box's use button
+	// the monster menu's: the sort dialog's keys, the item box's use button, the merge animation's close
 	static readonly string[][] monsterPrefabClicks = Array.ConvertAll(sortButtons, button => new[] { button, sortDialog, "MonsterSortButtonManager.OnSortButtonPushed" })
-		.Concat(new[] { new[] { "ItemBoxManager:itemBase/useButton", "ItemBoxManager", "ItemBoxManager.OnUseClick" } }).ToArray();
+		.Concat(new[] {
+			new[] { "ItemBoxManager:itemBase/useButton", "ItemBoxManager", "ItemBoxManager.OnUseClick" },
+			new[] { "Home/Panel(31_MergeAnimeBase):Button(Close)", "Home/Panel(31_MergeAnimeBase)", "MergePlayManager.Close" },
+		}).ToArray();
 
 	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
 	// one it draws

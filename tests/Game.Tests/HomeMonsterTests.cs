@@ -139,6 +139,10 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.True(user.FindFangById(baseFang.Id).Exp > exp);
 		Assert.Equal(gold - 50, user.Gold);	// as the panel showed: 50 a feed at the base's level 1
 		Assert.Equal(3, user.Fangs.Count);
+		// the merge shown, and closed by a tap
+		Tap("_HomeManager/_panelRoot/Panel(31_MergeAnimeBase)(Clone)/Button(Close)");
+		BehindTheCheck.RunUntil(() => Object.FindObjectOfType<MergePlayManager>() == null);
+		Assert.True(HomeManager.instance.anchorUITop.activeSelf);
 	}
 
 	[Fact]
