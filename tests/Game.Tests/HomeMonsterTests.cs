@@ -39,7 +39,6 @@ public class HomeMonsterTests : System.IDisposable
 	{
 		BehindTheCheck.RunUntil(() => GameObject.Find(path) != null);
 		BehindTheCheck.Tap(path);
-		Host.RunFrame();
 	}
 
 	// the monster menu from the footer, at its top menu
