@@ -39,7 +39,6 @@ public class HomeMonsterTests : System.IDisposable
 	{
 		BehindTheCheck.RunUntil(() => GameObject.Find(path) != null);
 		BehindTheCheck.Tap(path);
-		Host.RunFrame();
 	}
 
 	// the monster menu from the footer, at its top menu
@@ -139,6 +138,10 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.True(user.FindFangById(baseFang.Id).Exp > exp);
 		Assert.Equal(gold - 50, user.Gold);	// as the panel showed: 50 a feed at the base's level 1
 		Assert.Equal(3, user.Fangs.Count);
+		// the merge shown, and closed by a tap
+		Tap("_HomeManager/_panelRoot/Panel(31_MergeAnimeBase)(Clone)/Button(Close)");
+		BehindTheCheck.RunUntil(() => Object.FindObjectOfType<MergePlayManager>() == null);
+		Assert.True(HomeManager.instance.anchorUITop.activeSelf);
 	}
 
 	[Fact]
@@ -213,6 +216,9 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.Equal(0, user.FindStackItemById(1003).Num);
 		BehindTheCheck.RunUntil(() => GameObject.Find("Item:1003") == null);
 		Assert.Null(GameObject.Find("Item:1003"));
+		Tap("ButtonSprite(03_Monster)");	// closed, so that it no longer follows the user's changes
+		BehindTheCheck.RunUntil(() => Object.FindObjectOfType<ItemBoxManager>() == null);
+		Assert.Null(Object.FindObjectOfType<ItemBoxManager>());
 	}
 
 	// the dungeon chosen from the area list, with the belt of equipped fangs shown to start with
