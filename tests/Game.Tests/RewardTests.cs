@@ -59,11 +59,12 @@ public class RewardTests : IDisposable
 		Assert.Equal(ResultData.Instance.Fangs[0].Id, user.Fangs.Last().Id);
 		Assert.Equal(0, user.DungeonNo);	// not cleared: no dungeon opened
 		GameRunTests.Home();
+		long won = ResultData.Instance.Fangs[0].Id;
 
 		BehindTheCheck.Boot(false);	// the program started again on this device: the fangs as the server keeps them
 		BehindTheCheck.Home();
 		BehindTheCheck.RunUntil(() => UserData.Instance.IsReady);
-		Assert.Contains(UserData.Instance.Fangs, f => f.Id == ResultData.Instance.Fangs[0].Id && f.CardId == 11001);
+		Assert.Contains(UserData.Instance.Fangs, f => f.Id == won && f.CardId == 11001);
 	}
 
 	[Fact]
