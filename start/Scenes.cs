@@ -827,7 +827,8 @@ static class Scenes
 		new[] { "Home/Panel(31_MergeAnimeBase):feedPrefab/Container(Feeds)/Feeds" },
 		new[] { "Home/Panel(31_MergeAnimeBase):feedPrefab/Container(Feeds)/FeedsLight(Vertical)", "UISprite" },
 		new[] { "Home/Panel(31_MergeAnimeBase):feedPrefab/Container(Feeds)/FeedsLight(Sphere)", "UISprite" },
-		new[] { "Tutorial/TutorialObject00", "TutorialController" },
+		// the first tutorial: its own steps are downloaded content, not here; one plain step (no wait) in their place
+		new[] { "Tutorial/TutorialObject00", "TutorialController", "TutorialWaitTime" },
 		new[] { "Tutorial/TutorialObject00:ScreenBarrier" },
 		new[] { "Tutorial/TutorialObject00:DialogImage" },
 		new[] { "TitleMenu", "TitleMenuManager" },

@@ -39,11 +39,11 @@ public class PlayerLoopTests
 		});
 		Host.RegisterScene("test_after_cloud", () => new GameObject("after"));
 		Application.LoadLevel("test_cloud");
-		Host.Run(0.1f);
+		BehindTheCheck.RunUntil(() => first != null && second == null);
 		Assert.Same(first.GetComponent<CloudManager>(), CloudManager.Instance);
 		Assert.True(second == null);
 		Application.LoadLevel("test_after_cloud");
-		Host.Run(0.1f);
+		BehindTheCheck.RunUntil(() => GameObject.Find("after") != null);
 		Assert.NotNull(GameObject.Find("after"));
 		Assert.True(first != null);
 	}

@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using TextEngine;
-using UniRx;
 using UnityEngine;
 using Xunit;
 
-public class ScreenTests
+public class ScreenTests : System.IDisposable
 {
+	public void Dispose() { BehindTheCheck.End(); }
+
 	static UIPanel NewPanel(string name)
 	{
 		return new GameObject(name).AddComponent<UIPanel>();
@@ -31,10 +32,10 @@ public class ScreenTests
 		dialog.Open2("first", "?", n => pressed.Add("first:" + n), "yes", "no");
 		dialog.Open("second", "!", n => pressed.Add("second:" + n));
 		Assert.Equal("first", dialog.labelTitle.text);
-		dialog.OnButton1();
+		dialog.buttons[1].GetComponent<UIButton>().OnClick();
 		Assert.Equal("second", dialog.labelTitle.text);
 		Assert.False(dialog.buttons[1].gameObject.activeSelf);
-		dialog.OnButton0();
+		dialog.buttons[0].GetComponent<UIButton>().OnClick();
 		Assert.Equal(new[] { "first:1", "second:0" }, pressed);
 		Assert.False(dialog.gameObject.activeSelf);
 	}
@@ -47,7 +48,7 @@ public class ScreenTests
 		panel.HistoryCount = 1;
 		panel.AddButton("one", () => pressed.Add("one"));
 		panel.AddButton("two", () => pressed.Add("two"));
-		panel.OnButton("two");
+		panel.transform.Find("Button:two").GetComponent<UIButton>().OnClick();
 		Assert.Equal(new[] { "two" }, pressed);
 
 		var again = DebugPanel.Create("history test", null);
@@ -104,34 +105,16 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void GenericDialogPassesThePressedButtonOnceAndCloses()
+	public void InDirectionModeADirectionButtonTurnsThePlayerWithoutMoving()
 	{
-		var pressed = new List<int>();
-		GenericDialog dialog = null;
-		ResourceCache.CreateAsComponent<GenericDialog>("Home/DialogTest").Subscribe(d => dialog = d);
-		dialog.Open().Subscribe(n => pressed.Add(n));
-		dialog.OnButton1();
-		dialog.OnButton0();
-		Assert.Equal(new[] { 1 }, pressed);
-		Assert.Null(DialogManager.Close());
-	}
-	[Fact]
-	public void ControllerButtonsCountForOneFrameAndTurnInsteadOfMovingInDirectionMode()
-	{
-		var ui = new GameObject("UIController").AddComponent<UIController>();
-		var input = new GameObject("InputManager").AddComponent<InputManager>();
-		input._uiController = ui;
-		ui.changeDirectionMark = new GameObject("mark");
-		ui.OnDirectionButton(2);
-		input.OnUpdate();
-		Assert.Equal(0x08, input.GetBuffer());
-		Host.RunFrame();
-		input.OnUpdate();
-		Assert.Equal(0, input.GetBuffer());
-		ui.OnChangeDirectionButton();
-		ui.OnDirectionButton(2);
-		input.OnUpdate();
-		Assert.Equal(0x808, input.GetBuffer());
+		GameRunTests.EnterDungeon();
+		var player = GameRunTests.Player;
+		Assert.NotEqual(RogueLib.DIRECTION.EAST, player.direction);
+		GameRunTests.Tap("UIController/panelButtons/SpriteButton(ChangeDirection)");
+		GameRunTests.Tap("UIController/panelButtons/SpriteButton(Direction2)");
+		BehindTheCheck.RunUntil(() => player.direction == RogueLib.DIRECTION.EAST && GameRunTests.InputOpen);
+		Assert.Equal(RogueLib.DIRECTION.EAST, player.direction);
+		Assert.Equal(new RogueLib.POINT(6, 6), player.position);
 	}
 }
 

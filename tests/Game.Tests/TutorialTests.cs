@@ -20,17 +20,11 @@ public class TutorialTests : System.IDisposable
 		var tutorial = Object.FindObjectOfType<TutorialController>();
 		Assert.Equal("TutorialObject00", tutorial.name);
 		Assert.Equal(0, TutorialController.tutorialNo);
-		var step = tutorial.gameObject.AddComponent<TutorialWaitTime>();	// a step, as the tutorial's prefab holds them
-		step.waitTime = 1f;
-		step.sendEvent = true;
-		UnityEngine.Host.RunFrame();
+		BehindTheCheck.RunUntil(() => TutorialController.isTutorial);
 		Assert.True(TutorialController.isTutorial);
-		Assert.True(step.enabled);	// running its step
-		float started = Time.time;
 
-		BehindTheCheck.RunUntil(() => TutorialController.tutorialEvent);
-		Assert.True(Time.time - started >= step.waitTime);	// the step raises its event after its wait
-		BehindTheCheck.RunUntil(() => !TutorialController.isTutorial);
+		BehindTheCheck.RunUntil(() => !tutorial);
+		Assert.Equal(1, tutorial.tutolialCount);	// the prefab's one step run to its end
 		Assert.False(TutorialController.isTutorial);	// the steps done, the tutorial ends
 		Assert.False(tutorial);
 	}

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -25,13 +24,7 @@ public class WebApiManagerTests : IDisposable
 
 	public void Dispose() { server.Dispose(); }
 
-	static void RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 2000 && !done(); i++) {
-			UnityEngine.Host.RunFrame();
-			Thread.Sleep(5);
-		}
-	}
+	static void RunUntil(Func<bool> done) { BehindTheCheck.RunUntil(done); }
 
 	[Fact]
 	public void LoginThenRequestComesBackWithTheServersAnswer()
