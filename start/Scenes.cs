@@ -590,8 +590,8 @@ static class Scenes
 		new[] { "GameManager/spriteBag", "UISprite", "TweenScale" },
 		new[] { "GameManager/_goldNumber", "DispNumber" },
 		new[] { "GameManager/buttonFairyGuide", "UIButton" },
-		new[] { "GameManager/Container(ActionButtonPop)" },
-		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)" },
+		new[] { "GameManager/Container(ActionButtonPop)", "ActionButtonManager", "TweenPosition" },
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)", "TweenAlpha" },
 		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(02_Skip)" },
 		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(03_Arrow)" },
 		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(04_Attack)" },
@@ -601,7 +601,7 @@ static class Scenes
 		new[] { "UIController", "UIController" },
 		new[] { "InputManager", "InputManager" },
 		new[] { "GameEffectCreator", "GameEffectCreator" },
-		new[] { "PlayerDispManager", "PlayerDispManager" },
+		new[] { "PlayerDispManager", "PlayerDispManager", "TweenPosition" },
 		new[] { "PlayerDispManager/_spritePlayer", "UISprite", "TweenAlpha" },
 		new[] { "PlayerDispManager/spriteDirectionArrow", "UISprite", "TweenAlpha" },
 		new[] { "PlayerDispManager/effectAttackPrefab", "EffectAttackManager" },
@@ -675,11 +675,12 @@ static class Scenes
 		new[] { "!Panel(12_Fairy)/FairyDialogManager/nextCursorObject" },
 	};
 	// the buttons a run is played by: UIController's pad (0 north, clockwise to 7), its direction-change and item
-	// buttons, the action buttons, the attack and arrow shown while turning; the fairy's close, the stairs' yes and
+	// buttons, the action buttons and their panel's opener, the attack and arrow shown while turning; the fairy's close, the stairs' yes and
 	// no, the game over's go on and give up
 	static readonly string[][] gameClicks = Enumerable.Range(0, 8).Select(i => new[] { "UIController/panelButtons/SpriteButton(Direction" + i + ")", "UIController", "UIController.OnDirectionButton:" + i }).Concat(new[] {
 		new[] { "UIController/panelButtons/SpriteButton(ChangeDirection)", "UIController", "UIController.OnChangeDirectionButton" },
 		new[] { "UIController/panelButtons/SpriteButton(Item)", "UIController", "UIController.OnItemButton" },
+		new[] { "GameManager/Container(ActionButtonPop)/SpriteButton(00_Open)", "GameManager/Container(ActionButtonPop)", "ActionButtonManager.OnOpen" },
 		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(02_Skip)", "UIController", "UIController.OnSkipButton" },
 		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(03_Arrow)", "UIController", "UIController.OnArrowButton" },
 		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(04_Attack)", "UIController", "UIController.OnAttackButton" },
