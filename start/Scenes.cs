@@ -616,7 +616,6 @@ static class Scenes
 		new[] { "PlayerDispManager/objChangeDirArrow/Sprite(Button)", "UISprite" },
 		new[] { "MapChipManager", "MapChipManager" },
 		new[] { "MapChipManager/rootPanel", "TweenPositionInt" },
-		new[] { "GuideGridManager", "GuideGridManager" },
 		new[] { "ItemMenuManager", "ItemMenuManager" },
 		new[] { "ItemMenuManager/panelItem", "TweenPosition", "TweenAlpha" },
 		new[] { "ItemMenuManager/panelFang", "TweenPosition", "TweenAlpha" },
@@ -660,6 +659,21 @@ static class Scenes
 		new[] { "TipsDialogManager", "TipsDialogManager" },
 		new[] { "!TipsDialogManager/_homeManager" },
 		new[] { "!Camera/DebugWindow", "DebugWindowManager" },
+	};
+	// 03_Game's objects that its managers find: the guide grid over the map (its cursor each cell copies, with the light a
+	// skill's scope shows, and the filter over the map held by its grandparent), the item menu's fang detail (shown when
+	// a fang is touched; the monster list it updates is home's); the tips' fairy
+	const string itemDetail = "ItemMenuManager/_detailManager";
+	static readonly string[][] gameParts = {
+		new[] { "GameManager/Container(Guide)/GuideGridManager", "GuideGridManager" },
+		new[] { "!GameManager/Container(Guide)/GuideGridManager/CursorBase" },
+		new[] { "!GameManager/Container(Guide)/GuideGridManager/CursorBase/Sprite(Light)", "UISprite" },
+		new[] { "!GameManager/FilterMapObject" },
+		new[] { "!" + itemDetail, "MonsterDetailManager", "UnityEngine.Animation" },
+		new[] { "!" + itemDetail + "/_monsterManager" },
+	};
+	static readonly string[][] gamePartLinks = {
+		new[] { "TipsDialogManager", "TipsDialogManager.dialogFairy", "Panel(12_Fairy)/FairyDialogManager" },
 	};
 	// 03_Game's dialogs that the buttons below close: the game over's cut-in (its tween, when played, shows the
 	// dialog's buttons), the dialog asking to go on for an emerald or give up, the stairs' question; the fairy's
@@ -801,6 +815,22 @@ static class Scenes
 		new[] { "Camera/Guage(1P)/Label(HitPoint)", "UILabel" },
 		new[] { "Camera/Guage(2P)", "UIProgressBar2", "PVPPartyHitPointGuage" },
 		new[] { "Camera/Guage(2P)/Label(HitPoint)", "UILabel" },
+	};
+
+	// 05_Pvp's fairy's parts (its fade, its choices shown when asked, its panels), and the dungeon's managers that the
+	// duel's managers name but never show (03_Game's)
+	static readonly string[][] pvpParts = {
+		new[] { "Panel(12_Fairy)/FairyDialogManager/fadeObject", "UISprite" },
+		new[] { "!Panel(12_Fairy)/FairyDialogManager/dialogObject", "FairyDialogManagerSelect" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Back", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_BG", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Chara", "UIPanel" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/Panel_Front", "UIPanel" },
+		new[] { "!TipsDialogManager/_gameManager" },
+		new[] { "!TipsDialogManager/_itemManager" },
+		new[] { "!PVPManager/_itemManager" },
+		new[] { "!PVPManager/_playerManager" },
+		new[] { "!PVPManager/darkMapManager" },
 	};
 
 	// the result dialog's buttons, shown when its sequence ends: home, and the battle played again
@@ -1007,6 +1037,11 @@ static class Scenes
 		});
 		Host.RegisterScene("03_Game", () => {
 			Build(game);
+			Build(gameParts);
+			Build(Array.ConvertAll(detailParts, row => Under(itemDetail, row, int.MaxValue)));
+			for (int i = 0; i < 3; i++) Build(Array.ConvertAll(aura, row => Under(itemDetail + "/Aura(" + i + ")", row, int.MaxValue)));
+			Link(Array.ConvertAll(detailLinks, row => Under(itemDetail, row, 2)));
+			Link(gamePartLinks);
 			for (int i = 1; i <= 3; i++) Build(Array.ConvertAll(fangSlot, row => Under(fangSlots + i, row, int.MaxValue)));
 			Link(gameLinks);
 			Click(gameDebugClicks);
@@ -1027,6 +1062,7 @@ static class Scenes
 		});
 		Host.RegisterScene("05_Pvp", () => {
 			Build(pvp);
+			Build(pvpParts);
 			Click(pvpClicks);
 			// what the scene file sets: each medal's party and its five slots, the party gauges; the fairy's and result dialogs shown when used, the
 			// turn's banner and the fang's plate copied when used
