@@ -675,6 +675,17 @@ static class Scenes
 	static readonly string[][] gamePartLinks = {
 		new[] { "TipsDialogManager", "TipsDialogManager.dialogFairy", "Panel(12_Fairy)/FairyDialogManager" },
 	};
+	// 03_Game's brave chain: the gauge's balls (one lit per chain, up to the equipped fangs' brave, three fangs of at most
+	// 3 each), the charge that flies to the ball from over the player (copied), the root the UI effects fly under
+	static readonly string[][] braveChain = Enumerable.Range(0, 9).Select(i => new[] { "!BraveChainGuage/Ball" + i, "UISprite" }).Concat(new[] {
+		new[] { "!PlayerDispManager/flyingBraveCharge", "UISprite", "TweenPosition" },
+		new[] { "Camera/UIEffectRoot" },
+	}).ToArray();
+	static readonly string[][] braveChainLinks = {
+		new[] { "BraveChainGuage", "RogueLib.BraveChainGuage.Balls" }.Concat(Enumerable.Range(0, 9).Select(i => "BraveChainGuage/Ball" + i)).ToArray(),
+		new[] { "PlayerDispManager", "PlayerDispManager.flyingBraveCharge", "PlayerDispManager/flyingBraveCharge" },
+		new[] { "GameManager", "GameManager._UIEffectRoot", "Camera/UIEffectRoot" },
+	};
 	// 03_Game's dialogs that the buttons below close: the game over's cut-in (its tween, when played, shows the
 	// dialog's buttons), the dialog asking to go on for an emerald or give up, the stairs' question; the fairy's
 	// cursor shown when its words wait for a touch
@@ -1042,6 +1053,8 @@ static class Scenes
 			for (int i = 0; i < 3; i++) Build(Array.ConvertAll(aura, row => Under(itemDetail + "/Aura(" + i + ")", row, int.MaxValue)));
 			Link(Array.ConvertAll(detailLinks, row => Under(itemDetail, row, 2)));
 			Link(gamePartLinks);
+			Build(braveChain);
+			Link(braveChainLinks);
 			for (int i = 1; i <= 3; i++) Build(Array.ConvertAll(fangSlot, row => Under(fangSlots + i, row, int.MaxValue)));
 			Link(gameLinks);
 			Click(gameDebugClicks);
@@ -1212,7 +1225,7 @@ static class Scenes
 	{
 		foreach (string[] link in links)
 		{
-			string[] member = link[1].Split('.');
+			string[] member = { link[1].Substring(0, link[1].LastIndexOf('.')), link[1].Substring(link[1].LastIndexOf('.') + 1) };	// the class may name its namespace
 			Component owner = (link[0] == "" ? root.gameObject : Make(root, link[0])).GetComponent(Type.GetType(member[0] + ", Game"));
 			FieldInfo field = owner.GetType().GetField(member[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			Type element = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;

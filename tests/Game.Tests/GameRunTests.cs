@@ -191,6 +191,8 @@ public class GameRunTests : System.IDisposable
 
 		StrikeDownTheRat();
 		Assert.InRange(Player.experience, 100, 150);	// the rat's 100 (half again when every fang has burst)
+		BehindTheCheck.RunUntil(() => BraveChainGuage.instance.Guage == 1);
+		Assert.Equal(1, BraveChainGuage.instance.Guage);	// the kill's chain, its charge flown to the gauge's first ball
 		WalkTo(new POINT(11, 11));
 		Assert.True(Game._dialogStair.activeSelf);
 		Tap("GameManager/_dialogStair/Button(Yes)");

@@ -388,8 +388,10 @@ public class HomeMenuTests : IDisposable
 		Tap(Gacha + "Button(EnterGachaFriend)");
 		var list = home.friendRoomListDialog.GetComponent<FriendGachaRoomListManager>();
 		RunUntil(() => list.Client != null && list.Client.State == ExitGames.Client.Photon.LoadBalancing.ClientState.JoinedLobby);
+		var stat = list.Client.LocalGamePlayer.FriendStat;
 		Tap("_HomeManager/FriendGacha/Button(CreateRoom)");
 		RunUntil(() => list.Client.State == ExitGames.Client.Photon.LoadBalancing.ClientState.Joined);
+		RunUntil(() => list.Client.LocalGamePlayer.FriendStat != stat);	// the room's relations, asked as it opened, answered
 
 		// a friend nearby, on another device, joins the room and bets
 		var login = (JObject)JToken.Parse(new System.Net.Http.HttpClient().PostAsync(BehindTheCheck.ServerUrl + "/login", new System.Net.Http.StringContent("{}")).GetAwaiter().GetResult().Content.ReadAsStringAsync().GetAwaiter().GetResult());
