@@ -29,6 +29,7 @@ public class DungeonTests : System.IDisposable
 		Application.persistentDataPath = cache;	// nothing downloaded: the shipped copies are read
 		if (StringManager.Instance == null)
 			new GameObject("StringManager").AddComponent<StringManager>();	// kept from the boot scene: the messages specials show
+		Scenes.Register();	// the program's prefabs, as its start registers them (a blank one loaded here would be kept for later tests)
 		Host.RegisterScene("03_Game", () => {
 			new GameObject("ExcelDataManager").AddComponent<ExcelDataManager>();
 			new GameObject("StageDataManager").AddComponent<StageDataManager>();
