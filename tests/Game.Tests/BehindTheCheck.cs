@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -114,9 +116,28 @@ public static class BehindTheCheck
 		RunUntil(() => (!HomeManager.instance.loadingObject.activeSelf || HomeManager.instance.panelInfoWeb.activeSelf) && !HomeManager.instance.changeScene.gameObject.activeSelf);	// home has come up (or shows the day's news over its loading)
 	}
 
-	// A touch on the active button at that path, as NGUI sends it.
+	// Home with the day's login bonus taken on an earlier start, the day's news closed, and its footer waiting for a tap.
+	public static void HomeAtTheFooter()
+	{
+		Ask("user/login_bonus");
+		Home();
+		Tap("_HomeManager/panelInfoWeb/Button(Close)");
+		RunUntil(() => FooterButtonManager.instance.footerButton.All(b => b.GetComponent<UIButton>().isEnabled));
+	}
+
+	// The server's own answer for this user.
+	public static JToken Ask(string path, JObject param = null)
+	{
+		JToken answer = null;
+		WebApiManager.Instance.Request(path, param, res => answer = res);
+		RunUntil(() => answer != null);
+		return answer;
+	}
+
+	// A touch on the active button at that path once it is shown, as NGUI sends it.
 	public static void Tap(string path)
 	{
+		RunUntil(() => GameObject.Find(path) != null);
 		GameObject button = GameObject.Find(path);
 		Assert.True(button != null, path);
 		button.SendMessage("OnClick");

@@ -1,5 +1,4 @@
 using System.Linq;
-using Newtonsoft.Json.Linq;
 using RogueLib;
 using RogueLib.STRUCT;
 using UnityEngine;
@@ -16,12 +15,7 @@ public class GameRunTests : System.IDisposable
 	internal static GameManager EnterDungeon()
 	{
 		BehindTheCheck.Boot();
-		JToken bonus = null;
-		WebApiManager.Instance.Request("user/login_bonus", null, res => bonus = res);	// the day's bonus, taken on an earlier start
-		BehindTheCheck.RunUntil(() => bonus != null);
-		BehindTheCheck.Home();
-		Tap("_HomeManager/panelInfoWeb/Button(Close)");
-		BehindTheCheck.RunUntil(() => FooterButtonManager.instance.footerButton.All(b => b.GetComponent<UIButton>().isEnabled));
+		BehindTheCheck.HomeAtTheFooter();
 		Tap("ButtonSprite(02_Dungeon)");
 		Tap("Area001");
 		Tap("Dungeon001");
@@ -74,10 +68,7 @@ public class GameRunTests : System.IDisposable
 	// a tap on a button once the scene shows it, as NGUI sends it, and the frame that reads it
 	internal static void Tap(string path)
 	{
-		BehindTheCheck.RunUntil(() => GameObject.Find(path) != null);
-		var button = GameObject.Find(path);
-		Assert.True(button != null && button.activeInHierarchy, "no button shown at " + path);
-		button.SendMessage("OnClick");
+		BehindTheCheck.Tap(path);
 		Host.RunFrame();
 	}
 

@@ -38,13 +38,7 @@ public class HomeMenuTests : IDisposable
 	static void Footer(string name) { Tap("FooterButtonManager/Footer(" + name + ")/ButtonSprite(" + name + ")"); }
 
 	// the server's own answer for this user
-	static JToken Ask(string path, JObject param = null)
-	{
-		JToken answer = null;
-		WebApiManager.Instance.Request(path, param, res => answer = res);
-		RunUntil(() => answer != null);
-		return answer;
-	}
+	static JToken Ask(string path, JObject param = null) { return BehindTheCheck.Ask(path, param); }
 
 	// the day's login bonus: the fairy's greeting closed, each reward's popup closed, then Next
 	void TakeTheLoginBonus()

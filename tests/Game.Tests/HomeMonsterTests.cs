@@ -19,27 +19,13 @@ public class HomeMonsterTests : System.IDisposable
 		BehindTheCheck.Boot();
 		if (drawn > 0) Ask("lot/draw", new JObject { { "kind", "NORMAL" }, { "num", drawn } });
 		foreach (var ask in before) Ask(ask.path, ask.param);
-		Ask("user/login_bonus", null);
-		BehindTheCheck.Home();
-		Tap("_HomeManager/panelInfoWeb/Button(Close)");
-		BehindTheCheck.RunUntil(() => FooterButtonManager.instance.footerButton.All(b => b.GetComponent<UIButton>().isEnabled));
+		BehindTheCheck.HomeAtTheFooter();
 		return HomeManager.instance;
 	}
 
-	static JToken Ask(string path, JObject param)
-	{
-		JToken answer = null;
-		WebApiManager.Instance.Request(path, param, res => answer = res);
-		BehindTheCheck.RunUntil(() => answer != null);
-		return answer;
-	}
+	static JToken Ask(string path, JObject param) { return BehindTheCheck.Ask(path, param); }
 
-	// a tap on a button the scene built, once it is shown
-	static void Tap(string path)
-	{
-		BehindTheCheck.RunUntil(() => GameObject.Find(path) != null);
-		BehindTheCheck.Tap(path);
-	}
+	static void Tap(string path) { BehindTheCheck.Tap(path); }
 
 	// the monster menu from the footer, at its top menu
 	static MonsterManager MonsterMenu()
@@ -193,9 +179,7 @@ public class HomeMonsterTests : System.IDisposable
 		Tap(FangButton(fang));
 		Tap("_HomeManager/buttonBack");
 		Assert.Same(fang, user.EquipFangs[0]);
-		JToken saved = null;
-		WebApiManager.Instance.Request("user/get_all", null, res => saved = res);
-		BehindTheCheck.RunUntil(() => saved != null);
+		JToken saved = Ask("user/get_all", null);
 		Assert.Equal(fang.Id, (int)saved["equip_fang_sets"][0][0]);
 	}
 

@@ -16,22 +16,13 @@ public class PvpTests : IDisposable
 
 	public void Dispose() { BehindTheCheck.End(); }
 
-	static JToken Ask(string path, JObject param = null)
-	{
-		JToken answer = null;
-		WebApiManager.Instance.Request(path, param, res => answer = res);
-		BehindTheCheck.RunUntil(() => answer != null);
-		return answer;
-	}
+	static JToken Ask(string path, JObject param = null) { return BehindTheCheck.Ask(path, param); }
 
 	// home's duel menu, from the footer once the day's news is closed (the day's login bonus was taken on an earlier
 	// start)
 	static void OpenDuelMenu()
 	{
-		Ask("user/login_bonus");
-		BehindTheCheck.Home();
-		BehindTheCheck.Tap("_HomeManager/panelInfoWeb/Button(Close)");
-		BehindTheCheck.RunUntil(() => FooterButtonManager.instance.footerButton.All(b => b.GetComponent<UIButton>().isEnabled));
+		BehindTheCheck.HomeAtTheFooter();
 		BehindTheCheck.Tap("FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)");
 		BehindTheCheck.RunUntil(() => GameObject.Find("Button(Duel)") != null);
 	}

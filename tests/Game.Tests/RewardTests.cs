@@ -87,7 +87,6 @@ public class RewardTests : IDisposable
 		GameRunTests.Home();
 		BehindTheCheck.RunUntil(() => GameObject.Find("ButtonSprite(02_Dungeon)")?.GetComponent<UIButton>().isEnabled == true);
 		BehindTheCheck.Tap("ButtonSprite(02_Dungeon)");
-		BehindTheCheck.RunUntil(() => GameObject.Find("Area001") != null);
 		BehindTheCheck.Tap("Area001");
 		BehindTheCheck.RunUntil(() => GameObject.Find("Dungeon002") != null);
 		Assert.Equal(2, GameObject.Find("Dungeon002").GetComponent<DungeonButton>().GetDungeonID());
