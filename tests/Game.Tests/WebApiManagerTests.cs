@@ -51,7 +51,8 @@ public class WebApiManagerTests : IDisposable
 	{
 		Configure.Parse("Url.Download=" + server.BaseUrl + "/download");
 		bool listed = false, downloaded = false, bound = false, ready = false;
-		FileManager.FileDownloader.Instance.DownloadVersionList(() => listed = true);
+		var downloader = FileManager.FileDownloader.Instance;
+		downloader.CheckCacheList(() => downloader.DownloadVersionList(() => listed = true));	// the table of this folder's downloads read first, as Managers.CheckDownload reads it
 		RunUntil(() => listed);
 		FileManager.FileDownloader.StartDownload(ok => downloaded = ok);
 		RunUntil(() => downloaded);
