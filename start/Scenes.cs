@@ -749,11 +749,19 @@ static class Scenes
 		FangSlots("gaugeObject", "Gauge"),
 		new[] { "GameManager/medalManager", "FangMedalManager.spriteFangs", "GameManager/medalManager/Fang1", "GameManager/medalManager/Fang2", "GameManager/medalManager/Fang3" },
 	};
-	// the dungeon's debug window (Dev mode): its opener, its close and its button that feeds the player
+	// the dungeon's debug window (Dev mode): its opener, its close and its buttons: the player's HP, BP and hunger, the fangs'
+	// skills ready, the floor skipped or made again, invincibility on and off, and the other menu
 	static readonly string[][] gameDebugClicks = {
 		new[] { "Camera/Button(Debug)", "Camera/DebugWindow", "DebugWindowManager.OnOpen" },
 		new[] { "Camera/DebugWindow/Button(Close)", "Camera/DebugWindow", "DebugWindowManager.OnClose" },
+		new[] { "Camera/DebugWindow/Button(HP)", "Camera/DebugWindow", "DebugWindowManager.OnButtonPlusHP" },
+		new[] { "Camera/DebugWindow/Button(BP)", "Camera/DebugWindow", "DebugWindowManager.OnButtonPlusBP" },
 		new[] { "Camera/DebugWindow/Button(Turn)", "Camera/DebugWindow", "DebugWindowManager.OnButtonPlusTurn" },
+		new[] { "Camera/DebugWindow/Button(SkillON)", "Camera/DebugWindow", "DebugWindowManager.OnButtonSkillON" },
+		new[] { "Camera/DebugWindow/Button(Skip)", "Camera/DebugWindow", "DebugWindowManager.OnButtonSkip" },
+		new[] { "Camera/DebugWindow/Button(Reset)", "Camera/DebugWindow", "DebugWindowManager.OnButtonReset" },
+		new[] { "Camera/DebugWindow/Button(Muteki)", "Camera/DebugWindow", "DebugWindowManager.OnButtonMuteki" },
+		new[] { "Camera/DebugWindow/Button(Other)", "Camera/DebugWindow", "DebugWindowManager.OnButtonOther" },
 	};
 	static readonly string[][] result = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },

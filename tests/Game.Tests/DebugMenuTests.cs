@@ -92,18 +92,42 @@ public class DebugMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void TheDungeonsDebugWindowOpensInDevModeAndFeedsThePlayer()
+	public void TheDungeonsDebugWindowOpensInDevModeAndItsButtonsRaiseThePlayerAndSkipOrMakeTheFloorAgain()
 	{
 		GameRunTests.EnterDungeon();
 		var window = GameObject.Find("Camera").transform.Find("DebugWindow").gameObject;	// hidden until its button
 		Configure.Parse("Dev=true");
 		var player = RogueLib.PlayerManager.Instance.playerClass;
 		int satiety = player.satiety;
+		player.hitPoint = 1;	// hurt, and the first fang's skill charging
+		player.equippedFangs[0].skillCooldown = 10;
 
 		BehindTheCheck.Tap("Camera/Button(Debug)");
 		Assert.True(window.activeSelf);
 		BehindTheCheck.Tap("Camera/DebugWindow/Button(Turn)");
+		BehindTheCheck.Tap("Camera/DebugWindow/Button(HP)");
+		BehindTheCheck.Tap("Camera/DebugWindow/Button(BP)");
+		BehindTheCheck.Tap("Camera/DebugWindow/Button(SkillON)");
+		BehindTheCheck.Tap("Camera/DebugWindow/Button(Muteki)");
 
 		Assert.Equal(satiety + 50, player.satiety);
+		Assert.Equal(101, player.hitPoint);
+		Assert.All(player.equippedFangs, f => Assert.True(f.bursted));	// 200 points: past each fang's cost
+		Assert.Equal(0, player.equippedFangs[0].skillCooldown);
+		Assert.True(player.IsInvincible);
+		BehindTheCheck.Tap("Camera/DebugWindow/Button(Muteki)");
+		Assert.False(player.IsInvincible);
+		BehindTheCheck.Tap("Camera/DebugWindow/Button(Other)");
+		Panel("ダンジョン");
+
+		GameRunTests.Press(4);	// a step off the floor's start
+		BehindTheCheck.Tap("Camera/DebugWindow/Button(Reset)");
+		BehindTheCheck.RunUntil(() => GameRunTests.Fairy.IsRunning);	// the floor's start again
+		Assert.Equal(1, RogueLib.RogueEngine.Instance.GetFloorNo());
+		Assert.Equal(new RogueLib.POINT(6, 6), player.position);
+		GameRunTests.CloseTheFairy();
+		BehindTheCheck.Tap("Camera/DebugWindow/Button(Skip)");
+		BehindTheCheck.RunUntil(() => RogueLib.RogueEngine.Instance.GetFloorNo() == 2);
+		Assert.Equal(2, RogueLib.RogueEngine.Instance.GetFloorNo());
 	}
 }

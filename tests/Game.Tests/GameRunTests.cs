@@ -88,7 +88,7 @@ public class GameRunTests : System.IDisposable
 	}
 
 	// a press of a direction button (0 north, clockwise to 7), then the turn played out
-	static void Press(int direction)
+	internal static void Press(int direction)
 	{
 		Assert.True(InputOpen);
 		Tap("UIController/panelButtons/SpriteButton(Direction" + direction + ")");
