@@ -71,7 +71,7 @@ public class DungeonTests : System.IDisposable
 		var map = MapManager.Instance;
 
 		Assert.Equal(2, engine.enemyManager.enemyClasses.Count(e => !e.IsDead));
-		Assert.Equal(2, map.mapArray.Cast<RogueLib.MAP.FLOOR>().Count(c => c.itemNo != 0));
+		Assert.Equal(5, map.mapArray.Cast<RogueLib.MAP.FLOOR>().Count(c => c.itemNo != 0));	// the sword, herb, stone, arrows and staff
 		Assert.Equal(1, map.mapArray.Cast<RogueLib.MAP.FLOOR>().Count(c => c.trapExcelId == 1));
 		Assert.Equal(2, map.NextStageId);
 	}
@@ -260,7 +260,7 @@ public class DungeonTests : System.IDisposable
 
 		Assert.True(rat.IsDead);
 		Assert.Equal(0, player.bag[0].excelId);
-		Assert.DoesNotContain(MapManager.Instance.itemDict.Values, i => i.excelId == 4);	// spent on the rat
+		Assert.Single(MapManager.Instance.itemDict.Values, i => i.excelId == 4);	// spent on the rat: the one left is the floor's at (5, 7)
 		Face(engine, 1);
 		engine.ItemThrow(2);
 		Play(engine);
