@@ -700,8 +700,8 @@ static class Scenes
 		new[] { "!Panel(12_Fairy)/FairyDialogManager/nextCursorObject" },
 	};
 	// the buttons a run is played by: UIController's pad (0 north, clockwise to 7), its direction-change and item
-	// buttons, the action buttons and their panel's opener, the attack and arrow shown while turning; the fairy's close, the stairs' yes and
-	// no, the game over's go on and give up
+	// buttons, the action buttons and their panel's opener, the attack and arrow shown while turning; the item menu's close and
+	// its footer's drop (of the item selected); the fairy's close, the stairs' yes and no, the game over's go on and give up
 	static readonly string[][] gameClicks = Enumerable.Range(0, 8).Select(i => new[] { "UIController/panelButtons/SpriteButton(Direction" + i + ")", "UIController", "UIController.OnDirectionButton:" + i }).Concat(new[] {
 		new[] { "UIController/panelButtons/SpriteButton(ChangeDirection)", "UIController", "UIController.OnChangeDirectionButton" },
 		new[] { "UIController/panelButtons/SpriteButton(Item)", "UIController", "UIController.OnItemButton" },
@@ -711,6 +711,8 @@ static class Scenes
 		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(04_Attack)", "UIController", "UIController.OnAttackButton" },
 		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Attack)", "UIController", "UIController.OnAttackButton" },
 		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Arrow)", "UIController", "UIController.OnArrowButton" },
+		new[] { "ItemMenuManager/itemCloseButton", "ItemMenuManager", "ItemMenuManager.CloseItemMenu" },
+		new[] { "ItemMenuManager/footerButtonMenu/Button(Drop)", "ItemMenuManager", "ItemMenuManager.DropItem" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/closeButtonObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPressClose" },
 		new[] { "GameManager/_dialogStair/Button(Yes)", "GameManager", "GameManager.StairDown" },
 		new[] { "GameManager/_dialogStair/Button(No)", "GameManager", "GameManager.eventReady" },
@@ -955,11 +957,13 @@ static class Scenes
 		new[] { "PvpHistory:itemBase/buttonReplay", "", "PvpHistoryManager.OnReplayClick" },
 		new[] { "Home/TipsDialog:CloseButton", "", "TipsDialog.OnClosePushed" },
 	};
-	// the item menu's line: each item's use button
-	static readonly string[][] gamePrefabClicks = {
-		new[] { itemLine + ":Button(0)/Button(Use)", itemLine + ":Button(0)", "WarehouseButton.OnButtonUse" },
-		new[] { itemLine + ":Button(1)/Button(Use)", itemLine + ":Button(1)", "WarehouseButton.OnButtonUse" },
-	};
+	// the item menu's line: each item's use and throw buttons, and its change button (its changeButton, shown while an item
+	// lies underfoot)
+	static readonly string[][] gamePrefabClicks = new[] { itemLine + ":Button(0)", itemLine + ":Button(1)" }.SelectMany(button => new[] {
+		new[] { button + "/Button(Use)", button, "WarehouseButton.OnButtonUse" },
+		new[] { button + "/Button(Throw)", button, "WarehouseButton.OnButtonThrow" },
+		new[] { button + "/changeButton", button, "WarehouseButton.OnButtonChange" },
+	}).ToArray();
 	static readonly string[][] homeMenuPrefabClicks = {
 		new[] { "Home/DialogLoginBonus:Button (Next)", "Home/DialogLoginBonus", "GenericDialog.OnButton0" },
 		new[] { "Home/DialogLoginBonus:Dialog(Reward)Base/Button(Close)", "Home/DialogLoginBonus:Dialog(Reward)Base", "DialogRewardManager.OnCloseDeactive" },

@@ -137,6 +137,14 @@ public class GameRunTests : System.IDisposable
 		Assert.Equal(target, Player.position);
 	}
 
+	// the item button: the menu opens at the turn's start
+	static void OpenTheItemMenu()
+	{
+		Tap("UIController/panelButtons/SpriteButton(Item)");
+		BehindTheCheck.RunUntil(() => Game._itemManager.gameObject.activeSelf);
+		Assert.True(Game._itemManager.gameObject.activeSelf);
+	}
+
 	// 04_Result shown: a touch shows the whole result, then Next (usable once it is shown) goes home
 	internal static void ResultThenHome()
 	{
@@ -171,9 +179,7 @@ public class GameRunTests : System.IDisposable
 		Assert.Equal(new POINT(6, 8), Player.position);
 		Assert.Equal(3, Player.bag[0].excelId);
 		Player.hitPoint = 50;
-		Tap("UIController/panelButtons/SpriteButton(Item)");	// the menu opens at the turn's start
-		BehindTheCheck.RunUntil(() => game._itemManager.gameObject.activeSelf);
-		Assert.True(game._itemManager.gameObject.activeSelf);
+		OpenTheItemMenu();
 		Tap("ItemMenuManager/itemListManager/ItemButtonLine0/Button(0)/Button(Use)");	// the herb's use button
 		Played();
 		Assert.False(game._itemManager.gameObject.activeSelf);
@@ -200,6 +206,42 @@ public class GameRunTests : System.IDisposable
 		Assert.Equal("2", Util.UIFindName("03_Label(HomeLv)").GetComponent<UILabel>().text);
 		Assert.Equal(user.Exp.ToString("N0"), Util.UIFindName("03_Label(Exp)").GetComponent<UILabel>().text);
 		Home();
+	}
+
+	[Fact]
+	public void AStonePickedUpIsDroppedSwappedAndThrownByTheItemMenusButtonsAndItsCloseButtonClosesIt()
+	{
+		EnterDungeon();
+		Press(5);	// onto the stone south-west of the start
+		Press(3);	// onto the herb, facing south-east
+		Assert.Equal(new[] { 4, 3 }, Player.bag.Take(2).Select(b => b.excelId));
+		OpenTheItemMenu();
+		Tap("ItemMenuManager/itemListManager/ItemButtonLine0/Button(0)");	// the stone chosen: the fairy tells of it
+		CloseTheFairy();
+		Tap("ItemMenuManager/footerButtonMenu/Button(Drop)");
+		Played();
+		Assert.Equal(4, MapManager.Instance.getItemData(6, 8).excelId);	// underfoot
+		Assert.Equal(new[] { 3 }, Player.bag.Where(b => b.excelId != 0).Select(b => b.excelId));
+
+		OpenTheItemMenu();
+		Tap("ItemMenuManager/itemListManager/ItemButtonLine0/Button(0)/changeButton");	// the herb's: put down for the stone
+		Played();
+		Assert.Equal(3, MapManager.Instance.getItemData(6, 8).excelId);
+		Assert.Equal(new[] { 4 }, Player.bag.Where(b => b.excelId != 0).Select(b => b.excelId));
+
+		var bat = RogueLib.EnemyManager.Instance.enemyClasses.Single(e => e != null && !e.IsDead && e.excelId == 2);
+		Assert.Equal(new POINT(7, 9), bat.position);	// in the line the player faces
+		OpenTheItemMenu();
+		Tap("ItemMenuManager/itemListManager/ItemButtonLine0/Button(0)/Button(Throw)");
+		Played();
+		Assert.True(bat.IsDead);
+		Assert.All(Player.bag, b => Assert.Equal(0, b.excelId));
+		Assert.DoesNotContain(MapManager.Instance.itemDict.Values, i => i.excelId == 4);	// spent on the bat
+
+		OpenTheItemMenu();
+		Tap("ItemMenuManager/itemCloseButton");
+		Assert.False(Game._itemManager.gameObject.activeSelf);
+		Assert.True(InputOpen);
 	}
 
 	static string Snapshot()
