@@ -520,6 +520,7 @@ static class Scenes
 	};
 	// the buttons of home's menus, as Click takes them
 	static readonly string[][] homeMenuClicks = {
+		new[] { "_HomeManager/panelDungeonSelect/Button(Event)", "_HomeManager", "HomeManager.OpenEventSelect" },
 		new[] { gachaWindow + "/Button(EnterGachaPremium)", "_HomeManager", "HomeManager.OpenDialogPremium" },
 		new[] { "_HomeManager/DialogPremium/Button(OK)", "_HomeManager", "HomeManager.gachaPremiumPlay" },
 		new[] { summonDetail, summonDetail, "MonsterDetailManager.CloseWindow" },
@@ -662,9 +663,16 @@ static class Scenes
 	};
 	// 03_Game's objects that its managers find: the guide grid over the map (its cursor each cell copies, with the light a
 	// skill's scope shows, and the filter over the map held by its grandparent), the item menu's fang detail (shown when
-	// a fang is touched; the monster list it updates is home's); the tips' fairy
+	// a fang is touched; the monster list it updates is home's); the tips' fairy; the fangs' and gold's counters on their
+	// plates, with the burst and monster icons that a hell area shows in the plates' place
 	const string itemDetail = "ItemMenuManager/_detailManager";
 	static readonly string[][] gameParts = {
+		new[] { "GameManager/Plate(Fang)", "UISprite" },
+		new[] { "GameManager/Plate(Fang)/labelFang", "UILabel" },
+		new[] { "!GameManager/Plate(Fang)/Sprite(Burst)", "UISprite" },
+		new[] { "GameManager/Plate(Gold)", "UISprite" },
+		new[] { "GameManager/Plate(Gold)/labelGold", "UILabel" },
+		new[] { "!GameManager/Plate(Gold)/Sprite(Monster)", "UISprite" },
 		new[] { "GameManager/Container(Guide)/GuideGridManager", "GuideGridManager" },
 		new[] { "!GameManager/Container(Guide)/GuideGridManager/CursorBase" },
 		new[] { "!GameManager/Container(Guide)/GuideGridManager/CursorBase/Sprite(Light)", "UISprite" },
@@ -673,6 +681,8 @@ static class Scenes
 		new[] { "!" + itemDetail + "/_monsterManager" },
 	};
 	static readonly string[][] gamePartLinks = {
+		new[] { "GameManager", "GameManager.labelFang", "GameManager/Plate(Fang)/labelFang" },
+		new[] { "GameManager", "GameManager.labelGold", "GameManager/Plate(Gold)/labelGold" },
 		new[] { "TipsDialogManager", "TipsDialogManager.dialogFairy", "Panel(12_Fairy)/FairyDialogManager" },
 	};
 	// 03_Game's brave chain: the gauge's balls (one lit per chain, up to the equipped fangs' brave, three fangs of at most

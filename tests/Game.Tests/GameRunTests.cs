@@ -10,18 +10,19 @@ public class GameRunTests : System.IDisposable
 {
 	public void Dispose() { BehindTheCheck.End(); }
 
-	// 03_Game entered from home's dungeon select with dungeon 1 chosen (the day's bonus and news of home closed), once
-	// the fairy's words at its start are closed
-	internal static GameManager EnterDungeon()
+	// 03_Game entered from home's dungeon select with dungeon 1 chosen, or the first dungeon of the area that the taps
+	// given reach (the day's bonus and news of home closed), once the fairy's words at its start are closed
+	internal static GameManager EnterDungeon(params string[] toTheArea)
 	{
 		BehindTheCheck.Boot();
 		BehindTheCheck.HomeAtTheFooter();
 		Tap("ButtonSprite(02_Dungeon)");
-		Tap("Area001");
+		foreach (string button in toTheArea.DefaultIfEmpty("Area001")) Tap(button);
 		Tap("Dungeon001");
 		BehindTheCheck.RunUntil(() => HomeManager.instance.panelBeltDialog.activeSelf);
-		StageDataManager.Instance.stageDataDict[1].seeds = "5";	// the first floor as DungeonTests play it (the stage's fixed seed)
 		Tap("_HomeManager/panelBeltDialog/monsterSwordManager/buttonStart");
+		var dungeon = StageDataManager.Instance.dungeonDataDict[PellevoLib.CS.PlayerPrefs.GetInt("dungeon_id")];
+		StageDataManager.Instance.stageDataDict[dungeon.startStageId].seeds = "5";	// the first floor as DungeonTests play it (the stage's fixed seed)
 		// the fairy's start line, touched through
 		const string screen = "Panel(12_Fairy)/FairyDialogManager/inputObject";
 		BehindTheCheck.RunUntil(() => GameObject.Find(screen) != null);

@@ -67,11 +67,9 @@ public class RewardTests : IDisposable
 		Assert.Contains(UserData.Instance.Fangs, f => f.Id == won && f.CardId == 11001);
 	}
 
-	[Fact]
-	public void AClearOpensTheNextDungeonInTheDungeonSelect()
+	// the cave's two floors played to the result: the rat struck down, then the stairs of each
+	static void ClearTheCave()
 	{
-		GameRunTests.EnterDungeon();
-		Assert.Equal(0, UserData.Instance.DungeonNo);
 		GameRunTests.WalkTo(new POINT(6, 8));
 		GameRunTests.StrikeDownTheRat();
 		GameRunTests.WalkTo(new POINT(11, 11));
@@ -80,16 +78,42 @@ public class RewardTests : IDisposable
 		GameRunTests.CloseTheFairy();
 		GameRunTests.WalkTo(new POINT(11, 11));
 		GameRunTests.Tap("GameManager/_dialogStair/Button(Yes)");
-
 		GameRunTests.ResultThenHome();
-		Assert.Equal(1, UserData.Instance.DungeonNo);	// the server's next: the cave's second dungeon
-		Assert.True(UserData.Instance.NewDungeon);
+	}
+
+	// home after the result, once it has the user again from the server (its footer enabled)
+	static void HomeAgain()
+	{
 		GameRunTests.Home();
 		BehindTheCheck.RunUntil(() => GameObject.Find("ButtonSprite(02_Dungeon)")?.GetComponent<UIButton>().isEnabled == true);
+	}
+
+	[Fact]
+	public void AClearOpensTheNextDungeonInTheDungeonSelect()
+	{
+		GameRunTests.EnterDungeon();
+		Assert.Equal(0, UserData.Instance.DungeonNo);
+		ClearTheCave();
+		Assert.Equal(1, UserData.Instance.DungeonNo);	// the server's next: the cave's second dungeon
+		Assert.True(UserData.Instance.NewDungeon);
+		HomeAgain();
 		BehindTheCheck.Tap("ButtonSprite(02_Dungeon)");
 		BehindTheCheck.Tap("Area001");
 		BehindTheCheck.RunUntil(() => GameObject.Find("Dungeon002") != null);
 		Assert.Equal(2, GameObject.Find("Dungeon002").GetComponent<DungeonButton>().GetDungeonID());
 		Assert.Equal("Deep Cave", GameObject.Find("Dungeon002").GetComponent<DungeonButton>().labelName.text);
+	}
+
+	[Fact]
+	public void ARunInHellSetsTheRecordOfSoulsThatTheTrophyDialogShows()
+	{
+		var game = GameRunTests.EnterDungeon("_HomeManager/panelDungeonSelect/Button(Event)", "Event001");
+		Assert.True(game.IsHelHeim);
+		ClearTheCave();
+		int souls = ResultData.Instance.ItemGold;	// the hell's gold counter: a soul a kill (the rat's, and any struck down on the way)
+		Assert.InRange(souls, 1, 20);
+		HomeAgain();
+		BehindTheCheck.Tap("_HomeManager/Button(Trophy)");
+		Assert.Equal(souls.ToString(), HomeManager.instance.trophyDialog.MaxSoul.text);
 	}
 }
