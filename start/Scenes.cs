@@ -711,7 +711,8 @@ static class Scenes
 	};
 	// the buttons a run is played by: UIController's pad (0 north, clockwise to 7), its direction-change and item
 	// buttons, the action buttons and their panel's opener, the attack and arrow shown while turning; the item menu's close and
-	// its footer's drop (of the item selected); the fairy's close, the stairs' yes and no, the game over's go on and give up
+	// its footer's drop (of the item selected); the fairy's close, the stairs' yes and no, the game over's go on and give up,
+	// and in hell (no going on there) its failed dialog's give up
 	static readonly string[][] gameClicks = Enumerable.Range(0, 8).Select(i => new[] { "UIController/panelButtons/SpriteButton(Direction" + i + ")", "UIController", "UIController.OnDirectionButton:" + i }).Concat(new[] {
 		new[] { "UIController/panelButtons/SpriteButton(ChangeDirection)", "UIController", "UIController.OnChangeDirectionButton" },
 		new[] { "UIController/panelButtons/SpriteButton(Item)", "UIController", "UIController.OnItemButton" },
@@ -728,6 +729,7 @@ static class Scenes
 		new[] { "GameManager/_dialogStair/Button(No)", "GameManager", "GameManager.eventReady" },
 		new[] { "GameManager/_dialogGameOver/continueDialog/continueButton", "GameManager", "GameManager.gameContinue" },
 		new[] { "GameManager/_dialogGameOver/continueDialog/nextButton", "GameManager/_dialogGameOver", "DialogGameOver.CloseLastConfirm" },
+		new[] { "GameManager/_dialogGameOver/failedDialog/nextButton", "GameManager/_dialogGameOver", "DialogGameOver.CloseLastConfirm" },
 		new[] { "GameManager/_dialogGameOver/dialogNoEmerald/Button(Close)", "GameManager/_dialogGameOver", "DialogGameOver.CloseNoEmeraldDialog" },
 	}).ToArray();
 	// the fairy's screen: a touch on it presses and releases

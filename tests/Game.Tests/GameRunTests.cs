@@ -274,8 +274,8 @@ public class GameRunTests : System.IDisposable
 		Assert.Equal(saved, Snapshot());
 	}
 
-	// the player starving on the last point, struck down by the skip button's turns, gives up at the game over
-	internal static void StarveAndGiveUp()
+	// the player starving on the last point, struck down by the skip button's turns, to the game over
+	internal static DialogGameOver Starve()
 	{
 		Player.hitPoint = 1;
 		Player.satiety = 0;
@@ -284,7 +284,13 @@ public class GameRunTests : System.IDisposable
 			Played();
 		}
 		Assert.True(Game._dialogGameOver.activeSelf);
-		var dialog = Game._dialogGameOver.GetComponent<DialogGameOver>();
+		return Game._dialogGameOver.GetComponent<DialogGameOver>();
+	}
+
+	// starved, then gives up at the game over
+	internal static void StarveAndGiveUp()
+	{
+		var dialog = Starve();
 		BehindTheCheck.RunUntil(() => dialog.continueDialog.activeSelf);	// after the cut-in, go on or give up
 		Tap("GameManager/_dialogGameOver/continueDialog/nextButton");	// gives up
 	}

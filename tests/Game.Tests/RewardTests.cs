@@ -116,4 +116,16 @@ public class RewardTests : IDisposable
 		BehindTheCheck.Tap("_HomeManager/Button(Trophy)");
 		Assert.Equal(souls.ToString(), HomeManager.instance.trophyDialog.MaxSoul.text);
 	}
+
+	[Fact]
+	public void AGameOverInHellOffersNoContinueAndItsFailedDialogLeadsToTheResult()
+	{
+		GameRunTests.EnterDungeon("_HomeManager/panelDungeonSelect/Button(Event)", "Event001");
+		var dialog = GameRunTests.Starve();
+		BehindTheCheck.RunUntil(() => dialog.failedDialog.activeSelf);	// after the cut-in: no going on in hell
+		Assert.False(dialog.continueDialog.activeSelf);
+		GameRunTests.Tap("GameManager/_dialogGameOver/failedDialog/nextButton");
+		GameRunTests.ResultThenHome();
+		HomeAgain();
+	}
 }
