@@ -150,27 +150,8 @@ static class Scenes
 		new[] { "_HomeManager/_monsterManager/_sellManager/labelDialogSelect", "UILabel" },
 		new[] { "_HomeManager/_monsterManager/_sellManager/labelDialogTotal", "UILabel" },
 		new[] { "!_HomeManager/_monsterManager/_sellManager/dialogConfirm" },
-		new[] { "!_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager", "UnityEngine.Animation" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)", "UnityEngine.Animation" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)/Sprite(03_StatusPlate)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)/Sprite(03_StatusPlate)/ButtonPlate", "UnityEngine.BoxCollider" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Button(Protect)", "UIButton" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Button(Protect)/Sprite", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/labelLevel/Sprite(ToppaIcon)/Label", "UILabel" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Plate(Serif)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Plate(Serif)/Label", "UILabel" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Plate(Special)/Label", "UILabel" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/spriteIcon/Sprite(Back)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/generalWindow/ButtonPlate" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)", "UIButton" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)/Sprite", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)/Label(Lock)" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Soul(1)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Soul(2)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(0)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(1)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(2)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(3)", "UISprite" },
+		new[] { "!_HomeManager/_monsterManager/panelDetail" },
+		new[] { "!_HomeManager/_monsterManager/panelDetail/_detailManager", "MonsterDetailManager", "UnityEngine.Animation" },
 		new[] { "!_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster", "UISprite", "UIButton", "MonsterButtonSimple" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster/Sprite(Back)", "UISprite" },
@@ -275,22 +256,15 @@ static class Scenes
 		new[] { "Sprite(Icon)/Sprite(Back)", "UISprite" },
 		new[] { "Sprite(Icon)/Sprite(PlusBase)/Label(Plus)", "UILabel" },
 	};
-	// the detail's three auras, one a rarity pair, each with its magic circle
-	const string monsterDetail = "_HomeManager/_monsterManager/_detailManager";
+	// the monster list's detail (shown and hidden with the panel it lies in) with its three auras, one a rarity pair, each
+	// with its magic circle
+	const string monsterDetail = "_HomeManager/_monsterManager/panelDetail/_detailManager";
 	static readonly string[][] aura = {
 		new[] { "", "UnityEngine.ParticleSystem" },
 		new[] { "Container(MagicCircle)/MagicRing(Inner)", "UISprite" },
 		new[] { "Container(MagicCircle)/MagicRing(Outer)", "UISprite" },
 	};
 	static readonly string[][] homeLinks = {
-		new[] { monsterDetail, "MonsterDetailManager.plateStatus", monsterDetail + "/Container(Bottom)/Sprite(03_StatusPlate)" },
-		new[] { monsterDetail, "MonsterDetailManager.effectAuraObjects", monsterDetail + "/Aura(0)", monsterDetail + "/Aura(1)", monsterDetail + "/Aura(2)" },
-		new[] { monsterDetail, "MonsterDetailManager.customSoulSprite", monsterDetail + "/Soul(1)", monsterDetail + "/Soul(2)" },
-		new[] { monsterDetail, "MonsterDetailManager.bgObject", monsterDetail + "/Bg(0)", monsterDetail + "/Bg(1)", monsterDetail + "/Bg(2)", monsterDetail + "/Bg(3)" },
-		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.spriteButtonProtect", "_HomeManager/_monsterManager/_detailManager/Button(Protect)/Sprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.labelSerif", "_HomeManager/_monsterManager/_detailManager/Plate(Serif)/Label" },
-		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.labelSpecialText", "_HomeManager/_monsterManager/_detailManager/Plate(Special)/Label" },
-		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.spriteButtonAutoDir", "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)/Sprite" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelMerge", "_HomeManager/_monsterManager/_mergeManager" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager.panelMerge", "_HomeManager/_monsterManager/_mergeManager" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager.spriteFeedsMonsters", mergeFeeds + "/Button(Monster01/Sprite(Icon)", mergeFeeds + "/Button(Monster02/Sprite(Icon)", mergeFeeds + "/Button(Monster03/Sprite(Icon)", mergeFeeds + "/Button(Monster04/Sprite(Icon)", mergeFeeds + "/Button(Monster05/Sprite(Icon)" },
@@ -301,7 +275,8 @@ static class Scenes
 		new[] { "_HomeManager", "HomeManager._eventManager", "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager.panelBelt", "_HomeManager/panelBeltDialog" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelEquip", "_HomeManager/panelBeltDialog" },
-		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelDetail", "_HomeManager/_monsterManager/_detailManager" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelDetail", "_HomeManager/_monsterManager/panelDetail" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager._detailManager", monsterDetail },
 		new[] { monsterLine, "MonsterButtonManager.monsterButton", monsterLine + "/Button(0)", monsterLine + "/Button(1)", monsterLine + "/Button(2)", monsterLine + "/Button(3)", monsterLine + "/Button(4)" },
 		new[] { "FooterButtonManager", "FooterButtonManager.footerButton", "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "FooterButtonManager/Footer(02_Dungeon)/ButtonSprite(02_Dungeon)", "FooterButtonManager/Footer(03_Monster)/ButtonSprite(03_Monster)", "FooterButtonManager/Footer(04_Shop)/ButtonSprite(04_Shop)", "FooterButtonManager/Footer(05_Gacha)/ButtonSprite(05_Gacha)", "FooterButtonManager/Footer(06_Etc)/ButtonSprite(06_Etc)", "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)" },
 	};
@@ -317,8 +292,8 @@ static class Scenes
 	static readonly string[][] footerClicks = Array.ConvertAll(footerNames,
 		name => new[] { "FooterButtonManager/Footer(" + name + ")/ButtonSprite(" + name + ")", "FooterButtonManager", "FooterButtonManager.OnPushButton" })
 		.Concat(new[] { new[] { "_HomeManager/panelInfoWeb/Button(Close)", "_HomeManager", "HomeManager.CloseWebView" } }).ToArray();
-	// the monster menu: its top menu and the panels and widgets its modes show (hidden until then), the detail's MVP plate,
-	// the belt's sub menu of a fang slot (one for the three sets) and its start button
+	// the monster menu: its top menu and the panels and widgets its modes show (hidden until then), the belt's sub
+	// menu of a fang slot (one for the three sets) and its start button
 	const string monsterMenu = "_HomeManager/_monsterManager", sword = "_HomeManager/panelBeltDialog/monsterSwordManager";
 	const string equipBase = sword + "/baseEquipManager";
 	static readonly string[][] monsterMenuParts = {
@@ -326,7 +301,6 @@ static class Scenes
 		new[] { "!" + monsterMenu + "/panelMergeMulti" },
 		new[] { "!" + monsterMenu + "/sortWidget" },
 		new[] { "!" + monsterMenu + "/_mergeManager/buttonMultiAddFeeds" },
-		new[] { monsterDetail + "/Plate(MVP)/Sprite(MVP)/Label", "UILabel" },
 		new[] { "!" + sword + "/dialogSubMenu" },
 		new[] { "!" + sword + "/buttonStart" },
 	};
@@ -360,7 +334,6 @@ static class Scenes
 		};
 	}
 	static readonly string[][] monsterMenuLinks = {
-		new[] { monsterMenu + "/_detailManager", "MonsterDetailManager.labelMVP", monsterMenu + "/_detailManager/Plate(MVP)/Sprite(MVP)/Label" },
 		new[] { sword, "MonsterSwordManager.dialogSubMenu", sword + "/dialogSubMenu" },
 		new[] { equipBase, "MonsterEquipManager.dialogSubMenu", sword + "/dialogSubMenu" },
 	};
@@ -1020,7 +993,9 @@ static class Scenes
 				Build(Array.ConvertAll(mergeFeed, row => Under(mergeFeeds + "/Button(Monster0" + i, row, int.MaxValue)));
 				if (i > 1) Build(new[] { new[] { "_HomeManager/_monsterManager/_mergeManager/limitBreakFeedCover/Button(Monster0" + i } });
 			}
+			Build(Array.ConvertAll(detailParts, row => Under(monsterDetail, row, int.MaxValue)));
 			for (int i = 0; i < 3; i++) Build(Array.ConvertAll(aura, row => Under(monsterDetail + "/Aura(" + i + ")", row, int.MaxValue)));
+			Link(Array.ConvertAll(detailLinks, row => Under(monsterDetail, row, 2)));
 			Link(homeLinks);
 			Link(homeFairyLinks);
 			Click(footerClicks);

@@ -71,7 +71,7 @@ public class HomeMonsterTests : System.IDisposable
 	}
 
 	[Fact]
-	public void AFangTappedInTheListOpensItsDetail()
+	public void AFangTappedInTheListOpensItsDetailAndTheNextOneOnceItIsClosed()
 	{
 		Home();
 		var monsters = MonsterMenu();
@@ -82,6 +82,11 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.True(monsters._detailManager.gameObject.activeInHierarchy);
 		Assert.Equal(fang.Name, monsters._detailManager.labelName.text);
 		Assert.Equal(fang.Level + "/" + fang.MaxLevel, monsters._detailManager.labelLevel.text);
+		Tap("_HomeManager/buttonBack");	// closed, over the list still shown
+		Assert.False(monsters._detailManager.gameObject.activeInHierarchy);
+		Tap("monster00002");
+		BehindTheCheck.RunUntil(() => monsters._detailManager.gameObject.activeInHierarchy);
+		Assert.Equal(UserData.Instance.Fangs[2].Name, monsters._detailManager.labelName.text);
 	}
 
 	[Fact]
