@@ -108,10 +108,10 @@ static class Scenes
 		new[] { "!_HomeManager/panelBeltDialog", "PanelBeltDialog", "MoveEndClose", "TweenPosition" },
 		new[] { "_HomeManager/PvpDuelButtonSprite", "UISprite", "UISpriteAnimation" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager" },
-		new[] { "!_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager" },
+		new[] { "!_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager", "UIWidget" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager/panelBelt", "UIPanel" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView/Container" },
-		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView", "UIScrollView" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView", "UIScrollView", "UIPanel" },
 		new[] { "_HomeManager/panelMonsterMenu/monsterMenuBeltManager", "MonsterMenuBeltManager" },
 		new[] { "_HomeManager/panelMonsterMenu/monsterMenuBeltManager/NormalPanel", "MonsterMenuBeltManagerFang" },
 		new[] { "CustomButtonManager", "CustomButtonManager" },
@@ -355,6 +355,12 @@ static class Scenes
 		new[] { equipBase + "/Fang2/Button(Fang)02", equipBase, "MonsterEquipManager.OpenSubMenu" },
 		new[] { equipBase + "/Fang3/Button(Fang)03", equipBase, "MonsterEquipManager.OpenSubMenu" },
 		new[] { sword + "/dialogSubMenu/Button(Change)", sword, "MonsterSwordManager.ChangeFang" },
+		new[] { sword + "/dialogSubMenu/Button(Unequip)", sword, "MonsterSwordManager.UnequipFang" },
+		new[] { sword + "/dialogSubMenu/Button(AutoChange)", sword, "MonsterSwordManager.AutoChangeFang" },
+		new[] { sword + "/dialogSubMenu/Button(Detail)", sword, "MonsterSwordManager.OpenDetail" },
+		new[] { sword + "/dialogSubMenu/Button(Close)", sword, "MonsterSwordManager.CloseSubMenu" },
+		new[] { sword + "/arrowLeft", sword, "MonsterSwordManager.OnButtonLeftArrow" },
+		new[] { sword + "/arrowRight", sword, "MonsterSwordManager.OnButtonRightArrow" },
 		new[] { sword + "/buttonStart", "_HomeManager", "HomeManager.CheckFangEquipAndGoToGame" },
 		new[] { "_HomeManager/dialogNoEquip/Button(Close)", "_HomeManager/dialogNoEquip", "GeneralDialogManager.OnSwitch" },
 	};
@@ -1002,6 +1008,9 @@ static class Scenes
 			Build(monsterMenuParts);
 			for (int i = 1; i <= 3; i++) Build(EquipSlot(i));
 			Make(null, equipBase).GetComponent<MonsterEquipManager>().objectData = Enumerable.Range(1, 3).Select(EquipFang).ToArray();
+			// a set's page 640 wide, side by side in the belt's view of one page
+			Make(null, equipBase).GetComponent<UIWidget>().width = 640;
+			Make(null, sword + "/scrollView").GetComponent<UIPanel>().baseClipRegion = new Vector4(0f, 0f, 640f, 100f);
 			Link(monsterMenuLinks);
 			Click(monsterMenuClicks);
 			Touch(homeTouches);

@@ -189,6 +189,55 @@ public class HomeMonsterTests : System.IDisposable
 	}
 
 	[Fact]
+	public void TheBeltsSubMenuShowsAFangsDetailUnequipsItAutoChangesAndCloses()
+	{
+		Home(1);
+		var monsters = MonsterMenu();
+		var user = UserData.Instance;
+		string set = sword + "/scrollView/Container/MonsterEquipManager1", subMenu = sword + "/dialogSubMenu";
+		Tap(menu + "/panelTopMenu/Button(Equip)");
+		Tap(set + "/Fang2/Button(Fang)02");
+		Tap(subMenu + "/Button(Detail)");
+		BehindTheCheck.RunUntil(() => monsters._detailManager.gameObject.activeInHierarchy);
+		Assert.Equal(user.EquipFangs[1].Name, monsters._detailManager.labelName.text);
+		Tap("_HomeManager/buttonBack");	// the detail closed, over the belt still shown
+		Tap(subMenu + "/Button(Unequip)");
+		Assert.Null(user.EquipFangSets[0][1]);
+		Assert.False(monsters.panelEquip.GetComponentInChildren<MonsterSwordManager>().dialogSubMenu.activeSelf);
+		Tap(set + "/Fang1/Button(Fang)01");
+		Tap(subMenu + "/Button(AutoChange)");
+		Assert.DoesNotContain(null, user.EquipFangSets[0]);
+		Tap(subMenu + "/Button(Close)");
+		Assert.False(monsters.panelEquip.GetComponentInChildren<MonsterSwordManager>().dialogSubMenu.activeSelf);
+	}
+
+	[Fact]
+	public void TheSetTheBeltsArrowTurnsToIsShownAgainAfterTheNextStart()
+	{
+		Home();
+		MonsterMenu();
+		Tap(menu + "/panelTopMenu/Button(Equip)");
+		BehindTheCheck.RunUntil(() => GameObject.Find(sword + "/scrollView/Container/MonsterEquipManager3") != null);
+		Tap(sword + "/arrowRight");
+		Tap(sword + "/arrowRight");
+		Assert.Equal(2, UserData.Instance.CurrentEquipFangSet);
+		Tap("_HomeManager/buttonBack");	// the belt closed: the sets saved
+		Assert.Equal(2, (int)Ask("user/get_all", null)["user"]["current_equip_fang_set"]);
+
+		BehindTheCheck.Boot(false);	// the program started again on this device
+		BehindTheCheck.HomeAtTheFooter();
+		MonsterMenu();
+		Tap(menu + "/panelTopMenu/Button(Equip)");
+		var view = GameObject.Find(sword + "/scrollView").transform;
+		BehindTheCheck.RunUntil(() => view.localPosition.x == -1280);
+		Assert.Equal(-1280, view.localPosition.x);	// the third set's page
+		Assert.Equal(2, UserData.Instance.CurrentEquipFangSet);
+		Tap(sword + "/arrowLeft");
+		Assert.Equal(-640, view.localPosition.x);
+		Assert.Equal(1, UserData.Instance.CurrentEquipFangSet);
+	}
+
+	[Fact]
 	public void TheItemBoxListsTheUsersItemsAndUsesOne()
 	{
 		Home(0, ("game/start", new JObject { { "dungeon_id", 1 } }));	// stamina spent on a dungeon
