@@ -679,8 +679,8 @@ static class Scenes
 		new[] { "!Panel(12_Fairy)/FairyDialogManager/nextCursorObject" },
 	};
 	// the buttons a run is played by: UIController's pad (0 north, clockwise to 7), its direction-change and item
-	// buttons, the action buttons and their panel's opener, the attack and arrow shown while turning; the fairy's close, the stairs' yes and
-	// no, the game over's go on and give up
+	// buttons, the action buttons and their panel's opener, the attack and arrow shown while turning; the item menu's close and
+	// its footer's drop (of the item selected); the fairy's close, the stairs' yes and no, the game over's go on and give up
 	static readonly string[][] gameClicks = Enumerable.Range(0, 8).Select(i => new[] { "UIController/panelButtons/SpriteButton(Direction" + i + ")", "UIController", "UIController.OnDirectionButton:" + i }).Concat(new[] {
 		new[] { "UIController/panelButtons/SpriteButton(ChangeDirection)", "UIController", "UIController.OnChangeDirectionButton" },
 		new[] { "UIController/panelButtons/SpriteButton(Item)", "UIController", "UIController.OnItemButton" },
@@ -690,6 +690,8 @@ static class Scenes
 		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(04_Attack)", "UIController", "UIController.OnAttackButton" },
 		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Attack)", "UIController", "UIController.OnAttackButton" },
 		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Arrow)", "UIController", "UIController.OnArrowButton" },
+		new[] { "ItemMenuManager/itemCloseButton", "ItemMenuManager", "ItemMenuManager.CloseItemMenu" },
+		new[] { "ItemMenuManager/footerButtonMenu/Button(Drop)", "ItemMenuManager", "ItemMenuManager.DropItem" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/closeButtonObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPressClose" },
 		new[] { "GameManager/_dialogStair/Button(Yes)", "GameManager", "GameManager.StairDown" },
 		new[] { "GameManager/_dialogStair/Button(No)", "GameManager", "GameManager.eventReady" },
@@ -728,11 +730,19 @@ static class Scenes
 		FangSlots("gaugeObject", "Gauge"),
 		new[] { "GameManager/medalManager", "FangMedalManager.spriteFangs", "GameManager/medalManager/Fang1", "GameManager/medalManager/Fang2", "GameManager/medalManager/Fang3" },
 	};
-	// the dungeon's debug window (Dev mode): its opener, its close and its button that feeds the player
+	// the dungeon's debug window (Dev mode): its opener, its close and its buttons: the player's HP, BP and hunger, the fangs'
+	// skills ready, the floor skipped or made again, invincibility on and off, and the other menu
 	static readonly string[][] gameDebugClicks = {
 		new[] { "Camera/Button(Debug)", "Camera/DebugWindow", "DebugWindowManager.OnOpen" },
 		new[] { "Camera/DebugWindow/Button(Close)", "Camera/DebugWindow", "DebugWindowManager.OnClose" },
+		new[] { "Camera/DebugWindow/Button(HP)", "Camera/DebugWindow", "DebugWindowManager.OnButtonPlusHP" },
+		new[] { "Camera/DebugWindow/Button(BP)", "Camera/DebugWindow", "DebugWindowManager.OnButtonPlusBP" },
 		new[] { "Camera/DebugWindow/Button(Turn)", "Camera/DebugWindow", "DebugWindowManager.OnButtonPlusTurn" },
+		new[] { "Camera/DebugWindow/Button(SkillON)", "Camera/DebugWindow", "DebugWindowManager.OnButtonSkillON" },
+		new[] { "Camera/DebugWindow/Button(Skip)", "Camera/DebugWindow", "DebugWindowManager.OnButtonSkip" },
+		new[] { "Camera/DebugWindow/Button(Reset)", "Camera/DebugWindow", "DebugWindowManager.OnButtonReset" },
+		new[] { "Camera/DebugWindow/Button(Muteki)", "Camera/DebugWindow", "DebugWindowManager.OnButtonMuteki" },
+		new[] { "Camera/DebugWindow/Button(Other)", "Camera/DebugWindow", "DebugWindowManager.OnButtonOther" },
 	};
 	static readonly string[][] result = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -934,11 +944,13 @@ static class Scenes
 		new[] { "PvpHistory:itemBase/buttonReplay", "", "PvpHistoryManager.OnReplayClick" },
 		new[] { "Home/TipsDialog:CloseButton", "", "TipsDialog.OnClosePushed" },
 	};
-	// the item menu's line: each item's use button
-	static readonly string[][] gamePrefabClicks = {
-		new[] { itemLine + ":Button(0)/Button(Use)", itemLine + ":Button(0)", "WarehouseButton.OnButtonUse" },
-		new[] { itemLine + ":Button(1)/Button(Use)", itemLine + ":Button(1)", "WarehouseButton.OnButtonUse" },
-	};
+	// the item menu's line: each item's use and throw buttons, and its change button (its changeButton, shown while an item
+	// lies underfoot)
+	static readonly string[][] gamePrefabClicks = new[] { itemLine + ":Button(0)", itemLine + ":Button(1)" }.SelectMany(button => new[] {
+		new[] { button + "/Button(Use)", button, "WarehouseButton.OnButtonUse" },
+		new[] { button + "/Button(Throw)", button, "WarehouseButton.OnButtonThrow" },
+		new[] { button + "/changeButton", button, "WarehouseButton.OnButtonChange" },
+	}).ToArray();
 	static readonly string[][] homeMenuPrefabClicks = {
 		new[] { "Home/DialogLoginBonus:Button (Next)", "Home/DialogLoginBonus", "GenericDialog.OnButton0" },
 		new[] { "Home/DialogLoginBonus:Dialog(Reward)Base/Button(Close)", "Home/DialogLoginBonus:Dialog(Reward)Base", "DialogRewardManager.OnCloseDeactive" },
