@@ -95,13 +95,13 @@ public class GameRunTests : System.IDisposable
 		Played();
 	}
 
-	// turned toward the next cell with the direction-change button held, then the attack button
-	static void Attack(POINT at)
+	// turned toward the cell with the direction-change button held, then the attack (or another action) button
+	static void Attack(POINT at, string button = "04_Attack")
 	{
 		Tap("UIController/panelButtons/SpriteButton(ChangeDirection)");
 		Press(DirectionToButton(DirectionHelper.CalcHeadToward(Player.position, at)));
 		Tap("UIController/panelButtons/SpriteButton(ChangeDirection)");
-		Tap("GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(04_Attack)");
+		Tap("GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(" + button + ")");
 		Played();
 	}
 
@@ -242,6 +242,20 @@ public class GameRunTests : System.IDisposable
 		Tap("ItemMenuManager/itemCloseButton");
 		Assert.False(Game._itemManager.gameObject.activeSelf);
 		Assert.True(InputOpen);
+	}
+
+	[Fact]
+	public void TheArrowsOnTheFloorArePickedUpAndTheArrowButtonShootsOneAtTheRat()
+	{
+		EnterDungeon();
+		Assert.Equal(0, Player.arrow);
+		WalkTo(new POINT(12, 5));	// onto the arrows
+		Assert.Equal(1, Player.arrow);
+
+		var rat = RogueLib.EnemyManager.Instance.enemyClasses.Single(e => e != null && !e.IsDead && e.excelId == 1);
+		Attack(rat.position, "03_Arrow");
+		Assert.Equal(0, Player.arrow);
+		Assert.True(rat.IsDead);	// struck down by the arrow
 	}
 
 	static string Snapshot()

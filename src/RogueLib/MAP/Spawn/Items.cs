@@ -20,6 +20,7 @@ namespace RogueLib.MAP.Spawn
                     ITEM.DATA data = new ITEM.DATA();
                     data.excelId = item.id;
                     data.durability = item.durability;
+                    data.stackCount = 1;
                     data.IsFloor = true;
                     if (mapManager.dropItem(p.x, p.y, data) && !mapManager.floorAvailableItems.Contains(item))
                     {
