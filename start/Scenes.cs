@@ -550,6 +550,8 @@ static class Scenes
 		new[] { "Panel(12_Fairy)/FairyDialogManager/closeButtonObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPressClose" },
 		new[] { "_HomeManager/buttonBack", "_HomeManager", "HomeManager.OnBackButton" },
 		new[] { "_HomeManager/TutorialConfirmDialog/Button(OK)", "_HomeManager/TutorialConfirmDialog", "GeneralDialogManager.OnClose" },
+		new[] { "_HomeManager/panelPresentBox/Button(Close)", "_HomeManager", "HomeManager.ClosePresentBox" },
+		new[] { "_HomeManager/panelResultDialog/Button(Close)", "_HomeManager/panelResultDialog", "DialogController.CloseDialog" },
 	};
 	// home's debug menu's opener (it opens in Dev mode) and the location test panel that the menu shows (found while
 	// active, as MonoSingleton finds it), with its buttons
@@ -899,6 +901,11 @@ static class Scenes
 		new[] { "MovingMain", "MovingMainDialogManager", "UIPanel" },
 		new[] { "MovingPublish", "MovingPublishDialogManager", "UIPanel" },
 		new[] { "MovingConfirm", "MovingConfirmDialogManager", "UIPanel" },
+		// home's special cut-in, a modal (its labels and containers are its fields); the fairy's bust it poses, each pose
+		// hidden until chosen
+		new[] { "SpecialCutin", "SpecialCutin", "UIPanel", "UnityEngine.Animation", "AnimationExtension" },
+		new[] { "Bustup0000" },
+		new[] { "Bustup0000:!Bustup0000/Bustup0000/01" },
 		new[] { "BonusSheet_basic" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Sprite(Reward)", "UISprite" },
 		new[] { "BonusSheet_basic:Sprite(Plate)/Container/Sprite(Bonus)Base/Label(Reward)", "UILabel" },
@@ -967,6 +974,7 @@ static class Scenes
 		new[] { "MovingMain:Button(Publish)", "MovingMain", "MovingMainDialogManager.OnPublishClick" },
 		new[] { "MovingMain:Button(Use)", "MovingMain", "MovingMainDialogManager.OnUseClick" },
 		new[] { "MovingConfirm:Button(OK)", "MovingConfirm", "MovingConfirmDialogManager.OnOkClick" },
+		new[] { "SpecialCutin:Button(Close)", "SpecialCutin", "SpecialCutin.OnCloseClick" },
 	};
 	// the monster menu's: the sort dialog's keys, the item box's use button, the merge animation's close
 	static readonly string[][] monsterPrefabClicks = Array.ConvertAll(sortButtons, button => new[] { button, sortDialog, "MonsterSortButtonManager.OnSortButtonPushed" })

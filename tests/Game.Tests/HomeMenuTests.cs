@@ -210,6 +210,19 @@ public class HomeMenuTests : IDisposable
 		Assert.Equal(5, user.Presents.Last().ActionInfo.Emerald);
 		Assert.Equal(new[] { "Given", "Opened" }, Ask("quests/list")["quests"].Select(q => (string)q["status"]));
 
+		// the reward taken to the box, whose close shows the mission's cut-in; its button closes it
+		Tap("_HomeManager/Button(Present)");
+		RunUntil(() => home.panelPresentBox.activeSelf);
+		Tap("_HomeManager/panelPresentBox/Button(Close)");
+		Assert.False(home.panelPresentBox.activeSelf);
+		RunUntil(() => Shown("SpecialCutin/Button(Close)"));
+		var cutin = GameObject.Find("SpecialCutin").GetComponent<SpecialCutin>();
+		Assert.Equal("ミッション達成", cutin.titleLabel.text);
+		Assert.Equal("ミッションを達成しました。報酬を受け取ってください。", cutin.messageLabel.text);
+		Tap("SpecialCutin/Button(Close)");
+		RunUntil(() => !Shown("DialogBarrier"));
+		Assert.False(Shown("DialogBarrier"));	// no modal left open
+
 		Tap("_HomeManager/buttonBack");	// the story list, hidden, does not take it
 		RunUntil(() => !detail.gameObject.activeInHierarchy);
 		Assert.False(detail.gameObject.activeInHierarchy);

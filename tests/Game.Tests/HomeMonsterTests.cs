@@ -101,6 +101,8 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.Null(UserData.Instance.FindFangById(fang.Id));
 		Assert.Equal("売却完了", HomeManager.instance.labelResultHeader.text);
 		Assert.Equal("所持数 3/" + UserData.Instance.MonsterBoxMax, monsters.labelBox.text);
+		Tap("_HomeManager/panelResultDialog/Button(Close)");
+		Assert.False(HomeManager.instance.panelResultDialog.activeSelf);
 	}
 
 	[Fact]
