@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// isClose の間に移動のトゥイーンが終わったら（止まったら）パネルを閉じる
+/// isClose の間に移動のトゥイーンが閉じる向き（逆再生）で終わったら（止まったら）パネルを閉じる。
+/// 閉じる途中で開き直されて順方向で止まったパネルは、開いたまま isClose だけ戻す
 /// </summary>
 public class MoveEndClose : MonoBehaviour {
 
@@ -11,7 +12,9 @@ public class MoveEndClose : MonoBehaviour {
 		var tween = GetComponent<TweenPosition>();
 		if (isClose && (tween == null || !tween.enabled)) {
 			isClose = false;
-			gameObject.SetActive(false);
+			if (tween == null || tween.direction == AnimationOrTween.Direction.Reverse) {
+				gameObject.SetActive(false);
+			}
 		}
 	}
 }

@@ -50,6 +50,9 @@ public abstract class UITweener : MonoBehaviour
 		finally { current = before; }
 	}
 
+	/// <summary>The direction it plays (or last played) in.</summary>
+	public AnimationOrTween.Direction direction { get { return mDirection < 0f ? AnimationOrTween.Direction.Reverse : AnimationOrTween.Direction.Forward; } }
+
 	public void PlayForward() { Play(true); }
 
 	public void PlayReverse() { Play(false); }

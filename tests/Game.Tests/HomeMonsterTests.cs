@@ -202,9 +202,14 @@ public class HomeMonsterTests : System.IDisposable
 		Assert.Equal(0, user.FindStackItemById(1003).Num);
 		BehindTheCheck.RunUntil(() => GameObject.Find("Item:1003") == null);
 		Assert.Null(GameObject.Find("Item:1003"));
-		Tap("ButtonSprite(03_Monster)");	// closed, so that it no longer follows the user's changes
-		BehindTheCheck.RunUntil(() => Object.FindObjectOfType<ItemBoxManager>() == null);
+		// closed by the footer, so that it no longer follows the user's changes: the monster menu under it (slid in by
+		// then) closes, is shown again, and stays once its slide stops
+		var panel = HomeManager.instance.panelMonsterMenu;
+		BehindTheCheck.RunUntil(() => !panel.GetComponent<TweenPosition>().enabled);
+		Tap("ButtonSprite(03_Monster)");
+		BehindTheCheck.RunUntil(() => Object.FindObjectOfType<ItemBoxManager>() == null && !panel.GetComponent<MoveEndClose>().isClose);
 		Assert.Null(Object.FindObjectOfType<ItemBoxManager>());
+		Assert.True(panel.activeSelf);
 	}
 
 	// the dungeon chosen from the area list, with the belt of equipped fangs shown to start with
