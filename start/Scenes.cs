@@ -108,10 +108,10 @@ static class Scenes
 		new[] { "!_HomeManager/panelBeltDialog", "PanelBeltDialog", "MoveEndClose", "TweenPosition" },
 		new[] { "_HomeManager/PvpDuelButtonSprite", "UISprite", "UISpriteAnimation" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager" },
-		new[] { "!_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager" },
+		new[] { "!_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager", "MonsterEquipManager", "UIWidget" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/baseEquipManager/panelBelt", "UIPanel" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView/Container" },
-		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView", "UIScrollView" },
+		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager/scrollView", "UIScrollView", "UIPanel" },
 		new[] { "_HomeManager/panelMonsterMenu/monsterMenuBeltManager", "MonsterMenuBeltManager" },
 		new[] { "_HomeManager/panelMonsterMenu/monsterMenuBeltManager/NormalPanel", "MonsterMenuBeltManagerFang" },
 		new[] { "CustomButtonManager", "CustomButtonManager" },
@@ -150,27 +150,8 @@ static class Scenes
 		new[] { "_HomeManager/_monsterManager/_sellManager/labelDialogSelect", "UILabel" },
 		new[] { "_HomeManager/_monsterManager/_sellManager/labelDialogTotal", "UILabel" },
 		new[] { "!_HomeManager/_monsterManager/_sellManager/dialogConfirm" },
-		new[] { "!_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager", "UnityEngine.Animation" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)", "UnityEngine.Animation" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)/Sprite(03_StatusPlate)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Container(Bottom)/Sprite(03_StatusPlate)/ButtonPlate", "UnityEngine.BoxCollider" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Button(Protect)", "UIButton" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Button(Protect)/Sprite", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/labelLevel/Sprite(ToppaIcon)/Label", "UILabel" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Plate(Serif)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Plate(Serif)/Label", "UILabel" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Plate(Special)/Label", "UILabel" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/spriteIcon/Sprite(Back)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/generalWindow/ButtonPlate" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)", "UIButton" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)/Sprite", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)/Label(Lock)" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Soul(1)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Soul(2)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(0)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(1)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(2)", "UISprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager/Bg(3)", "UISprite" },
+		new[] { "!_HomeManager/_monsterManager/panelDetail" },
+		new[] { "!_HomeManager/_monsterManager/panelDetail/_detailManager", "MonsterDetailManager", "UnityEngine.Animation" },
 		new[] { "!_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster", "UISprite", "UIButton", "MonsterButtonSimple" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager/spriteBaseMonster/Sprite(Back)", "UISprite" },
@@ -275,22 +256,15 @@ static class Scenes
 		new[] { "Sprite(Icon)/Sprite(Back)", "UISprite" },
 		new[] { "Sprite(Icon)/Sprite(PlusBase)/Label(Plus)", "UILabel" },
 	};
-	// the detail's three auras, one a rarity pair, each with its magic circle
-	const string monsterDetail = "_HomeManager/_monsterManager/_detailManager";
+	// the monster list's detail (shown and hidden with the panel it lies in) with its three auras, one a rarity pair, each
+	// with its magic circle
+	const string monsterDetail = "_HomeManager/_monsterManager/panelDetail/_detailManager";
 	static readonly string[][] aura = {
 		new[] { "", "UnityEngine.ParticleSystem" },
 		new[] { "Container(MagicCircle)/MagicRing(Inner)", "UISprite" },
 		new[] { "Container(MagicCircle)/MagicRing(Outer)", "UISprite" },
 	};
 	static readonly string[][] homeLinks = {
-		new[] { monsterDetail, "MonsterDetailManager.plateStatus", monsterDetail + "/Container(Bottom)/Sprite(03_StatusPlate)" },
-		new[] { monsterDetail, "MonsterDetailManager.effectAuraObjects", monsterDetail + "/Aura(0)", monsterDetail + "/Aura(1)", monsterDetail + "/Aura(2)" },
-		new[] { monsterDetail, "MonsterDetailManager.customSoulSprite", monsterDetail + "/Soul(1)", monsterDetail + "/Soul(2)" },
-		new[] { monsterDetail, "MonsterDetailManager.bgObject", monsterDetail + "/Bg(0)", monsterDetail + "/Bg(1)", monsterDetail + "/Bg(2)", monsterDetail + "/Bg(3)" },
-		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.spriteButtonProtect", "_HomeManager/_monsterManager/_detailManager/Button(Protect)/Sprite" },
-		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.labelSerif", "_HomeManager/_monsterManager/_detailManager/Plate(Serif)/Label" },
-		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.labelSpecialText", "_HomeManager/_monsterManager/_detailManager/Plate(Special)/Label" },
-		new[] { "_HomeManager/_monsterManager/_detailManager", "MonsterDetailManager.spriteButtonAutoDir", "_HomeManager/_monsterManager/_detailManager/Button(AutoDir)/Sprite" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelMerge", "_HomeManager/_monsterManager/_mergeManager" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager.panelMerge", "_HomeManager/_monsterManager/_mergeManager" },
 		new[] { "_HomeManager/_monsterManager/_mergeManager", "MonsterMergeManager.spriteFeedsMonsters", mergeFeeds + "/Button(Monster01/Sprite(Icon)", mergeFeeds + "/Button(Monster02/Sprite(Icon)", mergeFeeds + "/Button(Monster03/Sprite(Icon)", mergeFeeds + "/Button(Monster04/Sprite(Icon)", mergeFeeds + "/Button(Monster05/Sprite(Icon)" },
@@ -301,7 +275,8 @@ static class Scenes
 		new[] { "_HomeManager", "HomeManager._eventManager", "_HomeManager/panelEventSelect/ScrollView/Grid/_eventManager" },
 		new[] { "_HomeManager/panelBeltDialog/monsterSwordManager", "MonsterSwordManager.panelBelt", "_HomeManager/panelBeltDialog" },
 		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelEquip", "_HomeManager/panelBeltDialog" },
-		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelDetail", "_HomeManager/_monsterManager/_detailManager" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager.panelDetail", "_HomeManager/_monsterManager/panelDetail" },
+		new[] { "_HomeManager/_monsterManager", "MonsterManager._detailManager", monsterDetail },
 		new[] { monsterLine, "MonsterButtonManager.monsterButton", monsterLine + "/Button(0)", monsterLine + "/Button(1)", monsterLine + "/Button(2)", monsterLine + "/Button(3)", monsterLine + "/Button(4)" },
 		new[] { "FooterButtonManager", "FooterButtonManager.footerButton", "FooterButtonManager/Footer(01_Home)/ButtonSprite(01_Home)", "FooterButtonManager/Footer(02_Dungeon)/ButtonSprite(02_Dungeon)", "FooterButtonManager/Footer(03_Monster)/ButtonSprite(03_Monster)", "FooterButtonManager/Footer(04_Shop)/ButtonSprite(04_Shop)", "FooterButtonManager/Footer(05_Gacha)/ButtonSprite(05_Gacha)", "FooterButtonManager/Footer(06_Etc)/ButtonSprite(06_Etc)", "FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)" },
 	};
@@ -317,8 +292,8 @@ static class Scenes
 	static readonly string[][] footerClicks = Array.ConvertAll(footerNames,
 		name => new[] { "FooterButtonManager/Footer(" + name + ")/ButtonSprite(" + name + ")", "FooterButtonManager", "FooterButtonManager.OnPushButton" })
 		.Concat(new[] { new[] { "_HomeManager/panelInfoWeb/Button(Close)", "_HomeManager", "HomeManager.CloseWebView" } }).ToArray();
-	// the monster menu: its top menu and the panels and widgets its modes show (hidden until then), the detail's MVP plate,
-	// the belt's sub menu of a fang slot (one for the three sets) and its start button
+	// the monster menu: its top menu and the panels and widgets its modes show (hidden until then), the belt's sub
+	// menu of a fang slot (one for the three sets) and its start button
 	const string monsterMenu = "_HomeManager/_monsterManager", sword = "_HomeManager/panelBeltDialog/monsterSwordManager";
 	const string equipBase = sword + "/baseEquipManager";
 	static readonly string[][] monsterMenuParts = {
@@ -326,7 +301,6 @@ static class Scenes
 		new[] { "!" + monsterMenu + "/panelMergeMulti" },
 		new[] { "!" + monsterMenu + "/sortWidget" },
 		new[] { "!" + monsterMenu + "/_mergeManager/buttonMultiAddFeeds" },
-		new[] { monsterDetail + "/Plate(MVP)/Sprite(MVP)/Label", "UILabel" },
 		new[] { "!" + sword + "/dialogSubMenu" },
 		new[] { "!" + sword + "/buttonStart" },
 	};
@@ -360,7 +334,6 @@ static class Scenes
 		};
 	}
 	static readonly string[][] monsterMenuLinks = {
-		new[] { monsterMenu + "/_detailManager", "MonsterDetailManager.labelMVP", monsterMenu + "/_detailManager/Plate(MVP)/Sprite(MVP)/Label" },
 		new[] { sword, "MonsterSwordManager.dialogSubMenu", sword + "/dialogSubMenu" },
 		new[] { equipBase, "MonsterEquipManager.dialogSubMenu", sword + "/dialogSubMenu" },
 	};
@@ -382,6 +355,12 @@ static class Scenes
 		new[] { equipBase + "/Fang2/Button(Fang)02", equipBase, "MonsterEquipManager.OpenSubMenu" },
 		new[] { equipBase + "/Fang3/Button(Fang)03", equipBase, "MonsterEquipManager.OpenSubMenu" },
 		new[] { sword + "/dialogSubMenu/Button(Change)", sword, "MonsterSwordManager.ChangeFang" },
+		new[] { sword + "/dialogSubMenu/Button(Unequip)", sword, "MonsterSwordManager.UnequipFang" },
+		new[] { sword + "/dialogSubMenu/Button(AutoChange)", sword, "MonsterSwordManager.AutoChangeFang" },
+		new[] { sword + "/dialogSubMenu/Button(Detail)", sword, "MonsterSwordManager.OpenDetail" },
+		new[] { sword + "/dialogSubMenu/Button(Close)", sword, "MonsterSwordManager.CloseSubMenu" },
+		new[] { sword + "/arrowLeft", sword, "MonsterSwordManager.OnButtonLeftArrow" },
+		new[] { sword + "/arrowRight", sword, "MonsterSwordManager.OnButtonRightArrow" },
 		new[] { sword + "/buttonStart", "_HomeManager", "HomeManager.CheckFangEquipAndGoToGame" },
 		new[] { "_HomeManager/dialogNoEquip/Button(Close)", "_HomeManager/dialogNoEquip", "GeneralDialogManager.OnSwitch" },
 	};
@@ -520,6 +499,7 @@ static class Scenes
 	};
 	// the buttons of home's menus, as Click takes them
 	static readonly string[][] homeMenuClicks = {
+		new[] { "_HomeManager/panelDungeonSelect/Button(Event)", "_HomeManager", "HomeManager.OpenEventSelect" },
 		new[] { gachaWindow + "/Button(EnterGachaPremium)", "_HomeManager", "HomeManager.OpenDialogPremium" },
 		new[] { "_HomeManager/DialogPremium/Button(OK)", "_HomeManager", "HomeManager.gachaPremiumPlay" },
 		new[] { summonDetail, summonDetail, "MonsterDetailManager.CloseWindow" },
@@ -664,9 +644,16 @@ static class Scenes
 	};
 	// 03_Game's objects that its managers find: the guide grid over the map (its cursor each cell copies, with the light a
 	// skill's scope shows, and the filter over the map held by its grandparent), the item menu's fang detail (shown when
-	// a fang is touched; the monster list it updates is home's); the tips' fairy
+	// a fang is touched; the monster list it updates is home's); the tips' fairy; the fangs' and gold's counters on their
+	// plates, with the burst and monster icons that a hell area shows in the plates' place
 	const string itemDetail = "ItemMenuManager/_detailManager";
 	static readonly string[][] gameParts = {
+		new[] { "GameManager/Plate(Fang)", "UISprite" },
+		new[] { "GameManager/Plate(Fang)/labelFang", "UILabel" },
+		new[] { "!GameManager/Plate(Fang)/Sprite(Burst)", "UISprite" },
+		new[] { "GameManager/Plate(Gold)", "UISprite" },
+		new[] { "GameManager/Plate(Gold)/labelGold", "UILabel" },
+		new[] { "!GameManager/Plate(Gold)/Sprite(Monster)", "UISprite" },
 		new[] { "GameManager/Container(Guide)/GuideGridManager", "GuideGridManager" },
 		new[] { "!GameManager/Container(Guide)/GuideGridManager/CursorBase" },
 		new[] { "!GameManager/Container(Guide)/GuideGridManager/CursorBase/Sprite(Light)", "UISprite" },
@@ -675,6 +662,8 @@ static class Scenes
 		new[] { "!" + itemDetail + "/_monsterManager" },
 	};
 	static readonly string[][] gamePartLinks = {
+		new[] { "GameManager", "GameManager.labelFang", "GameManager/Plate(Fang)/labelFang" },
+		new[] { "GameManager", "GameManager.labelGold", "GameManager/Plate(Gold)/labelGold" },
 		new[] { "TipsDialogManager", "TipsDialogManager.dialogFairy", "Panel(12_Fairy)/FairyDialogManager" },
 	};
 	// 03_Game's brave chain: the gauge's balls (one lit per chain, up to the equipped fangs' brave, three fangs of at most
@@ -702,8 +691,8 @@ static class Scenes
 		new[] { "!Panel(12_Fairy)/FairyDialogManager/nextCursorObject" },
 	};
 	// the buttons a run is played by: UIController's pad (0 north, clockwise to 7), its direction-change and item
-	// buttons, the action buttons and their panel's opener, the attack and arrow shown while turning; the fairy's close, the stairs' yes and
-	// no, the game over's go on and give up
+	// buttons, the action buttons and their panel's opener, the attack and arrow shown while turning; the item menu's close and
+	// its footer's drop (of the item selected); the fairy's close, the stairs' yes and no, the game over's go on and give up
 	static readonly string[][] gameClicks = Enumerable.Range(0, 8).Select(i => new[] { "UIController/panelButtons/SpriteButton(Direction" + i + ")", "UIController", "UIController.OnDirectionButton:" + i }).Concat(new[] {
 		new[] { "UIController/panelButtons/SpriteButton(ChangeDirection)", "UIController", "UIController.OnChangeDirectionButton" },
 		new[] { "UIController/panelButtons/SpriteButton(Item)", "UIController", "UIController.OnItemButton" },
@@ -713,6 +702,8 @@ static class Scenes
 		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(04_Attack)", "UIController", "UIController.OnAttackButton" },
 		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Attack)", "UIController", "UIController.OnAttackButton" },
 		new[] { "PlayerDispManager/objChangeDirArrow/SpriteButton(Arrow)", "UIController", "UIController.OnArrowButton" },
+		new[] { "ItemMenuManager/itemCloseButton", "ItemMenuManager", "ItemMenuManager.CloseItemMenu" },
+		new[] { "ItemMenuManager/footerButtonMenu/Button(Drop)", "ItemMenuManager", "ItemMenuManager.DropItem" },
 		new[] { "Panel(12_Fairy)/FairyDialogManager/closeButtonObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPressClose" },
 		new[] { "GameManager/_dialogStair/Button(Yes)", "GameManager", "GameManager.StairDown" },
 		new[] { "GameManager/_dialogStair/Button(No)", "GameManager", "GameManager.eventReady" },
@@ -751,11 +742,19 @@ static class Scenes
 		FangSlots("gaugeObject", "Gauge"),
 		new[] { "GameManager/medalManager", "FangMedalManager.spriteFangs", "GameManager/medalManager/Fang1", "GameManager/medalManager/Fang2", "GameManager/medalManager/Fang3" },
 	};
-	// the dungeon's debug window (Dev mode): its opener, its close and its button that feeds the player
+	// the dungeon's debug window (Dev mode): its opener, its close and its buttons: the player's HP, BP and hunger, the fangs'
+	// skills ready, the floor skipped or made again, invincibility on and off, and the other menu
 	static readonly string[][] gameDebugClicks = {
 		new[] { "Camera/Button(Debug)", "Camera/DebugWindow", "DebugWindowManager.OnOpen" },
 		new[] { "Camera/DebugWindow/Button(Close)", "Camera/DebugWindow", "DebugWindowManager.OnClose" },
+		new[] { "Camera/DebugWindow/Button(HP)", "Camera/DebugWindow", "DebugWindowManager.OnButtonPlusHP" },
+		new[] { "Camera/DebugWindow/Button(BP)", "Camera/DebugWindow", "DebugWindowManager.OnButtonPlusBP" },
 		new[] { "Camera/DebugWindow/Button(Turn)", "Camera/DebugWindow", "DebugWindowManager.OnButtonPlusTurn" },
+		new[] { "Camera/DebugWindow/Button(SkillON)", "Camera/DebugWindow", "DebugWindowManager.OnButtonSkillON" },
+		new[] { "Camera/DebugWindow/Button(Skip)", "Camera/DebugWindow", "DebugWindowManager.OnButtonSkip" },
+		new[] { "Camera/DebugWindow/Button(Reset)", "Camera/DebugWindow", "DebugWindowManager.OnButtonReset" },
+		new[] { "Camera/DebugWindow/Button(Muteki)", "Camera/DebugWindow", "DebugWindowManager.OnButtonMuteki" },
+		new[] { "Camera/DebugWindow/Button(Other)", "Camera/DebugWindow", "DebugWindowManager.OnButtonOther" },
 	};
 	static readonly string[][] result = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
@@ -962,11 +961,13 @@ static class Scenes
 		new[] { "PvpHistory:itemBase/buttonReplay", "", "PvpHistoryManager.OnReplayClick" },
 		new[] { "Home/TipsDialog:CloseButton", "", "TipsDialog.OnClosePushed" },
 	};
-	// the item menu's line: each item's use button
-	static readonly string[][] gamePrefabClicks = {
-		new[] { itemLine + ":Button(0)/Button(Use)", itemLine + ":Button(0)", "WarehouseButton.OnButtonUse" },
-		new[] { itemLine + ":Button(1)/Button(Use)", itemLine + ":Button(1)", "WarehouseButton.OnButtonUse" },
-	};
+	// the item menu's line: each item's use and throw buttons, and its change button (its changeButton, shown while an item
+	// lies underfoot)
+	static readonly string[][] gamePrefabClicks = new[] { itemLine + ":Button(0)", itemLine + ":Button(1)" }.SelectMany(button => new[] {
+		new[] { button + "/Button(Use)", button, "WarehouseButton.OnButtonUse" },
+		new[] { button + "/Button(Throw)", button, "WarehouseButton.OnButtonThrow" },
+		new[] { button + "/changeButton", button, "WarehouseButton.OnButtonChange" },
+	}).ToArray();
 	static readonly string[][] homeMenuPrefabClicks = {
 		new[] { "Home/DialogLoginBonus:Button (Next)", "Home/DialogLoginBonus", "GenericDialog.OnButton0" },
 		new[] { "Home/DialogLoginBonus:Dialog(Reward)Base/Button(Close)", "Home/DialogLoginBonus:Dialog(Reward)Base", "DialogRewardManager.OnCloseDeactive" },
@@ -1028,13 +1029,18 @@ static class Scenes
 				Build(Array.ConvertAll(mergeFeed, row => Under(mergeFeeds + "/Button(Monster0" + i, row, int.MaxValue)));
 				if (i > 1) Build(new[] { new[] { "_HomeManager/_monsterManager/_mergeManager/limitBreakFeedCover/Button(Monster0" + i } });
 			}
+			Build(Array.ConvertAll(detailParts, row => Under(monsterDetail, row, int.MaxValue)));
 			for (int i = 0; i < 3; i++) Build(Array.ConvertAll(aura, row => Under(monsterDetail + "/Aura(" + i + ")", row, int.MaxValue)));
+			Link(Array.ConvertAll(detailLinks, row => Under(monsterDetail, row, 2)));
 			Link(homeLinks);
 			Link(homeFairyLinks);
 			Click(footerClicks);
 			Build(monsterMenuParts);
 			for (int i = 1; i <= 3; i++) Build(EquipSlot(i));
 			Make(null, equipBase).GetComponent<MonsterEquipManager>().objectData = Enumerable.Range(1, 3).Select(EquipFang).ToArray();
+			// a set's page 640 wide, side by side in the belt's view of one page
+			Make(null, equipBase).GetComponent<UIWidget>().width = 640;
+			Make(null, sword + "/scrollView").GetComponent<UIPanel>().baseClipRegion = new Vector4(0f, 0f, 640f, 100f);
 			Link(monsterMenuLinks);
 			Click(monsterMenuClicks);
 			Touch(homeTouches);

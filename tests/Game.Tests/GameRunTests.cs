@@ -10,18 +10,19 @@ public class GameRunTests : System.IDisposable
 {
 	public void Dispose() { BehindTheCheck.End(); }
 
-	// 03_Game entered from home's dungeon select with dungeon 1 chosen (the day's bonus and news of home closed), once
-	// the fairy's words at its start are closed
-	internal static GameManager EnterDungeon()
+	// 03_Game entered from home's dungeon select with dungeon 1 chosen, or the first dungeon of the area that the taps
+	// given reach (the day's bonus and news of home closed), once the fairy's words at its start are closed
+	internal static GameManager EnterDungeon(params string[] toTheArea)
 	{
 		BehindTheCheck.Boot();
 		BehindTheCheck.HomeAtTheFooter();
 		Tap("ButtonSprite(02_Dungeon)");
-		Tap("Area001");
+		foreach (string button in toTheArea.DefaultIfEmpty("Area001")) Tap(button);
 		Tap("Dungeon001");
 		BehindTheCheck.RunUntil(() => HomeManager.instance.panelBeltDialog.activeSelf);
-		StageDataManager.Instance.stageDataDict[1].seeds = "5";	// the first floor as DungeonTests play it (the stage's fixed seed)
 		Tap("_HomeManager/panelBeltDialog/monsterSwordManager/buttonStart");
+		var dungeon = StageDataManager.Instance.dungeonDataDict[PellevoLib.CS.PlayerPrefs.GetInt("dungeon_id")];
+		StageDataManager.Instance.stageDataDict[dungeon.startStageId].seeds = "5";	// the first floor as DungeonTests play it (the stage's fixed seed)
 		// the fairy's start line, touched through
 		const string screen = "Panel(12_Fairy)/FairyDialogManager/inputObject";
 		BehindTheCheck.RunUntil(() => GameObject.Find(screen) != null);
@@ -88,7 +89,7 @@ public class GameRunTests : System.IDisposable
 	}
 
 	// a press of a direction button (0 north, clockwise to 7), then the turn played out
-	static void Press(int direction)
+	internal static void Press(int direction)
 	{
 		Assert.True(InputOpen);
 		Tap("UIController/panelButtons/SpriteButton(Direction" + direction + ")");
@@ -137,6 +138,14 @@ public class GameRunTests : System.IDisposable
 		Assert.Equal(target, Player.position);
 	}
 
+	// the item button: the menu opens at the turn's start
+	static void OpenTheItemMenu()
+	{
+		Tap("UIController/panelButtons/SpriteButton(Item)");
+		BehindTheCheck.RunUntil(() => Game._itemManager.gameObject.activeSelf);
+		Assert.True(Game._itemManager.gameObject.activeSelf);
+	}
+
 	// 04_Result shown: a touch shows the whole result, then Next (usable once it is shown) goes home
 	internal static void ResultThenHome()
 	{
@@ -171,9 +180,7 @@ public class GameRunTests : System.IDisposable
 		Assert.Equal(new POINT(6, 8), Player.position);
 		Assert.Equal(3, Player.bag[0].excelId);
 		Player.hitPoint = 50;
-		Tap("UIController/panelButtons/SpriteButton(Item)");	// the menu opens at the turn's start
-		BehindTheCheck.RunUntil(() => game._itemManager.gameObject.activeSelf);
-		Assert.True(game._itemManager.gameObject.activeSelf);
+		OpenTheItemMenu();
 		Tap("ItemMenuManager/itemListManager/ItemButtonLine0/Button(0)/Button(Use)");	// the herb's use button
 		Played();
 		Assert.False(game._itemManager.gameObject.activeSelf);
@@ -200,6 +207,42 @@ public class GameRunTests : System.IDisposable
 		Assert.Equal("2", Util.UIFindName("03_Label(HomeLv)").GetComponent<UILabel>().text);
 		Assert.Equal(user.Exp.ToString("N0"), Util.UIFindName("03_Label(Exp)").GetComponent<UILabel>().text);
 		Home();
+	}
+
+	[Fact]
+	public void AStonePickedUpIsDroppedSwappedAndThrownByTheItemMenusButtonsAndItsCloseButtonClosesIt()
+	{
+		EnterDungeon();
+		Press(5);	// onto the stone south-west of the start
+		Press(3);	// onto the herb, facing south-east
+		Assert.Equal(new[] { 4, 3 }, Player.bag.Take(2).Select(b => b.excelId));
+		OpenTheItemMenu();
+		Tap("ItemMenuManager/itemListManager/ItemButtonLine0/Button(0)");	// the stone chosen: the fairy tells of it
+		CloseTheFairy();
+		Tap("ItemMenuManager/footerButtonMenu/Button(Drop)");
+		Played();
+		Assert.Equal(4, MapManager.Instance.getItemData(6, 8).excelId);	// underfoot
+		Assert.Equal(new[] { 3 }, Player.bag.Where(b => b.excelId != 0).Select(b => b.excelId));
+
+		OpenTheItemMenu();
+		Tap("ItemMenuManager/itemListManager/ItemButtonLine0/Button(0)/changeButton");	// the herb's: put down for the stone
+		Played();
+		Assert.Equal(3, MapManager.Instance.getItemData(6, 8).excelId);
+		Assert.Equal(new[] { 4 }, Player.bag.Where(b => b.excelId != 0).Select(b => b.excelId));
+
+		var bat = RogueLib.EnemyManager.Instance.enemyClasses.Single(e => e != null && !e.IsDead && e.excelId == 2);
+		Assert.Equal(new POINT(7, 9), bat.position);	// in the line the player faces
+		OpenTheItemMenu();
+		Tap("ItemMenuManager/itemListManager/ItemButtonLine0/Button(0)/Button(Throw)");
+		Played();
+		Assert.True(bat.IsDead);
+		Assert.All(Player.bag, b => Assert.Equal(0, b.excelId));
+		Assert.DoesNotContain(MapManager.Instance.itemDict.Values, i => i.excelId == 4);	// spent on the bat
+
+		OpenTheItemMenu();
+		Tap("ItemMenuManager/itemCloseButton");
+		Assert.False(Game._itemManager.gameObject.activeSelf);
+		Assert.True(InputOpen);
 	}
 
 	static string Snapshot()
