@@ -34,7 +34,7 @@ public class DialogManager
 	}
 
 	/// <summary>
-	/// 最後に開いたダイアログを外して返す。バリアは次のダイアログの下へ、無ければ消える。
+	/// 最後に開いたダイアログを隠して外し、返す。バリアは次のダイアログの下へ、無ければ消える。
 	/// </summary>
 	public static UIPanel Close()
 	{
@@ -44,6 +44,7 @@ public class DialogManager
 			return null;
 		}
 		s.panels.RemoveAt(s.panels.Count - 1);
+		closed.gameObject.SetActive(false);
 		var top = s.Top;
 		if (top == null) {
 			s.Barrier.gameObject.SetActive(false);

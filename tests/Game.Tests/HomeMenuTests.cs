@@ -220,7 +220,8 @@ public class HomeMenuTests : IDisposable
 		Assert.Equal("ミッション達成", cutin.titleLabel.text);
 		Assert.Equal("ミッションを達成しました。報酬を受け取ってください。", cutin.messageLabel.text);
 		Tap("SpecialCutin/Button(Close)");
-		RunUntil(() => !Shown("DialogBarrier"));
+		RunUntil(() => !cutin.gameObject.activeSelf);
+		Assert.False(cutin.gameObject.activeSelf);
 		Assert.False(Shown("DialogBarrier"));	// no modal left open
 
 		Tap("_HomeManager/buttonBack");	// the story list, hidden, does not take it

@@ -19,6 +19,7 @@ public class ScreenTests : System.IDisposable
 		var b = DialogManager.Open(NewPanel("B"));
 		Assert.True(b.depth > a.depth);
 		Assert.Same(b, DialogManager.Close());
+		Assert.False(b.gameObject.activeSelf);
 		Assert.Equal(a.depth - 1, GameObject.Find("DialogBarrier").GetComponent<UIPanel>().depth);
 		Assert.Same(a, DialogManager.Close());
 		Assert.Null(GameObject.Find("DialogBarrier"));
