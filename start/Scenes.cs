@@ -723,6 +723,38 @@ static class Scenes
 		new[] { "GameManager", "GameManager.fairyDialog", "Panel(12_Fairy)/FairyDialogManager" },
 		new[] { "ItemMenuManager", "ItemMenuManager.fairyDialog", "Panel(12_Fairy)/FairyDialogManager" },
 	};
+	// the run's auto play and log buttons (shown once the run starts; what auto play shows while on starts hidden), the log
+	// window's scroll view and its labels of the last lines, the play settings' dialog that the item menu's footer opens
+	const string logWindow = "GameManager/messageLogWindow", playConfig = "PlayConfigManager/objMenu";
+	static readonly string[][] gamePlay = new[] {
+		new[] { "!GameManager/buttonAuto", "UIButton" },
+		new[] { "!GameManager/objAutoPlayDisp" },
+		new[] { "!GameManager/objAutoPlayFilter" },
+		new[] { "!GameManager/buttonLogView" },
+		new[] { logWindow + "/scrollView", "UIScrollView" },
+		new[] { logWindow + "/scrollView/verticalScrollBar", "UIProgressBar" },
+		new[] { playConfig, "GeneralDialogManager" },
+	}.Concat(Enumerable.Range(0, 4).Select(i => new[] { logWindow + "/scrollView/Label" + i, "UILabel" })).ToArray();
+	static readonly string[][] gamePlayLinks = {
+		new[] { logWindow, "MessageLogWindow.labelObject" }.Concat(Enumerable.Range(0, 4).Select(i => logWindow + "/scrollView/Label" + i)).ToArray(),
+		new[] { "ItemMenuManager", "ItemMenuManager.dialogMenu", playConfig },
+	};
+	// auto play's button (a second tap stops it), the log's (a second tap closes it), the settings' opener and close; each
+	// setting's toggle (a pair's first: the code reads its value; each of the auto play's three, the custom ones by their names)
+	static readonly string[][] gamePlayClicks = new[] {
+		new[] { "GameManager/buttonAuto", "GameManager", "GameManager.OnAutoButton" },
+		new[] { "GameManager/buttonLogView", "GameManager", "GameManager.OpenLogWindow" },
+		new[] { "ItemMenuManager/footerButtonInItem/Button(Menu)", "ItemMenuManager", "ItemMenuManager.OpenMenuDialog" },
+		new[] { playConfig + "/Button(Close)", playConfig, "GeneralDialogManager.OnClose" },
+		new[] { playConfig + "/Container(1_Speed)/Button (1_ON)", "PlayConfigManager", "PlayConfigManager.OnChangeSpeedSetting" },
+		new[] { playConfig + "/Container(2_Fairy)/Button (1_ON)", "PlayConfigManager", "PlayConfigManager.OnChangeFairyButtonSetting" },
+		new[] { playConfig + "/Container(3_Reverse)/Button (1_ON)", "PlayConfigManager", "PlayConfigManager.OnChangeReverseSetting" },
+		new[] { playConfig + "/Container(4_AutoAttack)/Button (1_ON)", "PlayConfigManager", "PlayConfigManager.OnChangeAutoAttackSetting" },
+	}.Concat(new[] { "Button (1_ON)", "Button (2_OFF)", "Button (3_Custom)" }.Select(button =>
+		new[] { playConfig + "/Container(5_AutoConfig)/" + button, "PlayConfigManager", "PlayConfigManager.OnChangeAutoPlaySetSetting" }))
+	.Concat(new[] { "move", "enemy", "item", "autostair", "demoskip" }.Select(option =>
+		new[] { playConfig + "/Container(5_AutoConfig)/Button (3_Custom)/Background(ON)/Container(6_AutoCustom)/game_autoplay_config_" + option, "PlayConfigManager", "PlayConfigManager.OnChangeAutoPlaySetting" }))
+	.ToArray();
 	// the item menu's three fang slots: the monster's icon on its button, the fang, its burst gauge
 	const string fangSlots = "ItemMenuManager/panelFang/Fang";
 	static readonly string[][] fangSlot = {
@@ -1078,6 +1110,9 @@ static class Scenes
 			Build(gameDialogs);
 			Click(gameClicks);
 			Link(gameDialogLinks);
+			Build(gamePlay);
+			Link(gamePlayLinks);
+			Click(gamePlayClicks);
 			Make(null, "GameManager/_dialogGameOver/cutinGameObject").GetComponent<TweenAlpha>().onFinished.Add(new EventDelegate(Make(null, "GameManager/_dialogGameOver").GetComponent<DialogGameOver>(), "SetNextButton"));
 			Touch(gameTouches);
 			GameObject.Find("Panel(12_Fairy)/FairyDialogManager/inputObject").SetActive(false);
@@ -1194,16 +1229,17 @@ static class Scenes
 		return go;
 	}
 
-	// the buttons a job presses, as the scene file wires their onClick (a slider's onChange): the button's path (a UIButton
-	// is added where it has none), the object whose script runs, then Class.Method, or Class.Method:arg for a method taking
-	// an int, a bool or a string
+	// the buttons a job presses, as the scene file wires their onClick (a slider's or a toggle's onChange): the button's path
+	// (a UIButton is added where it has none), the object whose script runs, then Class.Method, or Class.Method:arg for a
+	// method taking an int, a bool or a string
 	static void Click(string[][] clicks, Transform root = null)
 	{
 		foreach (string[] click in clicks)
 		{
 			GameObject go = click[0] == "" ? root.gameObject : Make(root, click[0]);
 			UIProgressBar slider = go.GetComponent<UIProgressBar>();
-			List<EventDelegate> onClick = slider != null ? slider.onChange : (go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>()).onClick;
+			UIToggle toggle = go.GetComponent<UIToggle>();
+			List<EventDelegate> onClick = slider != null ? slider.onChange : toggle != null ? toggle.onChange : (go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>()).onClick;
 			string[] call = click[2].Split(':');
 			string[] member = call[0].Split('.');
 			Type type = Type.GetType(member[0] + ", Game") ?? Type.GetType(member[0] + ", Stubs");

@@ -16,6 +16,12 @@ public class GameRunTests : System.IDisposable
 	{
 		BehindTheCheck.Boot();
 		BehindTheCheck.HomeAtTheFooter();
+		return EnterFromHome(toTheArea);
+	}
+
+	// the same from home's footer (after a run, home again)
+	internal static GameManager EnterFromHome(params string[] toTheArea)
+	{
 		Tap("ButtonSprite(02_Dungeon)");
 		foreach (string button in toTheArea.DefaultIfEmpty("Area001")) Tap(button);
 		Tap("Dungeon001");

@@ -68,7 +68,7 @@ public class RewardTests : IDisposable
 	}
 
 	// the cave's two floors played to the result: the rat struck down, then the stairs of each
-	static void ClearTheCave()
+	internal static void ClearTheCave()
 	{
 		GameRunTests.WalkTo(new POINT(6, 8));
 		GameRunTests.StrikeDownTheRat();
@@ -82,7 +82,7 @@ public class RewardTests : IDisposable
 	}
 
 	// home after the result, once it has the user again from the server (its footer enabled)
-	static void HomeAgain()
+	internal static void HomeAgain()
 	{
 		GameRunTests.Home();
 		BehindTheCheck.RunUntil(() => GameObject.Find("ButtonSprite(02_Dungeon)")?.GetComponent<UIButton>().isEnabled == true);
