@@ -160,6 +160,15 @@ public class PVPManager : GameManager {
 		foreach (RogueLib.EnemyClass enemy in RogueLib.PVPEngine.enemyManager.FindAllEnemy()) {
 			ShowEnemy(enemy, enemy.enemyNo, true);
 		}
+		// A duel started by the ready frame's record buttons is recorded (with the mic for Record), as a dungeon's start
+		// records one; StopLobiCapture stops it at the result and clears the mode, so a replay is not recorded again.
+		Configure.Condition("Lobi.Rec", () => {
+			if (PVPManagerParam.Instance.RecordMode != PVPManagerParamRecordMode.None) {
+				LobiRecManager.Instance.UseMic = PVPManagerParam.Instance.RecordMode == PVPManagerParamRecordMode.Record;
+				LobiRecManager.Instance.StartRecording();
+				objLobiRec.SetActive(true);
+			}
+		});
 		enableSystemButton(true);
 		IsPVPDemoReady = true;
 		is_play_game = true;

@@ -65,6 +65,13 @@ static class Scenes
 		new[] { bootErrorExSuper + "/Button1", bootErrorExSuper, "CommonDialog.OnButton1" },
 		new[] { "_InitializeManager/DevelopPanel/Button(Develop)", "_InitializeManager", "InitializeManager.OnDevelopMenuButtonPushed" },
 	};
+	// the screen recorder (Lobi Rec), hidden until the boot shows it where the Lobi.Rec setting is on
+	static readonly string[][] bootRecorder = {
+		new[] { "LobiRec", "LobiRecManager" },
+	};
+	static readonly string[][] bootRecorderLinks = {
+		new[] { "_InitializeManager", "InitializeManager.lobiRec", "LobiRec" },
+	};
 	static readonly string[][] title = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
 		new[] { "_TitleManager", "TitleManager", "TitleBanner" },
@@ -419,6 +426,19 @@ static class Scenes
 		new[] { "_HomeManager", "HomeManager.friendRoomListDialog", friendList },
 		new[] { "_HomeManager", "HomeManager.friendRoomDialog", friendRoom },
 		new[] { friendList, "FriendGachaRoomListManager.friendGachaRoom", friendRoom },
+	};
+	// the friend summon room's leave question (its opener, yes and no), the host's kick on a player's plate (the plate's
+	// button, copied with it: its player marked, then kicked), and the results' skip (hidden until they open)
+	static readonly string[][] friendRoomParts = {
+		new[] { "!" + friendPre + "/buttonSkip" },
+	};
+	static readonly string[][] friendRoomClicks = {
+		new[] { friendRoom + "/Button(Back)", friendRoom, "FriendGachaRoomManager.OnOpenConfirm" },
+		new[] { friendRoom + "/dialogLeaveConfirm/Button(Yes)", friendRoom, "FriendGachaRoomManager.ExitRoom" },
+		new[] { friendRoom + "/dialogLeaveConfirm/Button(No)", friendRoom, "FriendGachaRoomManager.OnCloseConfirm" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Button(Info)", friendRoom, "FriendGachaRoomManager.SetKickUser" },
+		new[] { friendRoom + "/Container/Container(UserBase)/Button(Info)", friendRoom, "FriendGachaRoomManager.KickUser" },
+		new[] { friendPre + "/buttonSkip", friendPre, "FriendGachaPreManager.AllSkip" },
 	};
 	// home's menus other than the monster menu: the dialogs the code opens later (hidden), the summon result's
 	// monster detail, the anchors the tutorial enables again, and the opt-in tutorial offer
@@ -852,6 +872,32 @@ static class Scenes
 		new[] { "Camera/Panel(90_ResultDialog)/buttonsNext/Button(Home)", "PVPManager", "PVPManager.OnBackHome" },
 		new[] { "Camera/Panel(90_ResultDialog)/buttonsNext/Button(Replay)", "PVPManager", "PVPManager.OnReplay" },
 	};
+	// the duel's log window (its four labels, its scroll view), the recording's mark and the medals' soul texts, each
+	// hidden until shown
+	const string pvpLog = "PVPManager/messageLogWindow";
+	static readonly string[] pvpLogLabels = Enumerable.Range(0, 4).Select(i => pvpLog + "/scrollView/Label" + i).ToArray();
+	static readonly string[][] pvpPlayParts = new[] {
+		new[] { "!" + pvpLog, "MessageLogWindow" },
+		new[] { pvpLog + "/scrollView", "UIScrollView" },
+		new[] { pvpLog + "/scrollView/verticalScrollBar", "UIProgressBar" },
+		new[] { "!PVPManager/objLobiRec" },
+		new[] { "!Camera/Medals(1P)/labelSouls", "UILabel" },
+		new[] { "!Camera/Medals(2P)/labelSouls", "UILabel" },
+	}.Concat(pvpLogLabels.Select(label => new[] { label, "UILabel" })).ToArray();
+	static readonly string[][] pvpPlayLinks = {
+		new[] { pvpLog, "MessageLogWindow.labelObject" }.Concat(pvpLogLabels).ToArray(),
+	};
+	// the duel's buttons while it plays: speed, pause (Dev mode), the result at once, the log's opener (a second tap
+	// closes it), a touch on the screen (the souls shown) and on each party's gauge (the units' HP bars shown)
+	static readonly string[][] pvpPlayClicks = {
+		new[] { "Camera/Button(Speed)", "PVPManager", "PVPManager.OnChangeSpeed" },
+		new[] { "Camera/Button(Pause)", "PVPManager", "PVPManager.OnPause" },
+		new[] { "Camera/Button(Result)", "PVPManager", "PVPManager.OnResult" },
+		new[] { "PVPManager/buttonLogView", "PVPManager", "PVPManager.OpenPVPLogWindow" },
+		new[] { "Camera/SpriteButton(TouchArea)", "PVPManager", "PVPManager.OnTapScreen" },
+		new[] { "Camera/Guage(1P)/Button(HitPoint)", "PVPManager", "PVPManager.OnTapHPGauge" },
+		new[] { "Camera/Guage(2P)/Button(HitPoint)", "PVPManager", "PVPManager.OnTapHPGauge" },
+	};
 
 	// the prefabs that Resources.Load gives: the path, then the components of its root; "path:child/…" a child in it
 	static readonly string[][] prefabs = {
@@ -963,6 +1009,15 @@ static class Scenes
 		new[] { "PvpHistory:itemBase/buttonReplay", "", "PvpHistoryManager.OnReplayClick" },
 		new[] { "Home/TipsDialog:CloseButton", "", "TipsDialog.OnClosePushed" },
 	};
+	// the duel's ready frame's buttons, named after its fields: the party's arrows, auto equip, and the recorded duel with
+	// and without the mic (shown where the recorder is supported)
+	static readonly string[][] pvpReadyClicks = {
+		new[] { "PvpReady:leftButton", "", "PvpReadyManager.OnLeftClick" },
+		new[] { "PvpReady:rightButton", "", "PvpReadyManager.OnRightClick" },
+		new[] { "PvpReady:autoEquipButton", "", "PvpReadyManager.OnAutoEquipClick" },
+		new[] { "PvpReady:RecordButton", "", "PvpReadyManager.OnRecordClick" },
+		new[] { "PvpReady:RecordNoMicButton", "", "PvpReadyManager.OnRecordNoMicClick" },
+	};
 	// the item menu's line: each item's use and throw buttons, and its change button (its changeButton, shown while an item
 	// lies underfoot)
 	static readonly string[][] gamePrefabClicks = new[] { itemLine + ":Button(0)", itemLine + ":Button(1)" }.SelectMany(button => new[] {
@@ -1007,6 +1062,9 @@ static class Scenes
 			Build(bootButtons);
 			Link(bootLinks);
 			Click(bootClicks);
+			Build(bootRecorder);
+			Link(bootRecorderLinks);
+			GameObject.Find("LobiRec").SetActive(false);	// until the boot shows it
 		});
 		Host.RegisterScene("01_Title", () => {
 			Build(title);
@@ -1053,6 +1111,8 @@ static class Scenes
 				Link(Array.ConvertAll(monsterButtonLinks, row => Under(plate, row, 2)));
 			}
 			Link(friendLinks);
+			Build(friendRoomParts);
+			Click(friendRoomClicks);
 			Build(homeMenu);
 			Build(Array.ConvertAll(detailParts, row => Under(summonDetail, row, int.MaxValue)));
 			for (int i = 0; i < 3; i++) Build(Array.ConvertAll(aura, row => Under(summonDetail + "/Aura(" + i + ")", row, int.MaxValue)));
@@ -1093,6 +1153,9 @@ static class Scenes
 			Build(pvp);
 			Build(pvpParts);
 			Click(pvpClicks);
+			Build(pvpPlayParts);
+			Link(pvpPlayLinks);
+			Click(pvpPlayClicks);
 			// what the scene file sets: each medal's party and its five slots, the party gauges; the fairy's and result dialogs shown when used, the
 			// turn's banner and the fang's plate copied when used
 			for (int no = 1; no <= 2; no++)
@@ -1189,7 +1252,7 @@ static class Scenes
 			}
 		foreach (string[] link in prefabLinks)
 			if (link[0] == path || link[0].StartsWith(path + ":")) Link(new[] { Inside(link, path) }, go.transform);
-		foreach (string[] click in prefabClicks.Concat(monsterPrefabClicks).Concat(homeMenuPrefabClicks).Concat(gamePrefabClicks))
+		foreach (string[] click in prefabClicks.Concat(monsterPrefabClicks).Concat(homeMenuPrefabClicks).Concat(gamePrefabClicks).Concat(pvpReadyClicks))
 			if (click[0] == path || click[0].StartsWith(path + ":")) Click(new[] { Inside(click, path) }, go.transform);
 		return go;
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the Lobi Rec recorder component (LobiRecManager): this machine has no screen recorder, so it is not supported, never records and uploads nothing; it keeps the settings it is given.
+// Stand-in for the Lobi Rec recorder component (LobiRecManager): kept across scenes once shown; this machine has no screen recorder, so a recording is started and stopped but captures nothing, and nothing is uploaded; it keeps the settings it is given.
 using UnityEngine;
 
 public class LobiRecManager : MonoBehaviour
@@ -13,6 +13,7 @@ public class LobiRecManager : MonoBehaviour
 	void Awake()
 	{
 		Instance = this;
+		DontDestroyOnLoad(gameObject);
 	}
 
 	void OnDestroy()
@@ -20,7 +21,7 @@ public class LobiRecManager : MonoBehaviour
 		if (Instance == this) Instance = null;
 	}
 
-	public bool IsSupported() { return false; }
+	public bool IsSupported() { return true; }
 
 	public void StartRecording()
 	{
