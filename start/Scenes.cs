@@ -33,6 +33,10 @@ static class Scenes
 		new[] { "RetryCounter", "RetryCounter" },
 		new[] { "FPSDebugManager", "FPSDebugManager" },
 	};
+	// the Lobi recorder, kept across the scenes
+	static readonly string[][] recorder = {
+		new[] { "LobiRecManager", "LobiRecManager" },
+	};
 	// the payment dialogs shown when a purchase asks for them
 	static readonly string[][] paymentDialogs = {
 		new[] { "!PaymentManager/_dialogConfirm" },
@@ -533,6 +537,35 @@ static class Scenes
 		new[] { "_HomeManager/panelPresentBox/Button(Close)", "_HomeManager", "HomeManager.ClosePresentBox" },
 		new[] { "_HomeManager/panelResultDialog/Button(Close)", "_HomeManager/panelResultDialog", "DialogController.CloseDialog" },
 	};
+	// the dungeon select's other parts: a dungeon's mission buttons (each copied from its button's challengeButton, the star
+	// shown once achieved) and the mission dialog they open, with its arrows; the event tab's way back to the normal areas,
+	// the tutorial list's opener; the belt's record buttons (shown where the recorder is supported, with the Lobi.Rec setting)
+	// and the consent dialog the first recording asks, whose choices consent and start with or without the camera
+	static readonly string[][] dungeonSelectParts = {
+		new[] { "!" + dungeonLists[1] + "/DungeonButtonBase/challengeButton" },
+		new[] { dungeonLists[1] + "/DungeonButtonBase/challengeButton/Sprite(Star)" },
+		new[] { "!_HomeManager/dialogChallenge", "GeneralDialogManager", "DialogChallengeManager" },
+		new[] { "!" + sword + "/buttonStartRec" },
+		new[] { "!" + sword + "/buttonStartRecNoMic" },
+		new[] { "!" + sword + "/labelNoRec" },
+		new[] { "!_HomeManager/DialogAcceptRec" },
+	};
+	static readonly string[][] dungeonSelectLinks = {
+		new[] { dungeonLists[1], "DungeonNoButtonManager.dialogChallenge", "_HomeManager/dialogChallenge" },
+	};
+	static readonly string[][] dungeonSelectClicks = {
+		new[] { dungeonLists[1] + "/DungeonButtonBase/challengeButton", dungeonLists[1] + "/DungeonButtonBase", "DungeonButton.SetChallengeDialog" },
+		new[] { "_HomeManager/dialogChallenge/buttonLeft", "_HomeManager/dialogChallenge", "DialogChallengeManager.OnButtonPrev" },
+		new[] { "_HomeManager/dialogChallenge/buttonRight", "_HomeManager/dialogChallenge", "DialogChallengeManager.OnButtonNext" },
+		new[] { "_HomeManager/panelEventSelect/Button(Normal)", "_HomeManager", "HomeManager.SwitchDungeonSelect" },
+		new[] { "_HomeManager/panelDungeonSelect/Button(Tutorial)", "_HomeManager", "HomeManager.OpenTutorialSelectByButton" },
+		new[] { sword + "/buttonStartRec", "_HomeManager", "HomeManager.CheckFangEquipAndGoToGameWithRec" },
+		new[] { sword + "/buttonStartRecNoMic", "_HomeManager", "HomeManager.CheckFangEquipAndGoToGameWithRecNoMic" },
+		new[] { "_HomeManager/DialogAcceptRec/Button(Camera)", "_HomeManager", "HomeManager.SetAcceptRec" },
+		new[] { "_HomeManager/DialogAcceptRec/Button(Camera)", "_HomeManager", "HomeManager.CheckFangEquipAndGoToGameWithRecWithCamera" },
+		new[] { "_HomeManager/DialogAcceptRec/Button(NoCamera)", "_HomeManager", "HomeManager.SetAcceptRec" },
+		new[] { "_HomeManager/DialogAcceptRec/Button(NoCamera)", "_HomeManager", "HomeManager.CheckFangEquipAndGoToGameWithRecWithNoCamera" },
+	};
 	// home's debug menu's opener (it opens in Dev mode) and the location test panel that the menu shows (found while
 	// active, as MonoSingleton finds it), with its buttons
 	static readonly string[][] homeDebug = {
@@ -713,6 +746,31 @@ static class Scenes
 		new[] { "GameManager/_dialogGameOver/failedDialog/nextButton", "GameManager/_dialogGameOver", "DialogGameOver.CloseLastConfirm" },
 		new[] { "GameManager/_dialogGameOver/dialogNoEmerald/Button(Close)", "GameManager/_dialogGameOver", "DialogGameOver.CloseNoEmeraldDialog" },
 	}).ToArray();
+	// the item menu's other buttons: the sort (the bag in its items' order), the bag's two pages, the shot of the item chosen,
+	// the fairy's close (the item's words closed), the switch to the fang panel and back, each fang slot's status and its
+	// detail's use; the fang menu's opener and the mini map's lock on UIController's menu panel
+	static readonly string[][] itemMenuClicks = new[] {
+		new[] { "ItemMenuManager/itemSortButton", "ItemMenuManager", "ItemMenuManager.SortItemMenu" },
+		new[] { "ItemMenuManager/itemSortButton", "ItemMenuManager/itemListManager", "ItemListManager.SortItem" },
+		new[] { "ItemMenuManager/panelItem/Button(Page1)", "ItemMenuManager", "ItemMenuManager.OpenItemMenuPage1" },
+		new[] { "ItemMenuManager/panelItem/Button(Page2)", "ItemMenuManager", "ItemMenuManager.OpenItemMenuPage2" },
+		new[] { "ItemMenuManager/itemShotButton", "ItemMenuManager", "ItemMenuManager.ShotItem" },
+		new[] { "Panel(12_Fairy)/FairyDialogManager/closeButtonObject", "ItemMenuManager", "ItemMenuManager.CloseFairyDialog" },
+		new[] { "ItemMenuManager/panelItem/Button(Fang)", "ItemMenuManager", "ItemMenuManager.SwitchFangMode" },
+		new[] { "ItemMenuManager/panelFang/Button(Item)", "ItemMenuManager", "ItemMenuManager.SwitchItemMode" },
+		new[] { itemDetail + "/Button(Use)", "ItemMenuManager", "ItemMenuManager.UseFang" },
+		new[] { "UIController/panelMenu/SpriteButton(Fang)", "GameManager", "GameManager.OpenFangMenu" },
+		new[] { "UIController/panelMenu/SpriteButton(LockMiniMap)", "UIController", "UIController.OnLockMiniMapButton" },
+	}.Concat(Enumerable.Range(1, 3).Select(i => new[] { fangSlots + i, "ItemMenuManager", "ItemMenuManager.OpenFangStatus" })).ToArray();
+	// the item menu's dialog shown when a fang's cost is more than is left (hidden until then)
+	static readonly string[][] itemMenuParts = {
+		new[] { "!ItemMenuManager/dialogNoCost" },
+	};
+	// the fang detail the item menu opens, as its own (a reference filled from the item menu left the detail's skill scope grid
+	// without its image)
+	static readonly string[][] itemMenuLinks = {
+		new[] { "ItemMenuManager", "ItemMenuManager._detailManager", itemDetail },
+	};
 	// the fairy's screen: a touch on it presses and releases
 	static readonly string[][] gameTouches = {
 		new[] { "Panel(12_Fairy)/FairyDialogManager/inputObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPress", "FairyDialogManager.OnRelease" },
@@ -723,12 +781,13 @@ static class Scenes
 		new[] { "GameManager", "GameManager.fairyDialog", "Panel(12_Fairy)/FairyDialogManager" },
 		new[] { "ItemMenuManager", "ItemMenuManager.fairyDialog", "Panel(12_Fairy)/FairyDialogManager" },
 	};
-	// the item menu's three fang slots: the monster's icon on its button, the fang, its burst gauge
-	const string fangSlots = "ItemMenuManager/panelFang/Fang";
+	// the item menu's three fang slots, each a button (named for OpenFangStatus: the slot's number last) with the monster's
+	// icon, the fang, its burst gauge
+	const string fangSlots = "ItemMenuManager/panelFang/Button(Fang)0";
 	static readonly string[][] fangSlot = {
-		new[] { "Button", "UIButton" },
-		new[] { "Button/Sprite(Monster)", "UISprite" },
-		new[] { "Button/Sprite(Monster)/Sprite(Back)", "UISprite" },
+		new[] { "", "UIButton" },
+		new[] { "Sprite(Monster)", "UISprite" },
+		new[] { "Sprite(Monster)/Sprite(Back)", "UISprite" },
 		new[] { "Fang", "UISprite" },
 		new[] { "Gauge", "UIProgressBar" },
 	};
@@ -738,7 +797,7 @@ static class Scenes
 	}
 	static readonly string[][] gameLinks = {
 		new[] { "GameManager", "GameManager._bosshpGaugeController", "Panel(BossHP)/Gauge(BossHP)" },
-		FangSlots("spriteMonster", "Button/Sprite(Monster)"),
+		FangSlots("spriteMonster", "Sprite(Monster)"),
 		FangSlots("spriteFang", "Fang"),
 		FangSlots("fangObject", "Fang"),
 		FangSlots("gaugeObject", "Gauge"),
@@ -782,6 +841,13 @@ static class Scenes
 		new[] { "!" + resultFang + "/Sprite(FangResult)/Sprite(PlusBase)" },
 		new[] { resultFang + "/Sprite(FangResult)/Sprite(PlusBase)/Label(Plus)", "UILabel" },
 		new[] { resultFang + "/Sprite(Light)", "TweenScale" },
+	};
+	// the result's item window (the gold and scales its items gave), faded in once the gold is counted; the fangs' and
+	// Next's tweens, which the result's sequence waits out before it shows them
+	static readonly string[][] resultParts = {
+		new[] { "ResultManager/windowAddItem", "UIWidget", "TweenAlpha" },
+		new[] { "Camera/04_Sprite(Fang)", "TweenScale" },
+		new[] { "Camera/Button (Next)", "TweenScale" },
 	};
 	// the result's touch over the whole screen (shows the whole result at once), and its Next
 	static readonly string[][] resultClicks = {
@@ -1004,6 +1070,7 @@ static class Scenes
 		Host.RegisterScene("00_Initialize", () => {
 			Build(boot);
 			Build(paymentDialogs);
+			Build(recorder);
 			Build(bootButtons);
 			Link(bootLinks);
 			Click(bootClicks);
@@ -1059,6 +1126,9 @@ static class Scenes
 			Link(Array.ConvertAll(detailLinks, row => Under(summonDetail, row, 2)));
 			Link(homeMenuLinks);
 			Click(homeMenuClicks);
+			Build(dungeonSelectParts);
+			Link(dungeonSelectLinks);
+			Click(dungeonSelectClicks);
 			Build(homeDebug);
 			Click(homeDebugClicks);
 		});
@@ -1077,6 +1147,9 @@ static class Scenes
 			GameObject.Find("ItemMenuManager/itemListManager").GetComponent<ItemListManager>()._warehouseButtonsPrefab = (GameObject)Resources.Load(itemLine);
 			Build(gameDialogs);
 			Click(gameClicks);
+			Build(itemMenuParts);
+			Link(itemMenuLinks);
+			Click(itemMenuClicks);
 			Link(gameDialogLinks);
 			Make(null, "GameManager/_dialogGameOver/cutinGameObject").GetComponent<TweenAlpha>().onFinished.Add(new EventDelegate(Make(null, "GameManager/_dialogGameOver").GetComponent<DialogGameOver>(), "SetNextButton"));
 			Touch(gameTouches);
@@ -1086,6 +1159,10 @@ static class Scenes
 		Host.RegisterScene("04_Result", () => {
 			Build(result);
 			Build(resultButtons);
+			Build(resultParts);
+			TweenAlpha fade = GameObject.Find("ResultManager/windowAddItem").GetComponent<TweenAlpha>();
+			fade.from = fade.value = 0f;	// hidden until its tween plays
+			fade.enabled = false;
 			Click(resultClicks);
 			GameObject.Find("Camera/Button (Next)").GetComponent<UIButton>().enabled = false;	// until the result has been shown
 		});

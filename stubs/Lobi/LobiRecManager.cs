@@ -1,4 +1,4 @@
-// Stand-in for the Lobi Rec recorder component (LobiRecManager): this machine has no screen recorder, so it is not supported, never records and uploads nothing; it keeps the settings it is given.
+// Stand-in for the Lobi Rec recorder component (LobiRecManager), kept across the scenes: a supported recorder that keeps the settings it is given and whether it is recording, but captures no screen and uploads nothing.
 using UnityEngine;
 
 public class LobiRecManager : MonoBehaviour
@@ -13,6 +13,7 @@ public class LobiRecManager : MonoBehaviour
 	void Awake()
 	{
 		Instance = this;
+		DontDestroyOnLoad(gameObject);
 	}
 
 	void OnDestroy()
@@ -20,7 +21,7 @@ public class LobiRecManager : MonoBehaviour
 		if (Instance == this) Instance = null;
 	}
 
-	public bool IsSupported() { return false; }
+	public bool IsSupported() { return true; }
 
 	public void StartRecording()
 	{
@@ -32,7 +33,7 @@ public class LobiRecManager : MonoBehaviour
 		IsRecording = false;
 	}
 
-	/// <summary>Nothing was recorded, so there is nothing to upload.</summary>
+	/// <summary>Nothing was captured, so there is nothing to upload.</summary>
 	public void Upload() { }
 
 	public void UploadPVP(int dungeonId) { }

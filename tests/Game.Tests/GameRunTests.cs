@@ -14,13 +14,25 @@ public class GameRunTests : System.IDisposable
 	// given reach (the day's bonus and news of home closed), once the fairy's words at its start are closed
 	internal static GameManager EnterDungeon(params string[] toTheArea)
 	{
+		ToTheBelt(toTheArea);
+		return Started("_HomeManager/panelBeltDialog/monsterSwordManager/buttonStart");
+	}
+
+	// home's dungeon select up to the belt shown for dungeon 1, or for the first dungeon of the area that the taps given reach
+	internal static void ToTheBelt(params string[] toTheArea)
+	{
 		BehindTheCheck.Boot();
 		BehindTheCheck.HomeAtTheFooter();
 		Tap("ButtonSprite(02_Dungeon)");
 		foreach (string button in toTheArea.DefaultIfEmpty("Area001")) Tap(button);
 		Tap("Dungeon001");
 		BehindTheCheck.RunUntil(() => HomeManager.instance.panelBeltDialog.activeSelf);
-		Tap("_HomeManager/panelBeltDialog/monsterSwordManager/buttonStart");
+	}
+
+	// the start button given tapped, then 03_Game entered once the fairy's words at its start are closed
+	internal static GameManager Started(string start)
+	{
+		Tap(start);
 		var dungeon = StageDataManager.Instance.dungeonDataDict[PellevoLib.CS.PlayerPrefs.GetInt("dungeon_id")];
 		StageDataManager.Instance.stageDataDict[dungeon.startStageId].seeds = "5";	// the first floor as DungeonTests play it (the stage's fixed seed)
 		// the fairy's start line, touched through
@@ -59,7 +71,7 @@ public class GameRunTests : System.IDisposable
 	}
 
 	// the game scene's own manager, its fairy, the player
-	static GameManager Game { get { return GameObject.Find("GameManager")?.GetComponent<GameManager>(); } }
+	internal static GameManager Game { get { return GameObject.Find("GameManager")?.GetComponent<GameManager>(); } }
 	internal static FairyDialogManager Fairy { get { return Game.fairyDialog; } }
 	internal static PlayerClass Player { get { return PlayerManager.Instance.playerClass; } }
 
@@ -75,7 +87,7 @@ public class GameRunTests : System.IDisposable
 
 	// the turn played out, until the game waits for the next button or shows a dialog; the fairy's words on something
 	// new are tapped through as the player taps them
-	static void Played()
+	internal static void Played()
 	{
 		BehindTheCheck.RunUntil(() => InputOpen || Fairy.IsRunning || Game._dialogStair.activeSelf || Game._dialogGameOver.activeSelf);
 		while (Fairy.IsRunning && !Fairy.closeButtonObject.activeSelf) {
@@ -139,7 +151,7 @@ public class GameRunTests : System.IDisposable
 	}
 
 	// the item button: the menu opens at the turn's start
-	static void OpenTheItemMenu()
+	internal static void OpenTheItemMenu()
 	{
 		Tap("UIController/panelButtons/SpriteButton(Item)");
 		BehindTheCheck.RunUntil(() => Game._itemManager.gameObject.activeSelf);
