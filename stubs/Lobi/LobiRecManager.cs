@@ -33,7 +33,7 @@ public class LobiRecManager : MonoBehaviour
 		IsRecording = false;
 	}
 
-	/// <summary>Nothing was recorded, so there is nothing to upload.</summary>
+	/// <summary>Nothing was captured, so there is nothing to upload.</summary>
 	public void Upload() { }
 
 	public void UploadPVP(int dungeonId) { }
