@@ -865,9 +865,11 @@ static class Scenes
 		new[] { "Camera/DebugWindow/Button(Muteki)", "Camera/DebugWindow", "DebugWindowManager.OnButtonMuteki" },
 		new[] { "Camera/DebugWindow/Button(Other)", "Camera/DebugWindow", "DebugWindowManager.OnButtonOther" },
 	};
+	// the result's manager lies two levels under the UI root, whose child its reward panels become
+	const string resultManager = "Camera/Panel(00_Result)/ResultManager";
 	static readonly string[][] result = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot" },
-		new[] { "ResultManager", "ResultManager" },
+		new[] { resultManager, "ResultManager" },
 		new[] { "Camera/00_Label(Result)", "UILabel" },
 		new[] { "Camera/02_Sprite(Gold)", "TweenScale" },
 		new[] { "Camera/02_Label(Gold)", "UILabel" },
@@ -877,10 +879,10 @@ static class Scenes
 		new[] { "Camera/Button (Next)", "UIButton" },
 	};
 	// the result's upload button (shown while a recording is kept); the fangs won, each copied from its plate
-	const string resultFang = "ResultManager/DialogGacha10Result/spriteFangPrefab";
+	const string resultFang = resultManager + "/DialogGacha10Result/spriteFangPrefab";
 	static readonly string[][] resultButtons = {
 		new[] { "Camera/Button (Upload)", "UIButton" },
-		new[] { "ResultManager/DialogGacha10Result", "FangGetResultManager" },
+		new[] { resultManager + "/DialogGacha10Result", "FangGetResultManager" },
 		new[] { "!" + resultFang, "TweenPosition" },
 		new[] { resultFang + "/Sprite(Fang)", "UISprite", "TweenAlpha" },
 		new[] { "!" + resultFang + "/Sprite(Fang)/Sprite(Plus)" },
@@ -889,18 +891,19 @@ static class Scenes
 		new[] { "!" + resultFang + "/Sprite(FangResult)/Sprite(PlusBase)" },
 		new[] { resultFang + "/Sprite(FangResult)/Sprite(PlusBase)/Label(Plus)", "UILabel" },
 		new[] { resultFang + "/Sprite(Light)", "TweenScale" },
+		new[] { "!" + resultManager + "/DialogGacha10Result/fangDetail" },	// a new fang's detail: the fangs' reveal holds while it is shown
 	};
 	// the result's item window (the gold and scales its items gave), faded in once the gold is counted; the fangs' and
 	// Next's tweens, which the result's sequence waits out before it shows them
 	static readonly string[][] resultParts = {
-		new[] { "ResultManager/windowAddItem", "UIWidget", "TweenAlpha" },
+		new[] { resultManager + "/windowAddItem", "UIWidget", "TweenAlpha" },
 		new[] { "Camera/04_Sprite(Fang)", "TweenScale" },
 		new[] { "Camera/Button (Next)", "TweenScale" },
 	};
 	// the result's touch over the whole screen (shows the whole result at once), and its Next
 	static readonly string[][] resultClicks = {
-		new[] { "Camera/SpriteButton(TouchArea)", "ResultManager", "ResultManager.SkipTouch" },
-		new[] { "Camera/Button (Next)", "ResultManager", "ResultManager.NextScene" },
+		new[] { "Camera/SpriteButton(TouchArea)", resultManager, "ResultManager.SkipTouch" },
+		new[] { "Camera/Button (Next)", resultManager, "ResultManager.NextScene" },
 	};
 	static readonly string[][] pvp = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot", "UICamera" },
@@ -1078,6 +1081,8 @@ static class Scenes
 		new[] { "Enemys/Enemy", "EnemyManager" },
 		new[] { "Enemys/Enemy:effectDamage", "DispNumber", "UnityEngine.Animation" },
 		new[] { "Enemys/Enemy:effectDamageMiss/Sprite0", "UISprite" },
+		// the result's level-up effect (its labels are its fields), gone once it has played
+		new[] { "Result/LevelUpEffect", "LevelUpDialog", "SelfDestroyer" },
 	};
 	static readonly string[][] enemies = Enumerable.Range(1, 4).SelectMany(Enemy).ToArray();
 
@@ -1250,11 +1255,12 @@ static class Scenes
 			Build(result);
 			Build(resultButtons);
 			Build(resultParts);
-			TweenAlpha fade = GameObject.Find("ResultManager/windowAddItem").GetComponent<TweenAlpha>();
+			TweenAlpha fade = GameObject.Find(resultManager + "/windowAddItem").GetComponent<TweenAlpha>();
 			fade.from = fade.value = 0f;	// hidden until its tween plays
 			fade.enabled = false;
 			Click(resultClicks);
 			GameObject.Find("Camera/Button (Next)").GetComponent<UIButton>().enabled = false;	// until the result has been shown
+			typeof(ResultManager).GetField("levelUpObject", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(GameObject.Find(resultManager).GetComponent<ResultManager>(), Resources.Load("Result/LevelUpEffect"));
 		});
 		Host.RegisterScene("05_Pvp", () => {
 			Build(pvp);

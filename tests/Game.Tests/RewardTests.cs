@@ -67,8 +67,9 @@ public class RewardTests : IDisposable
 		Assert.Contains(UserData.Instance.Fangs, f => f.Id == won && f.CardId == 11001);
 	}
 
-	// the cave's two floors played to the result: the rat struck down, then the stairs of each
-	internal static void ClearTheCave()
+	// the cave's two floors played to the result: the rat struck down, then the stairs of each (and the result touched
+	// through to its Next, unless left untouched)
+	internal static void ClearTheCave(bool touched = true)
 	{
 		GameRunTests.WalkTo(new POINT(6, 8));
 		GameRunTests.StrikeDownTheRat();
@@ -78,7 +79,7 @@ public class RewardTests : IDisposable
 		GameRunTests.CloseTheFairy();
 		GameRunTests.WalkTo(new POINT(11, 11));
 		GameRunTests.Tap("GameManager/_dialogStair/Button(Yes)");
-		GameRunTests.ResultThenHome();
+		if (touched) GameRunTests.ResultThenHome();
 	}
 
 	// home after the result, once it has the user again from the server (its footer enabled)
