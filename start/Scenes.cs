@@ -533,6 +533,77 @@ static class Scenes
 		new[] { "_HomeManager/panelPresentBox/Button(Close)", "_HomeManager", "HomeManager.ClosePresentBox" },
 		new[] { "_HomeManager/panelResultDialog/Button(Close)", "_HomeManager/panelResultDialog", "DialogController.CloseDialog" },
 	};
+	// the normal summon's dialog (the scales held; its ×10 button shows the run of draws they pay for) and its buttons, the
+	// premium ×10's dialog and the premium dialogs' closes, and the results (a new fang's detail shown in the summon's)
+	// with their buttons after a draw: back to the summon and to the monster menu, each closing the results first
+	const string normalDialog = "_HomeManager/DialogNormal", summonResult = "_HomeManager/DialogGacha10Result";
+	static readonly string[][] summonParts = {
+		new[] { normalDialog + "/Label(Uroko)", "UILabel" },
+		new[] { normalDialog + "/Button(10)/Label(Renzoku)", "UILabel" },
+		new[] { normalDialog + "/Button(10)/Label(Uroko)", "UILabel" },
+	};
+	static readonly string[][] summonLinks = {
+		new[] { "_HomeManager", "HomeManager.labelRenzoku", normalDialog + "/Button(10)/Label(Renzoku)" },
+		new[] { "_HomeManager", "HomeManager.labelRenzokuUroko", normalDialog + "/Button(10)/Label(Uroko)" },
+		new[] { summonResult, "FangGetResultManager.fangDetail", summonDetail },
+	};
+	static readonly string[][] summonClicks = {
+		new[] { gachaWindow + "/Button(EnterGachaNormal)", "_HomeManager", "HomeManager.OpenDialogNormal" },
+		new[] { normalDialog + "/Button(1)", "_HomeManager", "HomeManager.gachaNormalPlay" },
+		new[] { normalDialog + "/Button(10)", "_HomeManager", "HomeManager.gachaNormalPlay10" },
+		new[] { normalDialog + "/Button(Close)", "_HomeManager", "HomeManager.CloseDialogNormal" },
+		new[] { gachaWindow + "/Button(EnterGachaPremium10)", "_HomeManager", "HomeManager.OpenDialogPremium10" },
+		new[] { "_HomeManager/DialogPremium10/Button(OK)", "_HomeManager", "HomeManager.gachaPremiumPlay10" },
+		new[] { "_HomeManager/DialogPremium10/Button(Close)", "_HomeManager", "HomeManager.CloseDialogPremium10" },
+		new[] { "_HomeManager/DialogPremium/Button(Close)", "_HomeManager", "HomeManager.CloseDialogPremium" },
+		new[] { summonResult + "/Button(Close)", summonResult, "FangGetResultManager.CloseDialog" },
+		new[] { summonResult + "/Button(Close)", "_HomeManager", "HomeManager.CloseGachaPlay" },
+		new[] { summonResult + "/Button(Monster)", summonResult, "FangGetResultManager.CloseDialog" },
+		new[] { summonResult + "/Button(Monster)", "_HomeManager", "HomeManager.OnButtonGachaToMonster" },
+	};
+	// a full box's dialogs (at its limit, or over it): each button closes it, and all but Close open the monster menu to
+	// sell, merge or expand
+	static readonly string[][] boxFullClicks = new[] { "_HomeManager/DialogLotsMaxError", "_HomeManager/DialogLotsMaxOverError" }
+		.SelectMany(dialog => new[] { "Close", "Sell", "Merge", "Expand" }.SelectMany(button => new[] {
+			new[] { dialog + "/Button(" + button + ")", "_HomeManager", "HomeManager.CloseDialogLotsMaxError" },
+			new[] { dialog + "/Button(" + button + ")", "_HomeManager", "HomeManager.OpenMonsterMenuAnd" + button },
+		}.Take(button == "Close" ? 1 : 2))).ToArray();
+	// home's banners and the summon panel's (isGacha): slots copied from BannerBase, each with its picture's button and
+	// its arrows
+	static readonly string[] banners = { "_HomeManager/panelBanner", gachaWindow + "/GachaBanner" };
+	static readonly string[][] bannerParts = {
+		new[] { "", "HomeBannerManager" },
+		new[] { "Scroll View", "UIScrollView", "UIPanel" },
+		new[] { "Scroll View/Container", "UIWidget" },
+		new[] { "!Scroll View/Container/BannerBase", "UIWidget" },
+		new[] { "Scroll View/Container/BannerBase/SpriteButtonBannerBase", "UITexture" },
+	};
+	static string[][] BannerClicks(string banner)
+	{
+		string slot = banner + "/Scroll View/Container/BannerBase/";
+		return new[] {
+			new[] { slot + "SpriteButtonBannerBase", banner, "HomeBannerManager.OpenWebView" },
+			new[] { slot + "Sprite(Left)", banner, "HomeBannerManager.OnPushLeft" },
+			new[] { slot + "Sprite(Right)", banner, "HomeBannerManager.OnPushRight" },
+		};
+	}
+	// home's other buttons: the house (its level dialog, closed by its button), the tips, the community panel (hidden
+	// until its button turns it on) with its Lobi chat and movie links, the trophies' page (where Home.Achievement is
+	// set), the invite reward dialog, and the shop's soundtrack
+	static readonly string[][] homeButtonParts = {
+		new[] { "!_HomeManager/objComminuty" },
+	};
+	static readonly string[][] homeButtonClicks = {
+		new[] { "_HomeManager/Button(Home)", "_HomeManager", "HomeManager.PushHome" },
+		new[] { "_HomeManager/homeLevelDialog/Button(Close)", "_HomeManager/homeLevelDialog", "HomeLevelDialogManager.OnClose" },
+		new[] { "_HomeManager/Button(Tips)", "_HomeManager", "HomeManager.OpenTips" },
+		new[] { "_HomeManager/Button(Comm)", "_HomeManager", "HomeManager.OnPushButtonComm" },
+		new[] { "_HomeManager/objComminuty/Button(LobiChat)", "_HomeManager", "HomeManager.OpenLobiChatByButton" },
+		new[] { "_HomeManager/objComminuty/Button(LobiMovie)", "_HomeManager", "HomeManager.OpenLobiMovieByButton" },
+		new[] { "_HomeManager/Button(Achievement)", "_HomeManager", "HomeManager.OnAchievement" },
+		new[] { "_HomeManager/Button(DraFan)", "_HomeManager", "HomeManager.OpenDraFanWebView" },
+		new[] { "_HomeManager/panelShop/panelTopMenu/Button(Soundtrack)", "_HomeManager", "HomeManager.OpenBuySoundtrack" },
+	};
 	// home's debug menu's opener (it opens in Dev mode) and the location test panel that the menu shows (found while
 	// active, as MonoSingleton finds it), with its buttons
 	static readonly string[][] homeDebug = {
@@ -962,6 +1033,8 @@ static class Scenes
 		new[] { "PvpReady:Button(Battle)", "", "PvpReadyManager.OnBattleClick" },
 		new[] { "PvpHistory:itemBase/buttonReplay", "", "PvpHistoryManager.OnReplayClick" },
 		new[] { "Home/TipsDialog:CloseButton", "", "TipsDialog.OnClosePushed" },
+		// the ×10 draw's animation closed by its button
+		new[] { "Home/Panel(07_GachaAnimex10):Button(Close)", "/_HomeManager", "HomeManager.ClosePanelGachaPlay" },
 	};
 	// the item menu's line: each item's use and throw buttons, and its change button (its changeButton, shown while an item
 	// lies underfoot)
@@ -1059,6 +1132,21 @@ static class Scenes
 			Link(Array.ConvertAll(detailLinks, row => Under(summonDetail, row, 2)));
 			Link(homeMenuLinks);
 			Click(homeMenuClicks);
+			Build(summonParts);
+			Link(summonLinks);
+			Click(summonClicks);
+			Click(boxFullClicks);
+			foreach (string banner in banners)
+			{
+				Build(Array.ConvertAll(bannerParts, row => Under(banner, row, int.MaxValue)));
+				Click(BannerClicks(banner));
+				// a slot 640 wide (the screen's width), the slots laid from the left
+				Make(null, banner + "/Scroll View/Container").GetComponent<UIWidget>().pivot = UIWidget.Pivot.Left;
+				Make(null, banner + "/Scroll View/Container/BannerBase").GetComponent<UIWidget>().width = 640;
+			}
+			Make(null, banners[1]).GetComponent<HomeBannerManager>().isGacha = true;
+			Build(homeButtonParts);
+			Click(homeButtonClicks);
 			Build(homeDebug);
 			Click(homeDebugClicks);
 		});

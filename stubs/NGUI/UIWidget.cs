@@ -8,6 +8,17 @@ public class UIWidget : UIRect
 	[SerializeField] protected int mHeight = 100;
 	[SerializeField] protected int mDepth = 0;
 
+	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+
+	[SerializeField] protected Pivot mPivot = Pivot.Center;
+
+	/// <summary>The point of the rectangle that lies at the widget's position.</summary>
+	public Pivot pivot
+	{
+		get { return mPivot; }
+		set { mPivot = value; }
+	}
+
 	/// <summary>The part of the widget that is shown: x, y, z, w = left, bottom, right, top (0 to 1).</summary>
 	public Vector4 drawRegion = new Vector4(0f, 0f, 1f, 1f);
 
@@ -57,10 +68,11 @@ public class UIWidget : UIRect
 		NGUITools.UpdateWidgetCollider(gameObject);
 	}
 
-	/// <summary>The widget's rectangle in its own space, centred on its position.</summary>
+	/// <summary>The widget's rectangle in its own space, its pivot at its position.</summary>
 	public Bounds CalculateBounds()
 	{
-		return new Bounds(Vector3.zero, new Vector3(mWidth, mHeight, 0f));
+		int column = (int)mPivot % 3, row = (int)mPivot / 3;
+		return new Bounds(new Vector3((1 - column) * mWidth * 0.5f, (row - 1) * mHeight * 0.5f, 0f), new Vector3(mWidth, mHeight, 0f));
 	}
 
 	/// <summary>Snaps the widget to whole pixels: its position is rounded.</summary>

@@ -84,14 +84,16 @@ namespace UnityEngine
 		public double timestamp { get; set; }
 	}
 
-	// No Java VM here: calls do nothing and return defaults.
+	// No Java VM here: calls do nothing and return defaults, an object a blank one (the player's activity and what it
+	// hands out); no other app is installed, so there is none to launch.
 	public partial class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
+		public T Call<T>(string methodName, params object[] args) { return methodName == "getLaunchIntentForPackage" ? default(T) : Blank<T>(); }
 		public T Get<T>(string fieldName) { return default(T); }
-		public T GetStatic<T>(string fieldName) { return default(T); }
+		public T GetStatic<T>(string fieldName) { return Blank<T>(); }
+		static T Blank<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(null) : default(T); }
 		public void CallStatic(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
 		public void Dispose() { }
