@@ -81,10 +81,11 @@ public class RewardTests : IDisposable
 		GameRunTests.ResultThenHome();
 	}
 
-	// home after the result, once it has the user again from the server (its footer enabled)
+	// home after the result, its tip of the run closed, once it has the user again from the server (its footer enabled)
 	static void HomeAgain()
 	{
 		GameRunTests.Home();
+		BehindTheCheck.Tap("Camera/TipsDialog(Clone)/CloseButton");
 		BehindTheCheck.RunUntil(() => GameObject.Find("ButtonSprite(02_Dungeon)")?.GetComponent<UIButton>().isEnabled == true);
 	}
 
