@@ -984,13 +984,14 @@ public class MonsterManager : MonoBehaviour
 
     public void SetSellMode()
     {
-        mode = Mode.SELL;
         _sellManager.auto_add_id = 0;
 
         SoundManager.PlaySE("button_on");
         limit_cost = 0;
 
+        // Set after clearPanel: closing a detail opened from the list (SetSellModeSelect) sets the list mode.
         clearPanel();
+        mode = Mode.SELL;
 
         UpdateMonsterList();
         UpdateEquipedMonster();

@@ -364,6 +364,72 @@ static class Scenes
 		new[] { sword + "/buttonStart", "_HomeManager", "HomeManager.CheckFangEquipAndGoToGame" },
 		new[] { "_HomeManager/dialogNoEquip/Button(Close)", "_HomeManager/dialogNoEquip", "GeneralDialogManager.OnSwitch" },
 	};
+	// the monster list's detail's buttons and what they show (hidden until then): the attribute's button that each of the
+	// fang's attributes copies (named by its id) and their description; the jewels, with the plate that each custom soul copies
+	const string jewelPlate = monsterDetail + "/widgetJewel/Sprite(JewelInfo)/Sprite(PlateJewel)Base";
+	static readonly string[][] detailButtonParts = {
+		new[] { "!" + monsterDetail + "/buttonAttrBase", "UISprite", "UIButton" },
+		new[] { "!" + monsterDetail + "/dialogAttribute" },
+		new[] { monsterDetail + "/dialogAttribute/Sprite(AttrInfoIconBase)", "UISprite" },
+		new[] { monsterDetail + "/dialogAttribute/Sprite(AttrInfoIconBase)/Label(AttrName)", "UILabel" },
+		new[] { monsterDetail + "/dialogAttribute/Sprite(AttrInfoIconBase)/Label(AttrDesc)", "UILabel" },
+		new[] { "!" + monsterDetail + "/widgetJewel", "GeneralDialogManager" },
+		new[] { monsterDetail + "/widgetJewel/Sprite(JewelInfo)/Label(Warning)" },
+		new[] { "!" + jewelPlate },
+	};
+	// a jewel's plate (a custom soul's fang and its soul), as the detail's jewels and the jewel change's merge show it
+	static readonly string[][] jewelPlateParts = {
+		new[] { "Label(01_Name)", "UILabel" },
+		new[] { "Label(02_Dscrpt)", "UILabel" },
+		new[] { "Sprite(Icon)", "UISprite" },
+		new[] { "Sprite(Icon)/Sprite(Back)", "UISprite" },
+	};
+	// the detail's lock, status plate, auto direction, duel info, attribute, jewels and a jewel's change, and its sale
+	static readonly string[][] detailClicks = {
+		new[] { monsterDetail + "/Button(Protect)", monsterDetail, "MonsterDetailManager.ProtectMonster" },
+		new[] { monsterDetail + "/Container(Bottom)/Sprite(03_StatusPlate)/ButtonPlate", monsterDetail, "MonsterDetailManager.OnOpenDetailStatus" },
+		new[] { monsterDetail + "/Button(AutoDir)", monsterDetail, "MonsterDetailManager.SetAutoDir" },
+		new[] { monsterDetail + "/buttonPVP", monsterDetail, "MonsterDetailManager.OnPVPInfo" },
+		new[] { monsterDetail + "/buttonAttrBase", monsterDetail, "MonsterDetailManager.OnPVPAttributeInfo" },
+		new[] { monsterDetail + "/Button(JewelInfo)", monsterDetail, "MonsterDetailManager.OnJewelInfoButton" },
+		new[] { jewelPlate + "/Button(Change)", monsterDetail, "MonsterDetailManager.OnJewelChangeButton" },
+		new[] { monsterDetail + "/Button(Sell)", monsterMenu, "MonsterManager.SetSellModeSelect" },
+	};
+	// the merge's mode buttons (normal and limit break, each with its background); the base's icon that goes back to the
+	// base's choice, and the five feed buttons (named for OpenFeedsSelectPanel: the slot's number last)
+	const string mergeModes = monsterMenu + "/limitBreakModeButtons";
+	static readonly string[][] mergeModeParts = {
+		new[] { mergeModes + "/Button(01_Normal)/Background", "UISprite" },
+		new[] { mergeModes + "/Button(02_LimitBreak)/Background", "UISprite" },
+	};
+	static readonly string[][] mergeClicks = new[] {
+		new[] { mergeModes + "/Button(01_Normal)", monsterMenu, "MonsterManager.OnPushPowerUpModeButton" },
+		new[] { mergeModes + "/Button(02_LimitBreak)", monsterMenu, "MonsterManager.OnPushLimitBreakModeButton" },
+		new[] { monsterMenu + "/_mergeManager/spriteBaseMonster", monsterMenu + "/_mergeManager", "MonsterMergeManager.BackSelectBaseMonster" },
+	}.Concat(Enumerable.Range(1, 5).Select(i => new[] { mergeFeeds + "/Button(Monster0" + i, monsterMenu + "/_mergeManager", "MonsterMergeManager.OpenFeedsSelectPanel" })).ToArray();
+	// the monster menu's belt: a slot an equipped fang, its button (named for OpenMonsterInfo: the slot's number last) with
+	// the fang's icon, and its frame
+	const string menuBelt = "_HomeManager/panelMonsterMenu/monsterMenuBeltManager";
+	static string[][] BeltSlot(int no)
+	{
+		string button = menuBelt + "/NormalPanel/Fang" + no + "/Button(Fang)0" + no;
+		return new[] {
+			new[] { button, "UIButton", "MonsterButtonSimple" },
+			new[] { button + "/Sprite(Monster)", "UISprite" },
+			new[] { button + "/Sprite(Monster)/Sprite(Back)", "UISprite" },
+			new[] { menuBelt + "/NormalPanel/Fang" + no + "/Sprite(Frame)", "UISprite" },
+		};
+	}
+	static MonsterMenuBeltManagerFangObject BeltFang(int no)
+	{
+		string slot = menuBelt + "/NormalPanel/Fang" + no;
+		return new MonsterMenuBeltManagerFangObject {
+			spriteMonster = Make(null, slot + "/Button(Fang)0" + no + "/Sprite(Monster)").GetComponent<UISprite>(),
+			spriteFang = Make(null, slot + "/Sprite(Frame)").GetComponent<UISprite>(),
+		};
+	}
+	static readonly string[][] beltClicks = Enumerable.Range(1, 3)
+		.Select(i => new[] { menuBelt + "/NormalPanel/Fang" + i + "/Button(Fang)0" + i, menuBelt, "MonsterMenuBeltManager.OpenMonsterInfo" }).ToArray();
 	// the fairy's screen: a touch on it presses and releases (NGUI's UIEventTrigger): object, script's object, then
 	// Class.OnPress and Class.OnRelease
 	static readonly string[][] homeTouches = {
@@ -872,6 +938,8 @@ static class Scenes
 		new[] { "Home/Panel(31_MergeAnimeBase):feedPrefab/Container(Feeds)/Feeds" },
 		new[] { "Home/Panel(31_MergeAnimeBase):feedPrefab/Container(Feeds)/FeedsLight(Vertical)", "UISprite" },
 		new[] { "Home/Panel(31_MergeAnimeBase):feedPrefab/Container(Feeds)/FeedsLight(Sphere)", "UISprite" },
+		// the warning that a jewel change shows without its item
+		new[] { "Home/DialogWarningNoChangeJeweltem", "GenericDialog" },
 		// the first tutorial: its own steps are downloaded content, not here; one plain step (no wait) in their place
 		new[] { "Tutorial/TutorialObject00", "TutorialController", "TutorialWaitTime" },
 		new[] { "Tutorial/TutorialObject00:ScreenBarrier" },
@@ -944,11 +1012,15 @@ static class Scenes
 	// the monster list's sort dialog: a button a sort key, named "Button:<key>" as the dialog reads it, with its arrow
 	const string sortDialog = "Panel(DialogSort)";
 	static readonly string[] sortButtons = Array.ConvertAll(Enum.GetNames(typeof(SortKey)), key => sortDialog + ":Sort/Button:" + key);
+	// its filters: a button a filter key (not the keys that name others), named "Button:<key>" as well, with its label
+	static readonly string[] filterButtons = Enum.GetNames(typeof(FilterKey)).Except(new[] { "ATTRIBUTE_FIRE", "All" }).Select(key => sortDialog + ":Filter/Button:" + key).ToArray();
 	static readonly string[][] sortDialogParts = new[] { new[] { sortDialog, "UIPanel", "MonsterSortButtonManager" } }
-		.Concat(sortButtons.SelectMany(button => new[] { new[] { button, "UISprite", "UIButton" }, new[] { button + "/Label(Arrow)", "UILabel" } })).ToArray();
+		.Concat(sortButtons.SelectMany(button => new[] { new[] { button, "UISprite", "UIButton" }, new[] { button + "/Label(Arrow)", "UILabel" } }))
+		.Concat(filterButtons.SelectMany(button => new[] { new[] { button, "UIButton" }, new[] { button + "/Label", "UILabel" } })).ToArray();
 	const string itemLine = "Game/ItemButtonLine";
 	static readonly string[][] prefabLinks = {
 		new[] { sortDialog, "MonsterSortButtonManager.SortButtons" }.Concat(sortButtons).ToArray(),
+		new[] { sortDialog, "MonsterSortButtonManager.FilterButtons" }.Concat(filterButtons).ToArray(),
 		new[] { itemLine, "WarehouseButtonManager.warehouseButton", itemLine + ":Button(0)", itemLine + ":Button(1)" },
 		new[] { itemLine + ":Button(0)", "WarehouseButton.spriteInsurance", itemLine + ":Button(0)/Insurance(0)", itemLine + ":Button(0)/Insurance(1)", itemLine + ":Button(0)/Insurance(2)" },
 		new[] { itemLine + ":Button(1)", "WarehouseButton.spriteInsurance", itemLine + ":Button(1)/Insurance(0)", itemLine + ":Button(1)/Insurance(1)", itemLine + ":Button(1)/Insurance(2)" },
@@ -979,11 +1051,15 @@ static class Scenes
 		new[] { "MovingConfirm:Button(OK)", "MovingConfirm", "MovingConfirmDialogManager.OnOkClick" },
 		new[] { "SpecialCutin:Button(Close)", "SpecialCutin", "SpecialCutin.OnCloseClick" },
 	};
-	// the monster menu's: the sort dialog's keys, the item box's use button, the merge animation's close
+	// the monster menu's: the sort dialog's keys, filters and close, the item box's use button, the merge animation's close,
+	// the jewel change's warning's way to the shop (its second choice)
 	static readonly string[][] monsterPrefabClicks = Array.ConvertAll(sortButtons, button => new[] { button, sortDialog, "MonsterSortButtonManager.OnSortButtonPushed" })
+		.Concat(Array.ConvertAll(filterButtons, button => new[] { button, sortDialog, "MonsterSortButtonManager.OnFilterButtonPushed" }))
 		.Concat(new[] {
+			new[] { sortDialog + ":Button(Close)", sortDialog, "MonsterSortButtonManager.OnCloseButtonPushed" },
 			new[] { "ItemBoxManager:itemBase/useButton", "ItemBoxManager", "ItemBoxManager.OnUseClick" },
 			new[] { "Home/Panel(31_MergeAnimeBase):Button(Close)", "Home/Panel(31_MergeAnimeBase)", "MergePlayManager.Close" },
+			new[] { "Home/DialogWarningNoChangeJeweltem:Button(Shop)", "Home/DialogWarningNoChangeJeweltem", "GenericDialog.OnButton1" },
 		}).ToArray();
 
 	// an enemy's prefab in its bundle (EnemyManager.LoadAsync): "Sprite" takes the bundle's atlas, _spriteEnemy is the
@@ -1045,6 +1121,15 @@ static class Scenes
 			Make(null, sword + "/scrollView").GetComponent<UIPanel>().baseClipRegion = new Vector4(0f, 0f, 640f, 100f);
 			Link(monsterMenuLinks);
 			Click(monsterMenuClicks);
+			Build(detailButtonParts);
+			Build(Array.ConvertAll(jewelPlateParts, row => Under(jewelPlate, row, int.MaxValue)));
+			Click(detailClicks);
+			Build(mergeModeParts);
+			Build(Array.ConvertAll(jewelPlateParts, row => Under(monsterMenu + "/_mergeManager/plateJewel", row, int.MaxValue)));
+			Click(mergeClicks);
+			for (int i = 1; i <= 3; i++) Build(BeltSlot(i));
+			Make(null, menuBelt + "/NormalPanel").GetComponent<MonsterMenuBeltManagerFang>().objects = Enumerable.Range(1, 3).Select(BeltFang).ToArray();
+			Click(beltClicks);
 			Touch(homeTouches);
 			Build(friendGacha);
 			foreach (string plate in new[] { friendList + "/FriendGachaJoinButtonBase/Button(Monster01)", friendRoom + "/Container/Container(UserBase)/Button(Monster01)" })

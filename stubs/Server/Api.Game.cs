@@ -9,7 +9,10 @@ namespace GameServer
 {
 	public partial class Api
 	{
-		/// <summary>Grants a PresentCommand ({emerald, gold, scale, stack_items, cards}) and answers a PresentCommandResult.</summary>
+		/// <summary>
+		/// Grants a PresentCommand ({emerald, gold, scale, stack_items, cards}: a card's other fields, its level, …, set on each
+		/// of its fangs) and answers a PresentCommandResult.
+		/// </summary>
 		JsonObject Grant(JsonObject u, JsonNode action)
 		{
 			foreach (var k in new[] { "gold", "emerald", "scale" })
@@ -23,7 +26,7 @@ namespace GameServer
 			foreach (var card in action["cards"] as JsonArray ?? new JsonArray())
 				for (int i = 0; i < Int(card["num"], 1); i++) {
 					var fang = store.AddFang(u, Int(card["card_id"]));
-					fang["level"] = Int(card["level"], 1);
+					foreach (var kv in (JsonObject)card) if (kv.Key != "num") fang[kv.Key] = kv.Value?.DeepClone();
 					fangs.Add(fang.DeepClone());
 				}
 			var result = Pick(u, "emerald", "gold", "scale");
@@ -400,8 +403,11 @@ namespace GameServer
 		/// table (capped at its max level and 5 a limit break). The feeds' plus values add to the base's (33 at most), and
 		/// the cost is 50 gold a feed at the base's level and the plus values' cost. The skill gains each feed's skill exp
 		/// (10 for the same skill, else its plus_skill_exp, twice on the same property) and levels up by the skill's table;
-		/// a rise is the skill success. With pskillIdx it takes the first feed's soul instead. Only a merge of the user's
-		/// own fangs is kept and costs gold.
+		/// a rise is the skill success. A feed of the base's own card given to a base at its max level with a limit break
+		/// left (its template's limit_break_type) breaks its limit first: limit_break_count goes up, and each feed that is a
+		/// jewel (limit_break_item 2) adds its soul (pskill_id) to custom_soul_ids. With pskillIdx it takes the first feed's
+		/// soul instead, for server.json's replace_jewel_gold and one replace_jewel_item. Only a merge of the user's own
+		/// fangs is kept and costs gold.
 		/// </summary>
 		JsonNode Merge(JsonObject u, JsonObject fang, int[] feedIds, int pskillIdx, bool keep)
 		{
@@ -412,11 +418,21 @@ namespace GameServer
 			double rate = 1;
 			bool skillUp = false;
 			if (pskillIdx >= 0) {
-				if (keep) Pay(u, "gold", cost);
+				if (keep) {
+					Pay(u, "gold", Int(M["replace_jewel_gold"]));
+					AddStackItem(u, Int(M["replace_jewel_item"]), -1);
+				}
 				var souls = (JsonArray)fang["custom_soul_ids"];
 				while (souls.Count <= pskillIdx) souls.Add(0);
 				souls[pskillIdx] = Int(FangTemplate(feeds[0])["pskill_id"]);
 			} else {
+				int breaks = Int(fang["limit_break_count"]);
+				if (Int(fang["level"]) >= Int(template["max_level"]) + 5 * breaks && breaks < ((JsonArray)template["limit_break_type"]).Count
+					&& feeds.Any(f => Int(f["card_id"]) == Int(fang["card_id"]))) {
+					fang["limit_break_count"] = breaks + 1;
+					foreach (var f in feeds.Where(f => Int(FangTemplate(f)["limit_break_item"]) == 2))
+						((JsonArray)fang["custom_soul_ids"]).Add(Int(FangTemplate(f)["pskill_id"]));
+				}
 				rate = SuccessRate();
 				int gain = feeds.Sum(f => (int)(Int(f["level"]) * Int(FangTemplate(f)["plus_exp"]) * (Str(FangTemplate(f)["property"]) == Str(template["property"]) ? 1.5 : 1)));
 				int exp = Int(fang["exp"]) + (int)(gain * rate);

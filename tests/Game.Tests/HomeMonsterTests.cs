@@ -14,7 +14,7 @@ public class HomeMonsterTests : System.IDisposable
 	// home with a user that holds, besides its three equipped fangs, the given number drawn from the normal lot, and
 	// has done on an earlier start what the server is then asked. The day's login bonus was taken then too; the day's
 	// news is closed, and home waits for a tap on its footer.
-	static HomeManager Home(int drawn = 0, params (string path, JObject param)[] before)
+	internal static HomeManager Home(int drawn = 0, params (string path, JObject param)[] before)
 	{
 		BehindTheCheck.Boot();
 		if (drawn > 0) Ask("lot/draw", new JObject { { "kind", "NORMAL" }, { "num", drawn } });
@@ -28,7 +28,7 @@ public class HomeMonsterTests : System.IDisposable
 	static void Tap(string path) { BehindTheCheck.Tap(path); }
 
 	// the monster menu from the footer, at its top menu
-	static MonsterManager MonsterMenu()
+	internal static MonsterManager MonsterMenu()
 	{
 		Tap("ButtonSprite(03_Monster)");
 		BehindTheCheck.RunUntil(() => GameObject.Find(menu + "/panelTopMenu") != null);
@@ -36,7 +36,7 @@ public class HomeMonsterTests : System.IDisposable
 	}
 
 	// the list's button of a fang
-	static string FangButton(MonsterFang fang)
+	internal static string FangButton(MonsterFang fang)
 	{
 		return "monster" + UserData.Instance.FindFangIndexById(fang.Id).ToString("D5");
 	}
