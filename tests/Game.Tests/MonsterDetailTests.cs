@@ -160,6 +160,7 @@ public class MonsterDetailTests : System.IDisposable
 		Assert.Equal("付替合成", HomeManager.instance.spriteHeaderLabel.text);
 		Tap(HomeMonsterTests.FangButton(feed));
 		Tap(feeds + "1");	// the jewel's source picked again
+		Assert.False(monsters._mergeManager.gameObject.activeSelf);
 		Tap(HomeMonsterTests.FangButton(feed));
 		Assert.Equal("500", monsters._mergeManager.labelGold.text);
 		var shown = Merged(monsters, fang);
@@ -211,6 +212,7 @@ public class MonsterDetailTests : System.IDisposable
 		Tap(feeds + "1");	// the pair
 		Tap(HomeMonsterTests.FangButton(pair));
 		Tap(feeds + "2");	// a jewel, in the slot its limit break opens
+		Assert.Equal("限界突破の素材ファングを選んでください", HomeManager.instance.labelGuide.text);
 		Tap(HomeMonsterTests.FangButton(jewel));
 		var shown = Merged(monsters, fang);
 		var broken = user.FindFangById(fang.Id);
@@ -219,7 +221,8 @@ public class MonsterDetailTests : System.IDisposable
 		Assert.Equal(new[] { 101, 102 }, broken.CustomSoulIds);
 		Assert.Equal(broken.Level + "/" + broken.MaxLevel, shown.labelLevel.text);
 		Assert.Equal("1", Label(detail + "/labelLevel/Sprite(ToppaIcon)/Label"));
-		Assert.NotNull(GameObject.Find(detail + "/Soul(2)"));
+		Tap(detail + "/Button(JewelInfo)");	// a plate a jewel
+		Assert.Equal("ジュエルB", Label(detail + "/widgetJewel/Sprite(JewelInfo)/Sprite(PlateJewel1)/Label(01_Name)"));
 	}
 
 	[Fact]
