@@ -163,7 +163,7 @@ public class MonsterDetailTests : System.IDisposable
 		Assert.False(monsters._mergeManager.gameObject.activeSelf);
 		Tap(HomeMonsterTests.FangButton(feed));
 		Assert.Equal("500", monsters._mergeManager.labelGold.text);
-		var shown = Merged(monsters, fang);
+		Merged(monsters, fang);
 		Assert.Equal(new[] { 102 }, user.FindFangById(fang.Id).CustomSoulIds);
 		Assert.Null(user.FindFangById(feed.Id));
 		Assert.Equal(0, (int)Ask("user/get_all")["stack_items"].First(i => (int)i["id"] == 1012)["num"]);
