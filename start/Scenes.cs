@@ -89,6 +89,15 @@ static class Scenes
 	static readonly string[][] titleLinks = {
 		new[] { "_TitleManager", "TitleManager.backButton", "_TitleManager/windowRoot/backButton" },
 	};
+	// the title's version and user number labels, and the question on a saved run: go on with it, or drop it and go home
+	static readonly string[][] titleLabels = {
+		new[] { "_TitleManager/labelVersion", "UILabel", "labeVersionSetter" },
+		new[] { "_TitleManager/labelUserNo", "UILabel", "labelUserNoSetter" },
+	};
+	static readonly string[][] titleConfirmClicks = {
+		new[] { "_TitleManager/dialogConfirm/Button(Yes)", "_TitleManager", "TitleManager.GotoGame" },
+		new[] { "_TitleManager/dialogConfirm/Button(No)", "_TitleManager", "TitleManager.GotoHomeWithDelete" },
+	};
 	static readonly string[][] home = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot", "UICamera" },
 		new[] { "UI Root (2D)", "UIRoot" },
@@ -532,6 +541,40 @@ static class Scenes
 		new[] { "_HomeManager/TutorialConfirmDialog/Button(OK)", "_HomeManager/TutorialConfirmDialog", "GeneralDialogManager.OnClose" },
 		new[] { "_HomeManager/panelPresentBox/Button(Close)", "_HomeManager", "HomeManager.ClosePresentBox" },
 		new[] { "_HomeManager/panelResultDialog/Button(Close)", "_HomeManager/panelResultDialog", "DialogController.CloseDialog" },
+	};
+	// the options' mission notice switch (its on and off marks are its fields), the invite dialog's own code, and the
+	// tutorial's next and end dialogs in the system panel, where the code finds the end dialog (its background hidden
+	// until shown)
+	const string option = "_HomeManager/panelOption", nextTutorial = "UI Root (2D)/Panel(80_System)/NextTutorialDialog";
+	const string endTutorial = "UI Root (2D)/Panel(80_System)/TutorialEndConfirmDialog";
+	static readonly string[][] homeOptions = {
+		new[] { option + "/MissionNotify", "MissionNotifyDialogManager" },
+		new[] { "_HomeManager/inviteDialogManager/Label(MyCode)", "UILabel", "MyInviteCodeLabel" },
+		new[] { "!" + nextTutorial, "NextTutorialDialogManager" },
+		new[] { "!" + endTutorial, "EndTutorialDialogManager" },
+		new[] { endTutorial + "/Sprite(DialogBG)" },
+	};
+	// the options' sliders and buttons, the present dialog's delete, the tutorial offer's close, the tutorial list's
+	// next tutorial and the tutorial dialogs' buttons
+	static readonly string[][] homeOptionClicks = {
+		new[] { option + "/volumeSEslider", option, "OptionManager.ChangeSEVolume" },
+		new[] { option + "/volumeVOICEslider", option, "OptionManager.ChangeVOICEVolume" },
+		new[] { option + "/Button(MoreGame)", option, "OptionManager.OpenMoreGame" },
+		new[] { option + "/Button(Review)", option, "OptionManager.OpenReview" },
+		new[] { option + "/Button(Help)", option, "OptionManager.OpenHelp" },
+		new[] { option + "/Button(Support)", option, "OptionManager.OpenSupport" },
+		new[] { option + "/Button(Guide)", option, "OptionManager.OpenGuide" },
+		new[] { option + "/Button(Credit)", option, "OptionManager.OpenCredit" },
+		new[] { option + "/Button(DeleteCache)", option, "OptionManager.DeleteCacheData" },
+		new[] { option + "/Button(Tutorial)", "_HomeManager", "HomeManager.OpenTutorialSelectByOption" },
+		new[] { option + "/MissionNotify/Button(ON)", option + "/MissionNotify", "MissionNotifyDialogManager.OnPushOn" },
+		new[] { option + "/MissionNotify/Button(OFF)", option + "/MissionNotify", "MissionNotifyDialogManager.OnPushOff" },
+		new[] { presentList + "/presentDialog/buttonDelete", presentList + "/presentDialog", "PresentDialogManager.OnDelete" },
+		new[] { "_HomeManager/TutorialConfirmDialog/Button(Close)", "_HomeManager", "HomeManager.CloseTutorialConfirm" },
+		new[] { "_HomeManager/panelTutorialSelect/Button(Next)", nextTutorial, "NextTutorialDialogManager.OnOpen" },
+		new[] { nextTutorial + "/Button(Yes)", nextTutorial, "NextTutorialDialogManager.OnYes" },
+		new[] { nextTutorial + "/Button(No)", nextTutorial, "NextTutorialDialogManager.OnNo" },
+		new[] { endTutorial + "/Button(Close)", endTutorial, "EndTutorialDialogManager.OnClose" },
 	};
 	// home's debug menu's opener (it opens in Dev mode) and the location test panel that the menu shows (found while
 	// active, as MonoSingleton finds it), with its buttons
@@ -979,6 +1022,16 @@ static class Scenes
 		new[] { "MovingConfirm:Button(OK)", "MovingConfirm", "MovingConfirmDialogManager.OnOkClick" },
 		new[] { "SpecialCutin:Button(Close)", "SpecialCutin", "SpecialCutin.OnCloseClick" },
 	};
+	// the frames' other buttons: the title menu's cache clear and moving, the code input's cancel, the moving menu's
+	// info, the missions' view mode (received or not) and a mission's jump to its page
+	static readonly string[][] framePrefabClicks = {
+		new[] { "TitleMenu:Button(ClearCache)", "TitleMenu", "TitleMenuManager.OnClearCacheClick" },
+		new[] { "TitleMenu:Button(Moving)", "TitleMenu", "TitleMenuManager.OnMovingClick" },
+		new[] { "MovingConfirm:Button(Cancel)", "MovingConfirm", "MovingConfirmDialogManager.OnCancelClick" },
+		new[] { "MovingMain:Button(Info)", "MovingMain", "MovingMainDialogManager.OnInfoClick" },
+		new[] { "Quest:Button(ViewMode)", "Quest", "QuestManager.OnViewModeClick" },
+		new[] { "QuestDetail:buttonJump", "QuestDetail", "QuestDetailManager.OnJumpClick" },
+	};
 	// the monster menu's: the sort dialog's keys, the item box's use button, the merge animation's close
 	static readonly string[][] monsterPrefabClicks = Array.ConvertAll(sortButtons, button => new[] { button, sortDialog, "MonsterSortButtonManager.OnSortButtonPushed" })
 		.Concat(new[] {
@@ -1012,6 +1065,8 @@ static class Scenes
 			Build(title);
 			Link(titleLinks);
 			Click(titleClicks);
+			Build(titleLabels);
+			Click(titleConfirmClicks);
 		});
 		Host.RegisterScene("02_Home", () => {
 			Build(home);
@@ -1061,6 +1116,8 @@ static class Scenes
 			Click(homeMenuClicks);
 			Build(homeDebug);
 			Click(homeDebugClicks);
+			Build(homeOptions);
+			Click(homeOptionClicks);
 		});
 		Host.RegisterScene("03_Game", () => {
 			Build(game);
@@ -1189,7 +1246,7 @@ static class Scenes
 			}
 		foreach (string[] link in prefabLinks)
 			if (link[0] == path || link[0].StartsWith(path + ":")) Link(new[] { Inside(link, path) }, go.transform);
-		foreach (string[] click in prefabClicks.Concat(monsterPrefabClicks).Concat(homeMenuPrefabClicks).Concat(gamePrefabClicks))
+		foreach (string[] click in prefabClicks.Concat(monsterPrefabClicks).Concat(homeMenuPrefabClicks).Concat(gamePrefabClicks).Concat(framePrefabClicks))
 			if (click[0] == path || click[0].StartsWith(path + ":")) Click(new[] { Inside(click, path) }, go.transform);
 		return go;
 	}

@@ -45,7 +45,9 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Host.LoadScene(name); }
 		public static void LoadLevel(int index) { Host.LoadScene(Host.SceneName(index) ?? index.ToString()); }
 
-		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
+		// No browser here: the address the OS was last asked to open is kept.
+		public static string openedURL { get; private set; }
+		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); openedURL = url; }
 
 		public static void Quit()
 		{
