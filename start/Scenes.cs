@@ -543,32 +543,30 @@ static class Scenes
 		new[] { "_HomeManager/panelResultDialog/Button(Close)", "_HomeManager/panelResultDialog", "DialogController.CloseDialog" },
 	};
 	// the options' mission notice switch (its on and off marks are its fields), the invite dialog's own code, and the
-	// tutorial's next and end dialogs in the system panel, where the code finds the end dialog (its background hidden
-	// until shown)
-	const string option = "_HomeManager/panelOption", nextTutorial = "UI Root (2D)/Panel(80_System)/NextTutorialDialog";
+	// tutorial's next and end dialogs in the system panel, where the code finds the end dialog
+	const string optionPanel = "_HomeManager/panelOption", nextTutorial = "UI Root (2D)/Panel(80_System)/NextTutorialDialog";
 	const string endTutorial = "UI Root (2D)/Panel(80_System)/TutorialEndConfirmDialog";
 	static readonly string[][] homeOptions = {
-		new[] { option + "/MissionNotify", "MissionNotifyDialogManager" },
+		new[] { optionPanel + "/MissionNotify", "MissionNotifyDialogManager" },
 		new[] { "_HomeManager/inviteDialogManager/Label(MyCode)", "UILabel", "MyInviteCodeLabel" },
 		new[] { "!" + nextTutorial, "NextTutorialDialogManager" },
 		new[] { "!" + endTutorial, "EndTutorialDialogManager" },
-		new[] { endTutorial + "/Sprite(DialogBG)" },
 	};
 	// the options' sliders and buttons, the present dialog's delete, the tutorial offer's close, the tutorial list's
 	// next tutorial and the tutorial dialogs' buttons
 	static readonly string[][] homeOptionClicks = {
-		new[] { option + "/volumeSEslider", option, "OptionManager.ChangeSEVolume" },
-		new[] { option + "/volumeVOICEslider", option, "OptionManager.ChangeVOICEVolume" },
-		new[] { option + "/Button(MoreGame)", option, "OptionManager.OpenMoreGame" },
-		new[] { option + "/Button(Review)", option, "OptionManager.OpenReview" },
-		new[] { option + "/Button(Help)", option, "OptionManager.OpenHelp" },
-		new[] { option + "/Button(Support)", option, "OptionManager.OpenSupport" },
-		new[] { option + "/Button(Guide)", option, "OptionManager.OpenGuide" },
-		new[] { option + "/Button(Credit)", option, "OptionManager.OpenCredit" },
-		new[] { option + "/Button(DeleteCache)", option, "OptionManager.DeleteCacheData" },
-		new[] { option + "/Button(Tutorial)", "_HomeManager", "HomeManager.OpenTutorialSelectByOption" },
-		new[] { option + "/MissionNotify/Button(ON)", option + "/MissionNotify", "MissionNotifyDialogManager.OnPushOn" },
-		new[] { option + "/MissionNotify/Button(OFF)", option + "/MissionNotify", "MissionNotifyDialogManager.OnPushOff" },
+		new[] { optionPanel + "/volumeSEslider", optionPanel, "OptionManager.ChangeSEVolume" },
+		new[] { optionPanel + "/volumeVOICEslider", optionPanel, "OptionManager.ChangeVOICEVolume" },
+		new[] { optionPanel + "/Button(MoreGame)", optionPanel, "OptionManager.OpenMoreGame" },
+		new[] { optionPanel + "/Button(Review)", optionPanel, "OptionManager.OpenReview" },
+		new[] { optionPanel + "/Button(Help)", optionPanel, "OptionManager.OpenHelp" },
+		new[] { optionPanel + "/Button(Support)", optionPanel, "OptionManager.OpenSupport" },
+		new[] { optionPanel + "/Button(Guide)", optionPanel, "OptionManager.OpenGuide" },
+		new[] { optionPanel + "/Button(Credit)", optionPanel, "OptionManager.OpenCredit" },
+		new[] { optionPanel + "/Button(DeleteCache)", optionPanel, "OptionManager.DeleteCacheData" },
+		new[] { optionPanel + "/Button(Tutorial)", "_HomeManager", "HomeManager.OpenTutorialSelectByOption" },
+		new[] { optionPanel + "/MissionNotify/Button(ON)", optionPanel + "/MissionNotify", "MissionNotifyDialogManager.OnPushOn" },
+		new[] { optionPanel + "/MissionNotify/Button(OFF)", optionPanel + "/MissionNotify", "MissionNotifyDialogManager.OnPushOff" },
 		new[] { presentList + "/presentDialog/buttonDelete", presentList + "/presentDialog", "PresentDialogManager.OnDelete" },
 		new[] { "_HomeManager/TutorialConfirmDialog/Button(Close)", "_HomeManager", "HomeManager.CloseTutorialConfirm" },
 		new[] { "_HomeManager/panelTutorialSelect/Button(Next)", nextTutorial, "NextTutorialDialogManager.OnOpen" },

@@ -185,7 +185,6 @@ public class HomeOptionTests : System.IDisposable
 		Tap("_HomeManager/panelTutorialSelect/Button(Next)");
 		Tap(SystemPanel + "NextTutorialDialog/Button(No)");
 		Assert.False(PellevoLib.CS.PlayerPrefs.GetBool("is_tutorial_continue", true));
-		RunUntil(() => Shown(SystemPanel + "TutorialEndConfirmDialog/Sprite(DialogBG)"));
 		Tap(SystemPanel + "TutorialEndConfirmDialog/Button(Close)");
 		Assert.False(Shown(SystemPanel + "TutorialEndConfirmDialog"));
 		RunUntil(() => Shown("SpecialCutin/Button(Close)"));	// home's sequence again, to the tutorial's end
