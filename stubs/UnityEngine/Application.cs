@@ -45,9 +45,10 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Host.LoadScene(name); }
 		public static void LoadLevel(int index) { Host.LoadScene(Host.SceneName(index) ?? index.ToString()); }
 
-		// No browser here: the address the OS was last asked to open is kept.
+		/// <summary>The last address handed to the OS to open (no browser here).</summary>
 		public static string openedURL { get; private set; }
-		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); openedURL = url; }
+
+		public static void OpenURL(string url) { openedURL = url; Debug.Log("OpenURL: " + url); }
 
 		public static void Quit()
 		{
