@@ -96,6 +96,15 @@ static class Scenes
 	static readonly string[][] titleLinks = {
 		new[] { "_TitleManager", "TitleManager.backButton", "_TitleManager/windowRoot/backButton" },
 	};
+	// the title's version and user number labels, and the question on a saved run: go on with it, or drop it and go home
+	static readonly string[][] titleLabels = {
+		new[] { "_TitleManager/labelVersion", "UILabel", "labeVersionSetter" },
+		new[] { "_TitleManager/labelUserNo", "UILabel", "labelUserNoSetter" },
+	};
+	static readonly string[][] titleConfirmClicks = {
+		new[] { "_TitleManager/dialogConfirm/Button(Yes)", "_TitleManager", "TitleManager.GotoGame" },
+		new[] { "_TitleManager/dialogConfirm/Button(No)", "_TitleManager", "TitleManager.GotoHomeWithDelete" },
+	};
 	static readonly string[][] home = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot", "UICamera" },
 		new[] { "UI Root (2D)", "UIRoot" },
@@ -719,6 +728,38 @@ static class Scenes
 		new[] { "_HomeManager/Button(DraFan)", "_HomeManager", "HomeManager.OpenDraFanWebView" },
 		new[] { "_HomeManager/panelShop/panelTopMenu/Button(Soundtrack)", "_HomeManager", "HomeManager.OpenBuySoundtrack" },
 	};
+	// the options' mission notice switch (its on and off marks are its fields), the invite dialog's own code, and the
+	// tutorial's next and end dialogs in the system panel, where the code finds the end dialog
+	const string optionPanel = "_HomeManager/panelOption", nextTutorial = "UI Root (2D)/Panel(80_System)/NextTutorialDialog";
+	const string endTutorial = "UI Root (2D)/Panel(80_System)/TutorialEndConfirmDialog";
+	static readonly string[][] homeOptions = {
+		new[] { optionPanel + "/MissionNotify", "MissionNotifyDialogManager" },
+		new[] { "_HomeManager/inviteDialogManager/Label(MyCode)", "UILabel", "MyInviteCodeLabel" },
+		new[] { "!" + nextTutorial, "NextTutorialDialogManager" },
+		new[] { "!" + endTutorial, "EndTutorialDialogManager" },
+	};
+	// the options' sliders and buttons, the present dialog's delete, the tutorial offer's close, the tutorial list's
+	// next tutorial and the tutorial dialogs' buttons
+	static readonly string[][] homeOptionClicks = {
+		new[] { optionPanel + "/volumeSEslider", optionPanel, "OptionManager.ChangeSEVolume" },
+		new[] { optionPanel + "/volumeVOICEslider", optionPanel, "OptionManager.ChangeVOICEVolume" },
+		new[] { optionPanel + "/Button(MoreGame)", optionPanel, "OptionManager.OpenMoreGame" },
+		new[] { optionPanel + "/Button(Review)", optionPanel, "OptionManager.OpenReview" },
+		new[] { optionPanel + "/Button(Help)", optionPanel, "OptionManager.OpenHelp" },
+		new[] { optionPanel + "/Button(Support)", optionPanel, "OptionManager.OpenSupport" },
+		new[] { optionPanel + "/Button(Guide)", optionPanel, "OptionManager.OpenGuide" },
+		new[] { optionPanel + "/Button(Credit)", optionPanel, "OptionManager.OpenCredit" },
+		new[] { optionPanel + "/Button(DeleteCache)", optionPanel, "OptionManager.DeleteCacheData" },
+		new[] { optionPanel + "/Button(Tutorial)", "_HomeManager", "HomeManager.OpenTutorialSelectByOption" },
+		new[] { optionPanel + "/MissionNotify/Button(ON)", optionPanel + "/MissionNotify", "MissionNotifyDialogManager.OnPushOn" },
+		new[] { optionPanel + "/MissionNotify/Button(OFF)", optionPanel + "/MissionNotify", "MissionNotifyDialogManager.OnPushOff" },
+		new[] { presentList + "/presentDialog/buttonDelete", presentList + "/presentDialog", "PresentDialogManager.OnDelete" },
+		new[] { "_HomeManager/TutorialConfirmDialog/Button(Close)", "_HomeManager", "HomeManager.CloseTutorialConfirm" },
+		new[] { "_HomeManager/panelTutorialSelect/Button(Next)", nextTutorial, "NextTutorialDialogManager.OnOpen" },
+		new[] { nextTutorial + "/Button(Yes)", nextTutorial, "NextTutorialDialogManager.OnYes" },
+		new[] { nextTutorial + "/Button(No)", nextTutorial, "NextTutorialDialogManager.OnNo" },
+		new[] { endTutorial + "/Button(Close)", endTutorial, "EndTutorialDialogManager.OnClose" },
+	};
 	// home's debug menu's opener (it opens in Dev mode) and the location test panel that the menu shows (found while
 	// active, as MonoSingleton finds it), with its buttons
 	static readonly string[][] homeDebug = {
@@ -1278,6 +1319,16 @@ static class Scenes
 		new[] { "MovingConfirm:Button(OK)", "MovingConfirm", "MovingConfirmDialogManager.OnOkClick" },
 		new[] { "SpecialCutin:Button(Close)", "SpecialCutin", "SpecialCutin.OnCloseClick" },
 	};
+	// the frames' other buttons: the title menu's cache clear and moving, the code input's cancel, the moving menu's
+	// info, the missions' view mode (received or not) and a mission's jump to its page
+	static readonly string[][] framePrefabClicks = {
+		new[] { "TitleMenu:Button(ClearCache)", "TitleMenu", "TitleMenuManager.OnClearCacheClick" },
+		new[] { "TitleMenu:Button(Moving)", "TitleMenu", "TitleMenuManager.OnMovingClick" },
+		new[] { "MovingConfirm:Button(Cancel)", "MovingConfirm", "MovingConfirmDialogManager.OnCancelClick" },
+		new[] { "MovingMain:Button(Info)", "MovingMain", "MovingMainDialogManager.OnInfoClick" },
+		new[] { "Quest:Button(ViewMode)", "Quest", "QuestManager.OnViewModeClick" },
+		new[] { "QuestDetail:buttonJump", "QuestDetail", "QuestDetailManager.OnJumpClick" },
+	};
 	// the monster menu's: the sort dialog's keys, filters and close, the item box's use button, the merge animation's close,
 	// the jewel change's warning's way to the shop (its second choice)
 	static readonly string[][] monsterPrefabClicks = Array.ConvertAll(sortButtons, button => new[] { button, sortDialog, "MonsterSortButtonManager.OnSortButtonPushed" })
@@ -1318,6 +1369,8 @@ static class Scenes
 			Build(title);
 			Link(titleLinks);
 			Click(titleClicks);
+			Build(titleLabels);
+			Click(titleConfirmClicks);
 		});
 		Host.RegisterScene("02_Home", () => {
 			Build(home);
@@ -1396,6 +1449,8 @@ static class Scenes
 			Click(homeButtonClicks);
 			Build(homeDebug);
 			Click(homeDebugClicks);
+			Build(homeOptions);
+			Click(homeOptionClicks);
 		});
 		Host.RegisterScene("03_Game", () => {
 			Build(game);
@@ -1538,7 +1593,7 @@ static class Scenes
 			}
 		foreach (string[] link in prefabLinks)
 			if (link[0] == path || link[0].StartsWith(path + ":")) Link(new[] { Inside(link, path) }, go.transform);
-		foreach (string[] click in prefabClicks.Concat(monsterPrefabClicks).Concat(homeMenuPrefabClicks).Concat(gamePrefabClicks).Concat(pvpReadyClicks))
+		foreach (string[] click in prefabClicks.Concat(monsterPrefabClicks).Concat(homeMenuPrefabClicks).Concat(gamePrefabClicks).Concat(pvpReadyClicks).Concat(framePrefabClicks))
 			if (click[0] == path || click[0].StartsWith(path + ":")) Click(new[] { Inside(click, path) }, go.transform);
 		return go;
 	}
