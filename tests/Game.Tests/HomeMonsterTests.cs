@@ -186,8 +186,9 @@ public class HomeMonsterTests : System.IDisposable
 		Tap(FangButton(fang));
 		Tap("_HomeManager/buttonBack");
 		Assert.Same(fang, user.EquipFangs[0]);
-		JToken saved = Ask("user/get_all", null);
-		Assert.Equal(fang.Id, (int)saved["equip_fang_sets"][0][0]);
+		int saved = 0;
+		BehindTheCheck.RunUntil(() => (saved = (int)Ask("user/get_all", null)["equip_fang_sets"][0][0]) == fang.Id);	// the save sent by the back, answered
+		Assert.Equal(fang.Id, saved);
 	}
 
 	[Fact]

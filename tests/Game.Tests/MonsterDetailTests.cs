@@ -79,7 +79,9 @@ public class MonsterDetailTests : System.IDisposable
 		Tap(detail + "/Button(Protect)");
 		Assert.Equal("btn_monster_locked", shown.spriteButtonProtect.spriteName);
 		Tap("_HomeManager/buttonBack");	// the lock sent as the detail closes
-		Assert.True((bool)Ask("user/get_all")["fangs"].First(f => (int)f["id"] == fang.Id)["protected"]);
+		bool saved = false;
+		RunUntil(() => saved = (bool)Ask("user/get_all")["fangs"].First(f => (int)f["id"] == fang.Id)["protected"]);	// once its answer is in
+		Assert.True(saved);
 		Tap(menu + "/ModeButtons/Button(03_Sell)");
 		Assert.False(GameObject.Find(HomeMonsterTests.FangButton(fang)).GetComponent<UIButton>().isEnabled);
 	}
