@@ -975,20 +975,26 @@ static class Scenes
 		new[] { "GameManager", "GameManager.fairyDialog", "Panel(12_Fairy)/FairyDialogManager" },
 		new[] { "ItemMenuManager", "ItemMenuManager.fairyDialog", "Panel(12_Fairy)/FairyDialogManager" },
 	};
-	// the run's auto play and log buttons (shown once the run starts; what auto play shows while on starts hidden), the log
-	// window's scroll view and its labels of the last lines, the play settings' dialog that the item menu's footer opens
+	// a log window's scroll view and its four labels of the last lines, as the dungeon's and the duel's hold them
+	static readonly string[] logLabels = Enumerable.Range(0, 4).Select(i => "scrollView/Label" + i).ToArray();
+	static readonly string[][] logWindowParts = new[] {
+		new[] { "scrollView", "UIScrollView" },
+		new[] { "scrollView/verticalScrollBar", "UIProgressBar" },
+	}.Concat(logLabels.Select(label => new[] { label, "UILabel" })).ToArray();
+	static readonly string[][] logWindowLinks = {
+		new[] { "", "MessageLogWindow.labelObject" }.Concat(logLabels).ToArray(),
+	};
+	// the run's auto play and log buttons (shown once the run starts; what auto play shows while on starts hidden), its log
+	// window, the play settings' dialog that the item menu's footer opens
 	const string logWindow = "GameManager/messageLogWindow", playConfig = "PlayConfigManager/objMenu";
 	static readonly string[][] gamePlay = new[] {
 		new[] { "!GameManager/buttonAuto", "UIButton" },
 		new[] { "!GameManager/objAutoPlayDisp" },
 		new[] { "!GameManager/objAutoPlayFilter" },
 		new[] { "!GameManager/buttonLogView" },
-		new[] { logWindow + "/scrollView", "UIScrollView" },
-		new[] { logWindow + "/scrollView/verticalScrollBar", "UIProgressBar" },
 		new[] { playConfig, "GeneralDialogManager" },
-	}.Concat(Enumerable.Range(0, 4).Select(i => new[] { logWindow + "/scrollView/Label" + i, "UILabel" })).ToArray();
+	};
 	static readonly string[][] gamePlayLinks = {
-		new[] { logWindow, "MessageLogWindow.labelObject" }.Concat(Enumerable.Range(0, 4).Select(i => logWindow + "/scrollView/Label" + i)).ToArray(),
 		new[] { "ItemMenuManager", "ItemMenuManager.dialogMenu", playConfig },
 	};
 	// auto play's button (a second tap stops it), the log's (a second tap closes it), the settings' opener and close; each
@@ -1147,20 +1153,13 @@ static class Scenes
 		new[] { "Camera/Panel(90_ResultDialog)/buttonsNext/Button(Home)", "PVPManager", "PVPManager.OnBackHome" },
 		new[] { "Camera/Panel(90_ResultDialog)/buttonsNext/Button(Replay)", "PVPManager", "PVPManager.OnReplay" },
 	};
-	// the duel's log window (its four labels, its scroll view), the recording's mark and the medals' soul texts, each
-	// hidden until shown
+	// the duel's log window, the recording's mark and the medals' soul texts, each hidden until shown
 	const string pvpLog = "PVPManager/messageLogWindow";
-	static readonly string[] pvpLogLabels = Enumerable.Range(0, 4).Select(i => pvpLog + "/scrollView/Label" + i).ToArray();
-	static readonly string[][] pvpPlayParts = new[] {
+	static readonly string[][] pvpPlayParts = {
 		new[] { "!" + pvpLog, "MessageLogWindow" },
-		new[] { pvpLog + "/scrollView", "UIScrollView" },
-		new[] { pvpLog + "/scrollView/verticalScrollBar", "UIProgressBar" },
 		new[] { "!PVPManager/objLobiRec" },
 		new[] { "!Camera/Medals(1P)/labelSouls", "UILabel" },
 		new[] { "!Camera/Medals(2P)/labelSouls", "UILabel" },
-	}.Concat(pvpLogLabels.Select(label => new[] { label, "UILabel" })).ToArray();
-	static readonly string[][] pvpPlayLinks = {
-		new[] { pvpLog, "MessageLogWindow.labelObject" }.Concat(pvpLogLabels).ToArray(),
 	};
 	// the duel's buttons while it plays: speed, pause (Dev mode), the result at once, the log's opener (a second tap
 	// closes it), a touch on the screen (the souls shown) and on each party's gauge (the units' HP bars shown)
@@ -1472,6 +1471,8 @@ static class Scenes
 			Click(itemMenuClicks);
 			Link(gameDialogLinks);
 			Build(gamePlay);
+			Build(Array.ConvertAll(logWindowParts, row => Under(logWindow, row, int.MaxValue)));
+			Link(Array.ConvertAll(logWindowLinks, row => Under(logWindow, row, 2)));
 			Link(gamePlayLinks);
 			Click(gamePlayClicks);
 			Make(null, "GameManager/_dialogGameOver/cutinGameObject").GetComponent<TweenAlpha>().onFinished.Add(new EventDelegate(Make(null, "GameManager/_dialogGameOver").GetComponent<DialogGameOver>(), "SetNextButton"));
@@ -1495,7 +1496,8 @@ static class Scenes
 			Build(pvpParts);
 			Click(pvpClicks);
 			Build(pvpPlayParts);
-			Link(pvpPlayLinks);
+			Build(Array.ConvertAll(logWindowParts, row => Under(pvpLog, row, int.MaxValue)));
+			Link(Array.ConvertAll(logWindowLinks, row => Under(pvpLog, row, 2)));
 			Click(pvpPlayClicks);
 			// what the scene file sets: each medal's party and its five slots, the party gauges; the fairy's and result dialogs shown when used, the
 			// turn's banner and the fang's plate copied when used
