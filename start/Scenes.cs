@@ -515,6 +515,12 @@ static class Scenes
 		new[] { friendRoom + "/Container/Container(UserBase)/Button(Info)", friendRoom, "FriendGachaRoomManager.KickUser" },
 		new[] { friendPre + "/buttonSkip", friendPre, "FriendGachaPreManager.AllSkip" },
 	};
+	// the friend summon's room list: its close, and the room buttons' template row (each room's button a copy of it, named
+	// for its room) joining the room pressed
+	static readonly string[][] friendListClicks = {
+		new[] { "_HomeManager/FriendGacha/Button(Close)", "_HomeManager/FriendGacha", "GeneralDialogManager.OnClose" },
+		new[] { friendList + "/FriendGachaJoinButtonBase", friendList, "FriendGachaRoomListManager.JoinRoom" },
+	};
 	// home's menus other than the monster menu: the dialogs the code opens later (hidden), the summon result's
 	// monster detail, the anchors the tutorial enables again, and the opt-in tutorial offer
 	const string gachaWindow = "_HomeManager/panelGacha/Container/Sprite (general_window)";
@@ -1422,6 +1428,7 @@ static class Scenes
 			Link(friendLinks);
 			Build(friendRoomParts);
 			Click(friendRoomClicks);
+			Click(friendListClicks);
 			Build(homeMenu);
 			Build(Array.ConvertAll(detailParts, row => Under(summonDetail, row, int.MaxValue)));
 			for (int i = 0; i < 3; i++) Build(Array.ConvertAll(aura, row => Under(summonDetail + "/Aura(" + i + ")", row, int.MaxValue)));
