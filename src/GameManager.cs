@@ -676,6 +676,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 			MonoSingleton<PlayConfigManager>.Instance.UpdateSpeedSetting(true);
 			MonoSingleton<PlayConfigManager>.Instance.UpdateFairyButtonSetting(true);
 			MonoSingleton<PlayConfigManager>.Instance.UpdateReverseSetting(true);
+			MonoSingleton<PlayConfigManager>.Instance.UpdateAutoAttackSetting(true);
 			MonoSingleton<PlayConfigManager>.Instance.UpdateAutoPlaySetSetting(true);
 			MonoSingleton<PlayConfigManager>.Instance.UpdateAutoPlaySetting(true);
 			// The menus are turned on for a single frame and then off, so their setup runs before

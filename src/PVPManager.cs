@@ -95,6 +95,7 @@ public class PVPManager : GameManager {
 		button_pause = Util.UIFindName("Button(Pause)").GetComponent<UIButton>();
 		button_result = Util.UIFindName("Button(Result)").GetComponent<UIButton>();
 		pvp_play_speed_rate = UnityEngine.PlayerPrefs.GetInt("pvp_play_speed_rate", 1);
+		button_speed_rate.normalSprite = "button_pvp_speed_" + pvp_play_speed_rate;
 		PvpHistory history = PVPManagerParam.Instance.History;
 		history_id = history.Id;
 		is_pvp_win = history.Winner == 0;

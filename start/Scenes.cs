@@ -965,6 +965,12 @@ static class Scenes
 	static readonly string[][] itemMenuLinks = {
 		new[] { "ItemMenuManager", "ItemMenuManager._detailManager", itemDetail },
 	};
+	// the action buttons' close beside their skip, arrow and attack (the panel slid back, its opener shown again), and the
+	// close of the fang detail that the item menu opens
+	static readonly string[][] gameCloseClicks = {
+		new[] { "GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(01_Close)", "GameManager/Container(ActionButtonPop)", "ActionButtonManager.OnClose" },
+		new[] { itemDetail + "/Button(Close)", "ItemMenuManager", "ItemMenuManager.CloseItemDialog" },
+	};
 	// the fairy's screen: a touch on it presses and releases
 	static readonly string[][] gameTouches = {
 		new[] { "Panel(12_Fairy)/FairyDialogManager/inputObject", "Panel(12_Fairy)/FairyDialogManager", "FairyDialogManager.OnPress", "FairyDialogManager.OnRelease" },
@@ -1469,6 +1475,7 @@ static class Scenes
 			Build(itemMenuParts);
 			Link(itemMenuLinks);
 			Click(itemMenuClicks);
+			Click(gameCloseClicks);
 			Link(gameDialogLinks);
 			Build(gamePlay);
 			Build(Array.ConvertAll(logWindowParts, row => Under(logWindow, row, int.MaxValue)));

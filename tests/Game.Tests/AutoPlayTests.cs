@@ -32,7 +32,7 @@ public class AutoPlayTests : System.IDisposable
 	}
 
 	[Fact]
-	public void TheSettingsAreKeptAndChangeThePlayTheSpeedTheFairysButtonTheReversedButtonsAndTheAutoAttack()
+	public void TheSettingsAreKeptAndChangeThePlayTheSpeedTheFairysButtonTheReversedButtonsAndTheAutoAttackKeptForTheNextRun()
 	{
 		GameRunTests.EnterDungeon();
 		Assert.True(Game.buttonFairyGuide.activeSelf);	// on from the first run
@@ -56,6 +56,13 @@ public class AutoPlayTests : System.IDisposable
 		GameRunTests.Press(4);	// the bat in front
 		BehindTheCheck.RunUntil(() => bat.IsDead);
 		Assert.True(bat.IsDead);	// struck down with no attack button
+
+		GameRunTests.StarveAndGiveUp();
+		GameRunTests.ResultThenHome();
+		RewardTests.HomeAgain();
+		GameRunTests.EnterFromHome();
+		Assert.True(PlayConfigManager.Instance.game_play_config_autoattack);	// kept for the next run, its toggle on
+		Assert.True(PlayConfigManager.Instance.objMenu.transform.Find("Container(4_AutoAttack)/Button (1_ON)").GetComponent<UIToggle>().value);
 	}
 
 	[Fact]

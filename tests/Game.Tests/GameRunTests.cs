@@ -284,6 +284,17 @@ public class GameRunTests : System.IDisposable
 		Assert.True(rat.IsDead);	// struck down by the arrow
 	}
 
+	[Fact]
+	public void TheActionButtonsOpenedAreKeptOpenUntilTheirCloseButtonSlidesThemBack()
+	{
+		EnterDungeon();
+		Tap("GameManager/Container(ActionButtonPop)/SpriteButton(00_Open)");
+		Assert.Equal(1, PellevoLib.CS.PlayerPrefs.GetInt("actionbutton_stat"));	// the next run starts with them open
+		Tap("GameManager/Container(ActionButtonPop)/Container(buttons)/SpriteButton(01_Close)");
+		Assert.Equal(0, PellevoLib.CS.PlayerPrefs.GetInt("actionbutton_stat"));
+		Assert.True(GameObject.Find("GameManager/Container(ActionButtonPop)/SpriteButton(00_Open)") != null);	// the opener shown again
+	}
+
 	static string Snapshot()
 	{
 		var map = MapManager.Instance;

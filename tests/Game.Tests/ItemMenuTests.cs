@@ -4,7 +4,7 @@ using Xunit;
 
 // 03_Game's item menu and the buttons beside it, in a dungeon entered by home's dungeon select as GameRunTests enter it:
 // the sort and the bag's pages, an item told by the fairy and the shot, the fang side (the fang menu, a fang's status
-// and its use, the switch between the item and fang panels) and the mini map's lock.
+// closed and its use, the switch between the item and fang panels) and the mini map's lock.
 public class ItemMenuTests : System.IDisposable
 {
 	public void Dispose() { BehindTheCheck.End(); }
@@ -55,7 +55,7 @@ public class ItemMenuTests : System.IDisposable
 	}
 
 	[Fact]
-	public void TheFangMenuShowsTheFangsWithTheCostAFangsButtonItsStatusAndItsUseClosesTheMenu()
+	public void TheFangMenuShowsTheFangsWithTheCostAFangsButtonItsStatusClosedByItsCloseAndItsUseClosesTheMenu()
 	{
 		GameRunTests.EnterDungeon();
 		var player = GameRunTests.Player;
@@ -69,6 +69,10 @@ public class ItemMenuTests : System.IDisposable
 		GameRunTests.Tap("ItemMenuManager/panelFang/Button(Fang)01");
 		Assert.True(Menu._detailManager.gameObject.activeSelf);
 		Assert.Equal(player.equippedFangs[0].fang.Name, Menu._detailManager.labelName.text);
+		GameRunTests.Tap("ItemMenuManager/_detailManager/Button(Close)");
+		Assert.False(Menu._detailManager.gameObject.activeSelf);
+		Assert.True(Menu.panelFang.activeSelf);	// back to the fangs
+		GameRunTests.Tap("ItemMenuManager/panelFang/Button(Fang)01");
 
 		GameRunTests.Tap("ItemMenuManager/_detailManager/Button(Use)");	// within the cost
 		Assert.False(Menu.dialogNoCost.activeSelf);

@@ -51,6 +51,15 @@ public class PvpButtonsTests : IDisposable
 		return (PVPManager)GameManager.Instance;
 	}
 
+	// the result's Home, then the duel menu's Duel again
+	static void DuelAgain()
+	{
+		Tap(ResultButtons + "/Button(Home)");
+		if (PVPManagerParam.Instance.History.Winner != 0) Tap("Camera/TipsDialog(Clone)/CloseButton");	// a lost duel shows a tip first
+		RunUntil(() => Application.loadedLevelName == "02_Home" && Shown("Button(Duel)"));
+		Duel();
+	}
+
 	static UIButton Button(string path) { return GameObject.Find(path).GetComponent<UIButton>(); }
 
 	[Fact]
@@ -107,10 +116,7 @@ public class PvpButtonsTests : IDisposable
 		Assert.True(Shown("Camera/Panel(90_ResultDialog)/Container(Animation)/Container(Buttons)/Button (Movie)"));
 		Assert.Equal(PVPManagerParamRecordMode.None, PVPManagerParam.Instance.RecordMode);
 
-		Tap(ResultButtons + "/Button(Home)");
-		if (PVPManagerParam.Instance.History.Winner != 0) Tap("Camera/TipsDialog(Clone)/CloseButton");	// a lost duel shows a tip first
-		RunUntil(() => Application.loadedLevelName == "02_Home" && Shown("Button(Duel)"));
-		Duel();
+		DuelAgain();
 		Battle("RecordNoMicButton");
 		Assert.Same(recorder, LobiRecManager.Instance);	// the one recorder, kept across the scenes
 		Assert.True(recorder.IsRecording);
@@ -118,7 +124,7 @@ public class PvpButtonsTests : IDisposable
 	}
 
 	[Fact]
-	public void TheSpeedButtonTurnsTheRateOneTwoThreeAndKeepsIt()
+	public void TheSpeedButtonTurnsTheRateOneTwoThreeAndKeepsItForTheNextDuelShownOnIt()
 	{
 		ReadyFrame();
 		Battle();
@@ -130,6 +136,13 @@ public class PvpButtonsTests : IDisposable
 			Assert.Equal("button_pvp_speed_" + rate, Button("Camera/Button(Speed)").normalSprite);
 			Assert.Equal(rate, UnityEngine.PlayerPrefs.GetInt("pvp_play_speed_rate"));
 		}
+
+		Tap("Camera/Button(Speed)");	// 2, for the next duel
+		Tap("Camera/Button(Result)");
+		RunUntil(() => Shown(ResultButtons));
+		DuelAgain();
+		Battle();
+		Assert.Equal("button_pvp_speed_2", Button("Camera/Button(Speed)").normalSprite);	// shown from its start
 	}
 
 	[Fact]
