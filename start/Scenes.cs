@@ -917,6 +917,11 @@ static class Scenes
 		new[] { "GameManager/stairGuide", "UILabel" },
 		new[] { "!Panel(12_Fairy)/FairyDialogManager/nextCursorObject" },
 	};
+	// the movie screen a recorded run given up shows: its upload of the recording, and its Next on to the result
+	static readonly string[][] gameMovieClicks = {
+		new[] { "GameManager/_dialogGameOver/movieGameObject/Button(Upload)", "GameManager", "GameManager.NextUpload" },
+		new[] { "GameManager/_dialogGameOver/movieGameObject/Button(Next)", "GameManager", "GameManager.Retire" },
+	};
 	// the buttons a run is played by: UIController's pad (0 north, clockwise to 7), its direction-change and item
 	// buttons, the action buttons and their panel's opener, the attack and arrow shown while turning; the item menu's close and
 	// its footer's drop (of the item selected); the fairy's close, the stairs' yes and no, the game over's go on and give up,
@@ -1089,6 +1094,10 @@ static class Scenes
 		new[] { "Camera/SpriteButton(TouchArea)", resultManager, "ResultManager.SkipTouch" },
 		new[] { "Camera/Button (Next)", resultManager, "ResultManager.NextScene" },
 	};
+	// the result's upload of the recording (shown once a recorded run's Next is usable)
+	static readonly string[][] resultUploadClicks = {
+		new[] { "Camera/Button (Upload)", resultManager, "ResultManager.NextUpload" },
+	};
 	static readonly string[][] pvp = {
 		new[] { "Camera", "UnityEngine.Camera", "UIRoot", "UICamera" },
 		new[] { "PVPManager", "PVPManager", "RogueLib.PVPEngine", "RogueLib.RogueDataManager", "RogueLib.CommandQueueManager" },
@@ -1152,6 +1161,10 @@ static class Scenes
 	static readonly string[][] pvpClicks = {
 		new[] { "Camera/Panel(90_ResultDialog)/buttonsNext/Button(Home)", "PVPManager", "PVPManager.OnBackHome" },
 		new[] { "Camera/Panel(90_ResultDialog)/buttonsNext/Button(Replay)", "PVPManager", "PVPManager.OnReplay" },
+	};
+	// the duel's result dialog's upload of the recording (shown once a recorded duel's recording is stopped)
+	static readonly string[][] pvpMovieClicks = {
+		new[] { "Camera/Panel(90_ResultDialog)/Container(Animation)/Container(Buttons)/Button (Movie)", "PVPManager", "PVPManager.NextUploadPVP" },
 	};
 	// the duel's log window, the recording's mark and the medals' soul texts, each hidden until shown
 	const string pvpLog = "PVPManager/messageLogWindow";
@@ -1466,6 +1479,7 @@ static class Scenes
 			GameObject.Find("ItemMenuManager/itemListManager").GetComponent<ItemListManager>()._warehouseButtonsPrefab = (GameObject)Resources.Load(itemLine);
 			Build(gameDialogs);
 			Click(gameClicks);
+			Click(gameMovieClicks);
 			Build(itemMenuParts);
 			Link(itemMenuLinks);
 			Click(itemMenuClicks);
@@ -1488,6 +1502,7 @@ static class Scenes
 			fade.from = fade.value = 0f;	// hidden until its tween plays
 			fade.enabled = false;
 			Click(resultClicks);
+			Click(resultUploadClicks);
 			GameObject.Find("Camera/Button (Next)").GetComponent<UIButton>().enabled = false;	// until the result has been shown
 			typeof(ResultManager).GetField("levelUpObject", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(GameObject.Find(resultManager).GetComponent<ResultManager>(), Resources.Load("Result/LevelUpEffect"));
 		});
@@ -1495,6 +1510,7 @@ static class Scenes
 			Build(pvp);
 			Build(pvpParts);
 			Click(pvpClicks);
+			Click(pvpMovieClicks);
 			Build(pvpPlayParts);
 			Build(Array.ConvertAll(logWindowParts, row => Under(pvpLog, row, int.MaxValue)));
 			Link(Array.ConvertAll(logWindowLinks, row => Under(pvpLog, row, 2)));

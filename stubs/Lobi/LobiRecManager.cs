@@ -1,4 +1,4 @@
-// Stand-in for the Lobi Rec recorder component (LobiRecManager): kept across scenes once shown; this machine has no screen recorder, so a recording is started and stopped but captures nothing, and nothing is uploaded; it keeps the settings it is given.
+// Stand-in for the Lobi Rec recorder component (LobiRecManager): kept across scenes once shown; this machine has no screen recorder, so a recording is started and stopped but captures nothing, and its upload screen for the recorded movie is only counted; it keeps the settings it is given.
 using UnityEngine;
 
 public class LobiRecManager : MonoBehaviour
@@ -9,6 +9,7 @@ public class LobiRecManager : MonoBehaviour
 	public bool UseMic;
 	public bool UseCamera;
 	public bool IsRecording { get; private set; }
+	public int UploadRequests { get; private set; }
 
 	void Awake()
 	{
@@ -33,8 +34,8 @@ public class LobiRecManager : MonoBehaviour
 		IsRecording = false;
 	}
 
-	/// <summary>Nothing was captured, so there is nothing to upload.</summary>
-	public void Upload() { }
+	/// <summary>The upload screen for the recorded movie: no Lobi here, so it is only counted.</summary>
+	public void Upload() { UploadRequests++; }
 
-	public void UploadPVP(int dungeonId) { }
+	public void UploadPVP(int dungeonId) { UploadRequests++; }
 }

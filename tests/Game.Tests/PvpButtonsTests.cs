@@ -104,7 +104,11 @@ public class PvpButtonsTests : IDisposable
 		RunUntil(() => Shown(ResultButtons));
 		Assert.False(recorder.IsRecording);	// stopped at the result, which offers the movie
 		Assert.False(duel.objLobiRec.activeSelf);
-		Assert.True(Shown("Camera/Panel(90_ResultDialog)/Container(Animation)/Container(Buttons)/Button (Movie)"));
+		const string movie = "Camera/Panel(90_ResultDialog)/Container(Animation)/Container(Buttons)/Button (Movie)";
+		Assert.True(Shown(movie));
+		int uploads = recorder.UploadRequests;
+		Tap(movie);	// the movie's upload
+		Assert.Equal(uploads + 1, recorder.UploadRequests);
 		Assert.Equal(PVPManagerParamRecordMode.None, PVPManagerParam.Instance.RecordMode);
 
 		Tap(ResultButtons + "/Button(Home)");
