@@ -169,7 +169,8 @@ public class PvpButtonsTests : IDisposable
 	{
 		ReadyFrame();
 		var duel = Battle();
-		RunUntil(() => duel.logBuffer.getViewLog(1) != "");
+		RunUntil(() => duel.logBuffer.getViewLog(1).EndsWith(" damage."));	// a hit's line (E04's text), mid-battle
+		Assert.False(duel.IsGameOver());
 		Tap("PVPManager/buttonLogView");
 		Assert.Equal(0f, Time.timeScale);
 		string last = duel.logBuffer.getViewLog(1);
