@@ -135,7 +135,7 @@ public class MonsterDetailTests : System.IDisposable
 	}
 
 	[Fact]
-	public void AFangsJewelsAreShownAndTheirChangeWithoutItsItemLeadsToTheShop()
+	public void AFangsJewelsAreShownAndTheirChangeWithoutItsItemLeadsToTheShopWhoseItemLeadsBack()
 	{
 		var shown = Detail(MonsterMenu(0, jewels), UserData.Instance.Fangs.First(f => f.CustomSoulIds.Length > 0));
 		Tap(detail + "/Button(JewelInfo)");
@@ -147,12 +147,21 @@ public class MonsterDetailTests : System.IDisposable
 		RunUntil(() => HomeManager.instance.panelShop.activeSelf);
 		Assert.True(HomeManager.instance.panelShop.activeSelf);
 		Assert.False(shown.gameObject.activeInHierarchy);
+		const string change = "_HomeManager/dialogBuyTicketList/Container/BuyTicketListManager/changejewel/Sprite(Base)/Button(Change)";
+		Tap("_HomeManager/panelShop/panelTopMenu/Button(Exchange)");
+		RunUntil(() => GameObject.Find(change) != null);
+		Tap(change);
+		Tap("CommonDialog/Button0");	// はい
+		RunUntil(() => UserData.Instance.FindStackItemById(1012).Num == 1);
+		Tap("CommonDialog/Button0");	// ファング, the bought item's done dialog
+		RunUntil(() => HomeManager.instance.spriteHeaderLabel.text != "ショップ");	// the next screen opened
+		Assert.Equal("ファング管理", HomeManager.instance.spriteHeaderLabel.text);
 	}
 
 	[Fact]
 	public void AJewelChangeReplacesTheJewelWithTheSoulOfTheFangFed()
 	{
-		var monsters = MonsterMenu(0, jewels.Append(("shop/buy_emerald_shop_item", new JObject { { "id", "jewel_change" } })).ToArray());
+		var monsters = MonsterMenu(0, jewels.Append(("shop/buy_emerald_shop_item", new JObject { { "id", "changejewel" } })).ToArray());
 		var user = UserData.Instance;
 		var fang = user.Fangs.First(f => f.CustomSoulIds.Length > 0);
 		var feed = user.Fangs.First(f => f.CardId == 11007);
