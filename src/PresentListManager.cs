@@ -53,6 +53,8 @@ public class PresentListManager : MonoBehaviour {
 	}
 
 	public void DeletePresent(int index) {
+		// 捨てたプレゼントはサーバーの BOX からも消す (答えは残った BOX)
+		WebApiManager.Instance.Request("presents/delete", new Newtonsoft.Json.Linq.JObject { { "id", Singleton<UserData>.Instance.Presents[index].Id } }, null);
 		Singleton<UserData>.Instance.Presents.RemoveAt(index);
 		SetPresentButtons();
 	}

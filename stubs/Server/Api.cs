@@ -59,6 +59,9 @@ namespace GameServer
 			case "lot/draw": return Draw(u, Str(p["kind"]) ?? "NORMAL", Math.Max(1, Int(p["num"], 1)));
 			case "lot/draw_with_friend": return DrawWithFriend(u, p["users"] as JsonObject, Int(p["level"]));
 			case "presents/read_and_draw": return ReadAndDraw(u, Int(p["id"]));
+			case "presents/delete":
+				((JsonArray)u["presents"]).Remove(((JsonArray)u["presents"]).FirstOrDefault(x => Int(x["id"]) == Int(p["id"])));
+				return new JsonObject { ["presents"] = u["presents"].DeepClone() };
 			case "game/start": return GameStart(u, Int(p["dungeon_id"]));
 			case "game/do_continue": Pay(u, "emerald", 1); return Pick(u, "emerald");
 			case "game/end": return GameEnd(u, p);

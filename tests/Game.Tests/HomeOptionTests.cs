@@ -119,12 +119,12 @@ public class HomeOptionTests : System.IDisposable
 	}
 
 	[Fact]
-	public void APresentDeletedLeavesTheBox()
+	public void APresentDeletedLeavesTheBoxAndStaysGoneAfterTheNextStart()
 	{
 		BehindTheCheck.HomeAtTheFooter();	// the day's bonus sent to the box
 		var home = HomeManager.instance;
 		var user = UserData.Instance;
-		Assert.Single(user.Presents);
+		int gone = user.Presents.Single().Id;
 		Tap("_HomeManager/Button(Present)");
 		RunUntil(() => home.panelPresentBox.activeSelf);
 		var list = home.panelPresentBox.GetComponentInChildren<PresentListManager>();
@@ -135,6 +135,11 @@ public class HomeOptionTests : System.IDisposable
 		Assert.Empty(user.Presents);
 		RunUntil(() => !list.GetComponentsInChildren<PresentButton>().Any());
 		Assert.Empty(list.GetComponentsInChildren<PresentButton>());
+
+		BehindTheCheck.Boot(false);	// the program started again on this device: the box as the server keeps it
+		BehindTheCheck.Home();
+		RunUntil(() => UserData.Instance.IsReady);
+		Assert.DoesNotContain(UserData.Instance.Presents, p => p.Id == gone);
 	}
 
 	[Fact]
