@@ -628,6 +628,19 @@ static class Scenes
 		new[] { "_HomeManager/panelPresentBox/Button(Close)", "_HomeManager", "HomeManager.ClosePresentBox" },
 		new[] { "_HomeManager/panelResultDialog/Button(Close)", "_HomeManager/panelResultDialog", "DialogController.CloseDialog" },
 	};
+	// the closes of home's dialogs (issue #30): the no-scale dialog, the invite reward dialog, the invite dialog's cancel and
+	// close, the box expansion's no (its notice at the box's cap hidden until then) and a dungeon's missions
+	static readonly string[][] dialogCloseParts = {
+		new[] { "!_HomeManager/_monsterManager/DialogBoxExpand/objectMonsterBoxMaxLimit" },
+	};
+	static readonly string[][] dialogCloseClicks = {
+		new[] { "_HomeManager/_noScaleDialog/Button(Close)", "_HomeManager/_noScaleDialog", "GeneralDialogManager.OnClose" },
+		new[] { "_HomeManager/dialogGetEmerald/Button(Close)", "_HomeManager/dialogGetEmerald", "GetEmeraldDialogManager.OnClose" },
+		new[] { "_HomeManager/inviteDialogManager/buttonCancel", "_HomeManager/inviteDialogManager", "InviteDialogManager.OnCancel" },
+		new[] { "_HomeManager/inviteDialogManager/buttonClose", "_HomeManager/inviteDialogManager", "InviteDialogManager.OnClose" },
+		new[] { monsterMenu + "/DialogBoxExpand/Button(No)", monsterMenu + "/DialogBoxExpand", "MonsterBoxExpandManager.CloseDialog" },
+		new[] { "_HomeManager/dialogChallenge/Button(Close)", "_HomeManager/dialogChallenge", "GeneralDialogManager.OnClose" },
+	};
 	// the dungeon select's other parts: a dungeon's mission buttons (each copied from its button's challengeButton, the star
 	// shown once achieved) and the mission dialog they open, with its arrows; the event tab's way back to the normal areas,
 	// the tutorial list's opener; the belt's record buttons (shown where the recorder is supported, with the Lobi.Rec setting)
@@ -1431,6 +1444,8 @@ static class Scenes
 			Build(dungeonSelectParts);
 			Link(dungeonSelectLinks);
 			Click(dungeonSelectClicks);
+			Build(dialogCloseParts);
+			Click(dialogCloseClicks);
 			Build(summonParts);
 			Link(summonLinks);
 			Click(summonClicks);
