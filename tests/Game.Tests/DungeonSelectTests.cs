@@ -95,10 +95,16 @@ public class DungeonSelectTests : System.IDisposable
 	[InlineData("buttonStartRecNoMic", false)]
 	public void WithConsentGivenTheBeltsRecordButtonsStartTheRunRecordingWithTheMicOrWithout(string button, bool mic)
 	{
+		RecordedRun(button);
+		Recording(mic, false);
+	}
+
+	// a run started by a belt's record button, with the Lobi.Rec setting and the consent given on an earlier run
+	internal static void RecordedRun(string button)
+	{
 		Configure.Parse("Lobi.Rec=true");
 		GameRunTests.ToTheBelt();
-		PellevoLib.CS.PlayerPrefs.SetBool("accept_rec", true);	// consented to on an earlier run
+		PellevoLib.CS.PlayerPrefs.SetBool("accept_rec", true);
 		GameRunTests.Started("_HomeManager/panelBeltDialog/monsterSwordManager/" + button);
-		Recording(mic, false);
 	}
 }

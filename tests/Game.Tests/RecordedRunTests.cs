@@ -17,10 +17,7 @@ public class RecordedRunTests : System.IDisposable
 
 	static void RecordedRun()
 	{
-		Configure.Parse("Lobi.Rec=true");
-		GameRunTests.ToTheBelt();
-		PellevoLib.CS.PlayerPrefs.SetBool("accept_rec", true);
-		GameRunTests.Started("_HomeManager/panelBeltDialog/monsterSwordManager/buttonStartRec");
+		DungeonSelectTests.RecordedRun("buttonStartRec");
 		Assert.True(Recorder.IsRecording);
 	}
 
