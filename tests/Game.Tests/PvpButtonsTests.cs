@@ -24,12 +24,11 @@ public class PvpButtonsTests : IDisposable
 
 	static bool Shown(string path) { return GameObject.Find(path) != null; }
 
-	// the ready frame, pushed by the duel menu's Duel from home's footer (the user named, as a duel asks)
-	static PvpReadyManager ReadyFrame()
+	// the ready frame, pushed by the duel menu's Duel from home's footer (the user named, as a duel asks, and holding the
+	// given number of fangs drawn beside its three)
+	static PvpReadyManager ReadyFrame(int drawn = 0)
 	{
-		BehindTheCheck.Boot();
-		BehindTheCheck.Ask("user/set_name", new JObject { { "name", "りゅう" } });
-		BehindTheCheck.HomeAtTheFooter();
+		HomeMonsterTests.Home(drawn, ("user/set_name", new JObject { { "name", "りゅう" } }));
 		Tap("FooterButtonManager/Footer(07_Pvp)/ButtonSprite(07_Pvp)");
 		return Duel();
 	}
@@ -83,7 +82,7 @@ public class PvpButtonsTests : IDisposable
 	[Fact]
 	public void AutoEquipFillsThePartyWithTheStrongestFangsSavesItAndTheDuelTakesIt()
 	{
-		var ready = ReadyFrame();
+		var ready = ReadyFrame(2);	// five fangs, as many as a party holds
 		Tap(Ready + "/rightButton");	// the second party, empty
 		Tap(Ready + "/autoEquipButton");
 		var strongest = UserData.Instance.Fangs.OrderByDescending(f => f.Hp + f.Attack + f.Defense).Select(f => (long)f.Id).ToArray();
@@ -93,8 +92,13 @@ public class PvpButtonsTests : IDisposable
 		Assert.Equal(1, (int)pvp["current_party"]);
 		Assert.Equal(UserData.Instance.Fangs.Sum(f => f.Hp).ToString(), ready.hpLabel.text);
 
-		Battle();
+		var duel = Battle();
 		Assert.Equal(strongest, PVPManagerParam.Instance.History.Data.Users[0].Fangs.Select(f => (long)f.Id));
+		var units = RogueLib.PVPEngine.enemyManager.FindAllEnemy();
+		Assert.Equal(5 + 3, units.Count);	// against a dummy's three
+		Assert.All(units, u => Assert.NotEqual(0, RogueLib.PVPEngine.mapManager.mapArray[u.position.x, u.position.y].roomNo));	// each on the arena's floor
+		RunUntil(() => duel.logBuffer.getViewLog(101).Contains(" damage.") || duel.IsGameOver());
+		Assert.Contains(" damage.", duel.logBuffer.getViewLog(101));	// the sides meet: a hit's line before the end
 	}
 
 	[Fact]
