@@ -13,12 +13,18 @@ public class BannerSample : MonoBehaviour {
 	float dispDurationTime=10f;
 	float dispStartTime;
 	bool isLoading;
+	Texture2D loadedTexture;
 
 	// Use this for initialization
 	void Start () {
 
 		StartCoroutine (loadBanner ());
 		
+	}
+
+	void OnDisable () {
+		// Deactivation stops the running coroutine, so let Update start a new load once active again.
+		isLoading = false;
 	}
 	
 	// Update is called once per frame
@@ -52,9 +58,15 @@ public class BannerSample : MonoBehaviour {
 			if(tex!=null){
 				tex.height=144;
 				tex.width=480;
-				tex.mainTexture=www.texture;
+				if(loadedTexture!=null){
+					Destroy(loadedTexture);
+				}
+				loadedTexture=www.texture;
+				tex.mainTexture=loadedTexture;
 			}
 		}
+
+		www.Dispose();
 
 		dispStartTime = Time.time;
 
