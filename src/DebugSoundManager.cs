@@ -34,7 +34,7 @@ public class DebugSoundManager : MonoBehaviour {
 		Stop ();
 
 		foreach (var audioS in Instance.audioSources) {
-			if (audioS.clip != null && audioS.clip.name == name) {
+			if (audioS != null && audioS.clip != null && audioS.clip.name == name) {
 				audioS.Play ();
 				return;
 			}
@@ -43,7 +43,7 @@ public class DebugSoundManager : MonoBehaviour {
 	public static void Stop()
 	{
 		foreach (var audioS in Instance.audioSources) {
-			if (audioS.isPlaying) {
+			if (audioS != null && audioS.isPlaying) {
 				audioS.Stop ();
 			}
 		}
