@@ -24,9 +24,11 @@ public class DialogRewardManager : MonoBehaviour {
 		// The sprite atlas, sprite name and label all come from the present's display info.
 		UserData.PresentAction.DisplayInfo info = present.ActionInfo.GetDisplayInfo();
 		
-		spriteReward.atlas = info.atlas;
-		spriteReward.spriteName = info.spriteName;
-		labelReward.text = info.itemName;
+		if (info != null) {
+			spriteReward.atlas = info.atlas;
+			spriteReward.spriteName = info.spriteName;
+			labelReward.text = info.itemName;
+		}
 		
 		// The hook runs last, so it sees and may change the filled reward view.
 		ScriptMachine.Instance.ExecuteSafe ("Hooks.OnSetReward", new object[] { gameObject } );
