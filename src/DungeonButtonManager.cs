@@ -131,8 +131,8 @@ public class DungeonButtonManager: MonoBehaviour
 				dungeonButtons [no] = Instantiate (dungeonButtonBase) as GameObject;
 				dungeonButtons [no].SetActive(true);
 				dungeonButtons [no].transform.parent = this.gameObject.transform;
-				// A row is placed only when its button is first created. Buttons already created
-				// keep their old position on later rebuilds.
+				// A row is placed when its button is first created and placed again on every
+				// rebuild below.
 				dungeonButtons [no].transform.localPosition = new Vector3(0.0F, -(120 * at), 0.0F);
 				dungeonButtons [no].transform.localScale = Vector3.one;
                 if (IsStoryMode)
@@ -143,7 +143,6 @@ public class DungeonButtonManager: MonoBehaviour
                 {	
 				    dungeonButtons[no].name = "Area" + string.Format("{0:D3}", no + 1);
                 }
-				at++;
 			}
 			//存在していたらダンジョンボタンを有効化して情報を更新
 			if (dungeonButtons [no] != null) {
@@ -151,6 +150,9 @@ public class DungeonButtonManager: MonoBehaviour
                 int areaId = StageDataManager.Instance.areas[no].areaId;
                 string areaName = StageDataManager.Instance.areas[no].areaName;
                 string property = StageDataManager.Instance.areas[no].property;
+
+                dungeonButtons[no].transform.localPosition = new Vector3(0.0F, -(120 * at), 0.0F);
+                at++;
 
                 dungeonButtons[no].GetComponent<DungeonButton>().SetID(areaId);
                 dungeonButtons[no].GetComponent<DungeonButton>().SetName(areaName);
@@ -181,7 +183,7 @@ public class DungeonButtonManager: MonoBehaviour
 			}
 		}
 		//NewButtonのophene再生
-		if(areaNo >= PlayerPrefs.GetInt("new_area_no", -1) && areaNo <= int.Parse(UserData.Instance.Settings.MaxAreaNo)) {
+		if(areaNo >= PlayerPrefs.GetInt("new_area_no", -1) && areaNo <= int.Parse(UserData.Instance.Settings.MaxAreaNo) && areaNo < StageDataManager.Instance.areas.Count) {
 			int tmpAreaId = StageDataManager.Instance.areas[areaNo].areaId;
 			//エリア解放フラグが立っていない場合
 			if(PlayerPrefs.GetInt("area_info_" + tmpAreaId, 0) == 0) {
