@@ -182,7 +182,7 @@ public class DungeonNoButtonManager : MonoBehaviour
         // gives 304. This relies on fewer than 100 dungeons per area.
         int bfNo = areaNo * 100 + n;
         //NewButtonのophene再生
-        if (!isNew && bfNo >= PlayerPrefs.GetInt("new_dungeon_no", -1))
+        if (!isNew && n != -1 && bfNo >= PlayerPrefs.GetInt("new_dungeon_no", -1))
         {
             int tmpDungeonId = dungeons[n].id;
             //ダンジョン解放フラグが立っていない場合
