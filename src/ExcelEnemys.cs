@@ -549,10 +549,10 @@ public class ExcelEnemys : ExcelDataBinder {
 
 				float rate;
 
-				// This parses with the current culture. A string that is not a number after the
+				// This parses with the invariant culture. A string that is not a number after the
 				// letters are removed, such as "s" alone or "x2", returns the copy unscaled, but
 				// any letter already stripped has still set extraData.
-				bool isParse =	float.TryParse( rateString , out rate);
+				bool isParse =	float.TryParse( rateString , System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out rate);
 
 				if( isParse == false ){
 
