@@ -516,6 +516,8 @@ public class FairyDialogManager :  MonoSingletonByName<FairyDialogManager>
 				// アバター動かす
 				//========================================
 				AvatorMoveEx(param.command, param.param);
+				if(commandWaitFlag)
+					break;
 			}
 			else if(param.target == string.Empty && param.param == "LEFT")
 			{
@@ -718,6 +720,8 @@ public class FairyDialogManager :  MonoSingletonByName<FairyDialogManager>
 				// wait command
 				//========================================
 				float.TryParse(param.param, out scriptWaitTime);
+				if(scriptWaitTime > 0)
+					break;
 			}
 			else if(param.command == "PTN")
 			{
@@ -1099,7 +1103,7 @@ public class FairyDialogManager :  MonoSingletonByName<FairyDialogManager>
 		if(int.TryParse(param, out numParam) == false)
 			numParam = 0;
 
-		if(numParam == 0)
+		if(numParam == 0 && param != string.Empty)
 			activeFlag = false;
 
 		bool changePositionFlag = false;
@@ -1153,6 +1157,14 @@ public class FairyDialogManager :  MonoSingletonByName<FairyDialogManager>
 		//================================
 		// 表示数値が0以上
 		//================================
+		else if(activeFlag == true && param == string.Empty)
+		{
+			if(avatorObject.gameObject.activeSelf == false)
+			{
+				avatorObject.gameObject.SetActive(true);
+				keyActiveCount++;
+			}
+		}
 		else if(activeFlag == true)
 		{
 			//================================
@@ -1663,6 +1675,7 @@ public class FairyDialogManager :  MonoSingletonByName<FairyDialogManager>
 		tween.ResetToBeginning();
 		tween.PlayForward();
 		FinishEventTime(Time.time + tween.duration);
+		commandWaitFlag = true;
 		fairyDialogStage.SetPositionEx(keyName, param);
 	}
 
@@ -2381,8 +2394,8 @@ public class FairyDialogManager :  MonoSingletonByName<FairyDialogManager>
 	{
 		float time = 0;
 		Color col;
-		// The alpha is lerped by elapsed time over interval, so the last frame lands at or near
-		// toAlpha. The coroutine stops if this object is disabled.
+		// The alpha is lerped by elapsed time over interval and then set exactly to toAlpha.
+		// The coroutine stops if this object is disabled.
 		while(time <= interval)
 		{
 			col  = fadeObject.GetComponent<UISprite>().color;
@@ -2393,6 +2406,8 @@ public class FairyDialogManager :  MonoSingletonByName<FairyDialogManager>
 		}
 
 		col = fadeObject.GetComponent<UISprite>().color;
+		col.a = toAlpha;
+		fadeObject.GetComponent<UISprite>().color = col;
 		// A fade that ends fully clear hides the fade object, so it does not block input.
 		if(col.a == 0)
 			CloseFade();
@@ -2986,7 +3001,7 @@ public class FairyDialogManager :  MonoSingletonByName<FairyDialogManager>
 				{
 					continue;
 				}
-				fairyDialogScript.Add(command);
+				buildData.Add(command);
 			}
 		}
 		fairyDialogText.Clear();
@@ -3937,7 +3952,8 @@ public class FairyDialogManager :  MonoSingletonByName<FairyDialogManager>
 			{
 				if(pair.Value.layer == layer && pair.Key != keyName)
 				{
-					posList.Add(pair.Key, bamiruPosition[bamiruIndex][layerIndex]);
+					if(bamiruIndex < bamiruPosition.Count && layerIndex < bamiruPosition[bamiruIndex].Count)
+						posList.Add(pair.Key, bamiruPosition[bamiruIndex][layerIndex]);
 					layerIndex++;
 				}
 			}
@@ -4025,6 +4041,8 @@ public class FairyDialogManager :  MonoSingletonByName<FairyDialogManager>
 					dicTmp.Add(pair.Key, pair.Value);
 				}
 			}
+			if(dicTmp.ContainsKey(keyName) == false)
+				dicTmp.Add(keyName, target);
 			layerData = dicTmp;
 		}
 
