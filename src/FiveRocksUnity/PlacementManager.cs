@@ -80,7 +80,7 @@ namespace FiveRocksUnity
                         {
                             CommonDialog.Instance.Open2(StringManager.GetString("System:TAPJOY_DIALOG_" + dialog_ids + "_TITLE"),
                                 StringManager.GetString("System:TAPJOY_DIALOG_" + dialog_ids),
-                                i => { if (i == 0) info.Placement.ShowContent(); },
+                                i => { if (i == 0) info.Placement.ShowContent(); else { info.OnFinish = null; if (callback != null) callback(false); } },
                                 "はい", "いいえ", null);
                         }
                         else
