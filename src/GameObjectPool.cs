@@ -43,8 +43,9 @@ public class GameObjectPool : IDisposable
 	
 	public void Dispose()
 	{
-		if (disposed)
+		if (!disposed)
 		{
+			disposed = true;
 			foreach (GameObject obj in this.pool)
 			{
 				MonoBehaviour.Destroy(obj);
