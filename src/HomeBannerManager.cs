@@ -199,7 +199,7 @@ public class HomeBannerManager : MonoBehaviour
         }
         transform.localScale=Vector3.one;
 
-        if (!isLoad)
+        if (!isLoad || bannerCount == 0)
         {
             // 自動スクロールの初期値を設定
             autoScrolltime = Time.time;
@@ -287,6 +287,10 @@ public class HomeBannerManager : MonoBehaviour
             );
         }
         // If parsing failed, banners keeps its previous list, or is null on the first call.
+        if (banners == null)
+        {
+            return;
+        }
         bannerCount = banners.Count;
         StartCoroutine(SetBannerButtons());
     }
