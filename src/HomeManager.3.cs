@@ -206,7 +206,11 @@ public partial class HomeManager : MonoSingleton<HomeManager> {
         panelGacha.SetActive(false);
         panelDifficultySelect.SetActive(false);
         panelMonsterMenu.GetComponent<PanelMonster>().Hide();
-        panelInfoWeb.SetActive(false);
+        if (panelInfoWeb.activeSelf) {
+            AndroidBackKeyManager.Pop();
+            panelInfoWeb.SetActive(false);
+            webView.Hide();
+        }
         OpenMonsterMenu();
     }
 
