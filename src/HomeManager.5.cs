@@ -617,6 +617,7 @@ public partial class HomeManager : MonoSingleton<HomeManager>{
                 i++;
             }
         }
+        PellevoLib.CS.Singleton<FangBackupData> .Instance.EquipBackuped = true;
         // Both the live equipment and the stored set 0 are replaced, so the battle and the belt
         // dialog see the same tutorial loadout.
         PellevoLib.CS.Singleton<UserData>.Instance.EquipFangs = fangs.ToArray ();
