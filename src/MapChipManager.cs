@@ -440,6 +440,7 @@ public class MapChipManager : SingletonMonoBehaviour<MapChipManager>
         {
             for (int x = centerX; x < centerX + VIEW_MAP_WIDTH; x++)
             {
+                if (!POINTHelper.InMapArray(x, y)) continue;
 
                 // マスク描画
                 maskId = 0;
@@ -554,6 +555,7 @@ public class MapChipManager : SingletonMonoBehaviour<MapChipManager>
         {
             for (int x = moveX; x < moveX + VIEW_MAP_WIDTH; x++)
             {
+                if (!POINTHelper.InMapArray(x, y)) continue;
                 //新規で追加する座標だけ追加する
                 if (findMaskObject(ref x, ref y) == null)
                 {
@@ -956,7 +958,7 @@ public class MapChipManager : SingletonMonoBehaviour<MapChipManager>
             }
         }
 
-        for (; tmpN <= dy; tmpN++)
+        for (; tmpN <= dy && tmpN <= MapManager.MAP_HEIGHT; tmpN++)
         {
             for (tmpX = 0; tmpX < x; tmpX++)
             {
