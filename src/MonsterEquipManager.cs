@@ -473,8 +473,10 @@ public class MonsterEquipManager : MonoBehaviour {
 		// ボタン音
 		SoundManager.PlaySE("button_on");
 
-		dialogSubMenu.SetActive(false);
-		AndroidBackKeyManager.Pop();
+		if(dialogSubMenu.activeSelf) {
+			dialogSubMenu.SetActive(false);
+			AndroidBackKeyManager.Pop();
+		}
 
 		_monsterManager.limit_cost=user.CostMax-(fangSet.totalCost-fangSet.Cost(targetEquipNo));
 		_monsterManager.SetEquipMode();
