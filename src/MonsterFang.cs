@@ -397,7 +397,7 @@ public class MonsterFang
 			Debug.LogWarning("レベルの最大値を超えています。ID="+Id+" Name="+Name+" Lv="+Level+" MaxLv="+MaxLevel);
 			Level = MaxLevel;
 		}
-		// Must run after Template and Level are set, because ParamsOfLevel reads both.
+		// Must run after Template and Level are set: ParamsOfLevel reads Template and is given Level.
 		var param = ParamsOfLevel (Level);
 		BaseHp = param.Hp;
 		BaseAttack = param.Attack;
@@ -449,7 +449,7 @@ public class MonsterFang
 	public LevelParam ParamsOfLevel (int lv) {
 		var template = Template;
 		var param = new LevelParam ();
-		if (Level < template.MaxLevel) {
+		if (lv < template.MaxLevel) {
 			var b = 1f * (lv - 1) / (template.MaxLevel - 1);
 			// With a template MaxLevel of 1 and lv 1 the ratio is 0/0. NaN is forced to 1 so stats
 			// equal the max values.
@@ -468,7 +468,7 @@ public class MonsterFang
 			// Above the template cap, each full block of 5 levels uses the next LimitBreakType
 			// entry. For 7 extra levels, entry 0 adds its 5-level values and entry 1 adds its
 			// 2-level values.
-			var rmnLevel = Level - template.MaxLevel;
+			var rmnLevel = lv - template.MaxLevel;
 			int i = 0;
 			while (rmnLevel > 0) {
 				var limitBreak = global::LimitBreakType.Dict [template.LimitBreakType [i]];
@@ -497,7 +497,7 @@ public class MonsterFang
 	public int ExpOfLevel (int lv)
 	{
 		// Past the end of the level table, a large fixed total is returned instead of indexing.
-		if (MonsterLevel.List.Count () < lv) {
+		if (MonsterLevel.List.Count () <= lv) {
 			return 99999999;
 		}
 		return MonsterLevel.List[lv].ExpTotal;
