@@ -109,11 +109,9 @@ public class MonsterManager : MonoBehaviour
             }
             else
             {
-                // This branch pads using MonsterBoxMax % 5, not Fangs.Count % 5 as
-                // UpdateMonsterList does, so the result is a multiple of five only when the two
-                // remainders agree; UpdateMonsterList recomputes monsterBox afterwards from
-                // Fangs.Count.
-                monsterBox = userData.Fangs.Count + 5 - (userData.MonsterBoxMax % 5);
+                // This branch pads the fang count up to the next multiple of five, as
+                // UpdateMonsterList does.
+                monsterBox = userData.Fangs.Count + 5 - (userData.Fangs.Count % 5);
             }
         }
         else
@@ -473,12 +471,12 @@ public class MonsterManager : MonoBehaviour
 
 
     /// <summary>
-    /// Writes icons into the fixed 20-entry spriteIcon array, so more than 20 fangs would index
-    /// past its end; slots beyond the fang count show the blank icon.
+    /// Writes icons into the fixed 20-entry spriteIcon array, so fangs past its end get no icon;
+    /// slots beyond the fang count show the blank icon.
     /// </summary>
     public void SetMonsterList () {
         int fang_num = UserData.Instance.Fangs.Count;
-	    for(int i=0; i<fang_num; i++)
+	    for(int i=0; i<fang_num && i<spriteIcon.Length; i++)
 	    {
 		    MonsterFang fang=UserData.Instance.Fangs[i];
             if (fang == null)
@@ -931,13 +929,13 @@ public class MonsterManager : MonoBehaviour
     {
         SoundManager.PlaySE("button_on");
         limit_cost = 0;
+        clearPanel();
+        // The mode is set after clearPanel (closing the detail sets the list mode) and before
+        // UpdateMonsterList, so the refresh applies feed-mode protection marks.
+        mode = Mode.MERGE_FEED;
+        UpdateMonsterList();
         UpdateEquipedMonster();
         UpdateLimitBreakItemMonster();
-        clearPanel();
-        UpdateMonsterList();
-        // The mode is set after UpdateMonsterList here, so that refresh runs with the previous
-        // mode's marking rules.
-        mode = Mode.MERGE_FEED;
         updateModeButton();
 
         _mergeManager.auto_base_uid = detail_monster_id;
