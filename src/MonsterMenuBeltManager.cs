@@ -33,9 +33,13 @@ public class MonsterMenuBeltManager : MonoBehaviour
         updateFlag = false;
         for (int i = 0; i < NormalPanel.GetComponent<MonsterMenuBeltManagerFang>().objects.Length; i++)
         {
-            // Only filled slots are compared, so a slot that becomes empty does not by itself
-            // trigger a redraw here.
+            // Filled slots are compared by id, and a slot that becomes empty triggers a redraw
+            // until its recorded id is -1.
             if (UserData.Instance.EquipFangs[i] != null && card_id[i] != UserData.Instance.EquipFangs[i].Id)
+            {
+                updateFlag = true;
+            }
+            else if (UserData.Instance.EquipFangs[i] == null && card_id[i] != -1)
             {
                 updateFlag = true;
             }
