@@ -526,12 +526,16 @@ public class MonsterMergeManager : MonoBehaviour
 	void updateGoldExp()
 	{
 		// Outside the tutorial, nothing is computed until a base is chosen. In the tutorial the
-		// method runs even without one.
+		// method stops when no base fang can be found.
 		if( !TutorialController.isTutorial && targetBaseMonster == -1 )
 		{
 			return;
 		}
 		MonsterFang fang = user.FindFangById( targetBaseMonster );
+		if( fang == null )
+		{
+			return;
+		}
 		int cost = 0;
 		int feedsUsedCount = 0;
 		for( int i = 0; i < 5; i++ )
