@@ -84,6 +84,7 @@ public class NGUITEXT : MonoBehaviour {
 			compiler = null;
 		}
 		textObjectList.Clear ();
+		viewtext=string.Empty;
 		foreach (Transform trans in transform) {
 			Destroy(trans.gameObject);
 		}
