@@ -190,7 +190,7 @@ public class PVPResultDialogManager : MonoBehaviour {
 		}else{
 			if( old_grade < new_grade ){
 				//ランクアップ表示
-				for( int i = 0 ; i < (new_grade - old_grade) ; i++ )
+				for( int i = 0 ; i <= (new_grade - old_grade) ; i++ )
 				{
 					if( i == 0 ){
 						fromPoint[i] = old_point;
@@ -208,7 +208,7 @@ public class PVPResultDialogManager : MonoBehaviour {
 				}
 			}else{
 				//ランクダウン
-				for( int i = 0 ; i < (old_grade - new_grade) ; i++ )
+				for( int i = 0 ; i <= (old_grade - new_grade) ; i++ )
 				{
 					if( i == 0 ){
 						fromPoint[i] = old_point;
