@@ -85,13 +85,13 @@ public class PlayConfigManager : MonoSingleton<PlayConfigManager>
                             case off:
                                 value = off;
 
-                                // The OFF preset sets all five flags to 1, autostair and demoskip
-                                // included; only ON differs, leaving those two at 0.
-                                PlayerPrefs.SetInt("game_autoplay_config_move", 1);
-                                PlayerPrefs.SetInt("game_autoplay_config_enemy", 1);
-                                PlayerPrefs.SetInt("game_autoplay_config_item", 1);
-                                PlayerPrefs.SetInt("game_autoplay_config_autostair", 1);
-                                PlayerPrefs.SetInt("game_autoplay_config_demoskip", 1);
+                                // The OFF preset sets all five flags to 0, autostair and demoskip
+                                // included.
+                                PlayerPrefs.SetInt("game_autoplay_config_move", 0);
+                                PlayerPrefs.SetInt("game_autoplay_config_enemy", 0);
+                                PlayerPrefs.SetInt("game_autoplay_config_item", 0);
+                                PlayerPrefs.SetInt("game_autoplay_config_autostair", 0);
+                                PlayerPrefs.SetInt("game_autoplay_config_demoskip", 0);
                                 break;
                             // Custom leaves the five per-option preferences as they are, so the
                             // values last set in the custom panel stay in effect.
