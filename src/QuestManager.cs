@@ -187,8 +187,8 @@ public class QuestManager : FrameWindowBase
 		}
 		
 		// Height reserves 120 per item plus 360 and never goes below 704. For example, 5 items
-		// give max(960, 704) = 960. Ribbon rows (70 each) are not counted in this total.
-		var totalHeight = Math.Max(items.Count() * 120 + 360, 704);
+		// give max(960, 704) = 960. Ribbon rows (70 each) are also added to this total.
+		var totalHeight = Math.Max(items.Count() * 120 + ribbons.Count * 70 + 360, 704);
 		scrollPanel.transform.localPosition = new Vector3(0f, -totalHeight / 2);
 		scrollPanel.height = totalHeight;
 		var box = scrollPanel.collider as BoxCollider;
