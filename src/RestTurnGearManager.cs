@@ -24,9 +24,9 @@ public class RestTurnGearManager : MonoBehaviour {
 			return;
 		}
 		TweenRotation tween_rotation = gameObject.GetComponent<TweenRotation> ();
-		tween_rotation.from.z = transform.localRotation.z;
+		tween_rotation.from.z = transform.localEulerAngles.z;
 		// Each turn adds 30 degrees, so turn 3 targets from plus 90.
-		tween_rotation.to.z = transform.localRotation.z + turn * 30f;
+		tween_rotation.to.z = transform.localEulerAngles.z + turn * 30f;
 		
 		// A positive turn plays the slow spin with the flash and pulse; zero or negative snaps
 		// back quickly at normal scale.
