@@ -435,10 +435,10 @@ public class ResultManager : SingletonMonoBehaviour<ResultManager> {
 		{
 			if( finishExpGauge == false ) {
 				StartCoroutine( TweenUIExpGauge() );
-				// This waits on activeTweenUIExpGauge, not finishExpGauge, so the level popups
-				// finish before the next step. A skip that makes the coroutine exit early leaves
-				// the flag set.
-				while( activeTweenUIExpGauge ) {
+				// This waits on activeTweenUIExpGauge so the level popups finish before the next
+				// step. A skip that makes the coroutine exit early leaves the flag set, so
+				// finishExpGauge also ends the wait.
+				while( activeTweenUIExpGauge && !finishExpGauge ) {
 					yield return 0;
 				}
 			}
