@@ -63,7 +63,7 @@ namespace RogueLib {
 			}
 
 			do {
-				_adjust += RogueDataManager.Random.RangeInt(1, _base);
+				_adjust += RogueDataManager.Random.RangeInt(1, _base + 1);
 			} while (--_count != 0);
 			return _adjust;
         }
