@@ -161,14 +161,14 @@ namespace RogueLib {
         }
 
         public virtual void AddMaxHitPoint(int value, bool recoverHP = true, bool recoverHPMax = false) {
-            //現在の最大HPより高い場合
-            if (value > _maxHitPoint) {
-                int diff = value - _maxHitPoint;
+            //最大HPが増加する場合
+            if (value > 0) {
+                int diff = value;
                 //HPを全回復させる場合
                 if (recoverHPMax) {
-                    // Sets HP to the old maximum, before the increase is added below, so this is
-                    // not a full heal to the new maximum.
-                    _hitPoint = _maxHitPoint;
+                    // Sets HP to the new maximum, including the increase added below, so this is
+                    // a full heal to the new maximum.
+                    _hitPoint = _maxHitPoint + value;
                 }
                 //現在HPを増加分だけ回復させる場合
                 else if (recoverHP) {
@@ -2182,10 +2182,8 @@ namespace RogueLib {
         /// <param name="damage">基礎ダメージ</param>
         /// <returns>キャラクターを倒したかどうか</returns>
         public bool AddDamage(CharacterData from, int damage) {
-            FromAttacked(from);
             // Wraps a bare number as non-elemental damage and passes it to the DamageInfo
-            // overload. That overload calls FromAttacked again, so with this path FromAttacked
-            // runs twice for one hit.
+            // overload. That overload calls FromAttacked, so it runs once for one hit.
             return AddDamage(from, new DamageInfo(damage, 1, ELEMENT.TYPE.NONE, true, false, false, string.Empty));
         }
 
