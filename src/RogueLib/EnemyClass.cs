@@ -439,7 +439,6 @@ namespace RogueLib
 			// excelId must already be set before this call.
 			this.excelEnemyData = excelDataManager.GetEnemyData(this.excelId);
 
-			this.position.Set(fromTarget.position);
 			this.Copy(fromTarget, this.excelEnemyData);
 
 			//--------------
@@ -453,8 +452,8 @@ namespace RogueLib
 			if (Application.loadedLevelName == "03_Game")
 			{
 				// ドロップアイテム・ゴールドセット
-				EnemyManager.Instance.SetEnemydropItemCommonProcessing(fromTarget, this.excelEnemyData.dropItem255);
-				EnemyManager.Instance.setEnemydropGoldCommonProcessing(fromTarget, this.excelEnemyData.dropGold);
+				EnemyManager.Instance.SetEnemydropItemCommonProcessing(this, this.excelEnemyData.dropItem255);
+				EnemyManager.Instance.setEnemydropGoldCommonProcessing(this, this.excelEnemyData.dropGold);
 
 				//--------------
 				// ドライバーパラメータ処理

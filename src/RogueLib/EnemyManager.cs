@@ -1132,7 +1132,7 @@ namespace RogueLib
 				enemyObject.Reset();
 				enemyObject.position.Set( enemyTempX, enemyTempY );
 				enemyObject.excelId = this.enemyClasses[enemyNo].excelId;
-				enemyObject.SplitCopy( this.enemyClasses[newEnemyNo] );
+				enemyObject.SplitCopy( this.enemyClasses[enemyNo] );
 				enemyObject.ExecuteScript( "CreateAfter", enemyObject );
 
 				this.AddActiveList( enemyObject );
