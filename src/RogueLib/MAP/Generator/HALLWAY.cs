@@ -311,8 +311,8 @@ namespace RogueLib.MAP.Generator
 					this.pointCount = 5;
 				} else if (toDirection == CMapGenerator.CONST_DIRECTION.LEFT){
 					this.point[0] = fromPoint;
-					this.point[1] = new CPOINT(fromPoint).moveVertical(-1);
-					this.point[3] = new CPOINT(toPoint).moveHorizontal(1);
+					this.point[1] = new CPOINT(fromPoint).moveVertical(1);
+					this.point[3] = new CPOINT(toPoint).moveHorizontal(-1);
 					this.point[4] = toPoint;
 					this.point[2] = new CPOINT(this.point[0].x, this.point[4].y);
 					this.pointCount = 5;
