@@ -864,9 +864,9 @@ namespace RogueLib.MAP.Generator
                     mapChipDataId++;
                 }
             }
-            for (int y = 1; y < tmxData.height - 1; y++)
+            for (int y = 1; y <= tmxData.height; y++)
             {
-                for (int x = 1; x < tmxData.width - 1; x++)
+                for (int x = 1; x <= tmxData.width; x++)
                 {
                     if (roomNoArray[x, y] == 0)
                     {
@@ -890,9 +890,9 @@ namespace RogueLib.MAP.Generator
                     }
                 }
             }
-            for (int y = 1; y < tmxData.height - 1; y++)
+            for (int y = 1; y <= tmxData.height; y++)
             {
-                for (int x = 1; x < tmxData.width - 1; x++)
+                for (int x = 1; x <= tmxData.width; x++)
                 {
                     if (roomNoArray[x, y] == 2)
                     {
@@ -901,9 +901,9 @@ namespace RogueLib.MAP.Generator
                 }
             }
             List<List<POINT>> roomListList = new List<List<POINT>>();
-            for (int y = 1; y < tmxData.height - 1; y++)
+            for (int y = 1; y <= tmxData.height; y++)
             {
-                for (int x = 1; x < tmxData.width - 1; x++)
+                for (int x = 1; x <= tmxData.width; x++)
                 {
                     if (roomNoArray[x, y] == 1)
                     {
