@@ -1118,8 +1118,8 @@ namespace RogueLib
 
         /// <summary>
         /// Parses one parenthesised group, recursing on '('. '*' and '/' apply as soon as the next
-        /// operator or the end of the group arrives. '+', '-' and '%' are held and applied last,
-        /// most recent first. Example: "2+3*4": 2 is pushed, '+' is held, 3 is pushed, '*' is
+        /// operator or the end of the group arrives. '+', '-' and '%' are held and applied left to
+        /// right, at the next of them or the end. Example: "2+3*4": 2 is pushed, '+' is held, 3 is pushed, '*' is
         /// pending, 4 is pushed, the end applies '*' giving 12, then '+' giving 14.
         /// </summary>
         private void CommandExecuteCalcRef()
@@ -1149,6 +1149,10 @@ namespace RogueLib
                     if (operato != string.Empty)
                     {
                         this.CommandExecuteCalcOperate(operato);
+                    }
+                    while (0 < stack.Count)
+                    {
+                        this.CommandExecuteCalcOperate(stack.Pop());
                     }
                     stack.Push(item);
                     operato = string.Empty;
@@ -2602,7 +2606,7 @@ namespace RogueLib
                         }
                         if (dictionary.ContainsKey("clear"))
                         {
-                            this.EventCommandClear(new object[] { (string)dictionary["clear"], new POINT(targetX, targetY) });
+                            this.EventCommandClear(new object[] { (string)dictionary["clear"], new POINT(x, y) });
                         }
                     }
                 }
