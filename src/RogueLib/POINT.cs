@@ -65,7 +65,7 @@ namespace RogueLib
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return unchecked((_x * 397) ^ _y);
         }
 		public bool Equals(POINT a)
 		{
