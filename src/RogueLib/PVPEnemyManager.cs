@@ -535,15 +535,16 @@ namespace RogueLib
                                 // Rock持ちだったらだめ　
                                 if (tclass.IsContainsDriverParam("ROCK"))
                                 {
-                                    // The break only leaves the switch, so this cell is left as
-                                    // the previous write or Reset set it instead of being marked
-                                    // passable.
+                                    // The cell is put back to its reset state instead of being
+                                    // marked passable.
+                                    gridData[x, y].Reset();
                                     break;
                                 }
                                 else if (tclass.actionMode == ENEMY.ACTION_MODE.SLEEP ||
                                      tclass.actionMode == ENEMY.ACTION_MODE.WAIT ||
                                      tclass.actionMode == ENEMY.ACTION_MODE.HIDE)
                                 {// 眠っている、潜んでる、眠り状態 状態異常で止まっている
+                                    gridData[x, y].Reset();
                                     break;
                                 }
                                 else
@@ -581,12 +582,14 @@ namespace RogueLib
                             //　Rock持ちだったらだめ　
                             if (tclass.IsContainsDriverParam("ROCK"))
                             {
+                                gridData[x, y].Reset();
                                 continue;
                             }
                             else if (tclass.actionMode == ENEMY.ACTION_MODE.SLEEP ||
                                 tclass.actionMode == ENEMY.ACTION_MODE.WAIT ||
                                 tclass.actionMode == ENEMY.ACTION_MODE.HIDE)
                             {// 眠っている、潜んでる、眠り状態 状態異常で止まっている
+                                gridData[x, y].Reset();
                                 continue;
                             }
                             else
