@@ -248,9 +248,9 @@ namespace RogueLib
 						}
 						break;
 					case "STEALGOLD":
-						// Here the value is a flat amount capped at the current gold, while
-						// EnemyEnchantAttack treats the same value as a percentage.
-						int steal_value = Math.Min(playerClass.gold, int.Parse(pair.Value));
+						// Here the value is a percentage of the current gold, as in
+						// EnemyEnchantAttack.
+						int steal_value = Calculation.CalcPercent(playerClass.gold, int.Parse(pair.Value));
 						// A roll that comes to 0 while the player still has gold takes all of it.
 						if((steal_value == 0 && playerClass.gold > 0) || playerClass.gold < steal_value){
 							steal_value = playerClass.gold;
