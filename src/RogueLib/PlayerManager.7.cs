@@ -451,6 +451,7 @@ namespace RogueLib
                         // Other enemies are walked through at normal cost.
                         if (enemy.IsContainsDriverParam("ROCK"))
                         {
+                            gridData[j, i].Reset();
                             gridData[j, i].cost = 20;
                             continue;
                         }
