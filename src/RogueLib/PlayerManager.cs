@@ -312,6 +312,11 @@ namespace RogueLib
 			else
 			{
 				mapManager.itemDict.Remove(itemNo);
+
+				if(pickUpStackCount == 0)
+				{
+					return;
+				}
 			}
 			
 			// A remainder or an unmergeable item needs a free slot; 0 means the bag is full.
@@ -464,8 +469,13 @@ namespace RogueLib
 			drop.attackPercent = playerClass.bag[itemNo-1].attackPercent;
 			drop.defensePercent = playerClass.bag[itemNo-1].defensePercent;
 			drop.stackCount = playerClass.bag[itemNo-1].stackCount;
+			drop.attackAdjust = playerClass.bag[itemNo-1].attackAdjust;
+			drop.defenseAdjust = playerClass.bag[itemNo-1].defenseAdjust;
 
 			drop.IsGetNotification = playerClass.bag[itemNo-1].IsGetNotification;
+			drop.IsJudge = playerClass.bag[itemNo-1].IsJudge;
+			drop.IsCoating = playerClass.bag[itemNo-1].IsCoating;
+			drop.IsCurse = playerClass.bag[itemNo-1].IsCurse;
 
 			drop.IsShow = true;
 			drop.IsFloor = false;
