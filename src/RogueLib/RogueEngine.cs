@@ -1128,10 +1128,10 @@ namespace RogueLib {
 			ExcelDataManager dataMgr = ExcelDataManager.Instance;
 			List<SORTDATA> sortDatas = new List<SORTDATA>(8);
 			for (int i = 0; i < 8; i++) {
-				// Entries are collected only when allFlag is false. The list is sorted by the
+				// Entries are collected for every occupied slot. The list is sorted by the
 				// sortValue assigned in SortInventory.
 				if (playerManager.playerClass.bag[i].excelId != 0) {
-					if (allFlag == false) {
+					{
 						SORTDATA data = new SORTDATA();
 						data.itemIndexNo = i;
 						data.sortId = playerManager.playerClass.bag[i].sortValue;
