@@ -246,7 +246,7 @@ namespace RogueLib {
 					}
 				}
 			}
-			if ( direct > 0 ) {
+			if ( direct > 0 && fromCharacter != null ) {
 				int d = fromCharacter.attack*direct/100;
 				if ( Application.loadedLevelName != "03_Game" ) {
 					// Outside "03_Game" those shares are scaled by a PVP correction, default 1.
@@ -254,7 +254,7 @@ namespace RogueLib {
 				}
 				damage += d;
 			}
-			if ( maxHpRate > 0 ) {
+			if ( maxHpRate > 0 && fromCharacter != null ) {
 				int d = fromCharacter.maxHitPoint*maxHpRate/100;
 				if ( Application.loadedLevelName != "03_Game" ) {
 					d = (int)(d * Configure.GetFloat("PVP.Correction.calcHitPoint", 1f));
