@@ -326,8 +326,16 @@ namespace RogueLib {
 			// keep path order.
 			if ( param["priority"] != null ) {
 				var res = Targets.OrderBy( p => {
-					EnemyClass enemy = PVPEngine.enemyManager.enemyClasses[ this.map.mapArray[ p.x, p.y ].enemyNo ];
-					if (param["priority"].ToJArray().Any( v => { return enemy.HasAttribute((string)v); } ) ) {
+					byte no = this.map.mapArray[ p.x, p.y ].enemyNo;
+					EnemyClass enemy = null;
+					if ( no != 0 ) {
+						if ( Application.loadedLevelName == "03_Game" ) {
+							enemy = EnemyManager.Instance.enemyClasses[no];
+						} else {
+							enemy = PVPEngine.enemyManager.enemyClasses[no];
+						}
+					}
+					if (enemy != null && param["priority"].ToJArray().Any( v => { return enemy.HasAttribute((string)v); } ) ) {
 						return 0;
 					}
 					return 1;
