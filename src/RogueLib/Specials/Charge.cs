@@ -567,7 +567,7 @@ namespace RogueLib.Specials {
                 int num2 = (int)this.param["unprotect_rate"];
                 bool flag = false;
                 if (!RogueDataManager.Random.Probability(num2)) {
-                    flag = (target as EnemyClass).IsProtectedForElementType(ELEMENT.TYPE.CONFUSE, null);
+                    flag = target is EnemyClass && (target as EnemyClass).IsProtectedForElementType(ELEMENT.TYPE.CONFUSE, null);
                 }
                 if (!flag) {
                     target.UpdateConfuse(this.turn);
