@@ -38,7 +38,7 @@ namespace RogueLib.Specials
                 {
                     // A random item from the floor's available list replaces the default item 24
                     // when that list is not empty.
-                    item = MapManager.Instance.floorAvailableItems[RogueDataManager.Random.RangeInt(0, MapManager.Instance.floorAvailableItems.Count - 1)];
+                    item = MapManager.Instance.floorAvailableItems[RogueDataManager.Random.RangeInt(0, MapManager.Instance.floorAvailableItems.Count)];
                 }
                 if (item == null)
                     item = ExcelDataManager.Instance.excelItems.list.FirstOrDefault(i => i.itemCode == "I05");
