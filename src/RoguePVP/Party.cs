@@ -382,9 +382,9 @@ namespace RoguePVP {
             List<Character> list = RogueLib.PVPEngine.characters.FindInParty(partyNo);
             
             long fangId = 0;
-            // Starting at long.MinValue lets a living member with 0 or negative damage still be
-            // chosen; fangId stays 0 only if no living member has a fang.
-            long tmpMaxYoDamage = long.MinValue;
+            // Starting at 0 means only a living member with positive damage can be chosen; fangId
+            // stays 0 when no living member with a fang has dealt more than 0 damage.
+            long tmpMaxYoDamage = 0;
             foreach(var chara in list){
                 if (Configure.GetBool("Game.DebugPvp.Point", false))
                 {
