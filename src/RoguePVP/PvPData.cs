@@ -25,7 +25,7 @@ namespace RoguePVP{
 		}
 
 		public Character Add( MonsterFang fang, int partyNo, int teamNo, bool isLeader ){
-			Character c = new Character ( fang, partyNo, teamNo, isLeader );
+			Character c = new Character ( fang, teamNo, partyNo, isLeader );
 
 			characterlist.Add( c );
 
@@ -266,8 +266,8 @@ namespace RoguePVP{
 		public MonsterFang fang{ get; private set;}
 
 		/// <summary>
-		/// The parameter order is teamNo then partyNo, while Characters.Add passes partyNo then
-		/// teamNo, so the values land swapped.
+		/// The parameter order is teamNo then partyNo, and Characters.Add passes them in that
+		/// order.
 		/// </summary>
 		public Character( MonsterFang fang, int teamNo, int partyNo, bool isLeader ){
 			this.teamNo = teamNo;
