@@ -131,6 +131,9 @@ public class SoundInfo : MonoBehaviour {
 		// Set before loading, since PlayInitialize looks up VolumeType by soundName.
 		soundName = soundData.name;
 		SoundManager.Instance.LoadAudioClipAsync (soundData, (clipData) => {
+			if(!isLoading || soundName != soundData.name){
+				return;
+			}
 			if(clipData != null){
 			    PlayInitialize(soundData);
 				audio.clip = clipData;
