@@ -75,7 +75,7 @@ public class SpecialCutin : MonoBehaviour
 		base.GetComponent<Animation>().Play(text);
 		base.GetComponent<AnimationExtension>().OnFinished.AsObservable().Subscribe(delegate(Unit _)
 		{
-			if (!string.IsNullOrEmpty(this.option.MoveTo))
+			if (!string.IsNullOrEmpty(this.option.MoveTo) && HomeManager.HasInstance)
 			{
 				this.finishEffect.transform.SetParent(HomeManager.instance.anchorUICenter.transform);
 				TweenPosition component = this.finishEffect.GetComponent<TweenPosition>();
