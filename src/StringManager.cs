@@ -333,7 +333,7 @@ public class StringManager : MonoBehaviour
                 //最初の文字が@ならそれをカギにして文字列データから表示する
                 if (key.Length > 2 && key.Substring(0, 1) == "@")
                 {
-                    message = message.Replace("{" + i + "}", GetString(key));
+                    message = message.Replace("{" + i + "}", GetString(key.Substring(1)));
                 }
                 else
                 {
