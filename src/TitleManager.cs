@@ -221,6 +221,10 @@ public class TitleManager : MonoBehaviour
 				FiveRocks.TrackEvent("firststart", "title", string.Empty, string.Empty, 1);
             }
             // タイトルアセットのインスタンス化を行う
+            if ( titleAssets.gameObject == null ) {
+                phase = 2;
+                return;
+            }
             this.assetObject = UnityEngine.Object.Instantiate(titleAssets.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
             Transform trans = this.assetObject.transform;
             trans.parent = rootObject.transform;
