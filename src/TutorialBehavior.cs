@@ -67,9 +67,11 @@ public class TutorialBehavior : MonoBehaviour
 		
 		foreach(FieldInfo info in fields){
 			if(info.FieldType.IsArray == true) {
-				// The cast to object[] only works for arrays of reference types such as string[];
-				// an int[] field throws here.
-				result = result + writeValues(info.Name,(object[])(info.GetValue(this)),(cnt<=1));
+				// Copy into object[] so arrays of value types such as int[] are boxed element by element.
+				Array arr = (Array)(info.GetValue(this));
+				object[] objs = new object[arr.Length];
+				arr.CopyTo(objs,0);
+				result = result + writeValues(info.Name,objs,(cnt<=1));
 			}else{
 				result = result + writeValue(info.Name,info.GetValue(this),(cnt<=1));
 			}
