@@ -564,12 +564,14 @@ public class TutorialController : MonoBehaviour
 
     /// <summary>
     /// Each object with a "type" entry becomes a component added by type name, in array order; that
-    /// order is also the order Start will run the steps. The jsonDic list is never cleared, so
-    /// deserialising twice re-adds the earlier entries.
+    /// order is also the order Start will run the steps. The jsonDic list is cleared first, so
+    /// only the current json's entries are added.
     /// </summary>
     public void DeserializeJson()
     {
         JToken jsonData = JToken.Parse(json);
+
+        jsonDic.Clear();
 
         writeJObject(jsonData);
 
@@ -699,7 +701,7 @@ public class TutorialController : MonoBehaviour
                 if (screenBarrier_ == null)
                 {
                     GameObject anchorCenterObj = Util.UIFindName("Anchor(02_Center)");
-                    if (anchorCenterObj != null)
+                    if (anchorCenterObj != null && screenBarrierOrigin != null)
                     {
                         // The barrier and dialog image are shared statics created only once. A
                         // later tutorial reuses them unless ExitTutorial has destroyed the
@@ -714,7 +716,7 @@ public class TutorialController : MonoBehaviour
                 if (dialogImage_ == null)
                 {
                     GameObject fairyDialog = Util.UIFindName("Panel(12_Fairy)/FairyDialogManager/Panel(Special)");
-                    if (fairyDialog != null)
+                    if (fairyDialog != null && dialogImageOrigin != null)
                     {
                         GameObject obj = Instantiate(dialogImageOrigin) as GameObject;
                         dialogImage_ = obj;
