@@ -48,6 +48,14 @@ public class TutorialHomeWait : TutorialBehavior
 		{
 			if (waitObjectActiveModeFlag)
 			{
+				if (obj == null && !string.IsNullOrEmpty(watchObject))
+				{
+					obj = Util.UIFindName(watchObject);
+					if (obj != null)
+					{
+						panel = obj.GetComponent<UIPanel>();
+					}
+				}
 				// 指定オブジェクトが描画されるまで待つ.
 				if (obj != null && obj.activeSelf && ((panel != null && panel.alpha >= 0.1f) || panel == null))
 				{
