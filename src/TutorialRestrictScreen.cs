@@ -208,7 +208,10 @@ public class TutorialRestrictScreen : TutorialBehavior
 		{
 			lockScrollView.enabled = true;
 		}
-		TutorialController.screenFilter.SetActive(false);
+		if (TutorialController.screenFilter != null)
+		{
+			TutorialController.screenFilter.SetActive(false);
+		}
 
 		if (automaticWait)
 		{
