@@ -101,10 +101,10 @@ public class UserData : Singleton<UserData> {
 			// is.
 			if (Stamina >= StaminaMax) return Stamina;
 
-			// Both times are on the server clock: ServerNow is local time plus TimeDiff, and
-			// LastStaminaChangedAt was rebased by the server's own offset in Init and Update.
-			var timerSpan = (ServerNow - LastStaminaChangedAt).TotalSeconds;
-			// If the server moment is earlier than the last change, no regeneration is counted.
+			// Both times are on the local clock: LastStaminaChangedAt was rebased onto local time
+			// by the server's own offset wherever it is set.
+			var timerSpan = (DateTime.Now - LastStaminaChangedAt).TotalSeconds;
+			// If the local moment is earlier than the last change, no regeneration is counted.
 			if (timerSpan < 0) return Stamina;
 			// One point comes back per interval of seconds. With an interval of 600, Stamina 10
 			// and 1500 seconds gone, 10 + 2.5 is truncated to 12, and the result is capped at
@@ -1044,7 +1044,7 @@ public class UserData : Singleton<UserData> {
 							switch (item.Special) {
 							case "stamina":
 								user.Stamina = (int)res["stamina"];
-								user.LastStaminaChangedAt = DateTime.Parse((string)res["last_stamina_changed_at"]);
+								user.LastStaminaChangedAt = DateTime.Now - (user.ServerNow - DateTime.Parse((string)res["last_stamina_changed_at"]));
 								hm.updateStaminaInfo(false);
 								if (res.GetOrDefault("used", false)) {
 									SoundManager.PlaySE("recoveryHp");
@@ -1062,7 +1062,7 @@ public class UserData : Singleton<UserData> {
 
 							default:
 								user.Stamina = (int)res["stamina"];
-								user.LastStaminaChangedAt = DateTime.Parse((string)res["last_stamina_changed_at"]);
+								user.LastStaminaChangedAt = DateTime.Now - (user.ServerNow - DateTime.Parse((string)res["last_stamina_changed_at"]));
 								user.Pvp.Dp = (int)res["dp"];
 								user.Pvp.LastDpChangedAt = DateTime.Parse((string)res["last_dp_changed_at"]);
 								user.RateUpType = res.GetOrDefault("rate_up_type", string.Empty);
