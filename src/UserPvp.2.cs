@@ -43,7 +43,7 @@ public class UserPvp : Singleton<UserData> {
 		DpNow = newDpNow < DpMax ? newDpNow : DpMax;
 		// This is the time left until Dp is full: the seconds still owed for the missing points,
 		// less the time already elapsed. Values below zero are clamped to zero below.
-		var dpRestSeconds = (DpMax - DpNow) * 900 - (seconds - LastDpChangedAt.TotalSeconds());
+		var dpRestSeconds = (DpMax - Dp) * 900 - (seconds - LastDpChangedAt.TotalSeconds());
 		DpRestSeconds = dpRestSeconds < 0 ? 0 : (int)dpRestSeconds;
 
 		LastCpChangedAt = userPvp["last_cp_changed_at"].ToObjectTime();
