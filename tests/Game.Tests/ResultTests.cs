@@ -20,6 +20,27 @@ public class ResultTests : System.IDisposable
 		GameRunTests.Home();
 	}
 
+	// the result's placement (fetched at the boot, shown as ready by the test setting) asked first by its question:
+	// declined, Next still goes home
+	[Fact]
+	public void TheResultsPlacementDeclinedAtItsQuestionStillLetsNextGoHome()
+	{
+		Configure.Parse("TapjoyPlacements=Result\nTapjoyTestPlacement=true\nTapjoyPlacementDialog.RESULT=01");
+		try {
+			GameRunTests.EnterDungeon();
+			GameRunTests.StarveAndGiveUp();
+			GameRunTests.ResultThenHome();
+			GameRunTests.Tap("Camera/Button (Next)");
+			BehindTheCheck.RunUntil(() => GameObject.Find("CommonDialog") != null);
+			Assert.Equal("いいえ", GameObject.Find("CommonDialog/Button1").GetComponent<UILabel>().text);
+			GameRunTests.Tap("CommonDialog/Button1");
+			BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home");
+			Assert.Equal("02_Home", Application.loadedLevelName);
+		} finally {
+			Configure.Parse("TapjoyPlacements=\nTapjoyTestPlacement=false\nTapjoyPlacementDialog.RESULT=");
+		}
+	}
+
 	[Fact]
 	public void TheResultOfAFirstClearPlaysToItsEndUntouchedWithTheLevelUpAndTheRewardsShown()
 	{
