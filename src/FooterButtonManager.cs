@@ -50,7 +50,7 @@ public class FooterButtonManager : MonoSingleton<FooterButtonManager> {
     var current_area_no = UserData.Instance.AreaNo;
     
     // MaxAreaNo is a string setting; int.Parse throws if it is not a number.
-    if (int.Parse(UserData.Instance.Settings.MaxAreaNo) < current_area_no) {
+    if (int.Parse(UserData.Instance.Settings.MaxAreaNo) < current_area_no || StageDataManager.Instance.areas.Count <= current_area_no) {
       // 最大エリアに未到達. アラートは存在しない.
       this.objAlertDungeon.SetActive(false);
       yield break;
