@@ -66,6 +66,19 @@ public class AutoPlayTests : System.IDisposable
 	}
 
 	[Fact]
+	public void TheAutoPlaysOffSetTurnsEachOfItsOptionsOff()
+	{
+		GameRunTests.EnterDungeon();
+		OpenTheSettings();
+		GameRunTests.Tap(settings + "Container(5_AutoConfig)/Button (2_OFF)");
+		CloseTheSettings();
+		Assert.Equal(1, PlayerPrefs.GetInt("game_play_config_autoset"));
+		var options = PlayConfigManager.Instance.objMenu.transform.Find("Container(5_AutoConfig)/Button (3_Custom)/Background(ON)/Container(6_AutoCustom)");
+		foreach (string option in new[] { "move", "enemy", "item", "autostair", "demoskip" })
+			Assert.False(options.Find("game_autoplay_config_" + option).GetComponent<UIToggle>().value, option);
+	}
+
+	[Fact]
 	public void TheLogButtonShowsTheRunsLastLinesAndASecondTapClosesIt()
 	{
 		GameRunTests.EnterDungeon();
