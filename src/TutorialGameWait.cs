@@ -84,6 +84,17 @@ public class TutorialGameWait : TutorialBehavior
 				break;
 			}
 
+			if (!haveObject && waitObjectActiveModeFlag && !string.IsNullOrEmpty(watchObject))
+			{
+				obj = Util.UIFindName(watchObject);
+				if (obj != null)
+				{
+					haveObject = true;
+					btn = obj.GetComponent<UIButton>();
+					panel = obj.GetComponent<UIPanel>();
+				}
+			}
+
 			if (haveObject)
 			{
 				if (btn != null && waitObjectTouch && btn.isOnClick)
