@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// 04_Result left untouched, after a dungeon entered by home's dungeon select (as GameRunTests enter it) and given up at
-// its game over, or cleared for the first time.
+// 04_Result left untouched (or touched while its gauge fills), after a dungeon entered by home's dungeon select (as
+// GameRunTests enter it) and given up at its game over, or cleared for the first time.
 public class ResultTests : System.IDisposable
 {
 	public void Dispose() { BehindTheCheck.End(); }
@@ -63,6 +63,22 @@ public class ResultTests : System.IDisposable
 		Assert.Equal(1, ResultManager.GetInstance().DialogGacha10Result.GetComponent<FangGetResultManager>().scrollView.transform.childCount);	// the rat's fang
 		Assert.Equal(1, ResultData.Instance.RewardEmerald);	// the first clear's emerald, its panel shown
 		Assert.NotNull(GameObject.Find("Camera/Panel(30_FirstCleared)(Clone)"));
+		GameRunTests.Home();
+	}
+
+	[Fact]
+	public void AFirstClearsResultTouchedWhileItsGaugeFillsGoesOnToItsRewards()
+	{
+		GameRunTests.EnterDungeon();
+		RewardTests.ClearTheCave(false);
+		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "04_Result");
+		BehindTheCheck.RunUntil(() => Object.FindObjectOfType<LevelUpDialog>() != null);	// the level-up shown, the gauge still filling
+		GameRunTests.Tap("Camera/SpriteButton(TouchArea)");
+		BehindTheCheck.RunUntil(() => GameObject.Find("CommonDialog") != null);	// the first clear's present all the same
+		Assert.NotNull(GameObject.Find("CommonDialog"));
+		GameRunTests.Tap("CommonDialog/Button0");
+		BehindTheCheck.RunUntil(() => GameObject.Find("Camera/Panel(30_FirstCleared)(Clone)") != null);
+		Assert.NotNull(GameObject.Find("Camera/Panel(30_FirstCleared)(Clone)"));	// and its emerald
 		GameRunTests.Home();
 	}
 }
