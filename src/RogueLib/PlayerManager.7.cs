@@ -803,10 +803,10 @@ namespace RogueLib
                                 break;
                             case "ADDITEM":
                                 try {
-                                    // RangeInt is given 0 and Count-1. An empty item list raises
+                                    // RangeInt is given 0 and Count. An empty item list raises
                                     // an ArgumentOutOfRangeException from the index, which is
                                     // caught and simply skips ADDITEM.
-                                    scriptItem = MapManager.Instance.floorAvailableItems[RogueDataManager.Random.RangeInt(0, MapManager.Instance.floorAvailableItems.Count - 1)];
+                                    scriptItem = MapManager.Instance.floorAvailableItems[RogueDataManager.Random.RangeInt(0, MapManager.Instance.floorAvailableItems.Count)];
                                 } catch (ArgumentOutOfRangeException) {
                                     break;
                                 }
