@@ -634,7 +634,7 @@ static class Scenes
 		new[] { "_HomeManager/panelPresentBox/Button(Close)", "_HomeManager", "HomeManager.ClosePresentBox" },
 		new[] { "_HomeManager/panelResultDialog/Button(Close)", "_HomeManager/panelResultDialog", "DialogController.CloseDialog" },
 	};
-	// the closes of home's dialogs (issue #30): the no-scale dialog, the invite reward dialog, the invite dialog's cancel and
+	// the closes of home's dialogs: the no-scale dialog, the invite reward dialog, the invite dialog's cancel and
 	// close, the box expansion's no (its notice at the box's cap hidden until then) and a dungeon's missions
 	static readonly string[][] dialogCloseParts = {
 		new[] { "!_HomeManager/_monsterManager/DialogBoxExpand/objectMonsterBoxMaxLimit" },

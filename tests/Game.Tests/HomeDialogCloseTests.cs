@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static BehindTheCheck;
 
-// Home's dialogs closed by their own buttons once taps have opened them (issue #30): the normal summon's no-scale dialog,
+// Home's dialogs closed by their own buttons once taps have opened them: the normal summon's no-scale dialog,
 // the invite reward dialog, the invite dialog's cancel and close, the box expansion's no (and its notice at the box's
 // cap) and a dungeon's missions.
 public class HomeDialogCloseTests : System.IDisposable
