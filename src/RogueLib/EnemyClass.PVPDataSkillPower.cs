@@ -104,7 +104,7 @@ namespace RogueLib
                 if (enemyNo != 0) { Debug.Log("[POINT] enemyNo:" + enemyNo + " _skillTurn -> " + _skillTurn); }
                 // Restarts the cooldown from the skill's ChargeTurn; the log above prints the
                 // value before the reset.
-                _skillTurn = (int)fang.PvpSkill.ChargeTurn;
+                _skillTurn = fang.PvpSkill.ChargeTurn;
             }
         }
     }

@@ -694,7 +694,7 @@ namespace RogueLib
                                         isBind = true;
                                         if (!IsProtected("BIND"))
                                         {
-                                            UpdateBind((int)targetBindPercent);
+                                            UpdateBind(targetBindPercent);
                                         }
                                         else
                                         {

@@ -205,7 +205,7 @@ namespace RogueLib
                 }
                 else
                 {
-                    mapChipId = (int)this.mapchipNoData.mapChipNoDataList[mapChipId];
+                    mapChipId = this.mapchipNoData.mapChipNoDataList[mapChipId];
                 }
                 // The renderer and the tile data are both updated, so they stay in step. A save or
                 // redraw reads the value from mapArray.
@@ -238,7 +238,7 @@ namespace RogueLib
                 }
                 else
                 {
-                    mapChipId = (int)this.mapchipNoData.mapChipNoDataList[mapChipId];
+                    mapChipId = this.mapchipNoData.mapChipNoDataList[mapChipId];
                 }
                 MapChipManager.Instance.ChangeMapchipBack(num3, num4, mapChipId);
                 this.mapArray[num3, num4].backMapChipId = mapChipId;
@@ -269,7 +269,7 @@ namespace RogueLib
                 }
                 else
                 {
-                    mapChipId = (int)this.mapchipNoData.mapChipNoDataList[mapChipId];
+                    mapChipId = this.mapchipNoData.mapChipNoDataList[mapChipId];
                 }
                 MapChipManager.Instance.ChangeMapchipBackFront(num3, num4, mapChipId);
                 this.mapArray[num3, num4].backFrontMapChipId = mapChipId;
@@ -300,7 +300,7 @@ namespace RogueLib
                 }
                 else
                 {
-                    mapChipId = (int)this.mapchipNoData.mapChipNoDataList[mapChipId];
+                    mapChipId = this.mapchipNoData.mapChipNoDataList[mapChipId];
                 }
                 MapChipManager.Instance.ChangeMapchipFront(num3, num4, mapChipId);
                 this.mapArray[num3, num4].frontMapChipId = mapChipId;
@@ -2800,7 +2800,7 @@ namespace RogueLib
             {
                 return 0;
             }
-            return (int)instance.dungeonDataDict[dungeonId].startStageId;
+            return instance.dungeonDataDict[dungeonId].startStageId;
         }
 
         public int GetNextDungeonId(int dungeonId)
@@ -2810,7 +2810,7 @@ namespace RogueLib
             {
                 return 0;
             }
-            return (int)instance.dungeonDataDict[dungeonId].nextDungeonId;
+            return instance.dungeonDataDict[dungeonId].nextDungeonId;
         }
 
         public int GetStageCount(int dungeonId)
@@ -2820,7 +2820,7 @@ namespace RogueLib
             {
                 return 0;
             }
-            return (int)instance.dungeonDataDict[dungeonId].maxStage;
+            return instance.dungeonDataDict[dungeonId].maxStage;
         }
 
         /// <summary>
@@ -4115,7 +4115,7 @@ namespace RogueLib
                         this.mapArray[point.x, point.y].backMapChipId = 0;
                         this.mapArray[point.x, point.y].backFrontMapChipId = 0;
                         this.mapArray[point.x, point.y].frontMapChipId = 0;
-                        MapChipManager.Instance.ChangeMapchipBase(point.x, point.y, (int) this.mapArray[point.x, point.y].baseMapChipId);
+                        MapChipManager.Instance.ChangeMapchipBase(point.x, point.y, this.mapArray[point.x, point.y].baseMapChipId);
                         MapChipManager.Instance.RemoveMapchipBack(point.x, point.y);
                         MapChipManager.Instance.RemoveMapchipBackFront(point.x, point.y);
                         MapChipManager.Instance.RemoveMapchipFront(point.x, point.y);
@@ -4130,8 +4130,8 @@ namespace RogueLib
                 if (point.InMapPoint())
                 {
                     this.baseWriteMapchipId(point.x, point.y);
-                    MapChipManager.Instance.ChangeMapchipBase(point.x, point.y, (int) this.mapArray[point.x, point.y].baseMapChipId);
-                    MapChipManager.Instance.ChangeMapchipBack(point.x, point.y, (int) this.mapArray[point.x, point.y].backMapChipId);
+                    MapChipManager.Instance.ChangeMapchipBase(point.x, point.y, this.mapArray[point.x, point.y].baseMapChipId);
+                    MapChipManager.Instance.ChangeMapchipBack(point.x, point.y, this.mapArray[point.x, point.y].backMapChipId);
                 }
             }
             for (int i = y - range - 1; i <= (y + range + 1); i++)
@@ -4141,8 +4141,8 @@ namespace RogueLib
                 if (point.InMapPoint())
                 {
                     this.baseWriteMapchipId(point.x, point.y);
-                    MapChipManager.Instance.ChangeMapchipBase(point.x, point.y, (int) this.mapArray[point.x, point.y].baseMapChipId);
-                    MapChipManager.Instance.ChangeMapchipBack(point.x, point.y, (int) this.mapArray[point.x, point.y].backMapChipId);
+                    MapChipManager.Instance.ChangeMapchipBase(point.x, point.y, this.mapArray[point.x, point.y].baseMapChipId);
+                    MapChipManager.Instance.ChangeMapchipBack(point.x, point.y, this.mapArray[point.x, point.y].backMapChipId);
                 }
             }
             for (int i = x - range - 1; i <= (x + range + 1); i++)
@@ -4152,8 +4152,8 @@ namespace RogueLib
                 if (point.InMapPoint())
                 {
                     this.baseWriteMapchipId(point.x, point.y);
-                    MapChipManager.Instance.ChangeMapchipBase(point.x, point.y, (int) this.mapArray[point.x, point.y].baseMapChipId);
-                    MapChipManager.Instance.ChangeMapchipBack(point.x, point.y, (int) this.mapArray[point.x, point.y].backMapChipId);
+                    MapChipManager.Instance.ChangeMapchipBase(point.x, point.y, this.mapArray[point.x, point.y].baseMapChipId);
+                    MapChipManager.Instance.ChangeMapchipBack(point.x, point.y, this.mapArray[point.x, point.y].backMapChipId);
                 }
             }
             for (int i = x - range - 1; i <= (x + range + 1); i++)
@@ -4163,8 +4163,8 @@ namespace RogueLib
                 if (point.InMapPoint())
                 {
                     this.baseWriteMapchipId(point.x, point.y);
-                    MapChipManager.Instance.ChangeMapchipBase(point.x, point.y, (int) this.mapArray[point.x, point.y].baseMapChipId);
-                    MapChipManager.Instance.ChangeMapchipBack(point.x, point.y, (int) this.mapArray[point.x, point.y].backMapChipId);
+                    MapChipManager.Instance.ChangeMapchipBase(point.x, point.y, this.mapArray[point.x, point.y].baseMapChipId);
+                    MapChipManager.Instance.ChangeMapchipBack(point.x, point.y, this.mapArray[point.x, point.y].backMapChipId);
                 }
             }
             for (int i = y - range - 1; i <= (y + range + 1); i++)

@@ -33,7 +33,7 @@ namespace RogueLib
             // The array holds maxCount+1 entries so enemy numbers can be used directly as indexes,
             // with slot 0 kept apart from the usable range of 1 to maxCount-1.
             enemyClasses = new EnemyClass[EnemyDefine.maxCount+1];
-            for(int i=0; i<=(int)EnemyDefine.maxCount; i++)
+            for(int i=0; i<=EnemyDefine.maxCount; i++)
             {
                 enemyClasses[i] = new EnemyClass(i);
             }
@@ -115,7 +115,7 @@ namespace RogueLib
             // The search starts after the last slot handed out, wraps to 1, and stops before
             // maxCount, so slot 0 and slot maxCount are never handed out. When no dead slot is
             // found it returns unUsedEnemyNo.
-            for(int i=nextUnusedEnemyNo; i<(int)EnemyDefine.maxCount; i++)
+            for(int i=nextUnusedEnemyNo; i<EnemyDefine.maxCount; i++)
             {
                 if(enemyClasses[i].IsDead && i!=exclusionEnemyNo)
                 {
@@ -177,7 +177,7 @@ namespace RogueLib
 			ScriptMachine.Instance.DoExecute(FileManager.LuaLoader.LoadBoss(), "temp buffer");//bossのLuaスクリプトの読み込み
 
             nextUnusedEnemyNo = 1;
-            for(int i=1; i<=(int)EnemyDefine.maxCount; i++)
+            for(int i=1; i<=EnemyDefine.maxCount; i++)
             {
                 enemyClasses[i].Reset();
             }
@@ -549,7 +549,7 @@ namespace RogueLib
                                 }
                                 else
                                 {
-                                    gridData[x, y].direction = (byte)maparray[x, y].flyMoveBit; // 設置できない方向は影響を与えない
+                                    gridData[x, y].direction = maparray[x, y].flyMoveBit; // 設置できない方向は影響を与えない
                                     // An occupied cell stays passable but costs 40 against 1 for
                                     // an empty one, so the search goes around active monsters when
                                     // a detour is cheap and walks through them when it is not.
@@ -559,7 +559,7 @@ namespace RogueLib
                             }
                             else // 設置
                             {
-                                gridData[x, y].direction = (byte)maparray[x, y].flyMoveBit; // 設置できない方向は影響を与えない
+                                gridData[x, y].direction = maparray[x, y].flyMoveBit; // 設置できない方向は影響を与えない
                                 gridData[x, y].cost = 1; // 1で初期化
                             }
 
@@ -594,14 +594,14 @@ namespace RogueLib
                             }
                             else
                             {
-                                gridData[x, y].direction = (byte)maparray[x, y].walkMoveBit; // 設置できない方向は影響を与えない
+                                gridData[x, y].direction = maparray[x, y].walkMoveBit; // 設置できない方向は影響を与えない
                                 gridData[x, y].cost = 40;
                             }
 
                         }
                         else // 設置
                         {
-                            gridData[x, y].direction = (byte)maparray[x, y].walkMoveBit; // 設置できない方向は影響を与えない
+                            gridData[x, y].direction = maparray[x, y].walkMoveBit; // 設置できない方向は影響を与えない
                             gridData[x, y].cost = 1; // 1で初期化
                         }
                     }

@@ -798,7 +798,7 @@ namespace RogueLib
                         Helper.Add("P170", "{\"0\":\"" + playerClass.Name + "\"}");
                         activateFlag = false;
                     }
-                    else if (!RogueDataManager.Random.Probability((int)trapData.probability))
+                    else if (!RogueDataManager.Random.Probability(trapData.probability))
                     { // 確率で失敗
                         // 失敗
                         tData = new DATA("P52");

@@ -291,7 +291,7 @@ namespace RogueLib.PLAYER
 			_recoveryPoint = 0.0f;
 			// The cost cap comes from saved user data. Cost is then summed from the equipped fangs
 			// below.
-			_maxCost = (Int32)UserData.Instance.CostMax;
+			_maxCost = UserData.Instance.CostMax;
 			_cost = 0;
 			_fang = 0;
 			int i;
