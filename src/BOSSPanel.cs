@@ -28,7 +28,7 @@ public class BOSSPanel : MonoBehaviour {
 		if (ssdm != null) {
 			// Keeps the sprite draw order one above the panel's starting render queue, so the
 			// sprite renders above the panel's widgets.
-			int psqueue = (int)(GetComponent<UIPanel>().startingRenderQueue + 1);
+			int psqueue = GetComponent<UIPanel>().startingRenderQueue + 1;
 			if (ssdm.OffsetDrawQueue != psqueue) {
 				ssdm.OffsetDrawQueue = psqueue;
 				ssdm.RefreshQueue();

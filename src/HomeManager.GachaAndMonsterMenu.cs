@@ -146,7 +146,7 @@ public partial class HomeManager : MonoSingleton<HomeManager> {
 
         // Number of draws the scales can pay for, capped at 10. For example 130 scales gives
         // min(10, 6) = 6 draws costing 120; 250 gives 10 draws costing 200.
-        int renzokuNum = Mathf.Min(10, (((int)Singleton<UserData>.Instance.Scale) / 20));
+        int renzokuNum = Mathf.Min(10, (Singleton<UserData>.Instance.Scale / 20));
         int renzokuUroko = (renzokuNum * 20);
         // The multi-draw button is shown only when at least two draws are affordable, so a single
         // draw never appears as a multi-draw.
@@ -761,7 +761,7 @@ public partial class HomeManager : MonoSingleton<HomeManager> {
         case 2:// 10連.
             kind = "NORMAL";
             // Same affordability as the dialog: scales divided by 20, capped at 10.
-            num = Mathf.Min(10, (((int)Singleton<UserData>.Instance.Scale) / 20));
+            num = Mathf.Min(10, (Singleton<UserData>.Instance.Scale / 20));
             break;
         }
         string path = "lot/draw";

@@ -53,7 +53,7 @@ public class PVPFangMedalManager: UnityEngine.MonoBehaviour {
 						}
 						// Remembers the shown countdown so the pop plays once per change, not
 						// every call.
-						this.skillTurn[i] = (int)fangCharacter.enemyClass.pvpData.skillTurn;
+						this.skillTurn[i] = fangCharacter.enemyClass.pvpData.skillTurn;
 					}
 				}
 				else if(fangCharacter.enemyClass.pvpData.skillTurn == 0)

@@ -26,7 +26,7 @@ public class PVPPartyHitPointGuage : MonoBehaviour {
 		if(progressBar != null && now_value != value){
 			// A maxValue of zero gives a division by zero here, producing NaN or infinity in the
 			// bar.
-			progressBar.RealValue = (float)value / (float)maxValue;
+			progressBar.RealValue = value / maxValue;
 			if(labelHitPoint != null){
 				labelHitPoint.text = string.Empty + (int)value + "/" + (int)maxValue;
 			}

@@ -98,7 +98,7 @@ public class PvpReadyManager : MonoBehaviour, WindowManager.IFrameWindow {
 		pvp.Parties[pvp.CurrentParty] = Singleton<UserData>.Instance.Fangs
 			.OrderByDescending(f => f.Hp + f.Attack + f.Defense)
 			.Take(UserPvp.PartyMax)
-			.Select(f => (long)f.Id)
+			.Select(f => f.Id)
 			.ToArray();
 		pvp.SaveParty().Subscribe(_ => Redraw());
 	}

@@ -18,7 +18,7 @@ public class SpriteSetter : MonoBehaviour {
     var no = (int)animationNo;
     if (now_no != no)
     {
-      now_no = (int)no;
+      now_no = no;
       gameObject.GetComponent<UISprite>().spriteName = namePrefix + now_no.ToString("D2");
     }
   }

@@ -32,7 +32,7 @@ public class StretchMover : MonoBehaviour {
     transform.localScale = new Vector3(w, s, 1f);
 
     Vector3 normVelo = (position - prevPosition).normalized;
-    float angle = (Mathf.Atan2(normVelo.y, normVelo.x) / (float)Mathf.PI * 180f) + 90f;
+    float angle = (Mathf.Atan2(normVelo.y, normVelo.x) / Mathf.PI * 180f) + 90f;
     transform.eulerAngles = new Vector3(0f, 0f, angle);
 
     prevPosition = position;
