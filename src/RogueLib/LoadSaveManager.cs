@@ -82,78 +82,78 @@ namespace RogueLib {
         }
 
         int bit;
-        int bit2;
-        int bit3;
+        int y;
+        int x;
         // The floor is 68 rows of 42 tiles with the row loop outside, while the array is indexed
         // [column, row]. The stream holds 68 * 42 = 2856 tile records, and swapping the loops
         // would put each tile in the wrong cell.
-        for (bit2 = 0; bit2 < 68; bit2++) {
-          for (bit3 = 0; bit3 < 42; bit3++) {
-            readBuffer.floorData[bit3, bit2].eventCommand = reader.ReadString();
-            readBuffer.floorData[bit3, bit2].goalCommand = reader.ReadString();
-            readBuffer.floorData[bit3, bit2].baseMapChipId = reader.ReadUInt16();
-            readBuffer.floorData[bit3, bit2].backMapChipId = reader.ReadUInt16();
-            readBuffer.floorData[bit3, bit2].backFrontMapChipId = reader.ReadUInt16();
-            readBuffer.floorData[bit3, bit2].frontMapChipId = reader.ReadUInt16();
-            readBuffer.floorData[bit3, bit2].roomNo = reader.ReadByte();
-            readBuffer.floorData[bit3, bit2].enemyNo = reader.ReadByte();
-            readBuffer.floorData[bit3, bit2].itemNo = reader.ReadByte();
-            readBuffer.floorData[bit3, bit2].trapExcelId = reader.ReadByte();
-            readBuffer.floorData[bit3, bit2].floorBit = reader.ReadByte();
-            readBuffer.floorData[bit3, bit2].elementPositiveBit = reader.ReadByte();
-            readBuffer.floorData[bit3, bit2].elementNegativeBit = reader.ReadByte();
-            readBuffer.floorData[bit3, bit2].walkMoveBit = reader.ReadByte();
-            readBuffer.floorData[bit3, bit2].flyMoveBit = reader.ReadByte();
-            readBuffer.floorData[bit3, bit2].directAttackBit = reader.ReadByte();
-            readBuffer.floorData[bit3, bit2].rangeAttackBit = reader.ReadByte();
+        for (y = 0; y < 68; y++) {
+          for (x = 0; x < 42; x++) {
+            readBuffer.floorData[x, y].eventCommand = reader.ReadString();
+            readBuffer.floorData[x, y].goalCommand = reader.ReadString();
+            readBuffer.floorData[x, y].baseMapChipId = reader.ReadUInt16();
+            readBuffer.floorData[x, y].backMapChipId = reader.ReadUInt16();
+            readBuffer.floorData[x, y].backFrontMapChipId = reader.ReadUInt16();
+            readBuffer.floorData[x, y].frontMapChipId = reader.ReadUInt16();
+            readBuffer.floorData[x, y].roomNo = reader.ReadByte();
+            readBuffer.floorData[x, y].enemyNo = reader.ReadByte();
+            readBuffer.floorData[x, y].itemNo = reader.ReadByte();
+            readBuffer.floorData[x, y].trapExcelId = reader.ReadByte();
+            readBuffer.floorData[x, y].floorBit = reader.ReadByte();
+            readBuffer.floorData[x, y].elementPositiveBit = reader.ReadByte();
+            readBuffer.floorData[x, y].elementNegativeBit = reader.ReadByte();
+            readBuffer.floorData[x, y].walkMoveBit = reader.ReadByte();
+            readBuffer.floorData[x, y].flyMoveBit = reader.ReadByte();
+            readBuffer.floorData[x, y].directAttackBit = reader.ReadByte();
+            readBuffer.floorData[x, y].rangeAttackBit = reader.ReadByte();
             // These three fields have no bytes in version 1, so they start at zero rather than
             // keeping an older tile's values.
-            readBuffer.floorData[bit3, bit2].enemyDirection = 0;
-            readBuffer.floorData[bit3, bit2].isObstacles = 0;
-            readBuffer.floorData[bit3, bit2].isSlantProtection = 0;
-            readBuffer.floorData[bit3, bit2].isBit1 = reader.ReadByte();
-            readBuffer.floorData[bit3, bit2].isBit2 = reader.ReadByte();
+            readBuffer.floorData[x, y].enemyDirection = 0;
+            readBuffer.floorData[x, y].isObstacles = 0;
+            readBuffer.floorData[x, y].isSlantProtection = 0;
+            readBuffer.floorData[x, y].isBit1 = reader.ReadByte();
+            readBuffer.floorData[x, y].isBit2 = reader.ReadByte();
             // isBit1 packs several flags. Bits 128, 64 and 32 give the door, walk and teleport
             // flags, and bits 1, 2 and 4 give haze, fog and mist. Each masked result is turned
             // into exactly 0 or 1. For example, 0xC1 gives door 1, walk 1, teleport 0, haze 1.
-            bit = readBuffer.floorData[bit3, bit2].isBit1;
+            bit = readBuffer.floorData[x, y].isBit1;
             bit &= 128;
-            readBuffer.floorData[bit3, bit2].isDoorBit = (byte)((bit == 0) ? 0 : 1);
-            bit = readBuffer.floorData[bit3, bit2].isBit1;
+            readBuffer.floorData[x, y].isDoorBit = (byte)((bit == 0) ? 0 : 1);
+            bit = readBuffer.floorData[x, y].isBit1;
             bit &= 64;
-            readBuffer.floorData[bit3, bit2].isWalkBit = (byte)((bit == 0) ? 0 : 1);
-            bit = readBuffer.floorData[bit3, bit2].isBit1;
+            readBuffer.floorData[x, y].isWalkBit = (byte)((bit == 0) ? 0 : 1);
+            bit = readBuffer.floorData[x, y].isBit1;
             bit &= 32;
-            readBuffer.floorData[bit3, bit2].isTeleportBit = (byte)((bit == 0) ? 0 : 1);
-            bit = readBuffer.floorData[bit3, bit2].isBit1;
+            readBuffer.floorData[x, y].isTeleportBit = (byte)((bit == 0) ? 0 : 1);
+            bit = readBuffer.floorData[x, y].isBit1;
             bit &= 1;
-            readBuffer.floorData[bit3, bit2].isHazeBit = (byte)((bit == 0) ? 0 : 1);
-            bit = readBuffer.floorData[bit3, bit2].isBit1;
+            readBuffer.floorData[x, y].isHazeBit = (byte)((bit == 0) ? 0 : 1);
+            bit = readBuffer.floorData[x, y].isBit1;
             bit &= 2;
-            readBuffer.floorData[bit3, bit2].isFogBit = (byte)((bit == 0) ? 0 : 1);
-            bit = readBuffer.floorData[bit3, bit2].isBit1;
+            readBuffer.floorData[x, y].isFogBit = (byte)((bit == 0) ? 0 : 1);
+            bit = readBuffer.floorData[x, y].isBit1;
             bit &= 4;
-            readBuffer.floorData[bit3, bit2].isMistBit = (byte)((bit == 0) ? 0 : 1);
+            readBuffer.floorData[x, y].isMistBit = (byte)((bit == 0) ? 0 : 1);
             // isBit2 supplies flags from bits 2, 4, 16, 32, 64 and 128. Bits 1 and 8 are not read
             // into any flag here.
-            bit = readBuffer.floorData[bit3, bit2].isBit2;
+            bit = readBuffer.floorData[x, y].isBit2;
             bit &= 2;
-            readBuffer.floorData[bit3, bit2].isMonsterHouseBit = (byte)((bit == 0) ? 0 : 1);
-            bit = readBuffer.floorData[bit3, bit2].isBit2;
+            readBuffer.floorData[x, y].isMonsterHouseBit = (byte)((bit == 0) ? 0 : 1);
+            bit = readBuffer.floorData[x, y].isBit2;
             bit &= 4;
-            readBuffer.floorData[bit3, bit2].isViewTrapBit = (byte)((bit == 0) ? 0 : 1);
-            bit = readBuffer.floorData[bit3, bit2].isBit2;
+            readBuffer.floorData[x, y].isViewTrapBit = (byte)((bit == 0) ? 0 : 1);
+            bit = readBuffer.floorData[x, y].isBit2;
             bit &= 16;
-            readBuffer.floorData[bit3, bit2].isWalkmapBit = (byte)((bit == 0) ? 0 : 1);
-            bit = readBuffer.floorData[bit3, bit2].isBit2;
+            readBuffer.floorData[x, y].isWalkmapBit = (byte)((bit == 0) ? 0 : 1);
+            bit = readBuffer.floorData[x, y].isBit2;
             bit &= 32;
-            readBuffer.floorData[bit3, bit2].isViewmapBit = (byte)((bit == 0) ? 0 : 1);
-            bit = readBuffer.floorData[bit3, bit2].isBit2;
+            readBuffer.floorData[x, y].isViewmapBit = (byte)((bit == 0) ? 0 : 1);
+            bit = readBuffer.floorData[x, y].isBit2;
             bit &= 64;
-            readBuffer.floorData[bit3, bit2].isMinimapBit = (byte)((bit == 0) ? 0 : 1);
-            bit = readBuffer.floorData[bit3, bit2].isBit2;
+            readBuffer.floorData[x, y].isMinimapBit = (byte)((bit == 0) ? 0 : 1);
+            bit = readBuffer.floorData[x, y].isBit2;
             bit &= 128;
-            readBuffer.floorData[bit3, bit2].isPlusTurnBit = (byte)((bit == 0) ? 0 : 1);
+            readBuffer.floorData[x, y].isPlusTurnBit = (byte)((bit == 0) ? 0 : 1);
           }
         }
 
@@ -164,14 +164,14 @@ namespace RogueLib {
         // The loop counts come from single header bytes, so each list holds at most 255 entries.
         // Entries are appended, and the lists are not emptied first.
         for (int i = 0; i < readBuffer.stageHeaderData.delayEventCount; i++) {
-          LOADSAVE.DelayEvent temp1 = new LOADSAVE.DelayEvent();
-          temp1.function = reader.ReadString();
-          temp1.param = reader.ReadString();
-          temp1.delayTime = reader.ReadSingle();
-          temp1.deleteFlag = reader.ReadBoolean();
-          temp1.position_x = reader.ReadByte();
-          temp1.position_y = reader.ReadByte();
-          readBuffer.delayEventList.Add(temp1);
+          LOADSAVE.DelayEvent delayEvent = new LOADSAVE.DelayEvent();
+          delayEvent.function = reader.ReadString();
+          delayEvent.param = reader.ReadString();
+          delayEvent.delayTime = reader.ReadSingle();
+          delayEvent.deleteFlag = reader.ReadBoolean();
+          delayEvent.position_x = reader.ReadByte();
+          delayEvent.position_y = reader.ReadByte();
+          readBuffer.delayEventList.Add(delayEvent);
         }
 
         if (reader.ReadString() != "triggerEvent") {
@@ -179,15 +179,15 @@ namespace RogueLib {
         }
 
         for (int i = 0; i < readBuffer.stageHeaderData.triggerEventCount; i++) {
-          LOADSAVE.TriggerEvent temp2 = new LOADSAVE.TriggerEvent();
-          temp2.targetId = reader.ReadString();
-          temp2.command = reader.ReadString();
-          temp2.goalCommand = reader.ReadString();
-          temp2.position_x = reader.ReadByte();
-          temp2.position_y = reader.ReadByte();
-          temp2.triggerType = reader.ReadByte();
-          temp2.isActiveBit = reader.ReadByte();
-          readBuffer.triggerEventList.Add(temp2);
+          LOADSAVE.TriggerEvent triggerEvent = new LOADSAVE.TriggerEvent();
+          triggerEvent.targetId = reader.ReadString();
+          triggerEvent.command = reader.ReadString();
+          triggerEvent.goalCommand = reader.ReadString();
+          triggerEvent.position_x = reader.ReadByte();
+          triggerEvent.position_y = reader.ReadByte();
+          triggerEvent.triggerType = reader.ReadByte();
+          triggerEvent.isActiveBit = reader.ReadByte();
+          readBuffer.triggerEventList.Add(triggerEvent);
         }
 
         if (reader.ReadString() != "player") {
@@ -349,32 +349,32 @@ namespace RogueLib {
         }
 
         for (int i = 0; i < readBuffer.stageHeaderData.playerBagCount; i++) {
-          LOADSAVE.PlayerBag temp3 = new LOADSAVE.PlayerBag();
+          LOADSAVE.PlayerBag playerBag = new LOADSAVE.PlayerBag();
           // The leading string and the byte after itemNo are skipped. Bag entries always load with
           // isPickupedBit set to 1.
           reader.ReadString();
-          temp3.sortValue = reader.ReadInt64();
-          temp3.excelId = reader.ReadUInt16();
-          temp3.itemNo = reader.ReadByte();
+          playerBag.sortValue = reader.ReadInt64();
+          playerBag.excelId = reader.ReadUInt16();
+          playerBag.itemNo = reader.ReadByte();
           reader.ReadByte();
-          temp3.durability = reader.ReadByte();
-          temp3.attackAdjust = reader.ReadByte();
-          temp3.defenseAdjust = reader.ReadByte();
-          temp3.attackPercent = reader.ReadByte();
-          temp3.defensePercent = reader.ReadByte();
-          temp3.stackCount = reader.ReadByte();
+          playerBag.durability = reader.ReadByte();
+          playerBag.attackAdjust = reader.ReadByte();
+          playerBag.defenseAdjust = reader.ReadByte();
+          playerBag.attackPercent = reader.ReadByte();
+          playerBag.defensePercent = reader.ReadByte();
+          playerBag.stackCount = reader.ReadByte();
           reader.ReadByte();
-          temp3.isBit = reader.ReadByte();
+          playerBag.isBit = reader.ReadByte();
           // Bag flags come from bit 1, which gives the notification flag, and bit 32, which gives
           // the use-select flag.
-          bit = temp3.isBit;
+          bit = playerBag.isBit;
           bit &= 1;
-          temp3.isGetNotificationBit = (byte)((bit == 0) ? 0 : 1);
-          bit = temp3.isBit;
+          playerBag.isGetNotificationBit = (byte)((bit == 0) ? 0 : 1);
+          bit = playerBag.isBit;
           bit &= 32;
-          temp3.isUseSelectBit = (byte)((bit == 0) ? 0 : 1);
-          temp3.isPickupedBit = 1;
-          readBuffer.playerBagList.Add(temp3);
+          playerBag.isUseSelectBit = (byte)((bit == 0) ? 0 : 1);
+          playerBag.isPickupedBit = 1;
+          readBuffer.playerBagList.Add(playerBag);
         }
 
         if (reader.ReadString() != "enemy") {
@@ -382,73 +382,73 @@ namespace RogueLib {
         }
 
         for (int i = 0; i < readBuffer.stageHeaderData.enemyCount; i++) {
-          LOADSAVE.Enemy temp4 = new LOADSAVE.Enemy();
-          temp4.hitPoint = reader.ReadUInt16();
-          temp4.maxHitPoint = reader.ReadUInt16();
-          temp4.tacticalPoint = reader.ReadUInt16();
-          temp4.attack = reader.ReadUInt16();
-          temp4.defense = reader.ReadUInt16();
-          temp4.haveExperience = reader.ReadUInt16();
-          temp4.haveGold = reader.ReadUInt16();
-          temp4.excelId = reader.ReadUInt16();
-          temp4.mimeticExcelId = reader.ReadUInt16();
-          temp4.haveFangNo = reader.ReadUInt16();
-          temp4.haveFangLevel = reader.ReadUInt16();
-          temp4.enemyNo = reader.ReadByte();
-          temp4.position_x = reader.ReadByte();
-          temp4.position_y = reader.ReadByte();
-          temp4.targetPosition_x = reader.ReadByte();
-          temp4.targetPosition_y = reader.ReadByte();
-          temp4.direction = reader.ReadByte();
-          temp4.level = reader.ReadByte();
-          temp4.agility = reader.ReadByte();
-          temp4.agilityCounter = reader.ReadByte();
-          temp4.moveWaitCounter = reader.ReadByte();
-          temp4.sleepRateCount = reader.ReadByte();
-          temp4.deepSleepRateCount = reader.ReadByte();
-          temp4.bindRateCount = reader.ReadByte();
-          temp4.stunRateCount = reader.ReadByte();
-          temp4.poisonRateCount = reader.ReadByte();
-          temp4.paralysisRateCount = reader.ReadByte();
-          temp4.blindRateCount = reader.ReadByte();
-          temp4.hallucinatoryRateCount = reader.ReadByte();
-          temp4.confuseRateCount = reader.ReadByte();
-          temp4.petrificationRateCount = reader.ReadByte();
-          temp4.dormantRateCount = reader.ReadByte();
-          temp4.weakenedRateCount = reader.ReadByte();
-          temp4.berserkRateCount = reader.ReadByte();
-          temp4.protectRateCount = reader.ReadByte();
-          temp4.silenceRateCount = reader.ReadByte();
-          temp4.invisibleRateCount = reader.ReadByte();
-          temp4.regenRateCount = reader.ReadByte();
-          temp4.hasteRateCount = reader.ReadByte();
-          temp4.slowRateCount = reader.ReadByte();
-          temp4.haveItemNo = reader.ReadByte();
-          temp4.inRoomNo = reader.ReadByte();
-          temp4.turnCounter = reader.ReadByte();
-          temp4.elementType = reader.ReadByte();
-          temp4.actionMode = reader.ReadByte();
-          temp4.isBit1 = reader.ReadByte();
-          temp4.paramBit = reader.ReadByte();
+          LOADSAVE.Enemy enemy = new LOADSAVE.Enemy();
+          enemy.hitPoint = reader.ReadUInt16();
+          enemy.maxHitPoint = reader.ReadUInt16();
+          enemy.tacticalPoint = reader.ReadUInt16();
+          enemy.attack = reader.ReadUInt16();
+          enemy.defense = reader.ReadUInt16();
+          enemy.haveExperience = reader.ReadUInt16();
+          enemy.haveGold = reader.ReadUInt16();
+          enemy.excelId = reader.ReadUInt16();
+          enemy.mimeticExcelId = reader.ReadUInt16();
+          enemy.haveFangNo = reader.ReadUInt16();
+          enemy.haveFangLevel = reader.ReadUInt16();
+          enemy.enemyNo = reader.ReadByte();
+          enemy.position_x = reader.ReadByte();
+          enemy.position_y = reader.ReadByte();
+          enemy.targetPosition_x = reader.ReadByte();
+          enemy.targetPosition_y = reader.ReadByte();
+          enemy.direction = reader.ReadByte();
+          enemy.level = reader.ReadByte();
+          enemy.agility = reader.ReadByte();
+          enemy.agilityCounter = reader.ReadByte();
+          enemy.moveWaitCounter = reader.ReadByte();
+          enemy.sleepRateCount = reader.ReadByte();
+          enemy.deepSleepRateCount = reader.ReadByte();
+          enemy.bindRateCount = reader.ReadByte();
+          enemy.stunRateCount = reader.ReadByte();
+          enemy.poisonRateCount = reader.ReadByte();
+          enemy.paralysisRateCount = reader.ReadByte();
+          enemy.blindRateCount = reader.ReadByte();
+          enemy.hallucinatoryRateCount = reader.ReadByte();
+          enemy.confuseRateCount = reader.ReadByte();
+          enemy.petrificationRateCount = reader.ReadByte();
+          enemy.dormantRateCount = reader.ReadByte();
+          enemy.weakenedRateCount = reader.ReadByte();
+          enemy.berserkRateCount = reader.ReadByte();
+          enemy.protectRateCount = reader.ReadByte();
+          enemy.silenceRateCount = reader.ReadByte();
+          enemy.invisibleRateCount = reader.ReadByte();
+          enemy.regenRateCount = reader.ReadByte();
+          enemy.hasteRateCount = reader.ReadByte();
+          enemy.slowRateCount = reader.ReadByte();
+          enemy.haveItemNo = reader.ReadByte();
+          enemy.inRoomNo = reader.ReadByte();
+          enemy.turnCounter = reader.ReadByte();
+          enemy.elementType = reader.ReadByte();
+          enemy.actionMode = reader.ReadByte();
+          enemy.isBit1 = reader.ReadByte();
+          enemy.paramBit = reader.ReadByte();
           // Enemy flags come from bits 1, 2, 4, 8 and 16 of isBit1. paramBit is stored as it is,
           // and isDangerEscapeBit always starts at 0.
-          bit = temp4.isBit1;
+          bit = enemy.isBit1;
           bit &= 1;
-          temp4.isActiveTurnBit = (byte)((bit == 0) ? 0 : 1);
-          bit = temp4.isBit1;
+          enemy.isActiveTurnBit = (byte)((bit == 0) ? 0 : 1);
+          bit = enemy.isBit1;
           bit &= 2;
-          temp4.isViewPlayerBit = (byte)((bit == 0) ? 0 : 1);
-          bit = temp4.isBit1;
+          enemy.isViewPlayerBit = (byte)((bit == 0) ? 0 : 1);
+          bit = enemy.isBit1;
           bit &= 4;
-          temp4.isAttackedPlayerBit = (byte)((bit == 0) ? 0 : 1);
-          bit = temp4.isBit1;
+          enemy.isAttackedPlayerBit = (byte)((bit == 0) ? 0 : 1);
+          bit = enemy.isBit1;
           bit &= 8;
-          temp4.isMinimapBit = (byte)((bit == 0) ? 0 : 1);
-          bit = temp4.isBit1;
+          enemy.isMinimapBit = (byte)((bit == 0) ? 0 : 1);
+          bit = enemy.isBit1;
           bit &= 16;
-          temp4.isEscapePlayerBit = (byte)((bit == 0) ? 0 : 1);
-          temp4.isDangerEscapeBit = 0;
-          readBuffer.enemyList.Add(temp4);
+          enemy.isEscapePlayerBit = (byte)((bit == 0) ? 0 : 1);
+          enemy.isDangerEscapeBit = 0;
+          readBuffer.enemyList.Add(enemy);
         }
 
         if (reader.ReadString() != "item") {
@@ -458,31 +458,31 @@ namespace RogueLib {
         // Floor items are stored like bag entries but without the sort value, and stackCount here
         // is a UInt16 rather than a byte. isPickupedBit is still set to 1 for every floor item.
         for (int i = 0; i < readBuffer.stageHeaderData.itemCount; i++) {
-          LOADSAVE.Item temp5 = new LOADSAVE.Item();
+          LOADSAVE.Item item = new LOADSAVE.Item();
           reader.ReadString();
-          temp5.excelId = reader.ReadUInt16();
-          temp5.stackCount = reader.ReadUInt16();
-          temp5.itemNo = reader.ReadByte();
+          item.excelId = reader.ReadUInt16();
+          item.stackCount = reader.ReadUInt16();
+          item.itemNo = reader.ReadByte();
           reader.ReadByte();
-          temp5.durability = reader.ReadByte();
-          temp5.attackAdjust = reader.ReadByte();
-          temp5.defenseAdjust = reader.ReadByte();
-          temp5.attackPercent = reader.ReadByte();
-          temp5.defensePercent = reader.ReadByte();
+          item.durability = reader.ReadByte();
+          item.attackAdjust = reader.ReadByte();
+          item.defenseAdjust = reader.ReadByte();
+          item.attackPercent = reader.ReadByte();
+          item.defensePercent = reader.ReadByte();
           reader.ReadByte();
-          temp5.isBit = reader.ReadByte();
+          item.isBit = reader.ReadByte();
           // Item flags come from bit 1 (notification), bit 2 (floor) and bit 128 (shown).
-          bit = temp5.isBit;
+          bit = item.isBit;
           bit &= 1;
-          temp5.isGetNotificationBit = (byte)((bit == 0) ? 0 : 1);
-          bit = temp5.isBit;
+          item.isGetNotificationBit = (byte)((bit == 0) ? 0 : 1);
+          bit = item.isBit;
           bit &= 2;
-          temp5.isFloorBit = (byte)((bit == 0) ? 0 : 1);
-          bit = temp5.isBit;
+          item.isFloorBit = (byte)((bit == 0) ? 0 : 1);
+          bit = item.isBit;
           bit &= 128;
-          temp5.isShowBit = (byte)((bit == 0) ? 0 : 1);
-          temp5.isPickupedBit = 1;
-          readBuffer.itemList.Add(temp5);
+          item.isShowBit = (byte)((bit == 0) ? 0 : 1);
+          item.isPickupedBit = 1;
+          readBuffer.itemList.Add(item);
         }
 
         if (reader.ReadString() != "mapdata1") {
@@ -493,22 +493,22 @@ namespace RogueLib {
         // records. Bit 16 marks a start point and bit 32 marks a teleport point. The low 4 bits,
         // in the range 1 to 15, give a goal point that carries that number. For example, 0x23 adds
         // a teleport point and a goal with value 3.
-        for (bit2 = 0; bit2 < 68; bit2++) {
-          for (bit3 = 0; bit3 < 42; bit3++) {
+        for (y = 0; y < 68; y++) {
+          for (x = 0; x < 42; x++) {
             bit = reader.ReadByte();
             if ((bit & 16) != 0) {
-              readBuffer.startPointList.Add(new POINT(bit3, bit2));
+              readBuffer.startPointList.Add(new POINT(x, y));
             }
 
             if ((bit & 32) != 0) {
-              readBuffer.teleportPointList.Add(new POINT(bit3, bit2));
+              readBuffer.teleportPointList.Add(new POINT(x, y));
             }
 
             // Masking with 15 drops the start and teleport bits, so only the goal number is left,
             // and a 0 result means the tile has no goal.
             bit = (byte)(bit & 15);
             if (bit != 0) {
-              readBuffer.goalPointList.Add(new POINTINT(bit3, bit2, bit));
+              readBuffer.goalPointList.Add(new POINTINT(x, y, bit));
             }
           }
         }
@@ -520,30 +520,30 @@ namespace RogueLib {
         // Room numbers start at 1 and run up to maxRoomNo. When maxRoomNo is 0, no rooms are read.
         readBuffer.maxRoomNo = reader.ReadUInt16();
         for (int i = 1; i <= readBuffer.maxRoomNo; i++) {
-          RogueLib.MAP.ROOM.DATA temp12 = new RogueLib.MAP.ROOM.DATA();
-          temp12.eventCommand = reader.ReadString();
+          RogueLib.MAP.ROOM.DATA room = new RogueLib.MAP.ROOM.DATA();
+          room.eventCommand = reader.ReadString();
           // Each room has a UInt16 count of positions, given as x, y pairs, followed by a UInt16
           // count of mask entries, given as key, value pairs.
           bit = reader.ReadUInt16();
           while (bit > 0) {
-            POINT temp13 = new POINT();
-            temp13.x = reader.ReadUInt16();
-            temp13.y = reader.ReadUInt16();
-            temp12.position.Add(temp13);
+            POINT position = new POINT();
+            position.x = reader.ReadUInt16();
+            position.y = reader.ReadUInt16();
+            room.position.Add(position);
             bit--;
           }
 
           bit = reader.ReadUInt16();
           while (bit > 0) {
-            int bit4 = reader.ReadUInt16();
-            bit3 = reader.ReadUInt16();
+            int maskKey = reader.ReadUInt16();
+            int maskValue = reader.ReadUInt16();
             // If the same mask key appears twice, or a room number is already in roomDict, Add
             // throws and the whole load returns false.
-            temp12.maskPattern.Add(bit4, bit3);
+            room.maskPattern.Add(maskKey, maskValue);
             bit--;
           }
 
-          readBuffer.roomDict.Add(i, temp12);
+          readBuffer.roomDict.Add(i, room);
         }
 
         return true;
