@@ -203,74 +203,74 @@ namespace RogueLib
 			EnemyManager em = EnemyManager.Instance;
 
 			// ゲーム用ヘッダー
-			using ( BinaryWriter writer2 = new BinaryWriter ( stream ) ) {
+			using ( BinaryWriter writer = new BinaryWriter ( stream ) ) {
 				// The string tags ("game", "stage", "floor" and so on) mark the start of each
 				// section. The reader has to meet the same tags, in the same order, so sections
 				// must never be reordered or renamed.
-				writer2.Write( "game" );
-				writer2.Write( VERSION );
-				writer2.Write( re.SystemData.isStartBit );
-				writer2.Write( re.SystemData.gameSeed );
-				writer2.Write( re.SystemData.stageDropFangs );
-				writer2.Write( re.SystemData.bgmAfterContinue );
-				writer2.Write( re.SystemData.playGuid );
-				writer2.Write( string.Empty );
-				writer2.Write( (float)re.SystemData.playTime );
-				writer2.Write( (ushort)re.SystemData.stageStepCount );
-				writer2.Write( (ushort)re.SystemData.floorStepCount );
+				writer.Write( "game" );
+				writer.Write( VERSION );
+				writer.Write( re.SystemData.isStartBit );
+				writer.Write( re.SystemData.gameSeed );
+				writer.Write( re.SystemData.stageDropFangs );
+				writer.Write( re.SystemData.bgmAfterContinue );
+				writer.Write( re.SystemData.playGuid );
+				writer.Write( string.Empty );
+				writer.Write( (float)re.SystemData.playTime );
+				writer.Write( (ushort)re.SystemData.stageStepCount );
+				writer.Write( (ushort)re.SystemData.floorStepCount );
 				byte _bak;
 				_bak = (byte)( 0 );
 				if ( re.SystemData.isClear ) { _bak |= (byte)0x01; }
-				writer2.Write( _bak );
+				writer.Write( _bak );
 
 				// 階層用ヘッダー
-				writer2.Write( "stage" );
-				writer2.Write( string.Empty );
-				writer2.Write( RogueDataManager.Random.Seed );
-				writer2.Write( RogueDataManager.Random.Counter );
-				writer2.Write( re.Stage.dungeonId );
-				writer2.Write( re.Stage.stageId );
-				writer2.Write( mm.NextStageId );
-				writer2.Write( re.Stage.isTeleportReadyFlag );
+				writer.Write( "stage" );
+				writer.Write( string.Empty );
+				writer.Write( RogueDataManager.Random.Seed );
+				writer.Write( RogueDataManager.Random.Counter );
+				writer.Write( re.Stage.dungeonId );
+				writer.Write( re.Stage.stageId );
+				writer.Write( mm.NextStageId );
+				writer.Write( re.Stage.isTeleportReadyFlag );
 				// These counts are single bytes, so each list must stay at 255 entries or fewer. A
 				// larger count wraps, and the header would then disagree with the records written
 				// after it.
-				writer2.Write( (byte)mm.delayEventList.Count );
-				writer2.Write( (byte)mm.triggerEventList.Count );
+				writer.Write( (byte)mm.delayEventList.Count );
+				writer.Write( (byte)mm.triggerEventList.Count );
 				// The bag always writes exactly 64 slots, so the count here is fixed at 64 and
 				// does not depend on how many slots are in use.
-				writer2.Write( (byte)64 );
-				writer2.Write( (byte)em.actionList.Count );
-				writer2.Write( (byte)mm.itemDict.Count );
+				writer.Write( (byte)64 );
+				writer.Write( (byte)em.actionList.Count );
+				writer.Write( (byte)mm.itemDict.Count );
 
 				// 床
-				writer2.Write( "floor" );
+				writer.Write( "floor" );
 				// The floor grid is written row by row, y outer and x inner, 68 × 42 = 2856
 				// records. The reader has to walk it in the same order, or the tiles end up
 				// transposed.
 				for ( int y = 0; y < 68; y++ ){
 					for ( int x = 0; x < 42; x++ ){
 						var floor = mm.mapArray[x, y];
-						writer2.Write( floor.eventCommand );
-						writer2.Write( floor.goalCommand );
-						writer2.Write( (ushort)floor.baseMapChipId );
-						writer2.Write( (ushort)floor.backMapChipId );
-						writer2.Write( (ushort)floor.backFrontMapChipId );
-						writer2.Write( (ushort)floor.frontMapChipId );
-						writer2.Write( floor.roomNo );
-						writer2.Write( floor.enemyNo );
-						writer2.Write( floor.itemNo );
-						writer2.Write( floor.trapExcelId );
-						writer2.Write( floor.floorBit );
-						writer2.Write( floor.elementPositiveBit );
-						writer2.Write( floor.elementNegativeBit );
-						writer2.Write( floor.walkMoveBit );
-						writer2.Write( floor.flyMoveBit );
-						writer2.Write( floor.directAttackBit );
-						writer2.Write( floor.rangeAttackBit );
-						writer2.Write( (byte)floor.enemyDirection );
-						writer2.Write( floor.isObstacles );
-						writer2.Write( floor.isSlantProtection );
+						writer.Write( floor.eventCommand );
+						writer.Write( floor.goalCommand );
+						writer.Write( (ushort)floor.baseMapChipId );
+						writer.Write( (ushort)floor.backMapChipId );
+						writer.Write( (ushort)floor.backFrontMapChipId );
+						writer.Write( (ushort)floor.frontMapChipId );
+						writer.Write( floor.roomNo );
+						writer.Write( floor.enemyNo );
+						writer.Write( floor.itemNo );
+						writer.Write( floor.trapExcelId );
+						writer.Write( floor.floorBit );
+						writer.Write( floor.elementPositiveBit );
+						writer.Write( floor.elementNegativeBit );
+						writer.Write( floor.walkMoveBit );
+						writer.Write( floor.flyMoveBit );
+						writer.Write( floor.directAttackBit );
+						writer.Write( floor.rangeAttackBit );
+						writer.Write( (byte)floor.enemyDirection );
+						writer.Write( floor.isObstacles );
+						writer.Write( floor.isSlantProtection );
 						_bak = (byte)( 0 );
 						if ( floor.isDoorBit != 0 ) { _bak |= 0x80; }
 						if ( floor.isWalkBit != 0 ) { _bak |= 0x40; }
@@ -278,7 +278,7 @@ namespace RogueLib
 						if ( floor.isHazeBit != 0 ) { _bak |= 0x01; }
 						if ( floor.isFogBit != 0 ) { _bak |= 0x02; }
 						if ( floor.isMistBit != 0 ) { _bak |= 0x04; }
-						writer2.Write( _bak );
+						writer.Write( _bak );
 						_bak = (byte)( 0 );
 						if ( floor.isMonsterHouseBit != 0 ) { _bak |= 0x02; }
 						if ( floor.isViewTrapBit != 0 ) { _bak |= 0x04; }
@@ -287,209 +287,209 @@ namespace RogueLib
 						if ( floor.isViewmapBit != 0 ) { _bak |= 0x20; }
 						if ( floor.isMinimapBit != 0 ) { _bak |= 0x40; }
 						if ( floor.isPlusTurnBit != 0 ) { _bak |= 0x80; }
-						writer2.Write( _bak );
+						writer.Write( _bak );
 					}
 				}
 
 				// ディレイ処理
-				writer2.Write( "delayEvent" );
+				writer.Write( "delayEvent" );
 				int count = mm.delayEventList.Count;
 				for ( int i = 0; i < count; i++ ){
-					writer2.Write( mm.delayEventList[i].function );
-					writer2.Write( mm.delayEventList[i].param );
-					writer2.Write( (float)mm.delayEventList[i].delayTime );
-					writer2.Write( (bool)mm.delayEventList[i].deleteFlag );
+					writer.Write( mm.delayEventList[i].function );
+					writer.Write( mm.delayEventList[i].param );
+					writer.Write( (float)mm.delayEventList[i].delayTime );
+					writer.Write( (bool)mm.delayEventList[i].deleteFlag );
 					// Points are stored as single bytes, which is enough for the 42 × 68 map.
-					writer2.Write( (byte)mm.delayEventList[i].point.x );
-					writer2.Write( (byte)mm.delayEventList[i].point.y );
+					writer.Write( (byte)mm.delayEventList[i].point.x );
+					writer.Write( (byte)mm.delayEventList[i].point.y );
 				}
 
 				// トリガー
-				writer2.Write( "triggerEvent" );
+				writer.Write( "triggerEvent" );
 				count = mm.triggerEventList.Count;
 				for ( int i = 0; i < count; i++ ){
-					writer2.Write( mm.triggerEventList[i].TargetId );
-					writer2.Write( mm.triggerEventList[i].command );
-					writer2.Write( mm.triggerEventList[i].goalCommand );
-					writer2.Write( (byte)mm.triggerEventList[i].point.x );
-					writer2.Write( (byte)mm.triggerEventList[i].point.y );
-					writer2.Write( (byte)mm.triggerEventList[i].triggerType );
-					writer2.Write( mm.triggerEventList[i].isActiveBit );
+					writer.Write( mm.triggerEventList[i].TargetId );
+					writer.Write( mm.triggerEventList[i].command );
+					writer.Write( mm.triggerEventList[i].goalCommand );
+					writer.Write( (byte)mm.triggerEventList[i].point.x );
+					writer.Write( (byte)mm.triggerEventList[i].point.y );
+					writer.Write( (byte)mm.triggerEventList[i].triggerType );
+					writer.Write( mm.triggerEventList[i].isActiveBit );
 				}
 
 				// プレイヤー
-				writer2.Write( "player" );
+				writer.Write( "player" );
 				PlayerClass player = pm.playerClass;
-				writer2.Write( string.Empty );
-				writer2.Write( (float)player.recoveryPoint );
-				writer2.Write( (float)player.stepRate );
-				writer2.Write( (float)player.burstRate );
-				writer2.Write( (float)player.goldRate );
-				writer2.Write( (float)player.expRate );
-				writer2.Write( (uint)player.experience );
-				writer2.Write( (uint)player.visitRoomBit );
-				writer2.Write( (uint)player.gold );
-				writer2.Write( (ushort)player.fang );
+				writer.Write( string.Empty );
+				writer.Write( (float)player.recoveryPoint );
+				writer.Write( (float)player.stepRate );
+				writer.Write( (float)player.burstRate );
+				writer.Write( (float)player.goldRate );
+				writer.Write( (float)player.expRate );
+				writer.Write( (uint)player.experience );
+				writer.Write( (uint)player.visitRoomBit );
+				writer.Write( (uint)player.gold );
+				writer.Write( (ushort)player.fang );
 
 				// A negative value cast to ushort wraps to a large number, for example -1 becomes
 				// 65535. Clamping to 0 keeps the saved HP from turning into a near-maximum value.
 				if ( player.hitPoint <= 0 ){
 					// 0 以下のときセーブデータが破損するため保険
-					writer2.Write( (ushort)0 );
+					writer.Write( (ushort)0 );
 				} else {
-					writer2.Write( (ushort)player.hitPoint );
+					writer.Write( (ushort)player.hitPoint );
 				}
 
-				writer2.Write( (ushort)player.maxHitPoint );
-				writer2.Write( (ushort)player.tacticalPoint );
-				writer2.Write( (ushort)player.attack );
-				writer2.Write( (ushort)player.defense );
-				writer2.Write( (ushort)player.adjust.maxHP );
-				writer2.Write( (ushort)player.adjust.attack );
-				writer2.Write( (ushort)player.adjust.defense );
-				writer2.Write( (ushort)player.adjust.critical );
-				writer2.Write( (ushort)player.adjust.miss );
-				writer2.Write( (ushort)player.adjust.sneak );
-				writer2.Write( (ushort)player.adjust.cureRate );
-				writer2.Write( (ushort)player.adjust.getGold );
-				writer2.Write( (ushort)player.maxCost );
-				writer2.Write( (ushort)player.cost );
+				writer.Write( (ushort)player.maxHitPoint );
+				writer.Write( (ushort)player.tacticalPoint );
+				writer.Write( (ushort)player.attack );
+				writer.Write( (ushort)player.defense );
+				writer.Write( (ushort)player.adjust.maxHP );
+				writer.Write( (ushort)player.adjust.attack );
+				writer.Write( (ushort)player.adjust.defense );
+				writer.Write( (ushort)player.adjust.critical );
+				writer.Write( (ushort)player.adjust.miss );
+				writer.Write( (ushort)player.adjust.sneak );
+				writer.Write( (ushort)player.adjust.cureRate );
+				writer.Write( (ushort)player.adjust.getGold );
+				writer.Write( (ushort)player.maxCost );
+				writer.Write( (ushort)player.cost );
 				// Only the length is written here. The three fangskillparam entries themselves are
 				// written later, inside the equipped-fang loop.
-				writer2.Write( (ushort)player.fangskillparam.Length );
+				writer.Write( (ushort)player.fangskillparam.Length );
 
-				writer2.Write( (ushort)player.satiety );
-				writer2.Write( (ushort)player.adjust.satiety );
-				writer2.Write( (ushort)player.maxSatiety );
+				writer.Write( (ushort)player.satiety );
+				writer.Write( (ushort)player.adjust.satiety );
+				writer.Write( (ushort)player.maxSatiety );
 
-				writer2.Write( (short)player.agilityCounter );
-				writer2.Write( (short)player.agility );
-				writer2.Write( player.name );
+				writer.Write( (short)player.agilityCounter );
+				writer.Write( (short)player.agility );
+				writer.Write( player.name );
 				// The collected fangs are stored as one JSON string inside the binary stream, so
 				// their shape follows Json.NET serialization rather than the fixed layout around
 				// it.
-				writer2.Write( (string)JsonConvert.SerializeObject( player.getFangs ) );
-				writer2.Write( (byte)player.position.x );
-				writer2.Write( (byte)player.position.y );
-				writer2.Write( (byte)player.direction );
-				writer2.Write( (byte)player.attackPercent );
-				writer2.Write( (byte)player.defensePercent );
-				writer2.Write( (byte)player.strengthPercent );
-				writer2.Write( (byte)player.inRoomNo );
-				writer2.Write( (byte)player.turnCounter );
-				writer2.Write( (byte)player.level );
-				writer2.Write( (byte)player.arrow );
-				writer2.Write( (byte)player.continueCount );
-				writer2.Write( (byte)player.sleepRateCount );
-				writer2.Write( (byte)player.deepSleepRateCount );
-				writer2.Write( (byte)player.dormantRateCount );
-				writer2.Write( (byte)player.bindRateCount );
-				writer2.Write( (byte)player.stunRateCount );
-				writer2.Write( (byte)player.poisonRateCount );
-				writer2.Write( (byte)player.paralysisRateCount );
-				writer2.Write( (byte)player.blindRateCount );
-				writer2.Write( (byte)player.hallucinatoryRateCount );
-				writer2.Write( (byte)player.confuseRateCount );
-				writer2.Write( (byte)player.petrificationRateCount );
-				writer2.Write( (byte)player.weakenedRateCount );
-				writer2.Write( (byte)player.powerUpRateCount );
-				writer2.Write( (byte)player.powerDownRateCount );
-				writer2.Write( (byte)player.berserkRateCount );
-				writer2.Write( (byte)player.protectRateCount );
-				writer2.Write( (byte)player.silenceRateCount );
-				writer2.Write( (byte)player.shellRateCount );
-				writer2.Write( (byte)player.sneakRateCount );
-				writer2.Write( (byte)player.invisibleRateCount );
-				writer2.Write( (byte)player.regenRateCount );
-				writer2.Write( (byte)player.hasteRateCount );
-				writer2.Write( (byte)player.slowRateCount );
-				writer2.Write( (byte)player.mapEyeRateCount );
-				writer2.Write( (byte)player.enemyEyeRateCount );
-				writer2.Write( (byte)player.itemEyeRateCount );
-				writer2.Write( (byte)player.trapEyeRateCount );
-				writer2.Write( (byte)player.invincibleRateCount );
-				writer2.Write( (byte)player.sleepParalysisRateCount );
-				writer2.Write( (byte)player.keepBraveRateCount );
-				writer2.Write( (byte)player.strength );
-				writer2.Write( (byte)player.maxStrength );
-				writer2.Write( (byte)player.additionalHunger );
-				writer2.Write( (byte)player.hungerCounter );
-				writer2.Write( (bool)player.nextAttackMustHit );
-				writer2.Write( (bool)player.nextAttackMustCritical );
-				writer2.Write( (bool)player.braveChainInTurn );
-				writer2.Write( (bool)player.braveSkillInTurn );
+				writer.Write( (string)JsonConvert.SerializeObject( player.getFangs ) );
+				writer.Write( (byte)player.position.x );
+				writer.Write( (byte)player.position.y );
+				writer.Write( (byte)player.direction );
+				writer.Write( (byte)player.attackPercent );
+				writer.Write( (byte)player.defensePercent );
+				writer.Write( (byte)player.strengthPercent );
+				writer.Write( (byte)player.inRoomNo );
+				writer.Write( (byte)player.turnCounter );
+				writer.Write( (byte)player.level );
+				writer.Write( (byte)player.arrow );
+				writer.Write( (byte)player.continueCount );
+				writer.Write( (byte)player.sleepRateCount );
+				writer.Write( (byte)player.deepSleepRateCount );
+				writer.Write( (byte)player.dormantRateCount );
+				writer.Write( (byte)player.bindRateCount );
+				writer.Write( (byte)player.stunRateCount );
+				writer.Write( (byte)player.poisonRateCount );
+				writer.Write( (byte)player.paralysisRateCount );
+				writer.Write( (byte)player.blindRateCount );
+				writer.Write( (byte)player.hallucinatoryRateCount );
+				writer.Write( (byte)player.confuseRateCount );
+				writer.Write( (byte)player.petrificationRateCount );
+				writer.Write( (byte)player.weakenedRateCount );
+				writer.Write( (byte)player.powerUpRateCount );
+				writer.Write( (byte)player.powerDownRateCount );
+				writer.Write( (byte)player.berserkRateCount );
+				writer.Write( (byte)player.protectRateCount );
+				writer.Write( (byte)player.silenceRateCount );
+				writer.Write( (byte)player.shellRateCount );
+				writer.Write( (byte)player.sneakRateCount );
+				writer.Write( (byte)player.invisibleRateCount );
+				writer.Write( (byte)player.regenRateCount );
+				writer.Write( (byte)player.hasteRateCount );
+				writer.Write( (byte)player.slowRateCount );
+				writer.Write( (byte)player.mapEyeRateCount );
+				writer.Write( (byte)player.enemyEyeRateCount );
+				writer.Write( (byte)player.itemEyeRateCount );
+				writer.Write( (byte)player.trapEyeRateCount );
+				writer.Write( (byte)player.invincibleRateCount );
+				writer.Write( (byte)player.sleepParalysisRateCount );
+				writer.Write( (byte)player.keepBraveRateCount );
+				writer.Write( (byte)player.strength );
+				writer.Write( (byte)player.maxStrength );
+				writer.Write( (byte)player.additionalHunger );
+				writer.Write( (byte)player.hungerCounter );
+				writer.Write( (bool)player.nextAttackMustHit );
+				writer.Write( (bool)player.nextAttackMustCritical );
+				writer.Write( (bool)player.braveChainInTurn );
+				writer.Write( (bool)player.braveSkillInTurn );
 				_bak = (byte)( 0 );
 				if ( player.braveSkillsInTurn[0] ) { _bak |= 0x01; }
 				if ( player.braveSkillsInTurn[1] ) { _bak |= 0x02; }
 				if ( player.braveSkillsInTurn[2] ) { _bak |= 0x04; }
-				writer2.Write( (byte)_bak );
-				writer2.Write( player.killCountInTurn );
-				writer2.Write( player.killChainCount );
-				writer2.Write( player.overkillCount );
-				writer2.Write( (int)player.killType );
-				writer2.Write( player.killTypeParam );
-				writer2.Write( player.braveChainCount );
+				writer.Write( (byte)_bak );
+				writer.Write( player.killCountInTurn );
+				writer.Write( player.killChainCount );
+				writer.Write( player.overkillCount );
+				writer.Write( (int)player.killType );
+				writer.Write( player.killTypeParam );
+				writer.Write( player.braveChainCount );
 				_bak = (byte)( 0 );
 				if ( player.IsActiveTurn ) { _bak |= 0x01; }
-				writer2.Write( (byte)_bak );
+				writer.Write( (byte)_bak );
 				_bak = (byte)( 0 );
 				if ( player.IsNightEye ) { _bak |= 0x01; }
 				if ( player.IsCompulsionTurnRecovery ) { _bak |= 0x02; }
 				if ( player.IsUsedItem ) { _bak |= 0x04; }
 				if ( player.IsUsedSkill ) { _bak |= 0x08; }
-				writer2.Write( (byte)_bak );
+				writer.Write( (byte)_bak );
 
 				// 実績用カウンタ
-				writer2.Write( player.countKilledEnemy );
-				writer2.Write( player.countSwingStaff );
-				writer2.Write( player.countShotArrow );
-				writer2.Write( player.countReadScrool );
-				writer2.Write( player.countDrinkPotion );
-				writer2.Write( player.countUseSkill );
-				writer2.Write( player.countBootedTrap );
-				writer2.Write( player.countMaxCombo );
-				writer2.Write( player.countMaxHitPoint );
+				writer.Write( player.countKilledEnemy );
+				writer.Write( player.countSwingStaff );
+				writer.Write( player.countShotArrow );
+				writer.Write( player.countReadScrool );
+				writer.Write( player.countDrinkPotion );
+				writer.Write( player.countUseSkill );
+				writer.Write( player.countBootedTrap );
+				writer.Write( player.countMaxCombo );
+				writer.Write( player.countMaxHitPoint );
 				// This extra int keeps the counter block at a fixed width. The reader has to
 				// consume it as well.
-				writer2.Write( 0 );
+				writer.Write( 0 );
 
 				// ファング装備情報
 				for ( int i = 0; i < 3; i++ ){
-					writer2.Write( player.fangskillparam[i] );
+					writer.Write( player.fangskillparam[i] );
 					if ( player.equippedFangs[i].fang != null ){
-						writer2.Write( (int)player.equippedFangs[i].fang.Id );
-						writer2.Write( player.equippedFangs[i].burstCost );
-						writer2.Write( player.equippedFangs[i].burstPoint );
-						writer2.Write( player.equippedFangs[i].skillCooldown );
-						writer2.Write( (bool)player.equippedFangs[i].bursted );
+						writer.Write( (int)player.equippedFangs[i].fang.Id );
+						writer.Write( player.equippedFangs[i].burstCost );
+						writer.Write( player.equippedFangs[i].burstPoint );
+						writer.Write( player.equippedFangs[i].skillCooldown );
+						writer.Write( (bool)player.equippedFangs[i].bursted );
 					} else {
-						writer2.Write( 0 );
-						writer2.Write( 0 );
-						writer2.Write( 0 );
-						writer2.Write( 0 );
-						writer2.Write( (bool)false );
+						writer.Write( 0 );
+						writer.Write( 0 );
+						writer.Write( 0 );
+						writer.Write( 0 );
+						writer.Write( (bool)false );
 					}
 				}
 
 				// 属性攻撃
 				for ( int i = 0; i < 8; i++ ){
-					writer2.Write( (short)player.elementAttack[i] );
-					writer2.Write( (short)player.elementDefense[i] );
+					writer.Write( (short)player.elementAttack[i] );
+					writer.Write( (short)player.elementDefense[i] );
 				}
 
 				// 鞄
-				writer2.Write( "playerBag" );
+				writer.Write( "playerBag" );
 				for ( int i = 0; i < 64; i++ ){
-					writer2.Write( (string)string.Empty );
-					writer2.Write( player.bag[i].sortValue );
-					writer2.Write( (ushort)player.bag[i].excelId );
-					writer2.Write( (byte)player.bag[i].itemNo );
-					writer2.Write( (byte)player.bag[i].durability );
-					writer2.Write( (byte)player.bag[i].attackAdjust );
-					writer2.Write( (byte)player.bag[i].defenseAdjust );
-					writer2.Write( (byte)player.bag[i].attackPercent );
-					writer2.Write( (byte)player.bag[i].defensePercent );
-					writer2.Write( (byte)player.bag[i].stackCount );
+					writer.Write( (string)string.Empty );
+					writer.Write( player.bag[i].sortValue );
+					writer.Write( (ushort)player.bag[i].excelId );
+					writer.Write( (byte)player.bag[i].itemNo );
+					writer.Write( (byte)player.bag[i].durability );
+					writer.Write( (byte)player.bag[i].attackAdjust );
+					writer.Write( (byte)player.bag[i].defenseAdjust );
+					writer.Write( (byte)player.bag[i].attackPercent );
+					writer.Write( (byte)player.bag[i].defensePercent );
+					writer.Write( (byte)player.bag[i].stackCount );
 					_bak = (byte)( 0 );
 					if ( player.bag[i].IsGetNotification ) { _bak |= 0x01; }
 					if ( player.bag[i].IsEquipment ) { _bak |= 0x02; }
@@ -497,98 +497,98 @@ namespace RogueLib
 					if ( player.bag[i].IsCurse ) { _bak |= 0x08; }
 					if ( player.bag[i].IsCoating ) { _bak |= 0x10; }
 					if ( player.bag[i].IsPickuped ) { _bak |= 0x20; }
-					writer2.Write( _bak );
+					writer.Write( _bak );
 				}
 
 				// 敵
-				writer2.Write( "enemy" );
+				writer.Write( "enemy" );
 				// Only enemies listed in actionList are saved, in that order. The header's enemy
 				// count comes from the same list, so the two always agree.
 				foreach ( int i in em.actionList ){
 					EnemyClass enemy = em.enemyClasses[i];
 					
-					writer2.Write( string.Empty );
-					writer2.Write( enemy.DriverParamToString() );
-					writer2.Write( (float)enemy.powerUpValue );
-					writer2.Write( (float)enemy.floatParam1 );
-					writer2.Write( (float)enemy.floatParam2 );
-					writer2.Write( (float)enemy.floatParam3 );
-					writer2.Write( (float)enemy.floatParam4 );
-					writer2.Write( enemy.intParam1 );
-					writer2.Write( enemy.intParam2 );
-					writer2.Write( enemy.intParam3 );
-					writer2.Write( enemy.intParam4 );
-					writer2.Write( enemy.excelId );
-					writer2.Write( enemy.mimeticExcelId );
+					writer.Write( string.Empty );
+					writer.Write( enemy.DriverParamToString() );
+					writer.Write( (float)enemy.powerUpValue );
+					writer.Write( (float)enemy.floatParam1 );
+					writer.Write( (float)enemy.floatParam2 );
+					writer.Write( (float)enemy.floatParam3 );
+					writer.Write( (float)enemy.floatParam4 );
+					writer.Write( enemy.intParam1 );
+					writer.Write( enemy.intParam2 );
+					writer.Write( enemy.intParam3 );
+					writer.Write( enemy.intParam4 );
+					writer.Write( enemy.excelId );
+					writer.Write( enemy.mimeticExcelId );
 
 					// The same clamp as for the player applies, so a dead or overkilled enemy is
 					// saved with 0 HP rather than a wrapped value.
 					if ( enemy.hitPoint <= 0 ){
 						// 0 以下のときセーブデータが破損するため保険
-						writer2.Write( (ushort)0 );
+						writer.Write( (ushort)0 );
 					} else {
-						writer2.Write( (ushort)enemy.hitPoint );
+						writer.Write( (ushort)enemy.hitPoint );
 					}
 
-					writer2.Write( (ushort)enemy.maxHitPoint );
-					writer2.Write( (ushort)enemy.tacticalPoint );
-					writer2.Write( (ushort)enemy.attack );
-					writer2.Write( (ushort)enemy.defense );
-					writer2.Write( (ushort)enemy.haveExperience );
-					writer2.Write( (ushort)enemy.gold );
-					writer2.Write( (ushort)enemy.haveFangNo );
-					writer2.Write( (ushort)enemy.haveFangLevel );
-					writer2.Write( (ushort)enemy.haveFangPlusHp );
-					writer2.Write( (ushort)enemy.haveFangPlusAttack );
-					writer2.Write( (ushort)enemy.haveFangPlusDefense );
+					writer.Write( (ushort)enemy.maxHitPoint );
+					writer.Write( (ushort)enemy.tacticalPoint );
+					writer.Write( (ushort)enemy.attack );
+					writer.Write( (ushort)enemy.defense );
+					writer.Write( (ushort)enemy.haveExperience );
+					writer.Write( (ushort)enemy.gold );
+					writer.Write( (ushort)enemy.haveFangNo );
+					writer.Write( (ushort)enemy.haveFangLevel );
+					writer.Write( (ushort)enemy.haveFangPlusHp );
+					writer.Write( (ushort)enemy.haveFangPlusAttack );
+					writer.Write( (ushort)enemy.haveFangPlusDefense );
 
-					writer2.Write( (short)enemy.agilityCounter );
-					writer2.Write( (short)enemy.agility );
-					writer2.Write( (byte)enemy.enemyNo );
-					writer2.Write( (byte)enemy.position.x );
-					writer2.Write( (byte)enemy.position.y );
-					writer2.Write( (byte)enemy.targetPosition.x );
-					writer2.Write( (byte)enemy.targetPosition.y );
-					writer2.Write( (byte)enemy.direction );
-					writer2.Write( (byte)enemy.level );
-					writer2.Write( (byte)enemy.moveWaitCounter );
-					writer2.Write( (byte)enemy.sleepRateCount );
-					writer2.Write( (byte)enemy.deepSleepRateCount );
-					writer2.Write( (byte)enemy.dormantRateCount );
-					writer2.Write( (byte)enemy.bindRateCount );
-					writer2.Write( (byte)enemy.bind2RateCount );
-					writer2.Write( (byte)enemy.stunRateCount );
-					writer2.Write( (byte)enemy.poisonRateCount );
-					writer2.Write( (byte)enemy.paralysisRateCount );
-					writer2.Write( (byte)enemy.blindRateCount );
-					writer2.Write( (byte)enemy.hallucinatoryRateCount );
-					writer2.Write( (byte)enemy.confuseRateCount );
-					writer2.Write( (byte)enemy.petrificationRateCount );
-					writer2.Write( (byte)enemy.weakenedRateCount );
-					writer2.Write( (byte)enemy.powerUpRateCount );
-					writer2.Write( (byte)enemy.powerDownRateCount );
-					writer2.Write( (byte)enemy.berserkRateCount );
-					writer2.Write( (byte)enemy.protectRateCount );
-					writer2.Write( (byte)enemy.silenceRateCount );
-					writer2.Write( (byte)enemy.silence2RateCount );
-					writer2.Write( (byte)enemy.shellRateCount );
-					writer2.Write( (byte)enemy.sneakRateCount );
-					writer2.Write( (byte)enemy.invisibleRateCount );
-					writer2.Write( (byte)enemy.regenRateCount );
-					writer2.Write( (byte)enemy.hasteRateCount );
-					writer2.Write( (byte)enemy.slowRateCount );
-					writer2.Write( (byte)enemy.invincibleRateCount );
-					writer2.Write( (byte)enemy.sleepParalysisRateCount );
-					writer2.Write( (byte)enemy.haveItemNo );
-					writer2.Write( (byte)enemy.inRoomNo );
-					writer2.Write( (byte)enemy.turnCounter );
-					writer2.Write( (byte)enemy.elementType );
-					writer2.Write( (byte)enemy.actionMode );
-					writer2.Write( (byte)enemy.moveStopCounter );
+					writer.Write( (short)enemy.agilityCounter );
+					writer.Write( (short)enemy.agility );
+					writer.Write( (byte)enemy.enemyNo );
+					writer.Write( (byte)enemy.position.x );
+					writer.Write( (byte)enemy.position.y );
+					writer.Write( (byte)enemy.targetPosition.x );
+					writer.Write( (byte)enemy.targetPosition.y );
+					writer.Write( (byte)enemy.direction );
+					writer.Write( (byte)enemy.level );
+					writer.Write( (byte)enemy.moveWaitCounter );
+					writer.Write( (byte)enemy.sleepRateCount );
+					writer.Write( (byte)enemy.deepSleepRateCount );
+					writer.Write( (byte)enemy.dormantRateCount );
+					writer.Write( (byte)enemy.bindRateCount );
+					writer.Write( (byte)enemy.bind2RateCount );
+					writer.Write( (byte)enemy.stunRateCount );
+					writer.Write( (byte)enemy.poisonRateCount );
+					writer.Write( (byte)enemy.paralysisRateCount );
+					writer.Write( (byte)enemy.blindRateCount );
+					writer.Write( (byte)enemy.hallucinatoryRateCount );
+					writer.Write( (byte)enemy.confuseRateCount );
+					writer.Write( (byte)enemy.petrificationRateCount );
+					writer.Write( (byte)enemy.weakenedRateCount );
+					writer.Write( (byte)enemy.powerUpRateCount );
+					writer.Write( (byte)enemy.powerDownRateCount );
+					writer.Write( (byte)enemy.berserkRateCount );
+					writer.Write( (byte)enemy.protectRateCount );
+					writer.Write( (byte)enemy.silenceRateCount );
+					writer.Write( (byte)enemy.silence2RateCount );
+					writer.Write( (byte)enemy.shellRateCount );
+					writer.Write( (byte)enemy.sneakRateCount );
+					writer.Write( (byte)enemy.invisibleRateCount );
+					writer.Write( (byte)enemy.regenRateCount );
+					writer.Write( (byte)enemy.hasteRateCount );
+					writer.Write( (byte)enemy.slowRateCount );
+					writer.Write( (byte)enemy.invincibleRateCount );
+					writer.Write( (byte)enemy.sleepParalysisRateCount );
+					writer.Write( (byte)enemy.haveItemNo );
+					writer.Write( (byte)enemy.inRoomNo );
+					writer.Write( (byte)enemy.turnCounter );
+					writer.Write( (byte)enemy.elementType );
+					writer.Write( (byte)enemy.actionMode );
+					writer.Write( (byte)enemy.moveStopCounter );
 
 					_bak = (byte)( 0 );
 					if ( enemy.IsActiveTurn ) { _bak |= 0x01; }
-					writer2.Write( _bak );
+					writer.Write( _bak );
 					
 					_bak = (byte)( 0 );
 					if ( enemy.IsViewPlayer ) { _bak |= 0x01; }
@@ -596,7 +596,7 @@ namespace RogueLib
 					if ( enemy.IsMinimap ) { _bak |= 0x04; }
 					if ( enemy.IsEscapePlayer ) { _bak |= 0x08; }
 					if ( enemy.IsDangerEscape ) { _bak |= 0x10; }
-					writer2.Write( _bak );
+					writer.Write( _bak );
 
 					_bak = (byte)( 0 );
 					if ( enemy.IsBitParam1 ) { _bak |= 0x01; }
@@ -607,25 +607,25 @@ namespace RogueLib
 					if ( enemy.IsBitParam6 ) { _bak |= 0x20; }
 					if ( enemy.IsBitParam7 ) { _bak |= 0x40; }
 					if ( enemy.IsBitParam8 ) { _bak |= 0x80; }
-					writer2.Write( _bak );
+					writer.Write( _bak );
 				}
 
 				// 床アイテム
-				writer2.Write( "item" );
+				writer.Write( "item" );
 				// Floor items are written in dictionary key order. The key itself is not stored,
 				// so the reader has to rebuild ids from the record contents or from their order.
 				foreach(int id in mm.itemDict.Keys){
 					MAP.ITEM.DATA item = mm.itemDict[id];
-					writer2.Write( (string)string.Empty );
-					writer2.Write( (ushort)item.excelId );
-					writer2.Write( (ushort)item.stackCount );
+					writer.Write( (string)string.Empty );
+					writer.Write( (ushort)item.excelId );
+					writer.Write( (ushort)item.stackCount );
 					
-					writer2.Write( (byte)item.itemNo );
-					writer2.Write( (byte)item.durability );
-					writer2.Write( (byte)item.attackAdjust );
-					writer2.Write( (byte)item.defenseAdjust );
-					writer2.Write( (byte)item.attackPercent );
-					writer2.Write( (byte)item.defensePercent );
+					writer.Write( (byte)item.itemNo );
+					writer.Write( (byte)item.durability );
+					writer.Write( (byte)item.attackAdjust );
+					writer.Write( (byte)item.defenseAdjust );
+					writer.Write( (byte)item.attackPercent );
+					writer.Write( (byte)item.defensePercent );
 					_bak = (byte)( 0 );
 					if ( item.IsGetNotification ) { _bak |= 0x01; }
 					if ( item.IsFloor ) { _bak |= 0x02; }
@@ -634,7 +634,7 @@ namespace RogueLib
 					if ( item.IsCoating ) { _bak |= 0x10; }
 					if ( item.IsPickuped ) { _bak |= 0x20; }
 					if ( item.IsShow ) { _bak |= 0x80; }
-					writer2.Write( _bak );
+					writer.Write( _bak );
 				}
 
 				// 2856 is 42 × 68, one byte per map cell, indexed as y * 42 + x to match the
@@ -655,42 +655,42 @@ namespace RogueLib
 				for ( i_po = 0; i_po < mm.goalPointList.Count; i_po++ ){
 					b[( mm.goalPointList[i_po].y * 42 + mm.goalPointList[i_po].x )] |= (byte)mm.goalPointList[i_po].Value;
 				}
-				writer2.Write( "mapdata1" );
+				writer.Write( "mapdata1" );
 				for ( i_po = 0; i_po < num; i_po++ ){
-					writer2.Write( (byte)( b[i_po] ) );
+					writer.Write( (byte)( b[i_po] ) );
 				}
 
 				// 部屋
-				writer2.Write( "mapdata2" );
-				writer2.Write( (ushort)mm.maxRoomNo );
+				writer.Write( "mapdata2" );
+				writer.Write( (ushort)mm.maxRoomNo );
 				// Rooms are numbered from 1 to maxRoomNo with no gaps. Every number in that range
 				// must exist in roomDict, or the indexer throws and the save is aborted.
 				for ( int i_room = 1; i_room <= mm.maxRoomNo; i_room++ ){
-					writer2.Write( (string)mm.roomDict[i_room].eventCommand );
-					writer2.Write( (ushort)mm.roomDict[i_room].position.Count );
+					writer.Write( (string)mm.roomDict[i_room].eventCommand );
+					writer.Write( (ushort)mm.roomDict[i_room].position.Count );
 					for ( int i_po_1 = 0; i_po_1 < mm.roomDict[i_room].position.Count; i_po_1++ ){
-						writer2.Write( (ushort)mm.roomDict[i_room].position[i_po_1].x );
-						writer2.Write( (ushort)mm.roomDict[i_room].position[i_po_1].y );
+						writer.Write( (ushort)mm.roomDict[i_room].position[i_po_1].x );
+						writer.Write( (ushort)mm.roomDict[i_room].position[i_po_1].y );
 					}
-					writer2.Write( (ushort)mm.roomDict[i_room].maskPattern.Count );
+					writer.Write( (ushort)mm.roomDict[i_room].maskPattern.Count );
 					foreach ( KeyValuePair<int, int> mask in mm.roomDict[i_room].maskPattern ){
-						writer2.Write( (ushort)mask.Key );
-						writer2.Write( (ushort)mask.Value );
+						writer.Write( (ushort)mask.Key );
+						writer.Write( (ushort)mask.Value );
 					}
 				}
 
 				// 敵配置
-				writer2.Write( "mapdata3" );
+				writer.Write( "mapdata3" );
 				// The number of enemy types is stored in a byte, so more than 255 types would
 				// wrap.
-				writer2.Write( (byte)mm.enemyPointDictList.Count );
+				writer.Write( (byte)mm.enemyPointDictList.Count );
 				foreach ( KeyValuePair<int, List<POINTINT>> point in mm.enemyPointDictList ){
-					writer2.Write( (ushort)point.Key );
-					writer2.Write( (ushort)point.Value.Count );
+					writer.Write( (ushort)point.Key );
+					writer.Write( (ushort)point.Value.Count );
 					for ( int i_po_2 = 0; i_po_2 < point.Value.Count; i_po_2++ ){
-						writer2.Write( (byte)point.Value[i_po_2].x );
-						writer2.Write( (byte)point.Value[i_po_2].y );
-						writer2.Write( point.Value[i_po_2].Value );
+						writer.Write( (byte)point.Value[i_po_2].x );
+						writer.Write( (byte)point.Value[i_po_2].y );
+						writer.Write( point.Value[i_po_2].Value );
 					}
 				}
 			}
