@@ -218,10 +218,10 @@ namespace RogueLib
 				writer.Write( (float)re.SystemData.playTime );
 				writer.Write( (ushort)re.SystemData.stageStepCount );
 				writer.Write( (ushort)re.SystemData.floorStepCount );
-				byte _bak;
-				_bak = (byte)( 0 );
-				if ( re.SystemData.isClear ) { _bak |= (byte)0x01; }
-				writer.Write( _bak );
+				byte flags;
+				flags = (byte)( 0 );
+				if ( re.SystemData.isClear ) { flags |= (byte)0x01; }
+				writer.Write( flags );
 
 				// 階層用ヘッダー
 				writer.Write( "stage" );
@@ -271,23 +271,23 @@ namespace RogueLib
 						writer.Write( (byte)floor.enemyDirection );
 						writer.Write( floor.isObstacles );
 						writer.Write( floor.isSlantProtection );
-						_bak = (byte)( 0 );
-						if ( floor.isDoorBit != 0 ) { _bak |= 0x80; }
-						if ( floor.isWalkBit != 0 ) { _bak |= 0x40; }
-						if ( floor.isTeleportBit != 0 ) { _bak |= 0x20; }
-						if ( floor.isHazeBit != 0 ) { _bak |= 0x01; }
-						if ( floor.isFogBit != 0 ) { _bak |= 0x02; }
-						if ( floor.isMistBit != 0 ) { _bak |= 0x04; }
-						writer.Write( _bak );
-						_bak = (byte)( 0 );
-						if ( floor.isMonsterHouseBit != 0 ) { _bak |= 0x02; }
-						if ( floor.isViewTrapBit != 0 ) { _bak |= 0x04; }
-						if ( floor.isBossHouseBit != 0 ) { _bak |= 0x08; }
-						if ( floor.isWalkmapBit != 0 ) { _bak |= 0x10; }
-						if ( floor.isViewmapBit != 0 ) { _bak |= 0x20; }
-						if ( floor.isMinimapBit != 0 ) { _bak |= 0x40; }
-						if ( floor.isPlusTurnBit != 0 ) { _bak |= 0x80; }
-						writer.Write( _bak );
+						flags = (byte)( 0 );
+						if ( floor.isDoorBit != 0 ) { flags |= 0x80; }
+						if ( floor.isWalkBit != 0 ) { flags |= 0x40; }
+						if ( floor.isTeleportBit != 0 ) { flags |= 0x20; }
+						if ( floor.isHazeBit != 0 ) { flags |= 0x01; }
+						if ( floor.isFogBit != 0 ) { flags |= 0x02; }
+						if ( floor.isMistBit != 0 ) { flags |= 0x04; }
+						writer.Write( flags );
+						flags = (byte)( 0 );
+						if ( floor.isMonsterHouseBit != 0 ) { flags |= 0x02; }
+						if ( floor.isViewTrapBit != 0 ) { flags |= 0x04; }
+						if ( floor.isBossHouseBit != 0 ) { flags |= 0x08; }
+						if ( floor.isWalkmapBit != 0 ) { flags |= 0x10; }
+						if ( floor.isViewmapBit != 0 ) { flags |= 0x20; }
+						if ( floor.isMinimapBit != 0 ) { flags |= 0x40; }
+						if ( floor.isPlusTurnBit != 0 ) { flags |= 0x80; }
+						writer.Write( flags );
 					}
 				}
 
@@ -418,26 +418,26 @@ namespace RogueLib
 				writer.Write( (bool)player.nextAttackMustCritical );
 				writer.Write( (bool)player.braveChainInTurn );
 				writer.Write( (bool)player.braveSkillInTurn );
-				_bak = (byte)( 0 );
-				if ( player.braveSkillsInTurn[0] ) { _bak |= 0x01; }
-				if ( player.braveSkillsInTurn[1] ) { _bak |= 0x02; }
-				if ( player.braveSkillsInTurn[2] ) { _bak |= 0x04; }
-				writer.Write( (byte)_bak );
+				flags = (byte)( 0 );
+				if ( player.braveSkillsInTurn[0] ) { flags |= 0x01; }
+				if ( player.braveSkillsInTurn[1] ) { flags |= 0x02; }
+				if ( player.braveSkillsInTurn[2] ) { flags |= 0x04; }
+				writer.Write( (byte)flags );
 				writer.Write( player.killCountInTurn );
 				writer.Write( player.killChainCount );
 				writer.Write( player.overkillCount );
 				writer.Write( (int)player.killType );
 				writer.Write( player.killTypeParam );
 				writer.Write( player.braveChainCount );
-				_bak = (byte)( 0 );
-				if ( player.IsActiveTurn ) { _bak |= 0x01; }
-				writer.Write( (byte)_bak );
-				_bak = (byte)( 0 );
-				if ( player.IsNightEye ) { _bak |= 0x01; }
-				if ( player.IsCompulsionTurnRecovery ) { _bak |= 0x02; }
-				if ( player.IsUsedItem ) { _bak |= 0x04; }
-				if ( player.IsUsedSkill ) { _bak |= 0x08; }
-				writer.Write( (byte)_bak );
+				flags = (byte)( 0 );
+				if ( player.IsActiveTurn ) { flags |= 0x01; }
+				writer.Write( (byte)flags );
+				flags = (byte)( 0 );
+				if ( player.IsNightEye ) { flags |= 0x01; }
+				if ( player.IsCompulsionTurnRecovery ) { flags |= 0x02; }
+				if ( player.IsUsedItem ) { flags |= 0x04; }
+				if ( player.IsUsedSkill ) { flags |= 0x08; }
+				writer.Write( (byte)flags );
 
 				// 実績用カウンタ
 				writer.Write( player.countKilledEnemy );
@@ -490,14 +490,14 @@ namespace RogueLib
 					writer.Write( (byte)player.bag[i].attackPercent );
 					writer.Write( (byte)player.bag[i].defensePercent );
 					writer.Write( (byte)player.bag[i].stackCount );
-					_bak = (byte)( 0 );
-					if ( player.bag[i].IsGetNotification ) { _bak |= 0x01; }
-					if ( player.bag[i].IsEquipment ) { _bak |= 0x02; }
-					if ( player.bag[i].IsJudge ) { _bak |= 0x04; }
-					if ( player.bag[i].IsCurse ) { _bak |= 0x08; }
-					if ( player.bag[i].IsCoating ) { _bak |= 0x10; }
-					if ( player.bag[i].IsPickuped ) { _bak |= 0x20; }
-					writer.Write( _bak );
+					flags = (byte)( 0 );
+					if ( player.bag[i].IsGetNotification ) { flags |= 0x01; }
+					if ( player.bag[i].IsEquipment ) { flags |= 0x02; }
+					if ( player.bag[i].IsJudge ) { flags |= 0x04; }
+					if ( player.bag[i].IsCurse ) { flags |= 0x08; }
+					if ( player.bag[i].IsCoating ) { flags |= 0x10; }
+					if ( player.bag[i].IsPickuped ) { flags |= 0x20; }
+					writer.Write( flags );
 				}
 
 				// 敵
@@ -586,28 +586,28 @@ namespace RogueLib
 					writer.Write( (byte)enemy.actionMode );
 					writer.Write( (byte)enemy.moveStopCounter );
 
-					_bak = (byte)( 0 );
-					if ( enemy.IsActiveTurn ) { _bak |= 0x01; }
-					writer.Write( _bak );
+					flags = (byte)( 0 );
+					if ( enemy.IsActiveTurn ) { flags |= 0x01; }
+					writer.Write( flags );
 					
-					_bak = (byte)( 0 );
-					if ( enemy.IsViewPlayer ) { _bak |= 0x01; }
-					if ( enemy.IsAttackedPlayer ) { _bak |= 0x02; }
-					if ( enemy.IsMinimap ) { _bak |= 0x04; }
-					if ( enemy.IsEscapePlayer ) { _bak |= 0x08; }
-					if ( enemy.IsDangerEscape ) { _bak |= 0x10; }
-					writer.Write( _bak );
+					flags = (byte)( 0 );
+					if ( enemy.IsViewPlayer ) { flags |= 0x01; }
+					if ( enemy.IsAttackedPlayer ) { flags |= 0x02; }
+					if ( enemy.IsMinimap ) { flags |= 0x04; }
+					if ( enemy.IsEscapePlayer ) { flags |= 0x08; }
+					if ( enemy.IsDangerEscape ) { flags |= 0x10; }
+					writer.Write( flags );
 
-					_bak = (byte)( 0 );
-					if ( enemy.IsBitParam1 ) { _bak |= 0x01; }
-					if ( enemy.IsBitParam2 ) { _bak |= 0x02; }
-					if ( enemy.IsBitParam3 ) { _bak |= 0x04; }
-					if ( enemy.IsBitParam4 ) { _bak |= 0x08; }
-					if ( enemy.IsBitParam5 ) { _bak |= 0x10; }
-					if ( enemy.IsBitParam6 ) { _bak |= 0x20; }
-					if ( enemy.IsBitParam7 ) { _bak |= 0x40; }
-					if ( enemy.IsBitParam8 ) { _bak |= 0x80; }
-					writer.Write( _bak );
+					flags = (byte)( 0 );
+					if ( enemy.IsBitParam1 ) { flags |= 0x01; }
+					if ( enemy.IsBitParam2 ) { flags |= 0x02; }
+					if ( enemy.IsBitParam3 ) { flags |= 0x04; }
+					if ( enemy.IsBitParam4 ) { flags |= 0x08; }
+					if ( enemy.IsBitParam5 ) { flags |= 0x10; }
+					if ( enemy.IsBitParam6 ) { flags |= 0x20; }
+					if ( enemy.IsBitParam7 ) { flags |= 0x40; }
+					if ( enemy.IsBitParam8 ) { flags |= 0x80; }
+					writer.Write( flags );
 				}
 
 				// 床アイテム
@@ -626,15 +626,15 @@ namespace RogueLib
 					writer.Write( (byte)item.defenseAdjust );
 					writer.Write( (byte)item.attackPercent );
 					writer.Write( (byte)item.defensePercent );
-					_bak = (byte)( 0 );
-					if ( item.IsGetNotification ) { _bak |= 0x01; }
-					if ( item.IsFloor ) { _bak |= 0x02; }
-					if ( item.IsJudge ) { _bak |= 0x04; }
-					if ( item.IsCurse ) { _bak |= 0x08; }
-					if ( item.IsCoating ) { _bak |= 0x10; }
-					if ( item.IsPickuped ) { _bak |= 0x20; }
-					if ( item.IsShow ) { _bak |= 0x80; }
-					writer.Write( _bak );
+					flags = (byte)( 0 );
+					if ( item.IsGetNotification ) { flags |= 0x01; }
+					if ( item.IsFloor ) { flags |= 0x02; }
+					if ( item.IsJudge ) { flags |= 0x04; }
+					if ( item.IsCurse ) { flags |= 0x08; }
+					if ( item.IsCoating ) { flags |= 0x10; }
+					if ( item.IsPickuped ) { flags |= 0x20; }
+					if ( item.IsShow ) { flags |= 0x80; }
+					writer.Write( flags );
 				}
 
 				// 2856 is 42 × 68, one byte per map cell, indexed as y * 42 + x to match the
