@@ -366,18 +366,18 @@ namespace RogueLib
                 int num3 = MapManager.Instance.mapArray[this.playerClass.position.x, this.playerClass.position.y].itemNo;
                 if (num3 != 0)
                 {
-                    ITEM.DATA dATA = MapManager.Instance.itemDict[num3];
-                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(dATA.excelId);
+                    ITEM.DATA floorItem = MapManager.Instance.itemDict[num3];
+                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(floorItem.excelId);
                     if (itemData.fittingType.Contains("money"))
                     {
-                        if (this.pickupGold(num3, dATA, itemData, true, false))
+                        if (this.pickupGold(num3, floorItem, itemData, true, false))
                         {
                             flag = true;
                         }
                     }
                     else if (itemData.fittingType.Contains("arrow"))
                     {
-                        if (this.pickupArrow(num3, dATA, itemData, true))
+                        if (this.pickupArrow(num3, floorItem, itemData, true))
                         {
                             flag = true;
                         }
@@ -387,7 +387,7 @@ namespace RogueLib
                         // A staff that has never been picked up gets extra charges from WAND and
                         // WAND_S fangs. This happens only when findNewItemNoForBag returns a free
                         // slot. pickupItem is then called either way.
-                        if (itemData.fittingType.Contains("staff") && !dATA.IsPickuped)
+                        if (itemData.fittingType.Contains("staff") && !floorItem.IsPickuped)
                         {
                             int num4 = this.findNewItemNoForBag();
                             if (num4 != 0)
@@ -396,12 +396,12 @@ namespace RogueLib
                                 num5 += this.fangAppendCheck("WAND_S", true);
                                 if (num5 > 0)
                                 {
-                                    dATA.AddDurability(num5);
+                                    floorItem.AddDurability(num5);
                                     COMMAND.Helper.Add("P125", "{\"0\":\"" + num5.ToString() + "\"}");
                                 }
                             }
                         }
-                        this.pickupItem(num3, dATA, itemData, true);
+                        this.pickupItem(num3, floorItem, itemData, true);
                         flag = true;
                     }
                 }
@@ -440,20 +440,20 @@ namespace RogueLib
                     {
                         // The slot is copied field by field before deleteInventory clears it. The
                         // thrown item and its name come from this copy.
-                        RogueLib.PLAYER.BAG bAG = new RogueLib.PLAYER.BAG();
-                        bAG.itemNo = this.playerClass.bag[num6 - 1].itemNo;
-                        bAG.excelId = this.playerClass.bag[num6 - 1].excelId;
-                        bAG.durability = this.playerClass.bag[num6 - 1].durability;
-                        bAG.attackAdjust = this.playerClass.bag[num6 - 1].attackAdjust;
-                        bAG.defenseAdjust = this.playerClass.bag[num6 - 1].defenseAdjust;
-                        bAG.attackPercent = this.playerClass.bag[num6 - 1].attackPercent;
-                        bAG.defensePercent = this.playerClass.bag[num6 - 1].defensePercent;
-                        bAG.stackCount = this.playerClass.bag[num6 - 1].stackCount;
-                        bAG.isGetNotificationBit = this.playerClass.bag[num6 - 1].isGetNotificationBit;
+                        RogueLib.PLAYER.BAG bagItem = new RogueLib.PLAYER.BAG();
+                        bagItem.itemNo = this.playerClass.bag[num6 - 1].itemNo;
+                        bagItem.excelId = this.playerClass.bag[num6 - 1].excelId;
+                        bagItem.durability = this.playerClass.bag[num6 - 1].durability;
+                        bagItem.attackAdjust = this.playerClass.bag[num6 - 1].attackAdjust;
+                        bagItem.defenseAdjust = this.playerClass.bag[num6 - 1].defenseAdjust;
+                        bagItem.attackPercent = this.playerClass.bag[num6 - 1].attackPercent;
+                        bagItem.defensePercent = this.playerClass.bag[num6 - 1].defensePercent;
+                        bagItem.stackCount = this.playerClass.bag[num6 - 1].stackCount;
+                        bagItem.isGetNotificationBit = this.playerClass.bag[num6 - 1].isGetNotificationBit;
                         string inventoryName = this.getInventoryName(num6);
                         // The whole stack is thrown together. stackCount 0 counts as 1, and
                         // stackCount 5 removes 5.
-                        int num7 = Mathf.Max(1, bAG.stackCount);
+                        int num7 = Mathf.Max(1, bagItem.stackCount);
                         this.deleteInventory(num6, num7, false);
                         COMMAND.Helper.AddSE("item_throw");
                         POINTINT value;
@@ -464,7 +464,7 @@ namespace RogueLib
                         // that was hit.
                         if (value.Value == 0)
                         {
-                            this.throwItemToFloor(bAG, inventoryName, value.Point, value2.Point);
+                            this.throwItemToFloor(bagItem, inventoryName, value.Point, value2.Point);
                         }
                         else
                         {
@@ -492,7 +492,7 @@ namespace RogueLib
                                 enemyClass.IsLastAttackedPlayer = true;
                                 // Non-special items hit the enemy with the full stack count, and a
                                 // kill is credited to the player.
-                                enemyClass.WasAttackedEatItem(itemData.id, bAG.stackCount);
+                                enemyClass.WasAttackedEatItem(itemData.id, bagItem.stackCount);
                                 if (enemyClass.IsDead)
                                 {
                                     this.KilledEnemy(value3, true, true);
@@ -609,9 +609,9 @@ namespace RogueLib
                 if (num11 != 0)
                 {
                     // The floor item is copied because its entry in itemDict is removed below.
-                    ITEM.DATA dATA = new ITEM.DATA(MapManager.Instance.itemDict[num11]);
-                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(dATA.excelId);
-                    string itemName = dATA.ItemName;
+                    ITEM.DATA floorItem = new ITEM.DATA(MapManager.Instance.itemDict[num11]);
+                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(floorItem.excelId);
+                    string itemName = floorItem.ItemName;
                     COMMAND.Helper.AddSE("item_throw");
                     COMMAND.Helper.Add(ACTION.MESSAGE, "P171", string.Empty, "{\"pickup\":true}");
                     POINTINT value3;
@@ -622,7 +622,7 @@ namespace RogueLib
                     if (value3.Value == 0)
                     {
                         MapManager.Instance.clearItem(this.playerClass.position.x, this.playerClass.position.y);
-                        this.throwItemToFloor(dATA, itemName, value3.Point, value4.Point);
+                        this.throwItemToFloor(floorItem, itemName, value3.Point, value4.Point);
                         MapManager.Instance.itemDict.Remove(num11);
                     }
                     else
@@ -645,7 +645,7 @@ namespace RogueLib
                         else
                         {
                             enemyClass.IsLastAttackedPlayer = true;
-                            enemyClass.WasAttackedEatItem(itemData.id, dATA.stackCount);
+                            enemyClass.WasAttackedEatItem(itemData.id, floorItem.stackCount);
                             if (enemyClass.IsDead)
                             {
                                 this.KilledEnemy(value5, true, true);
@@ -662,14 +662,14 @@ namespace RogueLib
                 this.commandParams[0] = 0;
                 if (num12 != 0)
                 {
-                    ITEM.DATA dATA = MapManager.Instance.itemDict[num12];
-                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(dATA.excelId);
+                    ITEM.DATA floorItem = MapManager.Instance.itemDict[num12];
+                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(floorItem.excelId);
                     if (itemData.isSwing)
                     {
                         if (itemData.fittingType == "staff")
                         {
-                            string itemName = dATA.ItemName;
-                            if (dATA.durability > 0)
+                            string itemName = floorItem.ItemName;
+                            if (floorItem.durability > 0)
                             {
                                 this.playerClass.IsUsedItem = true;
                                 COMMAND.Helper.AddSE(itemData.soundName);
@@ -684,7 +684,7 @@ namespace RogueLib
                                 // This changes the durability of the floor item's entry in
                                 // itemDict directly. The same 50% WAND_S rule used for bag staffs
                                 // applies here.
-                                dATA.durability -= num13;
+                                floorItem.durability -= num13;
                                 if (num13 == 0)
                                 {
                                     COMMAND.DATA data = new COMMAND.DATA("P126", "{\"0\":\"" + itemName + "\"}");
@@ -715,7 +715,7 @@ namespace RogueLib
                         COMMAND.Helper.Add(ACTION.MESSAGE, "P172", string.Empty, "{\"pickup\":true}");
                         if (this.IsUnavailableItem(itemData))
                         {
-                            COMMAND.DATA data2 = new COMMAND.DATA("P138", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + dATA.ItemName + "\"}");
+                            COMMAND.DATA data2 = new COMMAND.DATA("P138", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + floorItem.ItemName + "\"}");
                             data2.itemNo = itemData.id;
                             data2.FromDirection(this.playerClass.position, this.playerClass.direction);
                             COMMAND.Helper.Add(data2);
@@ -750,38 +750,38 @@ namespace RogueLib
                 this.commandParams[0] = 0;
                 if (num14 != 0)
                 {
-                    RogueLib.PLAYER.BAG bAG = new RogueLib.PLAYER.BAG();
-                    bAG.itemNo = this.playerClass.bag[num14 - 1].itemNo;
-                    bAG.excelId = this.playerClass.bag[num14 - 1].excelId;
-                    bAG.durability = this.playerClass.bag[num14 - 1].durability;
-                    bAG.attackAdjust = this.playerClass.bag[num14 - 1].attackAdjust;
-                    bAG.defenseAdjust = this.playerClass.bag[num14 - 1].defenseAdjust;
-                    bAG.attackPercent = this.playerClass.bag[num14 - 1].attackPercent;
-                    bAG.defensePercent = this.playerClass.bag[num14 - 1].defensePercent;
-                    bAG.stackCount = this.playerClass.bag[num14 - 1].stackCount;
-                    bAG.isGetNotificationBit = this.playerClass.bag[num14 - 1].isGetNotificationBit;
+                    RogueLib.PLAYER.BAG bagItem = new RogueLib.PLAYER.BAG();
+                    bagItem.itemNo = this.playerClass.bag[num14 - 1].itemNo;
+                    bagItem.excelId = this.playerClass.bag[num14 - 1].excelId;
+                    bagItem.durability = this.playerClass.bag[num14 - 1].durability;
+                    bagItem.attackAdjust = this.playerClass.bag[num14 - 1].attackAdjust;
+                    bagItem.defenseAdjust = this.playerClass.bag[num14 - 1].defenseAdjust;
+                    bagItem.attackPercent = this.playerClass.bag[num14 - 1].attackPercent;
+                    bagItem.defensePercent = this.playerClass.bag[num14 - 1].defensePercent;
+                    bagItem.stackCount = this.playerClass.bag[num14 - 1].stackCount;
+                    bagItem.isGetNotificationBit = this.playerClass.bag[num14 - 1].isGetNotificationBit;
                     string inventoryName = this.getInventoryName(num14);
-                    int num15 = Mathf.Max(1, bAG.stackCount);
+                    int num15 = Mathf.Max(1, bagItem.stackCount);
                     this.deleteInventory(num14, num15, false);
                     // putoffItemToFloor returns the number of the item left on the tile, or 0. A
                     // non-zero result goes through the same pickup routines with their own flag
                     // arguments.
-                    num14 = this.putoffItemToFloor(bAG, inventoryName, this.playerClass.position);
+                    num14 = this.putoffItemToFloor(bagItem, inventoryName, this.playerClass.position);
                     if (num14 != 0)
                     {
-                        ITEM.DATA dATA = MapManager.Instance.itemDict[num14];
-                        ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(dATA.excelId);
+                        ITEM.DATA floorItem = MapManager.Instance.itemDict[num14];
+                        ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(floorItem.excelId);
                         if (itemData.fittingType.Contains("money"))
                         {
-                            this.pickupGold(num14, dATA, itemData, false, true);
+                            this.pickupGold(num14, floorItem, itemData, false, true);
                         }
                         else if (itemData.fittingType.Contains("arrow"))
                         {
-                            this.pickupArrow(num14, dATA, itemData, false);
+                            this.pickupArrow(num14, floorItem, itemData, false);
                         }
                         else
                         {
-                            if (itemData.fittingType.Contains("staff") && !dATA.IsPickuped)
+                            if (itemData.fittingType.Contains("staff") && !floorItem.IsPickuped)
                             {
                                 int num16 = this.findNewItemNoForBag();
                                 if (num16 != 0)
@@ -790,12 +790,12 @@ namespace RogueLib
                                     num17 += this.fangAppendCheck("WAND_S", true);
                                     if (num17 > 0)
                                     {
-                                        dATA.AddDurability(num17);
+                                        floorItem.AddDurability(num17);
                                         COMMAND.Helper.Add("P125", "{\"0\":\"" + num17.ToString() + "\"}");
                                     }
                                 }
                             }
-                            this.pickupItem(num14, dATA, itemData, false);
+                            this.pickupItem(num14, floorItem, itemData, false);
                         }
                     }
                 }
