@@ -119,9 +119,9 @@ namespace RogueLib.Specials {
                 return;
             }
             target.MoveTo(point, false);
-            DATA dATA = new DATA("P121");
-            dATA.fromPosition = new POINT(point);
-            Helper.Add(dATA);
+            DATA data = new DATA("P121");
+            data.fromPosition = new POINT(point);
+            Helper.Add(data);
         }
     }
 
@@ -603,12 +603,12 @@ namespace RogueLib.Specials {
             // turn is the number of strikes. A P124 message is queued for every strike; once the
             // target is dead it carries eventNo 1.
             for (int i = 0; i < this.turn; i++) {
-                DATA dATA = new DATA("P124");
-                dATA.fromPosition = new POINT(target.position);
+                DATA data = new DATA("P124");
+                data.fromPosition = new POINT(target.position);
                 if (target.IsDead) {
-                    dATA.eventNo = 1;
+                    data.eventNo = 1;
                 }
-                Helper.Add(dATA);
+                Helper.Add(data);
                 if (!target.IsDead) {
                     // The death check is deferred and done once after the loop, only if at least
                     // one strike landed.
@@ -668,9 +668,9 @@ namespace RogueLib.Specials {
             // The protection lasts one more than turn: turn 3 gives 4.
             target.UpdateProtect(this.turn + 1);
             SpecialUtil.ShowEffect(target.position, GetEffectName("19_EffectDefenseUp"), GetSoundName("defenseUp"), -1f, null);
-            DATA dATA = new DATA("P140", "{\"0\":\"" + target.Name + "\"}");
-            dATA.fromPosition = new POINT(target.position);
-            Helper.Add(dATA);
+            DATA data = new DATA("P140", "{\"0\":\"" + target.Name + "\"}");
+            data.fromPosition = new POINT(target.position);
+            Helper.Add(data);
         }
     }
 
