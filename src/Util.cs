@@ -22,10 +22,10 @@ public static class Util
 	/// <summary>
 	/// UILabel拡張メソッド　下つけ文字が下位行の先頭に来ないように改行する
 	/// </summary>
-	/// <param name="uILabel"></param>
+	/// <param name="label"></param>
 	/// <param name="text"></param>
 	/// <returns></returns>
-	public static string JPText(this UILabel uILabel, string text){
+	public static string JPText(this UILabel label, string text){
 		// Null or empty input is returned unchanged, so callers may pass null and get null back.
 		if ( String.IsNullOrEmpty(text)) return text;
 
@@ -40,7 +40,7 @@ public static class Util
 		// line can shift every later wrap point.
 		while (overlooked) {
 		// 1度しかやらない場合、下つけ文字の改善が再チェックできないので無限ループさせる
-		if (uILabel.Wrap(text, out wrapped) == false) {
+		if (label.Wrap(text, out wrapped) == false) {
 			// テキスト幅に収まっている場合は、標準の改行処理ではwrapped文字列は帰ってこないので
 			// ここで処理してあげる
 			wrapped = text;
@@ -98,11 +98,11 @@ public static class Util
 	/// <summary>
 	/// UILabel拡張メソッド　下つけ文字が下位行の先頭に来ないように改行する
 	/// </summary>
-	/// <param name="uILabel"></param>
+	/// <param name="label"></param>
 	/// <param name="text"></param>
-	public static void SetJPText(this UILabel uILabel, string text)
+	public static void SetJPText(this UILabel label, string text)
 	{
-		uILabel.text = uILabel.JPText(text);
+		label.text = label.JPText(text);
 	}
 	
 	
