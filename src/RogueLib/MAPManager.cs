@@ -174,9 +174,9 @@ namespace RogueLib
             });
             for (int i = 0; i < numArray.Length; i += 2)
             {
-                int num3 = x + numArray[i];
-                int num4 = y + numArray[i + 1];
-                MapChipManager.Instance.DrawOneshotAnimation(num3, num4);
+                int targetX = x + numArray[i];
+                int targetY = y + numArray[i + 1];
+                MapChipManager.Instance.DrawOneshotAnimation(targetX, targetY);
             }
         }
 
@@ -196,8 +196,8 @@ namespace RogueLib
             });
             for (int i = 0; i < numArray.Length; i += 3)
             {
-                int num3 = x + numArray[i];
-                int num4 = y + numArray[i + 1];
+                int targetX = x + numArray[i];
+                int targetY = y + numArray[i + 1];
                 int mapChipId = numArray[i + 2];
                 if (mapChipId > 0x3e8)
                 {
@@ -209,8 +209,8 @@ namespace RogueLib
                 }
                 // The renderer and the tile data are both updated, so they stay in step. A save or
                 // redraw reads the value from mapArray.
-                MapChipManager.Instance.ChangeMapchipBase(num3, num4, mapChipId);
-                this.mapArray[num3, num4].baseMapChipId = mapChipId;
+                MapChipManager.Instance.ChangeMapchipBase(targetX, targetY, mapChipId);
+                this.mapArray[targetX, targetY].baseMapChipId = mapChipId;
             }
         }
 
@@ -229,8 +229,8 @@ namespace RogueLib
             });
             for (int i = 0; i < numArray.Length; i += 3)
             {
-                int num3 = x + numArray[i];
-                int num4 = y + numArray[i + 1];
+                int targetX = x + numArray[i];
+                int targetY = y + numArray[i + 1];
                 int mapChipId = numArray[i + 2];
                 if (mapChipId > 0x3e8)
                 {
@@ -240,8 +240,8 @@ namespace RogueLib
                 {
                     mapChipId = this.mapchipNoData.mapChipNoDataList[mapChipId];
                 }
-                MapChipManager.Instance.ChangeMapchipBack(num3, num4, mapChipId);
-                this.mapArray[num3, num4].backMapChipId = mapChipId;
+                MapChipManager.Instance.ChangeMapchipBack(targetX, targetY, mapChipId);
+                this.mapArray[targetX, targetY].backMapChipId = mapChipId;
             }
         }
 
@@ -260,8 +260,8 @@ namespace RogueLib
             });
             for (int i = 0; i < numArray.Length; i += 3)
             {
-                int num3 = x + numArray[i];
-                int num4 = y + numArray[i + 1];
+                int targetX = x + numArray[i];
+                int targetY = y + numArray[i + 1];
                 int mapChipId = numArray[i + 2];
                 if (mapChipId > 0x3e8)
                 {
@@ -271,8 +271,8 @@ namespace RogueLib
                 {
                     mapChipId = this.mapchipNoData.mapChipNoDataList[mapChipId];
                 }
-                MapChipManager.Instance.ChangeMapchipBackFront(num3, num4, mapChipId);
-                this.mapArray[num3, num4].backFrontMapChipId = mapChipId;
+                MapChipManager.Instance.ChangeMapchipBackFront(targetX, targetY, mapChipId);
+                this.mapArray[targetX, targetY].backFrontMapChipId = mapChipId;
             }
         }
 
@@ -291,8 +291,8 @@ namespace RogueLib
             });
             for (int i = 0; i < numArray.Length; i += 3)
             {
-                int num3 = x + numArray[i];
-                int num4 = y + numArray[i + 1];
+                int targetX = x + numArray[i];
+                int targetY = y + numArray[i + 1];
                 int mapChipId = numArray[i + 2];
                 if (mapChipId > 0x3e8)
                 {
@@ -302,8 +302,8 @@ namespace RogueLib
                 {
                     mapChipId = this.mapchipNoData.mapChipNoDataList[mapChipId];
                 }
-                MapChipManager.Instance.ChangeMapchipFront(num3, num4, mapChipId);
-                this.mapArray[num3, num4].frontMapChipId = mapChipId;
+                MapChipManager.Instance.ChangeMapchipFront(targetX, targetY, mapChipId);
+                this.mapArray[targetX, targetY].frontMapChipId = mapChipId;
             }
         }
 
@@ -322,10 +322,10 @@ namespace RogueLib
             });
             for (int i = 0; i < numArray.Length; i += 2)
             {
-                int num3 = x + numArray[i];
-                int num4 = y + numArray[i + 1];
-                MapChipManager.Instance.RemoveMapchipBase(num3, num4);
-                this.mapArray[num3, num4].baseMapChipId = 0;
+                int targetX = x + numArray[i];
+                int targetY = y + numArray[i + 1];
+                MapChipManager.Instance.RemoveMapchipBase(targetX, targetY);
+                this.mapArray[targetX, targetY].baseMapChipId = 0;
             }
         }
 
@@ -343,10 +343,10 @@ namespace RogueLib
             });
             for (int i = 0; i < numArray.Length; i += 2)
             {
-                int num3 = x + numArray[i];
-                int num4 = y + numArray[i + 1];
-                MapChipManager.Instance.RemoveMapchipBack(num3, num4);
-                this.mapArray[num3, num4].backMapChipId = 0;
+                int targetX = x + numArray[i];
+                int targetY = y + numArray[i + 1];
+                MapChipManager.Instance.RemoveMapchipBack(targetX, targetY);
+                this.mapArray[targetX, targetY].backMapChipId = 0;
             }
         }
 
@@ -364,10 +364,10 @@ namespace RogueLib
             });
             for (int i = 0; i < numArray.Length; i += 2)
             {
-                int num3 = x + numArray[i];
-                int num4 = y + numArray[i + 1];
-                MapChipManager.Instance.RemoveMapchipBackFront(num3, num4);
-                this.mapArray[num3, num4].backFrontMapChipId = 0;
+                int targetX = x + numArray[i];
+                int targetY = y + numArray[i + 1];
+                MapChipManager.Instance.RemoveMapchipBackFront(targetX, targetY);
+                this.mapArray[targetX, targetY].backFrontMapChipId = 0;
             }
         }
 
@@ -385,10 +385,10 @@ namespace RogueLib
             });
             for (int i = 0; i < numArray.Length; i += 2)
             {
-                int num3 = x + numArray[i];
-                int num4 = y + numArray[i + 1];
-                MapChipManager.Instance.RemoveMapchipFront(num3, num4);
-                this.mapArray[num3, num4].frontMapChipId = 0;
+                int targetX = x + numArray[i];
+                int targetY = y + numArray[i + 1];
+                MapChipManager.Instance.RemoveMapchipFront(targetX, targetY);
+                this.mapArray[targetX, targetY].frontMapChipId = 0;
             }
         }
 
@@ -407,9 +407,9 @@ namespace RogueLib
             });
             for (int i = 0; i < numArray.Length; i += 2)
             {
-                int num3 = x + numArray[i];
-                int num4 = y + numArray[i + 1];
-                this.mapArray[num3, num4].eventCommand = string.Empty;
+                int targetX = x + numArray[i];
+                int targetY = y + numArray[i + 1];
+                this.mapArray[targetX, targetY].eventCommand = string.Empty;
             }
         }
 
@@ -446,59 +446,59 @@ namespace RogueLib
             string[] strArray = value.Split(new char[] { ',' });
             for (int i = 0; i < strArray.Length; i += 3)
             {
-                int num3 = x + int.Parse(strArray[i]);
-                int num4 = y + int.Parse(strArray[i + 1]);
+                int targetX = x + int.Parse(strArray[i]);
+                int targetY = y + int.Parse(strArray[i + 1]);
                 RogueLib.FLOOR.TYPE bit = RogueLib.FLOOR.Floor.GetType(strArray[i + 2].ToLower());
-                if (this.mapArray[num3, num4].floorBit != (byte)bit)
+                if (this.mapArray[targetX, targetY].floorBit != (byte)bit)
                 {
-                    this.mapArray[num3, num4].floorBit = (byte)bit;
+                    this.mapArray[targetX, targetY].floorBit = (byte)bit;
                     if (bit == RogueLib.FLOOR.TYPE.FLOOR)
                     {
-                        this.mapArray[num3, num4].isWalkBit = 1;
+                        this.mapArray[targetX, targetY].isWalkBit = 1;
                     }
                     else if (bit == RogueLib.FLOOR.TYPE.DOOR)
                     {
                         // A door is stored as plain floor (floorBit 1) and marked by isDoorBit
                         // instead. It takes the room number of an adjacent room tile that is not
                         // itself a door.
-                        this.mapArray[num3, num4].floorBit = 1;
+                        this.mapArray[targetX, targetY].floorBit = 1;
                         // bit is reset to FLOOR so the minimap draws the tile as floor.
                         bit = RogueLib.FLOOR.TYPE.FLOOR;
-                        this.mapArray[num3, num4].isWalkBit = 1;
-                        this.mapArray[num3, num4].isDoorBit = 0;
+                        this.mapArray[targetX, targetY].isWalkBit = 1;
+                        this.mapArray[targetX, targetY].isDoorBit = 0;
                         for (int j = 0; j < 4; j++)
                         {
-                            int num6 = num3 + DirectionHelper.vec4[j, 0];
-                            int num7 = num4 + DirectionHelper.vec4[j, 1];
-                            if ((this.mapArray[num6, num7].roomNo != 0) && (this.mapArray[num6, num7].isDoorBit == 0))
+                            int nextX = targetX + DirectionHelper.vec4[j, 0];
+                            int nextY = targetY + DirectionHelper.vec4[j, 1];
+                            if ((this.mapArray[nextX, nextY].roomNo != 0) && (this.mapArray[nextX, nextY].isDoorBit == 0))
                             {
-                                this.mapArray[num3, num4].roomNo = this.mapArray[num6, num7].roomNo;
-                                this.mapArray[num3, num4].isDoorBit = 1;
-                                this.mapArray[num3, num4].isPlusTurnBit = 1;
+                                this.mapArray[targetX, targetY].roomNo = this.mapArray[nextX, nextY].roomNo;
+                                this.mapArray[targetX, targetY].isDoorBit = 1;
+                                this.mapArray[targetX, targetY].isPlusTurnBit = 1;
                             }
                         }
                     }
                     else
                     {
                         // Any type other than floor or door is treated as not walkable.
-                        this.mapArray[num3, num4].isWalkBit = 0;
-                        if (this.mapArray[num3, num4].enemyNo != 0)
+                        this.mapArray[targetX, targetY].isWalkBit = 0;
+                        if (this.mapArray[targetX, targetY].enemyNo != 0)
                         {
-                            bool flag = true;
+                            bool forceTeleport = true;
                             // A flying enemy may stay over water. Any other enemy on a tile that
                             // became non-walkable is forced to teleport away.
-                            if ((bit == RogueLib.FLOOR.TYPE.WATER) && (manager.enemyClasses[this.mapArray[num3, num4].enemyNo].WalkFlyType == WALKFLY.FLY))
+                            if ((bit == RogueLib.FLOOR.TYPE.WATER) && (manager.enemyClasses[this.mapArray[targetX, targetY].enemyNo].WalkFlyType == WALKFLY.FLY))
                             {
-                                flag = false;
+                                forceTeleport = false;
                             }
-                            if (flag)
+                            if (forceTeleport)
                             {
-                                manager.enemyClasses[this.mapArray[num3, num4].enemyNo].UseSkill("{\"scope\":\"self\", \"range\":1, \"special\":{\"type\":\"forced_event_teleport\"}}");
+                                manager.enemyClasses[this.mapArray[targetX, targetY].enemyNo].UseSkill("{\"scope\":\"self\", \"range\":1, \"special\":{\"type\":\"forced_event_teleport\"}}");
                             }
                         }
                     }
-                    MiniMapManager.Instance.UpdateFloor(num3, num4, (byte)bit);
-                    this.WriteMoveData(num3, num4);
+                    MiniMapManager.Instance.UpdateFloor(targetX, targetY, (byte)bit);
+                    this.WriteMoveData(targetX, targetY);
                 }
             }
             // WriteMoveData above only refreshed the 3x3 areas around each tile. The obstacle
@@ -599,7 +599,7 @@ namespace RogueLib
         {
             string json = (string)param[0];
             json = json.Replace('@', '"');
-            JToken param2 = JsonUtil.Deserialize<JToken>(json);
+            JToken option = JsonUtil.Deserialize<JToken>(json);
             int x = ((POINT)param[1]).x;
             int y = ((POINT)param[1]).y;
             if (Configure.GetBool("Game.DebugMap.Event.DriverParam", false))
@@ -608,45 +608,45 @@ namespace RogueLib
             }
             // With updateStatus false, the driver params are changed but state that was already
             // applied (invisibility, escape, awake, bind and silence counters) is left untouched.
-            bool force = param2.GetOrDefault<bool>("updateStatus", false);
-            if (param2.GetOrDefault<string>("target", "enemy") == "enemy")
+            bool force = option.GetOrDefault<bool>("updateStatus", false);
+            if (option.GetOrDefault<string>("target", "enemy") == "enemy")
             {
                 List<POINT> list = new List<POINT>();
                 // A nonzero enemyId targets that single enemy. Otherwise the scope in the JSON is
                 // searched from the event point.
-                if (param2.GetOrDefault<int>("enemyId", 0) != 0)
+                if (option.GetOrDefault<int>("enemyId", 0) != 0)
                 {
-                    int number = EnemyManager.Instance.FindEnemyNo(param2.GetOrDefault<int>("enemyId", 0));
+                    int number = EnemyManager.Instance.FindEnemyNo(option.GetOrDefault<int>("enemyId", 0));
                     if (number != 0)
                     {
-                        EnemyClass class2 = EnemyManager.Instance.enemyClasses[number];
-                        list.Add(new POINT(class2.position));
+                        EnemyClass enemy = EnemyManager.Instance.enemyClasses[number];
+                        list.Add(new POINT(enemy.position));
                     }
                 }
                 else
                 {
-                    SpecialScope scope = new SpecialScope(Instance, param2, SpecialScope.TargetType.ENEMY);
+                    SpecialScope scope = new SpecialScope(Instance, option, SpecialScope.TargetType.ENEMY);
                     list = scope.FindTargets(new POINT(x, y), DIRECTION.NORTH, 0xff);
                 }
                 if (Configure.GetBool("Game.DebugMap.Event.DriverParam", false))
                 {
                     Debug.Log("Event DriverParam Target数:" + list.Count);
                 }
-                if (param2.GetOrDefault<string>("add", string.Empty) != string.Empty)
+                if (option.GetOrDefault<string>("add", string.Empty) != string.Empty)
                 {
-                    string driverParam = param2.GetOrDefault<string>("add", string.Empty);
+                    string driverParam = option.GetOrDefault<string>("add", string.Empty);
                     foreach (POINT point in list)
                     {
-                        int num2 = instance.mapArray[point.x, point.y].enemyNo;
-                        if (num2 != 0)
+                        int enemyNo = instance.mapArray[point.x, point.y].enemyNo;
+                        if (enemyNo != 0)
                         {
-                            EnemyClass enemy = EnemyManager.Instance.enemyClasses[num2];
+                            EnemyClass enemy = EnemyManager.Instance.enemyClasses[enemyNo];
                             if ((enemy != null) && !enemy.IsDead)
                             {
                                 enemy.AddDriverParam(driverParam);
                                 if (Configure.GetBool("Game.DebugMap.Event.DriverParam", false))
                                 {
-                                    Debug.Log(string.Concat(new object[] { "Event Add DriverParam:", num2, " ", driverParam }));
+                                    Debug.Log(string.Concat(new object[] { "Event Add DriverParam:", enemyNo, " ", driverParam }));
                                 }
                                 if (force)
                                 {
@@ -679,10 +679,10 @@ namespace RogueLib
                                     }
                                     if (enemy.IsDriverParam("SILENCE2"))
                                     {
-                                        Dictionary<string, string> dictionary2 = enemy.GetDriverParam("SILENCE2");
+                                        Dictionary<string, string> silence2Params = enemy.GetDriverParam("SILENCE2");
                                         // SILENCE2 accepts its count under either the "SILENCE2"
                                         // key or the "t" key.
-                                        foreach (KeyValuePair<string, string> pair in dictionary2)
+                                        foreach (KeyValuePair<string, string> pair in silence2Params)
                                         {
                                             if ((pair.Key == "SILENCE2") || (pair.Key == "t"))
                                             {
@@ -702,41 +702,41 @@ namespace RogueLib
                         }
                     }
                 }
-                if (param2.GetOrDefault<string>("remove", string.Empty) != string.Empty)
+                if (option.GetOrDefault<string>("remove", string.Empty) != string.Empty)
                 {
-                    string str3 = param2.GetOrDefault<string>("remove", string.Empty);
-                    foreach (POINT point2 in list)
+                    string driverParam = option.GetOrDefault<string>("remove", string.Empty);
+                    foreach (POINT point in list)
                     {
-                        int num4 = instance.mapArray[point2.x, point2.y].enemyNo;
-                        if (num4 != 0)
+                        int enemyNo = instance.mapArray[point.x, point.y].enemyNo;
+                        if (enemyNo != 0)
                         {
-                            EnemyClass class3 = EnemyManager.Instance.enemyClasses[num4];
-                            if ((class3 != null) && !class3.IsDead)
+                            EnemyClass enemy = EnemyManager.Instance.enemyClasses[enemyNo];
+                            if ((enemy != null) && !enemy.IsDead)
                             {
-                                class3.RemoveDriverParam(str3);
+                                enemy.RemoveDriverParam(driverParam);
                                 if (Configure.GetBool("Game.DebugMap.Event.DriverParam", false))
                                 {
-                                    Debug.Log(string.Concat(new object[] { "Event Remove DriverParam:", num4, " ", str3 }));
+                                    Debug.Log(string.Concat(new object[] { "Event Remove DriverParam:", enemyNo, " ", driverParam }));
                                 }
                                 // On removal, each state is reset only when no other copy of the
                                 // same driver param remains on the enemy.
                                 if (force)
                                 {
-                                    if (!class3.IsDriverParam("INVISIBLE"))
+                                    if (!enemy.IsDriverParam("INVISIBLE"))
                                     {
-                                        class3.UpdateInvisible(0);
+                                        enemy.UpdateInvisible(0);
                                     }
-                                    if (!class3.IsDriverParam("ESCAPE"))
+                                    if (!enemy.IsDriverParam("ESCAPE"))
                                     {
-                                        class3.IsEscapePlayer = false;
+                                        enemy.IsEscapePlayer = false;
                                     }
-                                    if (!class3.IsDriverParam("BIND2"))
+                                    if (!enemy.IsDriverParam("BIND2"))
                                     {
-                                        class3.bind2RateCount = 0;
+                                        enemy.bind2RateCount = 0;
                                     }
-                                    if (!class3.IsDriverParam("SILENCE2"))
+                                    if (!enemy.IsDriverParam("SILENCE2"))
                                     {
-                                        class3.silence2RateCount = 0;
+                                        enemy.silence2RateCount = 0;
                                     }
                                 }
                             }
@@ -785,8 +785,8 @@ namespace RogueLib
                     int number = EnemyManager.Instance.FindEnemyNo(option.GetOrDefault<int>("enemyId", 0));
                     if (number != 0)
                     {
-                        EnemyClass class2 = EnemyManager.Instance.enemyClasses[number];
-                        list.Add(new POINT(class2.position));
+                        EnemyClass enemy = EnemyManager.Instance.enemyClasses[number];
+                        list.Add(new POINT(enemy.position));
                     }
                 }
                 if (Configure.GetBool("Game.DebugMap.Event.EnchantParam", false))
@@ -855,10 +855,10 @@ namespace RogueLib
                     if ((destX != 0) && (destY != 0))
                     {
                         Trap trapDataFromTrapCode = ExcelDataManager.Instance.getTrapDataFromTrapCode("T13");
-                        RogueLib.COMMAND.DATA data2 = new RogueLib.COMMAND.DATA("P51@", "{\"0\":\"\"}");
-                        data2.trapExcelId = trapDataFromTrapCode.id;
-                        data2.FromDirection(new POINT(x, y), PlayerManager.Instance.playerClass.direction);
-                        RogueLib.COMMAND.Helper.Add(data2);
+                        RogueLib.COMMAND.DATA data = new RogueLib.COMMAND.DATA("P51@", "{\"0\":\"\"}");
+                        data.trapExcelId = trapDataFromTrapCode.id;
+                        data.FromDirection(new POINT(x, y), PlayerManager.Instance.playerClass.direction);
+                        RogueLib.COMMAND.Helper.Add(data);
                         string json = "{\"scope\":\"self\", \"range\":1, \"special\":{\"type\":\"direct_teleport\",\"x\":" + destX + ",\"y\":" + destY + "}}";
                         PlayerManager.Instance.UseSkill(json, false, -1);
                     }
@@ -947,15 +947,15 @@ namespace RogueLib
             string[] strArray = cmdvalue.Trim().Split(new char[] { ',' });
             if (this.CommandExecuteBoolean(strArray[0]))
             {
-                int num;
-                int num2;
-                Dictionary<string, object> dictionary = this.FindEventCommandType(strArray[1], out num, out num2);
+                int foundX;
+                int foundY;
+                Dictionary<string, object> dictionary = this.FindEventCommandType(strArray[1], out foundX, out foundY);
                 if (dictionary != null)
                 {
                     dictionary["type"] = "action";
                     string commandJson = Json.Serialize(dictionary);
-                    bool flag;
-                    this.executeEventCommand(num, num2, commandJson, true, out flag);
+                    bool executeMonsterHouseEvent;
+                    this.executeEventCommand(foundX, foundY, commandJson, true, out executeMonsterHouseEvent);
                 }
             }
         }
@@ -973,8 +973,8 @@ namespace RogueLib
             int key = this.mapArray[x, y].roomNo;
             if (key != 0)
             {
-                List<string> list = new List<string>();
-                List<string> list2 = new List<string>();
+                List<string> addParams = new List<string>();
+                List<string> removeParams = new List<string>();
                 string[] strArray = str.Trim().Split(new char[] { ':' });
                 for (int i = 0; i < strArray.Length; i += 3)
                 {
@@ -982,11 +982,11 @@ namespace RogueLib
                     {
                         if (strArray[i + 2].ToLower() == "true")
                         {
-                            list.Add(strArray[i + 1]);
+                            addParams.Add(strArray[i + 1]);
                         }
                         else
                         {
-                            list2.Add(strArray[i + 1]);
+                            removeParams.Add(strArray[i + 1]);
                         }
                     }
                 }
@@ -996,14 +996,14 @@ namespace RogueLib
                     POINT point = new POINT(pair.Key % 0x80, pair.Key / 0x80);
                     if (this.mapArray[point.x, point.y].enemyNo != 0)
                     {
-                        EnemyClass class2 = EnemyManager.Instance.enemyClasses[this.mapArray[point.x, point.y].enemyNo];
-                        for (int j = 0; j < list.Count; j++)
+                        EnemyClass enemy = EnemyManager.Instance.enemyClasses[this.mapArray[point.x, point.y].enemyNo];
+                        for (int j = 0; j < addParams.Count; j++)
                         {
-                            class2.AddDriverParam(list[j]);
+                            enemy.AddDriverParam(addParams[j]);
                         }
-                        for (int k = 0; k < list2.Count; k++)
+                        for (int k = 0; k < removeParams.Count; k++)
                         {
-                            class2.RemoveDriverParam(list2[k]);
+                            enemy.RemoveDriverParam(removeParams[k]);
                         }
                     }
                 }
@@ -1046,8 +1046,8 @@ namespace RogueLib
             {
                 return true;
             }
-            int num = 0;
-            int num2 = 0;
+            int left = 0;
+            int right = 0;
             int commandExecuteCalcStringIndex = 0;
             while (cmdvalue.Length > commandExecuteCalcStringIndex)
             {
@@ -1055,43 +1055,43 @@ namespace RogueLib
                 commandExecuteCalcStringIndex++;
                 if (c == '=')
                 {
-                    num = this.CommandExecuteStringValue(cmdvalue.Substring(0, commandExecuteCalcStringIndex - 1));
+                    left = this.CommandExecuteStringValue(cmdvalue.Substring(0, commandExecuteCalcStringIndex - 1));
                     if (cmdvalue[commandExecuteCalcStringIndex] == '=')
                     {
-                        num2 = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex + 1));
-                        return (num == num2);
+                        right = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex + 1));
+                        return (left == right);
                     }
                     return false;
                 }
                 if (c == '>')
                 {
-                    num = this.CommandExecuteStringValue(cmdvalue.Substring(0, commandExecuteCalcStringIndex - 1));
+                    left = this.CommandExecuteStringValue(cmdvalue.Substring(0, commandExecuteCalcStringIndex - 1));
                     if (cmdvalue[commandExecuteCalcStringIndex] == '=')
                     {
-                        num2 = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex + 1));
-                        return (num >= num2);
+                        right = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex + 1));
+                        return (left >= right);
                     }
-                    num2 = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex));
-                    return (num > num2);
+                    right = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex));
+                    return (left > right);
                 }
                 if (c == '<')
                 {
-                    num = this.CommandExecuteStringValue(cmdvalue.Substring(0, commandExecuteCalcStringIndex - 1));
+                    left = this.CommandExecuteStringValue(cmdvalue.Substring(0, commandExecuteCalcStringIndex - 1));
                     if (cmdvalue[commandExecuteCalcStringIndex] == '=')
                     {
-                        num2 = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex + 1));
-                        return (num <= num2);
+                        right = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex + 1));
+                        return (left <= right);
                     }
-                    num2 = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex));
-                    return (num < num2);
+                    right = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex));
+                    return (left < right);
                 }
                 if (c == '!')
                 {
-                    num = this.CommandExecuteStringValue(cmdvalue.Substring(0, commandExecuteCalcStringIndex - 1));
+                    left = this.CommandExecuteStringValue(cmdvalue.Substring(0, commandExecuteCalcStringIndex - 1));
                     if (cmdvalue[commandExecuteCalcStringIndex] == '=')
                     {
-                        num2 = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex + 1));
-                        return (num != num2);
+                        right = this.CommandExecuteStringValue(cmdvalue.Substring(commandExecuteCalcStringIndex + 1));
+                        return (left != right);
                     }
                     return false;
                 }
@@ -1125,10 +1125,10 @@ namespace RogueLib
         private void CommandExecuteCalcRef()
         {
             Stack<string> stack = new Stack<string>();
-            string str = string.Empty;
+            string operand = string.Empty;
             string operato = string.Empty;
-            bool flag = false;
-            while (!flag && (this.commandExecuteCalcString.Length > this.commandExecuteCalcStringIndex))
+            bool groupClosed = false;
+            while (!groupClosed && (this.commandExecuteCalcString.Length > this.commandExecuteCalcStringIndex))
             {
                 string item = this.commandExecuteCalcString[this.commandExecuteCalcStringIndex].ToString();
                 this.commandExecuteCalcStringIndex++;
@@ -1138,13 +1138,13 @@ namespace RogueLib
                 }
                 else if (item == ")")
                 {
-                    flag = true;
+                    groupClosed = true;
                 }
                 else if ((((item == "+") || (item == "-")) || (item == "%")))
                 {
-                    if (str != string.Empty)
+                    if (operand != string.Empty)
                     {
-                        this.commandExecuteCalcStack.Push(this.CommandExecuteStringValue(str));
+                        this.commandExecuteCalcStack.Push(this.CommandExecuteStringValue(operand));
                     }
                     if (operato != string.Empty)
                     {
@@ -1156,29 +1156,29 @@ namespace RogueLib
                     }
                     stack.Push(item);
                     operato = string.Empty;
-                    str = string.Empty;
+                    operand = string.Empty;
                 }
                 else if ((item == "*") || (item == "/"))
                 {
-                    if (str != string.Empty)
+                    if (operand != string.Empty)
                     {
-                        this.commandExecuteCalcStack.Push(this.CommandExecuteStringValue(str));
+                        this.commandExecuteCalcStack.Push(this.CommandExecuteStringValue(operand));
                     }
                     if (operato != string.Empty)
                     {
                         this.CommandExecuteCalcOperate(operato);
                     }
                     operato = item;
-                    str = string.Empty;
+                    operand = string.Empty;
                 }
                 else if (!(item == " "))
                 {
-                    str = str + item;
+                    operand = operand + item;
                 }
             }
-            if (str != string.Empty)
+            if (operand != string.Empty)
             {
-                this.commandExecuteCalcStack.Push(this.CommandExecuteStringValue(str));
+                this.commandExecuteCalcStack.Push(this.CommandExecuteStringValue(operand));
             }
             if (operato != string.Empty)
             {
@@ -1196,27 +1196,27 @@ namespace RogueLib
         /// </summary>
         private void CommandExecuteCalcOperate(string operato)
         {
-            int item = this.commandExecuteCalcStack.Pop();
-            int num2 = this.commandExecuteCalcStack.Pop();
+            int right = this.commandExecuteCalcStack.Pop();
+            int left = this.commandExecuteCalcStack.Pop();
             if (operato == "+")
             {
-                this.commandExecuteCalcStack.Push(num2 + item);
+                this.commandExecuteCalcStack.Push(left + right);
             }
             else if (operato == "-")
             {
-                this.commandExecuteCalcStack.Push(num2 - item);
+                this.commandExecuteCalcStack.Push(left - right);
             }
             else if (operato == "%")
             {
-                this.commandExecuteCalcStack.Push(num2 % item);
+                this.commandExecuteCalcStack.Push(left % right);
             }
             else if (operato == "*")
             {
-                this.commandExecuteCalcStack.Push(num2 * item);
+                this.commandExecuteCalcStack.Push(left * right);
             }
             else if (operato == "/")
             {
-                this.commandExecuteCalcStack.Push(num2 / item);
+                this.commandExecuteCalcStack.Push(left / right);
             }
         }
 
@@ -1226,19 +1226,19 @@ namespace RogueLib
         /// </summary>
         private int CommandExecuteStringValue(string data)
         {
-            int num;
-            if (int.TryParse(data.Trim(), out num))
+            int value;
+            if (int.TryParse(data.Trim(), out value))
             {
-                return num;
+                return value;
             }
             return GetEventCommandVariable(data);
         }
 
         private Dictionary<string, object> FindEventCommandType(string typeName)
         {
-            int num;
-            int num2;
-            return this.FindEventCommandType(typeName, out num, out num2);
+            int foundX;
+            int foundY;
+            return this.FindEventCommandType(typeName, out foundX, out foundY);
         }
 
         /// <summary>
@@ -1373,10 +1373,10 @@ namespace RogueLib
             {
                 if (manager.mapArray[i, 0].eventCommand == string.Empty)
                 {
-                    Dictionary<string, object> dictionary2 = new Dictionary<string, object>();
-                    dictionary2.Add("type", "variable");
-                    dictionary2.Add(name.Trim(), value);
-                    manager.mapArray[i, 0].eventCommand = Json.Serialize(dictionary2);
+                    Dictionary<string, object> dictionary = new Dictionary<string, object>();
+                    dictionary.Add("type", "variable");
+                    dictionary.Add(name.Trim(), value);
+                    manager.mapArray[i, 0].eventCommand = Json.Serialize(dictionary);
                     return;
                 }
             }
@@ -1390,7 +1390,7 @@ namespace RogueLib
         public static Color GetEventCommandVariableColor(string name)
         {
             MapManager manager = instance;
-            string str = name.Trim() + "_col";
+            string key = name.Trim() + "_col";
             for (int i = 0; i < 4; i++)
             {
                 if (manager.mapArray[i, 0].eventCommand != string.Empty)
@@ -1398,40 +1398,40 @@ namespace RogueLib
                     Dictionary<string, object> dictionary = Json.Deserialize(manager.mapArray[i, 0].eventCommand) as Dictionary<string, object>;
                     if (dictionary["type"].ToString() == "variable")
                     {
-                        if (!dictionary.ContainsKey(str))
+                        if (!dictionary.ContainsKey(key))
                         {
                             return new Color();
                         }
-                        string str2 = dictionary[str].ToString();
-                        if (str2.Length == 6)
+                        string hex = dictionary[key].ToString();
+                        if (hex.Length == 6)
                         {
-                            string str4 = str2.Substring(0, 2);
-                            string str5 = str2.Substring(2, 2);
-                            string str6 = str2.Substring(4, 2);
-                            byte num3 = 0;
-                            byte num4 = 0;
-                            byte num5 = 0;
-                            byte num6 = 0xff;
-                            byte.TryParse(str4, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out num3);
-                            byte.TryParse(str5, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out num4);
-                            byte.TryParse(str6, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out num5);
-                            return new Color32(num3, num4, num5, num6);
+                            string redHex = hex.Substring(0, 2);
+                            string greenHex = hex.Substring(2, 2);
+                            string blueHex = hex.Substring(4, 2);
+                            byte red = 0;
+                            byte green = 0;
+                            byte blue = 0;
+                            byte alpha = 0xff;
+                            byte.TryParse(redHex, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out red);
+                            byte.TryParse(greenHex, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out green);
+                            byte.TryParse(blueHex, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out blue);
+                            return new Color32(red, green, blue, alpha);
                         }
-                        if (str2.Length == 8)
+                        if (hex.Length == 8)
                         {
-                            string str7 = str2.Substring(0, 2);
-                            string str8 = str2.Substring(2, 2);
-                            string str9 = str2.Substring(4, 2);
-                            string str10 = str2.Substring(6, 2);
-                            byte num7 = 0;
-                            byte num8 = 0;
-                            byte num9 = 0;
-                            byte num10 = 0xff;
-                            byte.TryParse(str7, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out num7);
-                            byte.TryParse(str8, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out num8);
-                            byte.TryParse(str9, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out num9);
-                            byte.TryParse(str10, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out num10);
-                            return new Color32(num7, num8, num9, num10);
+                            string redHex = hex.Substring(0, 2);
+                            string greenHex = hex.Substring(2, 2);
+                            string blueHex = hex.Substring(4, 2);
+                            string alphaHex = hex.Substring(6, 2);
+                            byte red = 0;
+                            byte green = 0;
+                            byte blue = 0;
+                            byte alpha = 0xff;
+                            byte.TryParse(redHex, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out red);
+                            byte.TryParse(greenHex, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out green);
+                            byte.TryParse(blueHex, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out blue);
+                            byte.TryParse(alphaHex, NumberStyles.HexNumber, NumberFormatInfo.InvariantInfo, out alpha);
+                            return new Color32(red, green, blue, alpha);
                         }
                     }
                 }
@@ -1446,7 +1446,7 @@ namespace RogueLib
         public static void SetEventCommandVariableColor(string name, string rgba)
         {
             MapManager manager = instance;
-            string str = name.Trim() + "_col";
+            string key = name.Trim() + "_col";
             for (int i = 0; i < 4; i++)
             {
                 if (manager.mapArray[i, 0].eventCommand != string.Empty)
@@ -1454,13 +1454,13 @@ namespace RogueLib
                     Dictionary<string, object> dictionary = Json.Deserialize(manager.mapArray[i, 0].eventCommand) as Dictionary<string, object>;
                     if (dictionary["type"].ToString() == "variable")
                     {
-                        if (dictionary.ContainsKey(str))
+                        if (dictionary.ContainsKey(key))
                         {
-                            dictionary[str] = rgba;
+                            dictionary[key] = rgba;
                         }
                         else
                         {
-                            dictionary.Add(str, rgba);
+                            dictionary.Add(key, rgba);
                         }
                         manager.mapArray[i, 0].eventCommand = Json.Serialize(dictionary);
                         return;
@@ -1473,7 +1473,7 @@ namespace RogueLib
                 {
                     Dictionary<string, object> dictionary = new Dictionary<string, object>();
                     dictionary.Add("type", "variable");
-                    dictionary.Add(str, rgba);
+                    dictionary.Add(key, rgba);
                     manager.mapArray[i, 0].eventCommand = Json.Serialize(dictionary);
                     return;
                 }
@@ -1486,7 +1486,7 @@ namespace RogueLib
         public static Vector2 GetEventCommandVariableVector2(string name)
         {
             MapManager manager = instance;
-            string str = name.Trim() + "_vec2";
+            string key = name.Trim() + "_vec2";
             for (int i = 0; i < 4; i++)
             {
                 if (manager.mapArray[i, 0].eventCommand != string.Empty)
@@ -1494,16 +1494,16 @@ namespace RogueLib
                     Dictionary<string, object> dictionary = Json.Deserialize(manager.mapArray[i, 0].eventCommand) as Dictionary<string, object>;
                     if (dictionary["type"].ToString() == "variable")
                     {
-                        if (!dictionary.ContainsKey(str))
+                        if (!dictionary.ContainsKey(key))
                         {
                             break;
                         }
-                        string[] strArray = dictionary[str].ToString().Split(new char[] { ':' });
-                        float result = 0f;
-                        float.TryParse(strArray[0], out result);
-                        float num3 = 0f;
-                        float.TryParse(strArray[1], out num3);
-                        return new Vector2(result, num3);
+                        string[] strArray = dictionary[key].ToString().Split(new char[] { ':' });
+                        float x = 0f;
+                        float.TryParse(strArray[0], out x);
+                        float y = 0f;
+                        float.TryParse(strArray[1], out y);
+                        return new Vector2(x, y);
                     }
                 }
             }
@@ -1513,10 +1513,10 @@ namespace RogueLib
         public static void SetEventCommandVariableVector2(string name, float fx, float fy)
         {
             MapManager manager = instance;
-            string str = name.Trim() + "_vec2";
+            string key = name.Trim() + "_vec2";
             // Formatted with the current culture, and read back with float.TryParse, which also
             // uses the current culture.
-            string str2 = string.Format("{0}:{1}", fx, fy);
+            string value = string.Format("{0}:{1}", fx, fy);
             for (int i = 0; i < 4; i++)
             {
                 if (manager.mapArray[i, 0].eventCommand != string.Empty)
@@ -1524,13 +1524,13 @@ namespace RogueLib
                     Dictionary<string, object> dictionary = Json.Deserialize(manager.mapArray[i, 0].eventCommand) as Dictionary<string, object>;
                     if (dictionary["type"].ToString() == "variable")
                     {
-                        if (dictionary.ContainsKey(str))
+                        if (dictionary.ContainsKey(key))
                         {
-                            dictionary[str] = str2;
+                            dictionary[key] = value;
                         }
                         else
                         {
-                            dictionary.Add(str, str2);
+                            dictionary.Add(key, value);
                         }
                         manager.mapArray[i, 0].eventCommand = Json.Serialize(dictionary);
                         return;
@@ -1543,7 +1543,7 @@ namespace RogueLib
                 {
                     Dictionary<string, object> dictionary = new Dictionary<string, object>();
                     dictionary.Add("type", "variable");
-                    dictionary.Add(str, str2);
+                    dictionary.Add(key, value);
                     manager.mapArray[i, 0].eventCommand = Json.Serialize(dictionary);
                     return;
                 }
@@ -1572,50 +1572,50 @@ namespace RogueLib
             if (goalCommand != string.Empty)
             {
                 Dictionary<string, object> dictionary = Json.Deserialize(goalCommand) as Dictionary<string, object>;
-                string str2 = (string)dictionary["type"];
-                if ((str2 != "stairs") && (str2 != "magicgate"))
+                string goalType = (string)dictionary["type"];
+                if ((goalType != "stairs") && (goalType != "magicgate"))
                 {
-                    if (str2 == "item")
+                    if (goalType == "item")
                     {
                         manager.StopDashMode();
                         this.SetNextStageId(0);
-                        RogueLib.COMMAND.DATA data4 = new RogueLib.COMMAND.DATA(RogueLib.COMMAND.ACTION.NOTIFICATION, "A01");
-                        data4.FromDirection(manager.playerClass.position, manager.playerClass.direction);
+                        RogueLib.COMMAND.DATA data = new RogueLib.COMMAND.DATA(RogueLib.COMMAND.ACTION.NOTIFICATION, "A01");
+                        data.FromDirection(manager.playerClass.position, manager.playerClass.direction);
                         if (underfootFLag)
                         {
-                            data4.dataYml = "{\"underfoot\":true}";
+                            data.dataYml = "{\"underfoot\":true}";
                         }
-                        RogueLib.COMMAND.Helper.Add(data4);
+                        RogueLib.COMMAND.Helper.Add(data);
                         engine.phase = PHASE.ENEMY_MOVE;
                         return true;
                     }
-                    if (str2 == "goal")
+                    if (goalType == "goal")
                     {
                         manager.StopDashMode();
                         // MiniJSON returns integers as long, so unboxing needs the long cast
                         // first.
-                        int num2 = (int)((long)dictionary["stageId"]);
-                        this.SetNextStageId(num2);
-                        RogueLib.COMMAND.DATA data5 = new RogueLib.COMMAND.DATA(RogueLib.COMMAND.ACTION.NOTIFICATION, "A01");
-                        data5.FromDirection(manager.playerClass.position, manager.playerClass.direction);
+                        int stageId = (int)((long)dictionary["stageId"]);
+                        this.SetNextStageId(stageId);
+                        RogueLib.COMMAND.DATA data = new RogueLib.COMMAND.DATA(RogueLib.COMMAND.ACTION.NOTIFICATION, "A01");
+                        data.FromDirection(manager.playerClass.position, manager.playerClass.direction);
                         if (underfootFLag)
                         {
-                            data5.dataYml = "{\"underfoot\":true}";
+                            data.dataYml = "{\"underfoot\":true}";
                         }
-                        RogueLib.COMMAND.Helper.Add(data5);
+                        RogueLib.COMMAND.Helper.Add(data);
                         manager.isEventWaltFlag = true;
                         engine.phase = PHASE.EVENT_WAIT;
                         return true;
                     }
-                    if (str2 == "pitfall")
+                    if (goalType == "pitfall")
                     {
                         manager.StopDashMode();
-                        int num3 = (int)((long)dictionary["stageId"]);
-                        this.SetNextStageId(num3);
+                        int stageId = (int)((long)dictionary["stageId"]);
+                        this.SetNextStageId(stageId);
                         RogueLib.COMMAND.Helper.AddSE("trapPitfall");
-                        RogueLib.COMMAND.DATA data6 = new RogueLib.COMMAND.DATA(RogueLib.COMMAND.ACTION.NOTIFICATION, "A02");
-                        data6.FromDirection(manager.playerClass.position, manager.playerClass.direction);
-                        RogueLib.COMMAND.Helper.Add(data6);
+                        RogueLib.COMMAND.DATA data = new RogueLib.COMMAND.DATA(RogueLib.COMMAND.ACTION.NOTIFICATION, "A02");
+                        data.FromDirection(manager.playerClass.position, manager.playerClass.direction);
+                        RogueLib.COMMAND.Helper.Add(data);
                         manager.isEventWaltFlag = true;
                         engine.phase = PHASE.EVENT_WAIT;
                         return true;
@@ -1627,14 +1627,14 @@ namespace RogueLib
                 }
                 else
                 {
-                    int num;
-                    if (str2 == "stairs")
+                    int stageId;
+                    if (goalType == "stairs")
                     {
-                        num = (int)((long)dictionary["stageId"]);
-                        if (num >= 0)
+                        stageId = (int)((long)dictionary["stageId"]);
+                        if (stageId >= 0)
                         {
                             manager.StopDashMode();
-                            this.SetNextStageId(num);
+                            this.SetNextStageId(stageId);
                             RogueLib.COMMAND.DATA data = new RogueLib.COMMAND.DATA(RogueLib.COMMAND.ACTION.NOTIFICATION, "A01");
                             data.FromDirection(manager.playerClass.position, manager.playerClass.direction);
                             if (underfootFLag)
@@ -1649,18 +1649,18 @@ namespace RogueLib
                     }
                     else
                     {
-                        num = (int)((long)dictionary["stageId"]);
-                        if (num >= 0)
+                        stageId = (int)((long)dictionary["stageId"]);
+                        if (stageId >= 0)
                         {
                             manager.StopDashMode();
-                            this.SetNextStageId(num);
-                            RogueLib.COMMAND.DATA data2 = new RogueLib.COMMAND.DATA(RogueLib.COMMAND.ACTION.NOTIFICATION, "A13");
-                            data2.FromDirection(manager.playerClass.position, manager.playerClass.direction);
+                            this.SetNextStageId(stageId);
+                            RogueLib.COMMAND.DATA data = new RogueLib.COMMAND.DATA(RogueLib.COMMAND.ACTION.NOTIFICATION, "A13");
+                            data.FromDirection(manager.playerClass.position, manager.playerClass.direction);
                             if (underfootFLag)
                             {
-                                data2.dataYml = "{\"underfoot\":true}";
+                                data.dataYml = "{\"underfoot\":true}";
                             }
-                            RogueLib.COMMAND.Helper.Add(data2);
+                            RogueLib.COMMAND.Helper.Add(data);
                             manager.isEventWaltFlag = true;
                             engine.phase = PHASE.EVENT_WAIT;
                             return true;
@@ -1681,8 +1681,8 @@ namespace RogueLib
             string commandJson = this.mapArray[instance.playerClass.position.x, instance.playerClass.position.y].eventCommand;
             if (commandJson != string.Empty)
             {
-                bool flag;
-                this.executeEventCommand(instance.playerClass.position.x, instance.playerClass.position.y, commandJson, isPlayerMoved, out flag);
+                bool executeMonsterHouseEvent;
+                this.executeEventCommand(instance.playerClass.position.x, instance.playerClass.position.y, commandJson, isPlayerMoved, out executeMonsterHouseEvent);
             }
         }
 
@@ -1704,15 +1704,15 @@ namespace RogueLib
             if (commandJson != string.Empty)
             {
                 Dictionary<string, object> dictionary = Json.Deserialize(commandJson) as Dictionary<string, object>;
-                string str = (string)dictionary["type"];
-                if (str == "message")
+                string eventType = (string)dictionary["type"];
+                if (eventType == "message")
                 {
-                    bool flag = true;
+                    bool conditionMet = true;
                     if (dictionary.ContainsKey("isVariable"))
                     {
-                        flag = this.CommandExecuteBoolean(dictionary["isVariable"].ToString());
+                        conditionMet = this.CommandExecuteBoolean(dictionary["isVariable"].ToString());
                     }
-                    if (flag)
+                    if (conditionMet)
                     {
                         if (dictionary.ContainsKey("id"))
                         {
@@ -1849,32 +1849,32 @@ namespace RogueLib
                         }
                     }
                 }
-                else if (str == "action")
+                else if (eventType == "action")
                 {
-                    bool flag2 = true;
+                    bool conditionMet = true;
                     if (dictionary.ContainsKey("isVariable"))
                     {
-                        flag2 = this.CommandExecuteBoolean(dictionary["isVariable"].ToString());
+                        conditionMet = this.CommandExecuteBoolean(dictionary["isVariable"].ToString());
                     }
-                    if (flag2)
+                    if (conditionMet)
                     {
                         if (dictionary.ContainsKey("stop"))
                         {
-                            string str2 = (string)dictionary["stop"];
-                            if (str2.ToLower() == "true")
+                            string stop = (string)dictionary["stop"];
+                            if (stop.ToLower() == "true")
                             {
                                 PlayerManager.Instance.StopDashMode();
                             }
                         }
                         // An action is once-only unless "oneshot" is "false". The tile is cleared
                         // only after all of its steps have run.
-                        bool flag3 = true;
+                        bool clearEvent = true;
                         if (dictionary.ContainsKey("oneshot"))
                         {
-                            string str3 = (string)dictionary["oneshot"];
-                            if (str3.ToLower() == "false")
+                            string oneshot = (string)dictionary["oneshot"];
+                            if (oneshot.ToLower() == "false")
                             {
-                                flag3 = false;
+                                clearEvent = false;
                             }
                         }
                         if (dictionary.ContainsKey("lua"))
@@ -2138,8 +2138,8 @@ namespace RogueLib
                         // not acted on here.
                         if (dictionary.ContainsKey("roomtype"))
                         {
-                            string str4 = (string)dictionary["roomtype"];
-                            if (str4 == "boss")
+                            string roomType = (string)dictionary["roomtype"];
+                            if (roomType == "boss")
                             {
                                 executeMonsterHouseEvent = true;
                             }
@@ -2170,7 +2170,7 @@ namespace RogueLib
                         {
                             this.EventCommandClear(new object[] { (string)dictionary["clear"], new POINT(targetX, targetY) });
                         }
-                        if (flag3)
+                        if (clearEvent)
                         {
                             this.mapArray[targetX, targetY].eventCommand = string.Empty;
                         }
@@ -2272,17 +2272,17 @@ namespace RogueLib
         public void ExecuteEventCommandForEnemyDead(int targetX, int targetY, int targetExcelId)
         {
             EnemyManager instance = EnemyManager.Instance;
-            bool flag = false;
+            bool goalCreated = false;
             for (int i = 0; i < this.triggerEventList.Count; i++)
             {
                 if (this.triggerEventList[i].isActiveBit != 0)
                 {
-                    bool flag2 = false;
+                    bool triggered = false;
                     if (this.triggerEventList[i].triggerType == RogueLib.MAP.TRIGGEREVENT.TYPE.ENEMY_DEAD)
                     {
                         if (this.triggerEventList[i].FindTargetId(targetExcelId))
                         {
-                            flag2 = true;
+                            triggered = true;
                         }
                         else if (this.triggerEventList[i].FindTargetId(0))
                         {
@@ -2292,7 +2292,7 @@ namespace RogueLib
                             {
                                 if (strArray[j].StartsWith("BOSS"))
                                 {
-                                    flag2 = true;
+                                    triggered = true;
                                     break;
                                 }
                             }
@@ -2303,26 +2303,26 @@ namespace RogueLib
                         int key = this.mapArray[this.triggerEventList[i].point.x, this.triggerEventList[i].point.y].roomNo;
                         if (key != 0)
                         {
-                            int num3 = 0;
+                            int livingEnemyCount = 0;
                             foreach (POINT point in this.roomDict[key].position)
                             {
                                 if (this.mapArray[point.x, point.y].enemyNo != 0)
                                 {
-                                    EnemyClass class2 = instance.enemyClasses[this.mapArray[point.x, point.y].enemyNo];
-                                    if (class2.IsDead)
+                                    EnemyClass enemy = instance.enemyClasses[this.mapArray[point.x, point.y].enemyNo];
+                                    if (enemy.IsDead)
                                     {
                                         continue;
                                     }
-                                    num3++;
+                                    livingEnemyCount++;
                                 }
                             }
-                            if (num3 == 0)
+                            if (livingEnemyCount == 0)
                             {
-                                flag2 = true;
+                                triggered = true;
                             }
                         }
                     }
-                    if (flag2)
+                    if (triggered)
                     {
                         int x = this.triggerEventList[i].point.x;
                         int y = this.triggerEventList[i].point.y;
@@ -2350,7 +2350,7 @@ namespace RogueLib
                             else
                             {
                                 this.mapArray[x, y].goalCommand = this.triggerEventList[i].goalCommand;
-                                flag = true;
+                                goalCreated = true;
                             }
                         }
                         if (dictionary.ContainsKey("teleport"))
@@ -2611,7 +2611,7 @@ namespace RogueLib
                     }
                 }
             }
-            if (flag)
+            if (goalCreated)
             {
                 RogueLib.COMMAND.Helper.Add(RogueLib.COMMAND.ACTION.SYSTEM, "S09");
             }
@@ -2682,9 +2682,9 @@ namespace RogueLib
             {
                 return this.GetMapAttackBit(target.position, target.WalkFlyType);
             }
-            byte num = this.GetMapAttackBit(target.position, target.WalkFlyType);
-            byte num2 = DirectionHelper.Conv10KeyStringToBit(target.GetDriverParam("FIX_DIR_DATTACK")["FIX_DIR_DATTACK"]);
-            return (byte)(num & num2);
+            byte terrainBit = this.GetMapAttackBit(target.position, target.WalkFlyType);
+            byte fixedBit = DirectionHelper.Conv10KeyStringToBit(target.GetDriverParam("FIX_DIR_DATTACK")["FIX_DIR_DATTACK"]);
+            return (byte)(terrainBit & fixedBit);
         }
 
         public byte GetMapAttackBit(PlayerClass target, WALKFLY walkflyType)
@@ -2710,9 +2710,9 @@ namespace RogueLib
             {
                 return this.GetMapMoveBit(target.position, target.WalkFlyType);
             }
-            byte num = this.GetMapMoveBit(target.position, target.WalkFlyType);
-            byte num2 = DirectionHelper.Conv10KeyStringToBit(target.GetDriverParam("FIX_DIR_MOVE")["FIX_DIR_MOVE"]);
-            return (byte)(num & num2);
+            byte terrainBit = this.GetMapMoveBit(target.position, target.WalkFlyType);
+            byte fixedBit = DirectionHelper.Conv10KeyStringToBit(target.GetDriverParam("FIX_DIR_MOVE")["FIX_DIR_MOVE"]);
+            return (byte)(terrainBit & fixedBit);
         }
 
         public static MapManager Instance
@@ -2852,18 +2852,18 @@ namespace RogueLib
             StageDataManager instance = StageDataManager.Instance;
             string[] strArray = this.stageData.driverName.Split(new char[] { ':' });
             Type type = Type.GetType(string.Format("RogueLib.MAP.Generator.{0}", strArray[0]));
-            MapBase base2 = null;
+            MapBase generator = null;
             if (type != null)
             {
-                base2 = (MapBase)Activator.CreateInstance(type);
+                generator = (MapBase)Activator.CreateInstance(type);
             }
             else if (strArray[0] == "MapTypeA")
             {
-                base2 = new MapTypeA();
+                generator = new MapTypeA();
             }
             else
             {
-                base2 = new MapTypeC();
+                generator = new MapTypeC();
             }
             if (Application.loadedLevelName == "03_Game")
             {
@@ -2877,19 +2877,19 @@ namespace RogueLib
             while (i > 0)
             {
                 this.Reset();
-                base2.GenerateMap();
+                generator.GenerateMap();
                 // MapTypeA layouts are accepted without validation.
                 if (strArray[0].Contains("MapTypeA"))
                 {
                     break;
                 }
                 bool test = this.CheckTest1();
-                bool flag2 = this.CheckTest2();
-                if (test && flag2)
+                bool test2 = this.CheckTest2();
+                if (test && test2)
                 {
                     break;
                 }
-                if (test && !flag2 && (i == 1))
+                if (test && !test2 && (i == 1))
                 {
                     break;
                 }
@@ -2905,7 +2905,7 @@ namespace RogueLib
             }
             // The order matters. Move bits need the copied terrain, and the spawners need the move
             // bits, chip data and goals.
-            base2.CopyTempData();
+            generator.CopyTempData();
             this.WriteMoveData(0, 0);
             this.WriteMoveDataEx();
             this.mapAnimationData = new StageDataManager.AnimationData();
@@ -3074,18 +3074,18 @@ namespace RogueLib
         /// </summary>
         public void setAislePlusTurnBit()
         {
-            for (int num = 4; num <= 0x40; num++)
+            for (int y = 4; y <= 0x40; y++)
             {
                 for (int i = 2; i <= 40; i++)
                 {
-                    int num2 = this.mapArray[i, num].roomNo;
-                    byte num3 = this.mapArray[i, num].isWalkBit;
-                    byte num4 = this.mapArray[i, num].isDoorBit;
-                    if (num3 != 0)
+                    int roomNo = this.mapArray[i, y].roomNo;
+                    byte walkBit = this.mapArray[i, y].isWalkBit;
+                    byte doorBit = this.mapArray[i, y].isDoorBit;
+                    if (walkBit != 0)
                     {
-                        if ((num2 == 0) || (num4 != 0))
+                        if ((roomNo == 0) || (doorBit != 0))
                         {
-                            this.mapArray[i, num].isPlusTurnBit = 1;
+                            this.mapArray[i, y].isPlusTurnBit = 1;
                         }
                     }
                 }
@@ -3100,123 +3100,123 @@ namespace RogueLib
         /// </summary>
         public void WriteMoveData(int _x = 0, int _y = 0)
         {
-            int num = 2;
-            int num2 = 40;
-            int num3 = 4;
-            int num4 = 0x40;
+            int minX = 2;
+            int maxX = 40;
+            int minY = 4;
+            int maxY = 0x40;
             if ((_x != 0) && (_y != 0))
             {
-                num = _x - 1;
-                num2 = _x + 1;
-                num3 = _y - 1;
-                num4 = _y + 1;
+                minX = _x - 1;
+                maxX = _x + 1;
+                minY = _y - 1;
+                maxY = _y + 1;
                 this.mapArray[_x, _y].walkMoveBit = 0;
                 this.mapArray[_x, _y].directAttackBit = 0;
                 this.mapArray[_x, _y].flyMoveBit = 0;
                 this.mapArray[_x, _y].rangeAttackBit = 0;
             }
-            for (int i = num3; i <= num4; i++)
+            for (int i = minY; i <= maxY; i++)
             {
-                for (int j = num; j <= num2; j++)
+                for (int j = minX; j <= maxX; j++)
                 {
-                    byte num7 = 0;
+                    byte moveBit = 0;
                     if (this.mapArray[j - 1, i].floorBit == 1)
                     {
-                        num7 = (byte)(num7 | 0x10);
+                        moveBit = (byte)(moveBit | 0x10);
                     }
                     if (this.mapArray[j + 1, i].floorBit == 1)
                     {
-                        num7 = (byte)(num7 | 8);
+                        moveBit = (byte)(moveBit | 8);
                     }
                     if (this.mapArray[j, i - 1].floorBit == 1)
                     {
-                        num7 = (byte)(num7 | 2);
+                        moveBit = (byte)(moveBit | 2);
                     }
                     if (this.mapArray[j, i + 1].floorBit == 1)
                     {
-                        num7 = (byte)(num7 | 0x40);
+                        moveBit = (byte)(moveBit | 0x40);
                     }
                     if (this.mapArray[j - 1, i - 1].floorBit == 1)
                     {
                         if (((this.mapArray[j - 1, i].floorBit == 1) || (this.mapArray[j - 1, i].floorBit == 2)) && ((this.mapArray[j, i - 1].floorBit == 1) || (this.mapArray[j, i - 1].floorBit == 2)))
                         {
-                            num7 = (byte)(num7 | 4);
+                            moveBit = (byte)(moveBit | 4);
                         }
                     }
                     if (this.mapArray[j + 1, i - 1].floorBit == 1)
                     {
                         if (((this.mapArray[j + 1, i].floorBit == 1) || (this.mapArray[j + 1, i].floorBit == 2)) && ((this.mapArray[j, i - 1].floorBit == 1) || (this.mapArray[j, i - 1].floorBit == 2)))
                         {
-                            num7 = (byte)(num7 | 1);
+                            moveBit = (byte)(moveBit | 1);
                         }
                     }
                     if (this.mapArray[j - 1, i + 1].floorBit == 1)
                     {
                         if (((this.mapArray[j - 1, i].floorBit == 1) || (this.mapArray[j - 1, i].floorBit == 2)) && ((this.mapArray[j, i + 1].floorBit == 1) || (this.mapArray[j, i + 1].floorBit == 2)))
                         {
-                            num7 = (byte)(num7 | 0x80);
+                            moveBit = (byte)(moveBit | 0x80);
                         }
                     }
                     if (this.mapArray[j + 1, i + 1].floorBit == 1)
                     {
                         if (((this.mapArray[j + 1, i].floorBit == 1) || (this.mapArray[j + 1, i].floorBit == 2)) && ((this.mapArray[j, i + 1].floorBit == 1) || (this.mapArray[j, i + 1].floorBit == 2)))
                         {
-                            num7 = (byte)(num7 | 0x20);
+                            moveBit = (byte)(moveBit | 0x20);
                         }
                     }
                     // Walk bits are captured before type-2 neighbours are added, so walkers never
                     // step onto type 2. Flying and attack bits, written below, include it.
                     if (this.mapArray[j, i].floorBit == 1)
                     {
-                        this.mapArray[j, i].walkMoveBit = num7;
+                        this.mapArray[j, i].walkMoveBit = moveBit;
                     }
                     if (this.mapArray[j - 1, i].floorBit == 2)
                     {
-                        num7 = (byte)(num7 | 0x10);
+                        moveBit = (byte)(moveBit | 0x10);
                     }
                     if (this.mapArray[j + 1, i].floorBit == 2)
                     {
-                        num7 = (byte)(num7 | 8);
+                        moveBit = (byte)(moveBit | 8);
                     }
                     if (this.mapArray[j, i - 1].floorBit == 2)
                     {
-                        num7 = (byte)(num7 | 2);
+                        moveBit = (byte)(moveBit | 2);
                     }
                     if (this.mapArray[j, i + 1].floorBit == 2)
                     {
-                        num7 = (byte)(num7 | 0x40);
+                        moveBit = (byte)(moveBit | 0x40);
                     }
                     if (this.mapArray[j - 1, i - 1].floorBit == 2)
                     {
                         if (((this.mapArray[j - 1, i].floorBit == 1) || (this.mapArray[j - 1, i].floorBit == 2)) && ((this.mapArray[j, i - 1].floorBit == 1) || (this.mapArray[j, i - 1].floorBit == 2)))
                         {
-                            num7 = (byte)(num7 | 4);
+                            moveBit = (byte)(moveBit | 4);
                         }
                     }
                     if (this.mapArray[j + 1, i - 1].floorBit == 2)
                     {
                         if (((this.mapArray[j + 1, i].floorBit == 1) || (this.mapArray[j + 1, i].floorBit == 2)) && ((this.mapArray[j, i - 1].floorBit == 1) || (this.mapArray[j, i - 1].floorBit == 2)))
                         {
-                            num7 = (byte)(num7 | 1);
+                            moveBit = (byte)(moveBit | 1);
                         }
                     }
                     if (this.mapArray[j - 1, i + 1].floorBit == 2)
                     {
                         if (((this.mapArray[j - 1, i].floorBit == 1) || (this.mapArray[j - 1, i].floorBit == 2)) && ((this.mapArray[j, i + 1].floorBit == 1) || (this.mapArray[j, i + 1].floorBit == 2)))
                         {
-                            num7 = (byte)(num7 | 0x80);
+                            moveBit = (byte)(moveBit | 0x80);
                         }
                     }
                     if (this.mapArray[j + 1, i + 1].floorBit == 2)
                     {
                         if (((this.mapArray[j + 1, i].floorBit == 1) || (this.mapArray[j + 1, i].floorBit == 2)) && ((this.mapArray[j, i + 1].floorBit == 1) || (this.mapArray[j, i + 1].floorBit == 2)))
                         {
-                            num7 = (byte)(num7 | 0x20);
+                            moveBit = (byte)(moveBit | 0x20);
                         }
                     }
                     if ((this.mapArray[j, i].floorBit == 1) || (this.mapArray[j, i].floorBit == 2))
                     {
-                        this.mapArray[j, i].flyMoveBit = this.mapArray[j, i].rangeAttackBit = this.mapArray[j, i].directAttackBit = num7;
+                        this.mapArray[j, i].flyMoveBit = this.mapArray[j, i].rangeAttackBit = this.mapArray[j, i].directAttackBit = moveBit;
                     }
                 }
             }
@@ -3231,168 +3231,168 @@ namespace RogueLib
         /// </summary>
         public void WriteMoveDataEx()
         {
-            for (int num = 4; num <= 0x40; num++)
+            for (int y = 4; y <= 0x40; y++)
             {
                 for (int i = 2; i <= 40; i++)
                 {
-                    if ((this.mapArray[i, num].floorBit != 0x10) && (this.mapArray[i, num].floorBit != 0x30))
+                    if ((this.mapArray[i, y].floorBit != 0x10) && (this.mapArray[i, y].floorBit != 0x30))
                     {
                         continue;
                     }
-                    if (this.mapArray[i, num].isObstacles == 0)
+                    if (this.mapArray[i, y].isObstacles == 0)
                     {
                         continue;
                     }
-                    if (this.mapArray[i - 1, num].floorBit == 1)
+                    if (this.mapArray[i - 1, y].floorBit == 1)
                     {
-                        if (this.mapArray[i, num - 1].floorBit == 1)
+                        if (this.mapArray[i, y - 1].floorBit == 1)
                         {
-                            this.mapArray[i, num - 1].walkMoveBit = (byte)(this.mapArray[i, num - 1].walkMoveBit | 0x80);
-                            this.mapArray[i - 1, num].walkMoveBit = (byte)(this.mapArray[i - 1, num].walkMoveBit | 1);
+                            this.mapArray[i, y - 1].walkMoveBit = (byte)(this.mapArray[i, y - 1].walkMoveBit | 0x80);
+                            this.mapArray[i - 1, y].walkMoveBit = (byte)(this.mapArray[i - 1, y].walkMoveBit | 1);
                         }
-                        if (this.mapArray[i, num + 1].floorBit == 1)
+                        if (this.mapArray[i, y + 1].floorBit == 1)
                         {
-                            this.mapArray[i, num + 1].walkMoveBit = (byte)(this.mapArray[i, num + 1].walkMoveBit | 4);
-                            this.mapArray[i - 1, num].walkMoveBit = (byte)(this.mapArray[i - 1, num].walkMoveBit | 0x20);
+                            this.mapArray[i, y + 1].walkMoveBit = (byte)(this.mapArray[i, y + 1].walkMoveBit | 4);
+                            this.mapArray[i - 1, y].walkMoveBit = (byte)(this.mapArray[i - 1, y].walkMoveBit | 0x20);
                         }
                     }
-                    if (this.mapArray[i + 1, num].floorBit == 1)
+                    if (this.mapArray[i + 1, y].floorBit == 1)
                     {
-                        if (this.mapArray[i, num - 1].floorBit == 1)
+                        if (this.mapArray[i, y - 1].floorBit == 1)
                         {
-                            this.mapArray[i, num - 1].walkMoveBit = (byte)(this.mapArray[i, num - 1].walkMoveBit | 0x20);
-                            this.mapArray[i + 1, num].walkMoveBit = (byte)(this.mapArray[i + 1, num].walkMoveBit | 4);
+                            this.mapArray[i, y - 1].walkMoveBit = (byte)(this.mapArray[i, y - 1].walkMoveBit | 0x20);
+                            this.mapArray[i + 1, y].walkMoveBit = (byte)(this.mapArray[i + 1, y].walkMoveBit | 4);
                         }
-                        if (this.mapArray[i, num + 1].floorBit == 1)
+                        if (this.mapArray[i, y + 1].floorBit == 1)
                         {
-                            this.mapArray[i, num + 1].walkMoveBit = (byte)(this.mapArray[i, num + 1].walkMoveBit | 1);
-                            this.mapArray[i + 1, num].walkMoveBit = (byte)(this.mapArray[i + 1, num].walkMoveBit | 0x80);
+                            this.mapArray[i, y + 1].walkMoveBit = (byte)(this.mapArray[i, y + 1].walkMoveBit | 1);
+                            this.mapArray[i + 1, y].walkMoveBit = (byte)(this.mapArray[i + 1, y].walkMoveBit | 0x80);
                         }
                     }
-                    if (this.mapArray[i, num - 1].floorBit == 1)
+                    if (this.mapArray[i, y - 1].floorBit == 1)
                     {
-                        if (this.mapArray[i - 1, num].floorBit == 1)
+                        if (this.mapArray[i - 1, y].floorBit == 1)
                         {
-                            this.mapArray[i - 1, num].walkMoveBit = (byte)(this.mapArray[i - 1, num].walkMoveBit | 1);
-                            this.mapArray[i, num - 1].walkMoveBit = (byte)(this.mapArray[i, num - 1].walkMoveBit | 0x80);
+                            this.mapArray[i - 1, y].walkMoveBit = (byte)(this.mapArray[i - 1, y].walkMoveBit | 1);
+                            this.mapArray[i, y - 1].walkMoveBit = (byte)(this.mapArray[i, y - 1].walkMoveBit | 0x80);
                         }
-                        if (this.mapArray[i + 1, num].floorBit == 1)
+                        if (this.mapArray[i + 1, y].floorBit == 1)
                         {
-                            this.mapArray[i + 1, num].walkMoveBit = (byte)(this.mapArray[i + 1, num].walkMoveBit | 4);
-                            this.mapArray[i, num - 1].walkMoveBit = (byte)(this.mapArray[i, num - 1].walkMoveBit | 0x20);
+                            this.mapArray[i + 1, y].walkMoveBit = (byte)(this.mapArray[i + 1, y].walkMoveBit | 4);
+                            this.mapArray[i, y - 1].walkMoveBit = (byte)(this.mapArray[i, y - 1].walkMoveBit | 0x20);
                         }
                     }
-                    if (this.mapArray[i, num + 1].floorBit == 1)
+                    if (this.mapArray[i, y + 1].floorBit == 1)
                     {
-                        if (this.mapArray[i - 1, num].floorBit == 1)
+                        if (this.mapArray[i - 1, y].floorBit == 1)
                         {
-                            this.mapArray[i - 1, num].walkMoveBit = (byte)(this.mapArray[i - 1, num].walkMoveBit | 0x20);
-                            this.mapArray[i, num + 1].walkMoveBit = (byte)(this.mapArray[i, num + 1].walkMoveBit | 4);
+                            this.mapArray[i - 1, y].walkMoveBit = (byte)(this.mapArray[i - 1, y].walkMoveBit | 0x20);
+                            this.mapArray[i, y + 1].walkMoveBit = (byte)(this.mapArray[i, y + 1].walkMoveBit | 4);
                         }
-                        if (this.mapArray[i + 1, num].floorBit == 1)
+                        if (this.mapArray[i + 1, y].floorBit == 1)
                         {
-                            this.mapArray[i + 1, num].walkMoveBit = (byte)(this.mapArray[i + 1, num].walkMoveBit | 0x80);
-                            this.mapArray[i, num + 1].walkMoveBit = (byte)(this.mapArray[i, num + 1].walkMoveBit | 1);
+                            this.mapArray[i + 1, y].walkMoveBit = (byte)(this.mapArray[i + 1, y].walkMoveBit | 0x80);
+                            this.mapArray[i, y + 1].walkMoveBit = (byte)(this.mapArray[i, y + 1].walkMoveBit | 1);
                         }
                     }
-                    if ((this.mapArray[i - 1, num].floorBit == 1) || (this.mapArray[i - 1, num].floorBit == 2))
+                    if ((this.mapArray[i - 1, y].floorBit == 1) || (this.mapArray[i - 1, y].floorBit == 2))
                     {
-                        if ((this.mapArray[i, num - 1].floorBit == 1) || (this.mapArray[i, num - 1].floorBit == 2))
+                        if ((this.mapArray[i, y - 1].floorBit == 1) || (this.mapArray[i, y - 1].floorBit == 2))
                         {
-                            this.mapArray[i, num - 1].flyMoveBit = (byte)(this.mapArray[i, num - 1].flyMoveBit | 0x80);
-                            this.mapArray[i - 1, num].flyMoveBit = (byte)(this.mapArray[i - 1, num].flyMoveBit | 1);
-                            this.mapArray[i, num - 1].directAttackBit = (byte)(this.mapArray[i, num - 1].directAttackBit | 0x80);
-                            this.mapArray[i - 1, num].directAttackBit = (byte)(this.mapArray[i - 1, num].directAttackBit | 1);
-                            this.mapArray[i, num - 1].rangeAttackBit = (byte)(this.mapArray[i, num - 1].rangeAttackBit | 0x80);
-                            this.mapArray[i - 1, num].rangeAttackBit = (byte)(this.mapArray[i - 1, num].rangeAttackBit | 1);
+                            this.mapArray[i, y - 1].flyMoveBit = (byte)(this.mapArray[i, y - 1].flyMoveBit | 0x80);
+                            this.mapArray[i - 1, y].flyMoveBit = (byte)(this.mapArray[i - 1, y].flyMoveBit | 1);
+                            this.mapArray[i, y - 1].directAttackBit = (byte)(this.mapArray[i, y - 1].directAttackBit | 0x80);
+                            this.mapArray[i - 1, y].directAttackBit = (byte)(this.mapArray[i - 1, y].directAttackBit | 1);
+                            this.mapArray[i, y - 1].rangeAttackBit = (byte)(this.mapArray[i, y - 1].rangeAttackBit | 0x80);
+                            this.mapArray[i - 1, y].rangeAttackBit = (byte)(this.mapArray[i - 1, y].rangeAttackBit | 1);
                         }
-                        if ((this.mapArray[i, num + 1].floorBit == 1) || (this.mapArray[i, num + 1].floorBit == 2))
+                        if ((this.mapArray[i, y + 1].floorBit == 1) || (this.mapArray[i, y + 1].floorBit == 2))
                         {
-                            this.mapArray[i, num + 1].flyMoveBit = (byte)(this.mapArray[i, num + 1].flyMoveBit | 4);
-                            this.mapArray[i - 1, num].flyMoveBit = (byte)(this.mapArray[i - 1, num].flyMoveBit | 0x20);
-                            this.mapArray[i, num + 1].directAttackBit = (byte)(this.mapArray[i, num + 1].directAttackBit | 4);
-                            this.mapArray[i - 1, num].directAttackBit = (byte)(this.mapArray[i - 1, num].directAttackBit | 0x20);
-                            this.mapArray[i, num + 1].rangeAttackBit = (byte)(this.mapArray[i, num + 1].rangeAttackBit | 4);
-                            this.mapArray[i - 1, num].rangeAttackBit = (byte)(this.mapArray[i - 1, num].rangeAttackBit | 0x20);
+                            this.mapArray[i, y + 1].flyMoveBit = (byte)(this.mapArray[i, y + 1].flyMoveBit | 4);
+                            this.mapArray[i - 1, y].flyMoveBit = (byte)(this.mapArray[i - 1, y].flyMoveBit | 0x20);
+                            this.mapArray[i, y + 1].directAttackBit = (byte)(this.mapArray[i, y + 1].directAttackBit | 4);
+                            this.mapArray[i - 1, y].directAttackBit = (byte)(this.mapArray[i - 1, y].directAttackBit | 0x20);
+                            this.mapArray[i, y + 1].rangeAttackBit = (byte)(this.mapArray[i, y + 1].rangeAttackBit | 4);
+                            this.mapArray[i - 1, y].rangeAttackBit = (byte)(this.mapArray[i - 1, y].rangeAttackBit | 0x20);
                         }
                     }
-                    if ((this.mapArray[i + 1, num].floorBit == 1) || (this.mapArray[i + 1, num].floorBit == 2))
+                    if ((this.mapArray[i + 1, y].floorBit == 1) || (this.mapArray[i + 1, y].floorBit == 2))
                     {
-                        if ((this.mapArray[i, num - 1].floorBit == 1) || (this.mapArray[i, num - 1].floorBit == 2))
+                        if ((this.mapArray[i, y - 1].floorBit == 1) || (this.mapArray[i, y - 1].floorBit == 2))
                         {
-                            this.mapArray[i, num - 1].flyMoveBit = (byte)(this.mapArray[i, num - 1].flyMoveBit | 0x20);
-                            this.mapArray[i + 1, num].flyMoveBit = (byte)(this.mapArray[i + 1, num].flyMoveBit | 4);
-                            this.mapArray[i, num - 1].directAttackBit = (byte)(this.mapArray[i, num - 1].directAttackBit | 0x20);
-                            this.mapArray[i + 1, num].directAttackBit = (byte)(this.mapArray[i + 1, num].directAttackBit | 4);
-                            this.mapArray[i, num - 1].rangeAttackBit = (byte)(this.mapArray[i, num - 1].rangeAttackBit | 0x20);
-                            this.mapArray[i + 1, num].rangeAttackBit = (byte)(this.mapArray[i + 1, num].rangeAttackBit | 4);
+                            this.mapArray[i, y - 1].flyMoveBit = (byte)(this.mapArray[i, y - 1].flyMoveBit | 0x20);
+                            this.mapArray[i + 1, y].flyMoveBit = (byte)(this.mapArray[i + 1, y].flyMoveBit | 4);
+                            this.mapArray[i, y - 1].directAttackBit = (byte)(this.mapArray[i, y - 1].directAttackBit | 0x20);
+                            this.mapArray[i + 1, y].directAttackBit = (byte)(this.mapArray[i + 1, y].directAttackBit | 4);
+                            this.mapArray[i, y - 1].rangeAttackBit = (byte)(this.mapArray[i, y - 1].rangeAttackBit | 0x20);
+                            this.mapArray[i + 1, y].rangeAttackBit = (byte)(this.mapArray[i + 1, y].rangeAttackBit | 4);
                         }
-                        if ((this.mapArray[i, num + 1].floorBit == 1) || (this.mapArray[i, num + 1].floorBit == 2))
+                        if ((this.mapArray[i, y + 1].floorBit == 1) || (this.mapArray[i, y + 1].floorBit == 2))
                         {
-                            this.mapArray[i, num + 1].flyMoveBit = (byte)(this.mapArray[i, num + 1].flyMoveBit | 1);
-                            this.mapArray[i + 1, num].flyMoveBit = (byte)(this.mapArray[i + 1, num].flyMoveBit | 0x80);
-                            this.mapArray[i, num + 1].directAttackBit = (byte)(this.mapArray[i, num + 1].directAttackBit | 1);
-                            this.mapArray[i + 1, num].directAttackBit = (byte)(this.mapArray[i + 1, num].directAttackBit | 0x80);
-                            this.mapArray[i, num + 1].rangeAttackBit = (byte)(this.mapArray[i, num + 1].rangeAttackBit | 1);
-                            this.mapArray[i + 1, num].rangeAttackBit = (byte)(this.mapArray[i + 1, num].rangeAttackBit | 0x80);
+                            this.mapArray[i, y + 1].flyMoveBit = (byte)(this.mapArray[i, y + 1].flyMoveBit | 1);
+                            this.mapArray[i + 1, y].flyMoveBit = (byte)(this.mapArray[i + 1, y].flyMoveBit | 0x80);
+                            this.mapArray[i, y + 1].directAttackBit = (byte)(this.mapArray[i, y + 1].directAttackBit | 1);
+                            this.mapArray[i + 1, y].directAttackBit = (byte)(this.mapArray[i + 1, y].directAttackBit | 0x80);
+                            this.mapArray[i, y + 1].rangeAttackBit = (byte)(this.mapArray[i, y + 1].rangeAttackBit | 1);
+                            this.mapArray[i + 1, y].rangeAttackBit = (byte)(this.mapArray[i + 1, y].rangeAttackBit | 0x80);
                         }
                     }
-                    if ((this.mapArray[i, num - 1].floorBit == 1) || (this.mapArray[i, num - 1].floorBit == 2))
+                    if ((this.mapArray[i, y - 1].floorBit == 1) || (this.mapArray[i, y - 1].floorBit == 2))
                     {
-                        if ((this.mapArray[i - 1, num].floorBit == 1) || (this.mapArray[i - 1, num].floorBit == 2))
+                        if ((this.mapArray[i - 1, y].floorBit == 1) || (this.mapArray[i - 1, y].floorBit == 2))
                         {
-                            this.mapArray[i - 1, num].flyMoveBit = (byte)(this.mapArray[i - 1, num].flyMoveBit | 1);
-                            this.mapArray[i, num - 1].flyMoveBit = (byte)(this.mapArray[i, num - 1].flyMoveBit | 0x80);
-                            this.mapArray[i - 1, num].directAttackBit = (byte)(this.mapArray[i - 1, num].directAttackBit | 1);
-                            this.mapArray[i, num - 1].directAttackBit = (byte)(this.mapArray[i, num - 1].directAttackBit | 0x80);
-                            this.mapArray[i - 1, num].rangeAttackBit = (byte)(this.mapArray[i - 1, num].rangeAttackBit | 1);
-                            this.mapArray[i, num - 1].rangeAttackBit = (byte)(this.mapArray[i, num - 1].rangeAttackBit | 0x80);
+                            this.mapArray[i - 1, y].flyMoveBit = (byte)(this.mapArray[i - 1, y].flyMoveBit | 1);
+                            this.mapArray[i, y - 1].flyMoveBit = (byte)(this.mapArray[i, y - 1].flyMoveBit | 0x80);
+                            this.mapArray[i - 1, y].directAttackBit = (byte)(this.mapArray[i - 1, y].directAttackBit | 1);
+                            this.mapArray[i, y - 1].directAttackBit = (byte)(this.mapArray[i, y - 1].directAttackBit | 0x80);
+                            this.mapArray[i - 1, y].rangeAttackBit = (byte)(this.mapArray[i - 1, y].rangeAttackBit | 1);
+                            this.mapArray[i, y - 1].rangeAttackBit = (byte)(this.mapArray[i, y - 1].rangeAttackBit | 0x80);
                         }
-                        if ((this.mapArray[i + 1, num].floorBit == 1) || (this.mapArray[i + 1, num].floorBit == 2))
+                        if ((this.mapArray[i + 1, y].floorBit == 1) || (this.mapArray[i + 1, y].floorBit == 2))
                         {
-                            this.mapArray[i + 1, num].flyMoveBit = (byte)(this.mapArray[i + 1, num].flyMoveBit | 4);
-                            this.mapArray[i, num - 1].flyMoveBit = (byte)(this.mapArray[i, num - 1].flyMoveBit | 0x20);
-                            this.mapArray[i + 1, num].directAttackBit = (byte)(this.mapArray[i + 1, num].directAttackBit | 4);
-                            this.mapArray[i, num - 1].directAttackBit = (byte)(this.mapArray[i, num - 1].directAttackBit | 0x20);
-                            this.mapArray[i + 1, num].rangeAttackBit = (byte)(this.mapArray[i + 1, num].rangeAttackBit | 4);
-                            this.mapArray[i, num - 1].rangeAttackBit = (byte)(this.mapArray[i, num - 1].rangeAttackBit | 0x20);
+                            this.mapArray[i + 1, y].flyMoveBit = (byte)(this.mapArray[i + 1, y].flyMoveBit | 4);
+                            this.mapArray[i, y - 1].flyMoveBit = (byte)(this.mapArray[i, y - 1].flyMoveBit | 0x20);
+                            this.mapArray[i + 1, y].directAttackBit = (byte)(this.mapArray[i + 1, y].directAttackBit | 4);
+                            this.mapArray[i, y - 1].directAttackBit = (byte)(this.mapArray[i, y - 1].directAttackBit | 0x20);
+                            this.mapArray[i + 1, y].rangeAttackBit = (byte)(this.mapArray[i + 1, y].rangeAttackBit | 4);
+                            this.mapArray[i, y - 1].rangeAttackBit = (byte)(this.mapArray[i, y - 1].rangeAttackBit | 0x20);
                         }
                     }
-                    if ((this.mapArray[i, num + 1].floorBit == 1) || (this.mapArray[i, num + 1].floorBit == 2))
+                    if ((this.mapArray[i, y + 1].floorBit == 1) || (this.mapArray[i, y + 1].floorBit == 2))
                     {
-                        if ((this.mapArray[i - 1, num].floorBit == 1) || (this.mapArray[i - 1, num].floorBit == 2))
+                        if ((this.mapArray[i - 1, y].floorBit == 1) || (this.mapArray[i - 1, y].floorBit == 2))
                         {
-                            this.mapArray[i - 1, num].flyMoveBit = (byte)(this.mapArray[i - 1, num].flyMoveBit | 0x20);
-                            this.mapArray[i, num + 1].flyMoveBit = (byte)(this.mapArray[i, num + 1].flyMoveBit | 4);
-                            this.mapArray[i - 1, num].directAttackBit = (byte)(this.mapArray[i - 1, num].directAttackBit | 0x20);
-                            this.mapArray[i, num + 1].directAttackBit = (byte)(this.mapArray[i, num + 1].directAttackBit | 4);
-                            this.mapArray[i - 1, num].rangeAttackBit = (byte)(this.mapArray[i - 1, num].rangeAttackBit | 0x20);
-                            this.mapArray[i, num + 1].rangeAttackBit = (byte)(this.mapArray[i, num + 1].rangeAttackBit | 4);
+                            this.mapArray[i - 1, y].flyMoveBit = (byte)(this.mapArray[i - 1, y].flyMoveBit | 0x20);
+                            this.mapArray[i, y + 1].flyMoveBit = (byte)(this.mapArray[i, y + 1].flyMoveBit | 4);
+                            this.mapArray[i - 1, y].directAttackBit = (byte)(this.mapArray[i - 1, y].directAttackBit | 0x20);
+                            this.mapArray[i, y + 1].directAttackBit = (byte)(this.mapArray[i, y + 1].directAttackBit | 4);
+                            this.mapArray[i - 1, y].rangeAttackBit = (byte)(this.mapArray[i - 1, y].rangeAttackBit | 0x20);
+                            this.mapArray[i, y + 1].rangeAttackBit = (byte)(this.mapArray[i, y + 1].rangeAttackBit | 4);
                         }
-                        if ((this.mapArray[i + 1, num].floorBit == 1) || (this.mapArray[i + 1, num].floorBit == 2))
+                        if ((this.mapArray[i + 1, y].floorBit == 1) || (this.mapArray[i + 1, y].floorBit == 2))
                         {
-                            this.mapArray[i + 1, num].flyMoveBit = (byte)(this.mapArray[i + 1, num].flyMoveBit | 0x80);
-                            this.mapArray[i, num + 1].flyMoveBit = (byte)(this.mapArray[i, num + 1].flyMoveBit | 1);
-                            this.mapArray[i + 1, num].directAttackBit = (byte)(this.mapArray[i + 1, num].directAttackBit | 0x80);
-                            this.mapArray[i, num + 1].directAttackBit = (byte)(this.mapArray[i, num + 1].directAttackBit | 1);
-                            this.mapArray[i + 1, num].rangeAttackBit = (byte)(this.mapArray[i + 1, num].rangeAttackBit | 0x80);
-                            this.mapArray[i, num + 1].rangeAttackBit = (byte)(this.mapArray[i, num + 1].rangeAttackBit | 1);
+                            this.mapArray[i + 1, y].flyMoveBit = (byte)(this.mapArray[i + 1, y].flyMoveBit | 0x80);
+                            this.mapArray[i, y + 1].flyMoveBit = (byte)(this.mapArray[i, y + 1].flyMoveBit | 1);
+                            this.mapArray[i + 1, y].directAttackBit = (byte)(this.mapArray[i + 1, y].directAttackBit | 0x80);
+                            this.mapArray[i, y + 1].directAttackBit = (byte)(this.mapArray[i, y + 1].directAttackBit | 1);
+                            this.mapArray[i + 1, y].rangeAttackBit = (byte)(this.mapArray[i + 1, y].rangeAttackBit | 0x80);
+                            this.mapArray[i, y + 1].rangeAttackBit = (byte)(this.mapArray[i, y + 1].rangeAttackBit | 1);
                         }
                     }
                 }
             }
-            for (int num2 = 4; num2 <= 0x40; num2++)
+            for (int y = 4; y <= 0x40; y++)
             {
                 for (int j = 2; j <= 40; j++)
                 {
-                    if (this.mapArray[j, num2].isSlantProtection != 0)
+                    if (this.mapArray[j, y].isSlantProtection != 0)
                     {
                         // 90 is 0x5A, which keeps only the orthogonal bits 2, 8, 0x10 and 0x40.
-                        this.mapArray[j, num2].walkMoveBit = (byte)(this.mapArray[j, num2].walkMoveBit & 90);
-                        this.mapArray[j - 1, num2 - 1].walkMoveBit = (byte)(this.mapArray[j - 1, num2 - 1].walkMoveBit & 0xdf);
-                        this.mapArray[j + 1, num2 - 1].walkMoveBit = (byte)(this.mapArray[j + 1, num2 - 1].walkMoveBit & 0x7f);
-                        this.mapArray[j - 1, num2 + 1].walkMoveBit = (byte)(this.mapArray[j - 1, num2 + 1].walkMoveBit & 0xfe);
-                        this.mapArray[j + 1, num2 + 1].walkMoveBit = (byte)(this.mapArray[j + 1, num2 + 1].walkMoveBit & 0xfb);
+                        this.mapArray[j, y].walkMoveBit = (byte)(this.mapArray[j, y].walkMoveBit & 90);
+                        this.mapArray[j - 1, y - 1].walkMoveBit = (byte)(this.mapArray[j - 1, y - 1].walkMoveBit & 0xdf);
+                        this.mapArray[j + 1, y - 1].walkMoveBit = (byte)(this.mapArray[j + 1, y - 1].walkMoveBit & 0x7f);
+                        this.mapArray[j - 1, y + 1].walkMoveBit = (byte)(this.mapArray[j - 1, y + 1].walkMoveBit & 0xfe);
+                        this.mapArray[j + 1, y + 1].walkMoveBit = (byte)(this.mapArray[j + 1, y + 1].walkMoveBit & 0xfb);
                     }
                 }
             }
@@ -3406,11 +3406,11 @@ namespace RogueLib
         public void UpdatePlayer()
         {
             EnemyManager instance = EnemyManager.Instance;
-            for (int num = 4; num <= 0x40; num++)
+            for (int y = 4; y <= 0x40; y++)
             {
                 for (int i = 2; i <= 40; i++)
                 {
-                    this.mapArray[i, num].isViewmapBit = 0;
+                    this.mapArray[i, y].isViewmapBit = 0;
                 }
             }
             POINT point;
@@ -3437,22 +3437,22 @@ namespace RogueLib
             {
                 foreach (KeyValuePair<int, int> pair in this.roomDict[roomNo].maskPattern)
                 {
-                    int index = pair.Key / 0x80;
-                    int num5 = pair.Key % 0x80;
-                    if ((this.mapArray[num5, index].floorBit != 0) && (this.mapArray[num5, index].floorBit != 0x30))
+                    int y = pair.Key / 0x80;
+                    int x = pair.Key % 0x80;
+                    if ((this.mapArray[x, y].floorBit != 0) && (this.mapArray[x, y].floorBit != 0x30))
                     {
-                        this.mapArray[num5, index].isViewmapBit = 1;
-                        this.mapArray[num5, index].isMinimapBit = 1;
-                        if (this.mapArray[num5, index].itemNo != 0)
+                        this.mapArray[x, y].isViewmapBit = 1;
+                        this.mapArray[x, y].isMinimapBit = 1;
+                        if (this.mapArray[x, y].itemNo != 0)
                         {
-                            this.itemDict[this.mapArray[num5, index].itemNo].isShowBit = 1;
+                            this.itemDict[this.mapArray[x, y].itemNo].isShowBit = 1;
                         }
-                        if (((this.mapArray[num5, index].enemyNo != 0) && (Application.loadedLevelName == "03_Game")) && !instance.enemyClasses[this.mapArray[num5, index].enemyNo].IsMinimap)
+                        if (((this.mapArray[x, y].enemyNo != 0) && (Application.loadedLevelName == "03_Game")) && !instance.enemyClasses[this.mapArray[x, y].enemyNo].IsMinimap)
                         {
-                            EnemyClass class2 = instance.enemyClasses[this.mapArray[num5, index].enemyNo];
-                            if (class2.IsDriverParam("TRAPGOLD") && !class2.IsRevelation)
+                            EnemyClass enemy = instance.enemyClasses[this.mapArray[x, y].enemyNo];
+                            if (enemy.IsDriverParam("TRAPGOLD") && !enemy.IsRevelation)
                             {
-                                class2.IsMinimap = true;
+                                enemy.IsMinimap = true;
                             }
                         }
                     }
@@ -3474,10 +3474,10 @@ namespace RogueLib
                         }
                         if ((this.mapArray[x, y].enemyNo != 0) && !instance.enemyClasses[this.mapArray[x, y].enemyNo].IsMinimap)
                         {
-                            EnemyClass class3 = instance.enemyClasses[this.mapArray[x, y].enemyNo];
-                            if (class3.IsDriverParam("TRAPGOLD") && !class3.IsRevelation)
+                            EnemyClass enemy = instance.enemyClasses[this.mapArray[x, y].enemyNo];
+                            if (enemy.IsDriverParam("TRAPGOLD") && !enemy.IsRevelation)
                             {
-                                class3.IsMinimap = true;
+                                enemy.IsMinimap = true;
                             }
                         }
                     }
@@ -3485,15 +3485,15 @@ namespace RogueLib
             }
             if ((Application.loadedLevelName == "03_Game") && (RogueEngine.Instance.GetMapMaskType() == 0))
             {
-                int num8 = (PlayerManager.Instance.playerClass.position.x - -4) + 1;
-                int num9 = (PlayerManager.Instance.playerClass.position.y - -5) + 1;
-                for (int num10 = (PlayerManager.Instance.playerClass.position.y + -5) - 1; num10 <= num9; num10++)
+                int maxX = (PlayerManager.Instance.playerClass.position.x - -4) + 1;
+                int maxY = (PlayerManager.Instance.playerClass.position.y - -5) + 1;
+                for (int y = (PlayerManager.Instance.playerClass.position.y + -5) - 1; y <= maxY; y++)
                 {
-                    for (int j = (PlayerManager.Instance.playerClass.position.x + -4) - 1; j <= num8; j++)
+                    for (int j = (PlayerManager.Instance.playerClass.position.x + -4) - 1; j <= maxX; j++)
                     {
-                        if (POINTHelper.InMapArray(j, num10))
+                        if (POINTHelper.InMapArray(j, y))
                         {
-                            this.mapArray[j, num10].isViewmapBit = 1;
+                            this.mapArray[j, y].isViewmapBit = 1;
                         }
                     }
                 }
@@ -3602,14 +3602,14 @@ namespace RogueLib
             {
                 return;
             }
-            int num2;
-            int num3;
+            int nextX;
+            int nextY;
             List<int> list = new List<int>();
             for (int i = 0; i < 8; i++)
             {
-                num2 = pointValue.x + DirectionHelper.vec8[i, 0];
-                num3 = pointValue.y + DirectionHelper.vec8[i, 1];
-                if (((this.mapArray[num2, num3].floorBit & 1) != 0) && this.IsItemPutDownReady(num2, num3))
+                nextX = pointValue.x + DirectionHelper.vec8[i, 0];
+                nextY = pointValue.y + DirectionHelper.vec8[i, 1];
+                if (((this.mapArray[nextX, nextY].floorBit & 1) != 0) && this.IsItemPutDownReady(nextX, nextY))
                 {
                     list.Add(i);
                 }
@@ -3806,10 +3806,10 @@ namespace RogueLib
                     {
                         if ((this.mapArray[j, i].enemyNo != 0) && !instance.enemyClasses[this.mapArray[j, i].enemyNo].IsMinimap)
                         {
-                            EnemyClass class2 = instance.enemyClasses[this.mapArray[j, i].enemyNo];
-                            if (class2.IsDriverParam("TRAPGOLD") && !class2.IsRevelation)
+                            EnemyClass enemy = instance.enemyClasses[this.mapArray[j, i].enemyNo];
+                            if (enemy.IsDriverParam("TRAPGOLD") && !enemy.IsRevelation)
                             {
-                                class2.IsMinimap = true;
+                                enemy.IsMinimap = true;
                             }
                         }
                     }
@@ -4028,17 +4028,17 @@ namespace RogueLib
         /// </summary>
         public void SetPitfall(int x, int y)
         {
-            int num = 0;
+            int stageId = 0;
             if (this.stageData.nextStageParam != string.Empty)
             {
                 string[] strArray = this.stageData.nextStageParam.Split(new char[] { ',' });
                 int[] numArray = Array.ConvertAll<string, int>(strArray, delegate(string value){
                     return int.Parse(value);
                 });
-                num = numArray[1];
+                stageId = numArray[1];
             }
-            string str = "{\"type\":\"pitfall\",\"stageId\":" + num.ToString() + "}";
-            this.mapArray[x, y].goalCommand = str;
+            string goalCommand = "{\"type\":\"pitfall\",\"stageId\":" + stageId.ToString() + "}";
+            this.mapArray[x, y].goalCommand = goalCommand;
         }
 
         public void SetNextStageId(int stageId)
@@ -4125,8 +4125,8 @@ namespace RogueLib
             }
             for (int i = y - range - 1; i <= (y + range + 1); i++)
             {
-                int num2 = x - range - 1;
-                point.Set(num2, i);
+                int leftX = x - range - 1;
+                point.Set(leftX, i);
                 if (point.InMapPoint())
                 {
                     this.baseWriteMapchipId(point.x, point.y);
@@ -4136,8 +4136,8 @@ namespace RogueLib
             }
             for (int i = y - range - 1; i <= (y + range + 1); i++)
             {
-                int num3 = x + range + 1;
-                point.Set(num3, i);
+                int rightX = x + range + 1;
+                point.Set(rightX, i);
                 if (point.InMapPoint())
                 {
                     this.baseWriteMapchipId(point.x, point.y);
@@ -4147,8 +4147,8 @@ namespace RogueLib
             }
             for (int i = x - range - 1; i <= (x + range + 1); i++)
             {
-                int num4 = y - range - 1;
-                point.Set(i, num4);
+                int topY = y - range - 1;
+                point.Set(i, topY);
                 if (point.InMapPoint())
                 {
                     this.baseWriteMapchipId(point.x, point.y);
@@ -4158,8 +4158,8 @@ namespace RogueLib
             }
             for (int i = x - range - 1; i <= (x + range + 1); i++)
             {
-                int num5 = y + range + 1;
-                point.Set(i, num5);
+                int bottomY = y + range + 1;
+                point.Set(i, bottomY);
                 if (point.InMapPoint())
                 {
                     this.baseWriteMapchipId(point.x, point.y);
@@ -4229,13 +4229,13 @@ namespace RogueLib
                 for (int i = 0; i < 8; i++)
                 {
                     index = index << 1;
-                    int num3 = x + MapChipTableData.AreaDiff[i, 0];
-                    int num4 = y + MapChipTableData.AreaDiff[i, 1];
-                    if ((this.mapArray[num3, num4].floorBit & 1) != 0)
+                    int nextX = x + MapChipTableData.AreaDiff[i, 0];
+                    int nextY = y + MapChipTableData.AreaDiff[i, 1];
+                    if ((this.mapArray[nextX, nextY].floorBit & 1) != 0)
                     {
                         index++;
                     }
-                    else if ((this.mapArray[num3, num4].floorBit & 2) != 0)
+                    else if ((this.mapArray[nextX, nextY].floorBit & 2) != 0)
                     {
                         index++;
                     }
