@@ -64,7 +64,7 @@ namespace RogueLib
         /// array. Row y = 0, columns 0 to 3, is not map space; it stores the event variable
         /// records.
         /// </summary>
-        public RogueLib.MAP.FLOOR[,] mapArray = new RogueLib.MAP.FLOOR[42, 68];
+        public RogueLib.MAP.FLOOR[,] mapArray = new RogueLib.MAP.FLOOR[MAP_WIDTH, MAP_HEIGHT];
         public Dictionary<int, RogueLib.MAP.ITEM.DATA> itemDict = new Dictionary<int, RogueLib.MAP.ITEM.DATA>(0x20);
         public int maxRoomNo;
         public Dictionary<int, RogueLib.MAP.ROOM.DATA> roomDict = new Dictionary<int, RogueLib.MAP.ROOM.DATA>();
@@ -2966,7 +2966,7 @@ namespace RogueLib
                         return false;
                     }
                 }
-                for (int j = 40; j < 0x2a; j++)
+                for (int j = 40; j < MAP_WIDTH; j++)
                 {
                     if (this.mapArray[j, i].floorBit == 1)
                     {
@@ -3017,9 +3017,9 @@ namespace RogueLib
         /// </summary>
         public void Reset()
         {
-            for (int i = 0; i < 0x44; i++)
+            for (int i = 0; i < MAP_HEIGHT; i++)
             {
-                for (int j = 0; j < 0x2a; j++)
+                for (int j = 0; j < MAP_WIDTH; j++)
                 {
                     this.mapArray[j, i].Reset();
                 }
@@ -4333,7 +4333,7 @@ namespace RogueLib
         /// </summary>
         private bool inner(POINT p)
         {
-            return (((p.x >= 0) && (p.y >= 0)) && ((p.x < 0x2a) && (p.y < 0x44)));
+            return (((p.x >= 0) && (p.y >= 0)) && ((p.x < MAP_WIDTH) && (p.y < MAP_HEIGHT)));
         }
 
         private bool onPlayer(POINT p)
