@@ -162,15 +162,15 @@ public partial class GameManager : MonoSingleton<GameManager> {
     public MAP.FLOOR GetMapData(int x, int y) {
         // The map is 42 wide and 68 high. Out-of-range coordinates return a default FLOOR instead
         // of throwing, so scripts can probe neighbours at the edges.
-        if (x < 0 || 42 <= x) return default(MAP.FLOOR);
-        if (y < 0 || 68 <= y) return default(MAP.FLOOR);
+        if (x < 0 || MapManager.MAP_WIDTH <= x) return default(MAP.FLOOR);
+        if (y < 0 || MapManager.MAP_HEIGHT <= y) return default(MAP.FLOOR);
         return MapManager.Instance.mapArray[x, y];
     }
 
     public int GetMapDataEnemyNo(int x, int y) {
         // Out-of-range coordinates read as no enemy (0).
-        if (x < 0 || 42 <= x) return 0;
-        if (y < 0 || 68 <= y) return 0;
+        if (x < 0 || MapManager.MAP_WIDTH <= x) return 0;
+        if (y < 0 || MapManager.MAP_HEIGHT <= y) return 0;
         return MapManager.Instance.mapArray[x, y].enemyNo;
     }
 
@@ -214,8 +214,8 @@ public partial class GameManager : MonoSingleton<GameManager> {
         MapManager map = MapManager.Instance;
         PlayerClass player = PlayerManager.Instance.playerClass;
         // The scan runs row by row, so the returned points are ordered by y and then x.
-        for (int y = 0; y < 68; ++y) {
-            for (int x = 0; x < 42; ++x) {
+        for (int y = 0; y < MapManager.MAP_HEIGHT; ++y) {
+            for (int x = 0; x < MapManager.MAP_WIDTH; ++x) {
                 if (map.mapArray[x, y].roomNo == player.inRoomNo) {
                     var item_no = map.mapArray[x, y].itemNo;
                     if ( item_no > 0 ) {
@@ -231,8 +231,8 @@ public partial class GameManager : MonoSingleton<GameManager> {
         List<POINT> list = new List<POINT>();
         MapManager map = MapManager.Instance;
         PlayerClass player = PlayerManager.Instance.playerClass;
-        for (int y = 0; y < 68; ++y) {
-            for (int x = 0; x < 42; ++x) {
+        for (int y = 0; y < MapManager.MAP_HEIGHT; ++y) {
+            for (int x = 0; x < MapManager.MAP_WIDTH; ++x) {
                 if (map.mapArray[x, y].roomNo == player.inRoomNo) {
                     // A goal is kept only if a trap-avoiding path of cost 1000 or less reaches it
                     // from the player; unreachable goals are skipped.
@@ -253,8 +253,8 @@ public partial class GameManager : MonoSingleton<GameManager> {
         List<POINT> list = new List<POINT>();
         MapManager map = MapManager.Instance;
         PlayerClass player = PlayerManager.Instance.playerClass;
-        for (int y = 0; y < 68; ++y) {
-            for (int x = 0; x < 42; ++x) {
+        for (int y = 0; y < MapManager.MAP_HEIGHT; ++y) {
+            for (int x = 0; x < MapManager.MAP_WIDTH; ++x) {
                 if (map.mapArray[x, y].roomNo == player.inRoomNo) {
                     if ( map.mapArray[x,y].eventCommand != string.Empty && map.mapArray[x,y].eventCommand != string.Empty && map.mapArray[x,y].eventCommand.Contains(contain) ) {
                         var paths = GetFindPathAvoidTrap(player.position, new POINT(x,y), 1000);
@@ -277,8 +277,8 @@ public partial class GameManager : MonoSingleton<GameManager> {
         List<POINT> list = new List<POINT>();
         MapManager map = MapManager.Instance;
         PlayerClass player = PlayerManager.Instance.playerClass;
-        for (int y = 0; y < 68; ++y) {
-            for (int x = 0; x < 42; ++x) {
+        for (int y = 0; y < MapManager.MAP_HEIGHT; ++y) {
+            for (int x = 0; x < MapManager.MAP_WIDTH; ++x) {
                 if (map.mapArray[x, y].roomNo == player.inRoomNo) {
                     if ( map.mapArray[x,y].isDoorBit != 0 ) {
                         bool isNew = true;
@@ -302,8 +302,8 @@ public partial class GameManager : MonoSingleton<GameManager> {
         List<POINT> list = new List<POINT>();
         MapManager map = MapManager.Instance;
         PlayerClass player = PlayerManager.Instance.playerClass;
-        for (int y = 0; y < 68; ++y) {
-            for (int x = 0; x < 42; ++x) {
+        for (int y = 0; y < MapManager.MAP_HEIGHT; ++y) {
+            for (int x = 0; x < MapManager.MAP_WIDTH; ++x) {
                 if (map.mapArray[x, y].roomNo == player.inRoomNo) {
                     if ( map.mapArray[x,y].isDoorBit != 0 ) {
                         bool isNew = true;

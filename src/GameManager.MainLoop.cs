@@ -645,7 +645,7 @@ public partial class GameManager : MonoSingleton<GameManager> {
                                 // Trap objects are keyed by row * 42 + column. Position (5, 3)
                                 // gives key 3 * 42 + 5 = 131. The same key is passed to the
                                 // minimap.
-                                var index = commandData.fromPosition.y * 42 + commandData.fromPosition.x;
+                                var index = commandData.fromPosition.y * MapManager.MAP_WIDTH + commandData.fromPosition.x;
                                 if (this.trapObjectArray.ContainsKey(index)) {
                                     UnityEngine.Object.Destroy(this.trapObjectArray[index]);
                                     this.trapObjectArray.Remove(index);

@@ -204,7 +204,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 	{
 		// Tiles are keyed as y * 42 + x, which assumes rows no wider than 42; for example, x=5,
 		// y=3 gives 131. A wider map would make two tiles share a key.
-		int id = (y * 42) + x;
+		int id = (y * MapManager.MAP_WIDTH) + x;
 
 		// オブジェクトを生成・特性を設定
 		Vector3 pos						= new Vector3(x * MC_WIDTH, y * -MC_HEIGHT, 0);
@@ -328,7 +328,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		trap.transform.localScale		= new Vector3(1f, 1f, 1f);
 
 		// The same tile key is used as for events, with the same 42-column limit.
-		int id = (y * 42) + x;
+		int id = (y * MapManager.MAP_WIDTH) + x;
 
 		if (trapObjectArray.ContainsKey(id) == true)
 		{
@@ -420,7 +420,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		effect.transform.localPosition	= pos;
 		effect.transform.localScale		= Vector3.one;
 
-		int id = (y * 42) + x;
+		int id = (y * MapManager.MAP_WIDTH) + x;
 
 		if (effectObjectArray.ContainsKey(id) == true)
 		{

@@ -160,7 +160,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 	{
 		foreach (var pair in this.goalObjectArray)
 		{
-			pair.Value.SetActive(this.IsViewed(pair.Key % 42, pair.Key / 42));
+			pair.Value.SetActive(this.IsViewed(pair.Key % MapManager.MAP_WIDTH, pair.Key / MapManager.MAP_WIDTH));
 		}
 	}
 

@@ -85,8 +85,8 @@ public partial class GameManager : MonoSingleton<GameManager>
 		int mc_min_y = pos.y - 6;
 		// Every cell of the 42 by 68 map is visited so tiles that left the window are switched off
 		// as well as new ones switched on; only cells whose active state changes are touched.
-		for (int y = 0; y < 68; y++) {
-			for (int x = 0; x < 42; x++) {
+		for (int y = 0; y < MapManager.MAP_HEIGHT; y++) {
+			for (int x = 0; x < MapManager.MAP_WIDTH; x++) {
 				if (mapObjectArray [x, y] != null) {
 					if (x >= mc_min_x && x < mc_min_x + 9 && y >= mc_min_y && y < mc_min_y + drawMapHeight) {
 						draw_map_cnt++;
@@ -269,8 +269,8 @@ public partial class GameManager : MonoSingleton<GameManager>
 		foreach (var pair in trapObjectArray) {
 			// Trap keys pack a cell as y * 42 + x, so dividing by the map width 42 recovers the
 			// row and the remainder the column; for example key 130 gives y = 3 and x = 4.
-			int y = Mathf.FloorToInt (pair.Key / 42);
-			int x = pair.Key - y * 42;
+			int y = Mathf.FloorToInt (pair.Key / MapManager.MAP_WIDTH);
+			int x = pair.Key - y * MapManager.MAP_WIDTH;
 			// A zero point means every trap is checked, so a real trap at cell (0,0) can only be
 			// refreshed by the full sweep, never on its own.
 			if (pos.IsZero || (pos.x == x && pos.y == y)) {
@@ -552,8 +552,8 @@ public partial class GameManager : MonoSingleton<GameManager>
 		lastplayer_x = player.position.x;
 		lastplayer_y = player.position.y;
 		miniMapManager.ResetFloor();
-		for (int y = 0; y < 68; ++y) {
-			for (int x = 0; x < 42; ++x) {
+		for (int y = 0; y < MapManager.MAP_HEIGHT; ++y) {
+			for (int x = 0; x < MapManager.MAP_WIDTH; ++x) {
 				miniMapManager.makeFloor(ref x, ref y, MapManager.Instance.mapArray[x, y].floorBit);
 				if (MapManager.Instance.mapArray [x, y].itemNo != 0) {
 					makeItemObject (MapManager.Instance.mapArray [x, y].itemNo, x, y, true);

@@ -99,7 +99,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 	private Dictionary<int, GameObject> goalObjectArray = new Dictionary<int, GameObject>();
 
 	[SLua.DoNotToLua]
-	public static GameObject[,] mapObjectArray = new GameObject[42, 68];
+	public static GameObject[,] mapObjectArray = new GameObject[MapManager.MAP_WIDTH, MapManager.MAP_HEIGHT];
 
 	public MiniMapManager miniMapManager;
 
@@ -283,9 +283,9 @@ public partial class GameManager : MonoSingleton<GameManager>
 
 	private bool isAutoLoaded;
 
-	private bool[,] viewFlag = new bool[42, 68];
+	private bool[,] viewFlag = new bool[MapManager.MAP_WIDTH, MapManager.MAP_HEIGHT];
 
-	private bool[,] viewFlag2 = new bool[42, 68];
+	private bool[,] viewFlag2 = new bool[MapManager.MAP_WIDTH, MapManager.MAP_HEIGHT];
 
 	protected bool moveFlag;
 
