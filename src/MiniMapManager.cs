@@ -41,7 +41,7 @@ public class MiniMapManager : MonoBehaviour
 	GameObject playerObject;
 
 	// マップオブジェクト
-	GameObject[,] mapObjectArray = new GameObject[42, 68];
+	GameObject[,] mapObjectArray = new GameObject[MapManager.MAP_WIDTH, MapManager.MAP_HEIGHT];
 
 	// 敵オブジェクト
 	GameObject[] enemyObjectArray = new GameObject[512];
@@ -160,9 +160,9 @@ public class MiniMapManager : MonoBehaviour
 		int x, y;
 
 		// 壁削除
-		for( y=0; y<68; y++ )
+		for( y=0; y<MapManager.MAP_HEIGHT; y++ )
 		{
-			for( x=0; x<42; x++ )
+			for( x=0; x<MapManager.MAP_WIDTH; x++ )
 			{
 				if( mapObjectArray[x,y] != null )
 				{
@@ -502,9 +502,9 @@ public class MiniMapManager : MonoBehaviour
 			}
 		}
 		
-		for( int y=0; y<68; y++ )
+		for( int y=0; y<MapManager.MAP_HEIGHT; y++ )
 		{
-			for( int x=0; x<42; x++ )
+			for( int x=0; x<MapManager.MAP_WIDTH; x++ )
 			{
 				//ミニマップビットでオンオフ
 				if (mapManager.mapArray [x, y].isMinimapBit != 0) {

@@ -31,7 +31,7 @@ public class PVPManager : GameManager {
 
 	private STAGE param;
 
-	bool[,] viewFlag = new bool[42, 68];
+	bool[,] viewFlag = new bool[RogueLib.MapManager.MAP_WIDTH, RogueLib.MapManager.MAP_HEIGHT];
 
 	private UIButton button_speed_rate;
 	private int pvp_play_speed_rate = 1;
@@ -1470,8 +1470,8 @@ public class PVPManager : GameManager {
 		int center_x = pos.x - 4;
 		int center_y = pos.y - 6;
 
-		for (int y = 0; y < 68; y++) {
-			for (int x = 0; x < 42; x++) {
+		for (int y = 0; y < RogueLib.MapManager.MAP_HEIGHT; y++) {
+			for (int x = 0; x < RogueLib.MapManager.MAP_WIDTH; x++) {
 				if (GameManager.mapObjectArray [x, y] != null) {
 
 					// Only chips inside the window stay active, and all other chips are
@@ -1838,8 +1838,8 @@ public class PVPManager : GameManager {
 
 		// Every view flag is cleared first. Only floor cells of the room at (2,2) are then marked,
 		// and only when that cell is not a door.
-		for (int j = 0; j < 68; j++) {
-			for (int i = 0; i < 42; i++) {
+		for (int j = 0; j < RogueLib.MapManager.MAP_HEIGHT; j++) {
+			for (int i = 0; i < RogueLib.MapManager.MAP_WIDTH; i++) {
 				viewFlag [i, j] = false;
 			}
 		}
