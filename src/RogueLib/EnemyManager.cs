@@ -91,10 +91,10 @@ namespace RogueLib
 			this.RoutePathGenerator = new PathFinder();
 			// Indexed [x, y] with x up to 41 and y up to 67; the floor loops in this class only
 			// touch x 2..40 and y 4..64.
-			this.gridData = new GridData[42, 68];
-			for ( int y = 0; y < 68; y++ )
+			this.gridData = new GridData[MAP.CONST.MAX_WIDTH, MAP.CONST.MAX_HEIGHT];
+			for ( int y = 0; y < MAP.CONST.MAX_HEIGHT; y++ )
 			{
-				for ( int x = 0; x < 42; x++ )
+				for ( int x = 0; x < MAP.CONST.MAX_WIDTH; x++ )
 				{
 					this.gridData[x, y] = new GridData();
 				}

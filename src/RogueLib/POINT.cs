@@ -123,7 +123,7 @@ namespace RogueLib
 		/// </summary>
 		public bool	InMapArray()	// マップ範囲（配列）
 		{ 
-			return !(_x < 0 || _x >= 42 || _y < 0 || _y >= 68); 
+			return !(_x < 0 || _x >= MAP.CONST.MAX_WIDTH || _y < 0 || _y >= MAP.CONST.MAX_HEIGHT); 
 		}
 
 		public static POINT operator + (POINT a, POINT b) 
@@ -277,7 +277,7 @@ namespace RogueLib
 		}
 		public static bool InMapArray(int x, int y)
 		{ 
-			return !(x < 0 || x >= 42 || y < 0 || y >= 68); 
+			return !(x < 0 || x >= MAP.CONST.MAX_WIDTH || y < 0 || y >= MAP.CONST.MAX_HEIGHT); 
 		}
 
 		public static POINT CreatePoint(int x, int y)

@@ -437,8 +437,8 @@ namespace RogueLib
             int i, j;
             // The grid is 42 wide by 68 high and is indexed [x, y]. Tiles other than plain floor
             // (floorBit exactly 1) are reset.
-            for (i = 0; i < 68; i++) {
-                for (j = 0; j < 42; j++) {
+            for (i = 0; i < MAP.CONST.MAX_HEIGHT; i++) {
+                for (j = 0; j < MAP.CONST.MAX_WIDTH; j++) {
                     if( MapManager.Instance.mapArray[j, i].floorBit != 1 )
                     {
                         gridData[j, i].Reset();
@@ -529,8 +529,8 @@ namespace RogueLib
             }
 
 			int i, j;
-            for (i = 0; i < 68; i++) {
-                for (j = 0; j < 42; j++) {
+            for (i = 0; i < MAP.CONST.MAX_HEIGHT; i++) {
+                for (j = 0; j < MAP.CONST.MAX_WIDTH; j++) {
                     gridData[j, i].Reset();
                 }
             }
@@ -1026,8 +1026,8 @@ namespace RogueLib
                 // always replaces them. The loop then leaves the room's bounding box for the
                 // message. With an empty position list the box stays inverted, at (42,68) to
                 // (0,0).
-                int fromX = 42;
-                int fromY = 68;
+                int fromX = MAP.CONST.MAX_WIDTH;
+                int fromY = MAP.CONST.MAX_HEIGHT;
                 int toX = 0;
                 int toY = 0;
                 List<POINT> roomPosition = new List<POINT>(MapManager.Instance.roomDict[room_no].position);

@@ -39,9 +39,9 @@ namespace RogueLib
 			
 			playerClass = new PlayerClass();
 
-			for(int x = 0; x < 68; ++x)
+			for(int x = 0; x < MAP.CONST.MAX_HEIGHT; ++x)
 			{
-				for(int y = 0; y < 42; ++y)
+				for(int y = 0; y < MAP.CONST.MAX_WIDTH; ++y)
 				{
 					gridData[y, x] = new RogueLib.Algorithm.AStar.GridData();
 				}
@@ -58,7 +58,7 @@ namespace RogueLib
 			return playerClass;
 		}
 		
-		RogueLib.Algorithm.AStar.GridData[,] gridData = new RogueLib.Algorithm.AStar.GridData[42, 68];
+		RogueLib.Algorithm.AStar.GridData[,] gridData = new RogueLib.Algorithm.AStar.GridData[MAP.CONST.MAX_WIDTH, MAP.CONST.MAX_HEIGHT];
 		PathFinder RoutePath = new PathFinder();
 
 		public static bool isPlayerBagFree()

@@ -14,15 +14,15 @@ namespace RogueLib.MAP.Generator {
 			// The array is indexed [x, y] with x in 0..41 and y in 0..67, the same layout as the
 			// map arrays it mirrors. Every cell gets its own instance, so later code can write
 			// fields without null checks.
-			mapTempArray = new MapChipData[ 42, 68];
-			for( int y = 0; y < 68; y++) {
-				for( int x = 0; x < 42; x++) {
+			mapTempArray = new MapChipData[ MAP.CONST.MAX_WIDTH, MAP.CONST.MAX_HEIGHT];
+			for( int y = 0; y < MAP.CONST.MAX_HEIGHT; y++) {
+				for( int x = 0; x < MAP.CONST.MAX_WIDTH; x++) {
 					mapTempArray[ x, y] = new MapChipData();
 				}
 			}
 			// Holds the raw base chip id from the TMX for each cell, kept separately because
 			// baseMapChipId on the map is overwritten later by the random and wall passes.
-			keepBaseMapChipId = new int[ 42, 68];
+			keepBaseMapChipId = new int[ MAP.CONST.MAX_WIDTH, MAP.CONST.MAX_HEIGHT];
 		}
 		/// <summary>
 		/// マップ生成。
@@ -119,7 +119,7 @@ namespace RogueLib.MAP.Generator {
 			}
 			
 			// かべ決定
-			byte[,] temp = new byte[ 42, 68];
+			byte[,] temp = new byte[ MAP.CONST.MAX_WIDTH, MAP.CONST.MAX_HEIGHT];
 			// Every room number from 1 to maxRoomNo must have a roomDict entry. A number with no
 			// cells makes the indexer throw.
 			for( int roomNo = 1; roomNo <= mapManager.maxRoomNo; roomNo++) {

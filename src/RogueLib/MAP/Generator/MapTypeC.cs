@@ -32,7 +32,7 @@ namespace RogueLib.MAP.Generator
         /// Indexed [x, y] on the 42 by 68 tile map. In it, 1 marks a room tile and 2 a corridor
         /// tile.
         /// </summary>
-        private int[,] floorMap = new int[42, 68];
+        private int[,] floorMap = new int[MAP.CONST.MAX_WIDTH, MAP.CONST.MAX_HEIGHT];
         private StageDataManager.RoomData LotsRoom(ref List<StageDataManager.RoomData> lotsList, int[] directionArray, bool removeFlag = false)
         {
             // Returns null for an empty pool or when no room matches. The caller treats null as
@@ -587,8 +587,8 @@ namespace RogueLib.MAP.Generator
             // example, a width of 30 from x=3 gives (42-30)/2-3 = 3.
             if (((floorMinMax.w - floorMinMax.x) < 37) && ((floorMinMax.h - floorMinMax.y) < 59))
             {
-                int translationX = ((42 - (floorMinMax.w - floorMinMax.x)) / 2) - floorMinMax.x;
-                int translationY = ((68 - (floorMinMax.h - floorMinMax.y)) / 2) - floorMinMax.y;
+                int translationX = ((MAP.CONST.MAX_WIDTH - (floorMinMax.w - floorMinMax.x)) / 2) - floorMinMax.x;
+                int translationY = ((MAP.CONST.MAX_HEIGHT - (floorMinMax.h - floorMinMax.y)) / 2) - floorMinMax.y;
                 for (int i = 0; i < rmm.maxRoomNo; i++)
                 {
                     roomRectList[i].moveDifference(translationX, translationY);
