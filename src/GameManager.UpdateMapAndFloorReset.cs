@@ -88,7 +88,7 @@ public partial class GameManager : MonoSingleton<GameManager>
 		for (int y = 0; y < MapManager.MAP_HEIGHT; y++) {
 			for (int x = 0; x < MapManager.MAP_WIDTH; x++) {
 				if (mapObjectArray [x, y] != null) {
-					if (x >= mc_min_x && x < mc_min_x + 9 && y >= mc_min_y && y < mc_min_y + drawMapHeight) {
+					if (x >= mc_min_x && x < mc_min_x + drawMapWidth && y >= mc_min_y && y < mc_min_y + drawMapHeight) {
 						draw_map_cnt++;
 						if (!mapObjectArray[x,y].gameObject.activeSelf)
 						{
