@@ -39,7 +39,7 @@ namespace RogueLib.MAP.Spawn
             enemyManager.ClearRebirthList();
 
             // 敵リストを作っておく
-			int enemyType = 7;
+			int enemyType = ENEMY_TYPE_G;
 			JObject obj = null;
 			if (!StageDataManager.Instance.enemySetDataDict.ContainsKey(rmm.StageData.enemySetId))
 			{
@@ -128,7 +128,7 @@ namespace RogueLib.MAP.Spawn
         {
             // テーブルの作成
             List<EnemyLotsTable> enemyLotsTables = new List<EnemyLotsTable>();
-            int enemyType = 7;
+            int enemyType = ENEMY_TYPE_G;
             JObject obj = null;
             string enemySetsJson = StageDataManager.Instance.enemySetDataDict[MapManager.Instance.StageData.enemySetId][0]; 
             try
@@ -314,7 +314,7 @@ namespace RogueLib.MAP.Spawn
 
             // テーブルの作成
             List<EnemyLotsTable> enemyLotsTables = new List<EnemyLotsTable>();
-            int enemyType = 7;
+            int enemyType = ENEMY_TYPE_G;
             JObject obj = null;
             string enemySetsJson = StageDataManager.Instance.enemySetDataDict[mapManager.StageData.enemySetId][0]; 
             try
@@ -693,7 +693,7 @@ namespace RogueLib.MAP.Spawn
 
             // テーブルの作成
             List<EnemyLotsTable> enemyLotsTables = new List<EnemyLotsTable>();
-            int enemyType = 7;
+            int enemyType = ENEMY_TYPE_G;
 	       	JObject obj = null;
 			string enemySetsJson = StageDataManager.Instance.enemySetDataDict[MapManager.Instance.StageData.enemySetId][0];
             try
