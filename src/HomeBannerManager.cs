@@ -243,7 +243,7 @@ public class HomeBannerManager : MonoBehaviour
                     else if (scroll_point % screenWidth != 0)
                     {
                         // Snaps to the nearest slot by rounding with half a slot (320).
-                        target_no = (int)((scroll_value + 320) / 640);
+                        target_no = (int)((scroll_value + 320) / screenWidth);
                         CalacScroll();
                     }
                 }

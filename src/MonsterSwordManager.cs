@@ -282,7 +282,7 @@ public class MonsterSwordManager : MonoBehaviour
 						// Sets the view straight to the page without easing. The same 640 width is
 						// used as sword_width.
 						scrollView.SetDragAmount ((Singleton<UserData>.Instance.CurrentEquipFangSet * 1f) / ((maxFangSetNum - 1) * 1f), 0, false);
-						scrollView.transform.localPosition = new Vector3 (640 * -newSet, 0, 0);
+						scrollView.transform.localPosition = new Vector3 (sword_width * -newSet, 0, 0);
 				}
 		}
 
