@@ -322,7 +322,7 @@ namespace RogueLib
             Debug.Log("setFloorItemPickupAndPutDownBagItem:"+itemBagNo);
             // Only bag slots 1 to 8 are accepted. Anything else is dropped before the
             // pending-command check.
-            if (itemBagNo <= 0 || itemBagNo > 8 )
+            if (itemBagNo <= 0 || itemBagNo > PLAYER.CONST.MAX_BAGSIZE )
             {
                 return;
             }

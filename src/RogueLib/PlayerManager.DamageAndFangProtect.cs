@@ -881,7 +881,7 @@ namespace RogueLib
 			
 			// Only the first 8 bag slots are searched. The returned value is the slot index plus
 			// 1, so 0 means nothing is equipped.
-			for(int i = 0; i < 8; i++)
+			for(int i = 0; i < PLAYER.CONST.MAX_BAGSIZE; i++)
 			{
 				if(playerClass.bag[i].excelId != 0 && playerClass.bag[i].isEquipmentBit != 0)
 				{

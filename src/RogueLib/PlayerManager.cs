@@ -233,7 +233,7 @@ namespace RogueLib
 			// Bag slots are 1-based item numbers 1..8 mapped to indices 0..7; every matching slot
 			// below its merge cap absorbs part of the pickup in turn, so one pickup can spread
 			// across several slots.
-			for(var i = 0; i < 8; ++i)
+			for(var i = 0; i < PLAYER.CONST.MAX_BAGSIZE; ++i)
 			{
 				{
 					if( playerClass.bag[i].excelId == excelItemData.id )
@@ -493,7 +493,7 @@ namespace RogueLib
 
 		public bool IsHaveItem()
 		{
-			for( int i = 0; i < 8; ++i )
+			for( int i = 0; i < PLAYER.CONST.MAX_BAGSIZE; ++i )
 			{
 				if( playerClass.bag[i].excelId != 0 &&
 				  !playerClass.bag[i].IsEquipment )
@@ -522,7 +522,7 @@ namespace RogueLib
 		{
 			var itemNoList = new System.Collections.Generic.List<int>();
 
-			for( int i = 0; i < 8; ++i )
+			for( int i = 0; i < PLAYER.CONST.MAX_BAGSIZE; ++i )
 			{
 				if( playerClass.bag[i].excelId != 0 &&
 				  !playerClass.bag[i].IsEquipment )
@@ -599,7 +599,7 @@ namespace RogueLib
 		/// </summary>
 		public int findNewItemNoForBag()
 		{
-			for(int i = 0; i < 8; ++i)
+			for(int i = 0; i < PLAYER.CONST.MAX_BAGSIZE; ++i)
 			{
 				if(playerClass.bag[i].excelId == 0)
 				{
@@ -710,7 +710,7 @@ namespace RogueLib
 		)
 		{
 			// Out-of-range slot numbers return false and leave the bag unchanged.
-			if(0 < itemNo && itemNo <= 8)
+			if(0 < itemNo && itemNo <= PLAYER.CONST.MAX_BAGSIZE)
 			{
 				var index = itemNo - 1;
 				

@@ -1095,8 +1095,8 @@ namespace RogueLib {
 		public void SortInventory()
 		{
 			// The bag always has 8 slots, indexed 0 to 7.
-			List<SORTDATA> sortDatas = new List<SORTDATA>(8);
-			for (int i = 0; i < 8; i++) {
+			List<SORTDATA> sortDatas = new List<SORTDATA>(PLAYER.CONST.MAX_BAGSIZE);
+			for (int i = 0; i < PLAYER.CONST.MAX_BAGSIZE; i++) {
 				// Only occupied slots are ranked, with sortValue set to 0, 1, 2, and so on in
 				// sortId order. Empty slots keep their old sortValue.
 				if (playerManager.playerClass.bag[i].itemNo != 0 && (playerManager.playerClass.bag[i].excelId != 0)) {
@@ -1126,8 +1126,8 @@ namespace RogueLib {
 		public List<INVENTORY> GetInventory(int pageNo, int numberOfLines, bool allFlag)
 		{
 			ExcelDataManager dataMgr = ExcelDataManager.Instance;
-			List<SORTDATA> sortDatas = new List<SORTDATA>(8);
-			for (int i = 0; i < 8; i++) {
+			List<SORTDATA> sortDatas = new List<SORTDATA>(PLAYER.CONST.MAX_BAGSIZE);
+			for (int i = 0; i < PLAYER.CONST.MAX_BAGSIZE; i++) {
 				// Entries are collected for every occupied slot. The list is sorted by the
 				// sortValue assigned in SortInventory.
 				if (playerManager.playerClass.bag[i].excelId != 0) {
