@@ -47,71 +47,71 @@ namespace RogueLib
 
 				if ( reader.ReadString() != "floor" ) { return false; }
 				byte bits;
-				// The outer loop runs over x and the inner over y, so cells are stored column by
-				// column: 68 columns of 42 cells, 2856 cells in all. The array is indexed [y,x],
+				// The outer loop runs over y and the inner over x, so cells are stored row by
+				// row: 68 rows of 42 cells, 2856 cells in all. The array is indexed [x,y],
 				// and swapping the loop order would misplace every cell.
-				for ( int x = 0; x < 68; ++x )
+				for ( int y = 0; y < 68; ++y )
 				{
-					for ( int y = 0; y < 42; ++y )
+					for ( int x = 0; x < 42; ++x )
 					{
-						readBuffer.floorData[y,x].eventCommand			= reader.ReadString();
-						readBuffer.floorData[y,x].goalCommand			= reader.ReadString();
-						readBuffer.floorData[y,x].baseMapChipId			= reader.ReadUInt16();
-						readBuffer.floorData[y,x].backMapChipId			= reader.ReadUInt16();
-						readBuffer.floorData[y,x].backFrontMapChipId	= reader.ReadUInt16();
-						readBuffer.floorData[y,x].frontMapChipId		= reader.ReadUInt16();
-						readBuffer.floorData[y,x].roomNo				= reader.ReadByte();
-						readBuffer.floorData[y,x].enemyNo				= reader.ReadByte();
-						readBuffer.floorData[y,x].itemNo				= reader.ReadByte();
-						readBuffer.floorData[y,x].trapExcelId			= reader.ReadByte();
-						readBuffer.floorData[y,x].floorBit				= reader.ReadByte();
-						readBuffer.floorData[y,x].elementPositiveBit	= reader.ReadByte();
-						readBuffer.floorData[y,x].elementNegativeBit	= reader.ReadByte();
-						readBuffer.floorData[y,x].walkMoveBit			= reader.ReadByte();
-						readBuffer.floorData[y,x].flyMoveBit			= reader.ReadByte();
-						readBuffer.floorData[y,x].directAttackBit		= reader.ReadByte();
-						readBuffer.floorData[y,x].rangeAttackBit		= reader.ReadByte();
+						readBuffer.floorData[x,y].eventCommand			= reader.ReadString();
+						readBuffer.floorData[x,y].goalCommand			= reader.ReadString();
+						readBuffer.floorData[x,y].baseMapChipId			= reader.ReadUInt16();
+						readBuffer.floorData[x,y].backMapChipId			= reader.ReadUInt16();
+						readBuffer.floorData[x,y].backFrontMapChipId	= reader.ReadUInt16();
+						readBuffer.floorData[x,y].frontMapChipId		= reader.ReadUInt16();
+						readBuffer.floorData[x,y].roomNo				= reader.ReadByte();
+						readBuffer.floorData[x,y].enemyNo				= reader.ReadByte();
+						readBuffer.floorData[x,y].itemNo				= reader.ReadByte();
+						readBuffer.floorData[x,y].trapExcelId			= reader.ReadByte();
+						readBuffer.floorData[x,y].floorBit				= reader.ReadByte();
+						readBuffer.floorData[x,y].elementPositiveBit	= reader.ReadByte();
+						readBuffer.floorData[x,y].elementNegativeBit	= reader.ReadByte();
+						readBuffer.floorData[x,y].walkMoveBit			= reader.ReadByte();
+						readBuffer.floorData[x,y].flyMoveBit			= reader.ReadByte();
+						readBuffer.floorData[x,y].directAttackBit		= reader.ReadByte();
+						readBuffer.floorData[x,y].rangeAttackBit		= reader.ReadByte();
 
 						// These three fields are not stored in this format and are reset to 0 on
 						// every load.
-						readBuffer.floorData[y,x].enemyDirection		= 0;
-						readBuffer.floorData[y,x].isObstacles			= 0;
-						readBuffer.floorData[y,x].isSlantProtection		= 0;
+						readBuffer.floorData[x,y].enemyDirection		= 0;
+						readBuffer.floorData[x,y].isObstacles			= 0;
+						readBuffer.floorData[x,y].isSlantProtection		= 0;
 
-						readBuffer.floorData[y,x].isBit1				= reader.ReadByte();
-						readBuffer.floorData[y,x].isBit2				= reader.ReadByte();
+						readBuffer.floorData[x,y].isBit1				= reader.ReadByte();
+						readBuffer.floorData[x,y].isBit2				= reader.ReadByte();
 
 						// Each flag is split out of the packed byte as 0 or 1. In isBit1, 0x80 is
 						// door, 0x40 walk, 0x20 teleport, 0x01 haze, 0x02 fog and 0x04 mist; 0x10
 						// and 0x08 are not read here.
-						bits = readBuffer.floorData[y,x].isBit1;
-						bits &= 0x80; readBuffer.floorData[y,x].isDoorBit				= (bits == 0x00)? (byte)0 : (byte)1;
-						bits = readBuffer.floorData[y,x].isBit1;
-						bits &= 0x40; readBuffer.floorData[y,x].isWalkBit				= (bits == 0x00)? (byte)0 : (byte)1;
-						bits = readBuffer.floorData[y,x].isBit1;
-						bits &= 0x20; readBuffer.floorData[y,x].isTeleportBit			= (bits == 0x00)? (byte)0 : (byte)1;
-						bits = readBuffer.floorData[y,x].isBit1;
-						bits &= 0x01; readBuffer.floorData[y,x].isHazeBit				= (bits == 0x00)? (byte)0 : (byte)1;
-						bits = readBuffer.floorData[y,x].isBit1;
-						bits &= 0x02; readBuffer.floorData[y,x].isFogBit				= (bits == 0x00)? (byte)0 : (byte)1;
-						bits = readBuffer.floorData[y,x].isBit1;
-						bits &= 0x04; readBuffer.floorData[y,x].isMistBit				= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit1;
+						bits &= 0x80; readBuffer.floorData[x,y].isDoorBit				= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit1;
+						bits &= 0x40; readBuffer.floorData[x,y].isWalkBit				= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit1;
+						bits &= 0x20; readBuffer.floorData[x,y].isTeleportBit			= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit1;
+						bits &= 0x01; readBuffer.floorData[x,y].isHazeBit				= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit1;
+						bits &= 0x02; readBuffer.floorData[x,y].isFogBit				= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit1;
+						bits &= 0x04; readBuffer.floorData[x,y].isMistBit				= (bits == 0x00)? (byte)0 : (byte)1;
 
 						// In isBit2, 0x02 is monster house, 0x04 view trap, 0x10 walkmap, 0x20
 						// viewmap, 0x40 minimap and 0x80 plus turn; 0x01 and 0x08 are not read
 						// here.
-						bits = readBuffer.floorData[y,x].isBit2;
-						bits &= 0x02; readBuffer.floorData[y,x].isMonsterHouseBit		= (bits == 0x00)? (byte)0 : (byte)1;
-						bits = readBuffer.floorData[y,x].isBit2;
-						bits &= 0x04; readBuffer.floorData[y,x].isViewTrapBit			= (bits == 0x00)? (byte)0 : (byte)1;
-						bits = readBuffer.floorData[y,x].isBit2;
-						bits &= 0x10; readBuffer.floorData[y,x].isWalkmapBit			= (bits == 0x00)? (byte)0 : (byte)1;
-						bits = readBuffer.floorData[y,x].isBit2;
-						bits &= 0x20; readBuffer.floorData[y,x].isViewmapBit			= (bits == 0x00)? (byte)0 : (byte)1;
-						bits = readBuffer.floorData[y,x].isBit2;
-						bits &= 0x40; readBuffer.floorData[y,x].isMinimapBit			= (bits == 0x00)? (byte)0 : (byte)1;
-						bits = readBuffer.floorData[y,x].isBit2;
-						bits &= 0x80; readBuffer.floorData[y,x].isPlusTurnBit			= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit2;
+						bits &= 0x02; readBuffer.floorData[x,y].isMonsterHouseBit		= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit2;
+						bits &= 0x04; readBuffer.floorData[x,y].isViewTrapBit			= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit2;
+						bits &= 0x10; readBuffer.floorData[x,y].isWalkmapBit			= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit2;
+						bits &= 0x20; readBuffer.floorData[x,y].isViewmapBit			= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit2;
+						bits &= 0x40; readBuffer.floorData[x,y].isMinimapBit			= (bits == 0x00)? (byte)0 : (byte)1;
+						bits = readBuffer.floorData[x,y].isBit2;
+						bits &= 0x80; readBuffer.floorData[x,y].isPlusTurnBit			= (bits == 0x00)? (byte)0 : (byte)1;
 					}
 				}
 
@@ -431,21 +431,21 @@ namespace RogueLib
 
 				if ( reader.ReadString() != "mapdata1" ) { return false; }
 				int num;
-				// Same column-by-column order as the floor section: one byte per cell, 2856 bytes.
-				for ( int x = 0; x < 68; ++x )
+				// Same row-by-row order as the floor section: one byte per cell, 2856 bytes.
+				for ( int y = 0; y < 68; ++y )
 				{
-					for ( int y = 0; y < 42; ++y )
+					for ( int x = 0; x < 42; ++x )
 					{
 						num = reader.ReadByte();
 						// Bit 0x10 adds a start point and bit 0x20 a teleport point. A single cell
 						// can be in both lists.
-						if ( ( num & 0x10 ) != 0 ) { readBuffer.startPointList.Add( new POINT( y, x ) ); }
-						if ( ( num & 0x20 ) != 0 ) { readBuffer.teleportPointList.Add( new POINT( y ,x ) ); }
+						if ( ( num & 0x10 ) != 0 ) { readBuffer.startPointList.Add( new POINT( x, y ) ); }
+						if ( ( num & 0x20 ) != 0 ) { readBuffer.teleportPointList.Add( new POINT( x ,y ) ); }
 						// The low nibble holds a goal value from 0 to 15. Only nonzero values
 						// create a goal entry, so a cell byte of 0x23 gives a teleport point plus
 						// a goal of 3.
 						num				= (byte)( num & 0x0f );
-						if ( num != 0 ) { readBuffer.goalPointList.Add( new POINTINT( y, x, num ) ); }
+						if ( num != 0 ) { readBuffer.goalPointList.Add( new POINTINT( x, y, num ) ); }
 					}
 				}
 

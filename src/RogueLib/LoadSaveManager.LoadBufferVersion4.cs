@@ -74,80 +74,80 @@ namespace RogueLib {
                     DebugPrint("v4 read中 header not found floor");
                     return false;
                 }
-                // Tiles are stored with x as the outer loop (68 columns) and y as the inner loop
-                // (42 rows), written into floorData[y, x]. Swapping the loops would put every tile
-                // in the wrong place.
-                for (int x = 0; x < 68; x++) {
-                    for (int y = 0; y < 42; y++) {
-                        readBuffer.floorData[y, x].eventCommand = reader.ReadString();
-                        readBuffer.floorData[y, x].goalCommand = reader.ReadString();
-                        readBuffer.floorData[y, x].baseMapChipId = reader.ReadUInt16();
-                        readBuffer.floorData[y, x].backMapChipId = reader.ReadUInt16();
-                        readBuffer.floorData[y, x].backFrontMapChipId = reader.ReadUInt16();
-                        readBuffer.floorData[y, x].frontMapChipId = reader.ReadUInt16();
-                        readBuffer.floorData[y, x].roomNo = reader.ReadByte();
-                        readBuffer.floorData[y, x].enemyNo = reader.ReadByte();
-                        readBuffer.floorData[y, x].itemNo = reader.ReadByte();
-                        readBuffer.floorData[y, x].trapExcelId = reader.ReadByte();
-                        readBuffer.floorData[y, x].floorBit = reader.ReadByte();
-                        readBuffer.floorData[y, x].elementPositiveBit = reader.ReadByte();
-                        readBuffer.floorData[y, x].elementNegativeBit = reader.ReadByte();
-                        readBuffer.floorData[y, x].walkMoveBit = reader.ReadByte();
-                        readBuffer.floorData[y, x].flyMoveBit = reader.ReadByte();
-                        readBuffer.floorData[y, x].directAttackBit = reader.ReadByte();
-                        readBuffer.floorData[y, x].rangeAttackBit = reader.ReadByte();
+                // Tiles are stored with y as the outer loop (68 rows) and x as the inner loop
+                // (42 columns), written into floorData[x, y]. Swapping the loops would put every
+                // tile in the wrong place.
+                for (int y = 0; y < 68; y++) {
+                    for (int x = 0; x < 42; x++) {
+                        readBuffer.floorData[x, y].eventCommand = reader.ReadString();
+                        readBuffer.floorData[x, y].goalCommand = reader.ReadString();
+                        readBuffer.floorData[x, y].baseMapChipId = reader.ReadUInt16();
+                        readBuffer.floorData[x, y].backMapChipId = reader.ReadUInt16();
+                        readBuffer.floorData[x, y].backFrontMapChipId = reader.ReadUInt16();
+                        readBuffer.floorData[x, y].frontMapChipId = reader.ReadUInt16();
+                        readBuffer.floorData[x, y].roomNo = reader.ReadByte();
+                        readBuffer.floorData[x, y].enemyNo = reader.ReadByte();
+                        readBuffer.floorData[x, y].itemNo = reader.ReadByte();
+                        readBuffer.floorData[x, y].trapExcelId = reader.ReadByte();
+                        readBuffer.floorData[x, y].floorBit = reader.ReadByte();
+                        readBuffer.floorData[x, y].elementPositiveBit = reader.ReadByte();
+                        readBuffer.floorData[x, y].elementNegativeBit = reader.ReadByte();
+                        readBuffer.floorData[x, y].walkMoveBit = reader.ReadByte();
+                        readBuffer.floorData[x, y].flyMoveBit = reader.ReadByte();
+                        readBuffer.floorData[x, y].directAttackBit = reader.ReadByte();
+                        readBuffer.floorData[x, y].rangeAttackBit = reader.ReadByte();
                         // These three tile fields are not in this format, so they are set to 0
                         // instead of being read.
-                        readBuffer.floorData[y, x].enemyDirection = 0;
-                        readBuffer.floorData[y, x].isObstacles = 0;
-                        readBuffer.floorData[y, x].isSlantProtection = 0;
-                        readBuffer.floorData[y, x].isBit1 = reader.ReadByte();
-                        readBuffer.floorData[y, x].isBit2 = reader.ReadByte();
+                        readBuffer.floorData[x, y].enemyDirection = 0;
+                        readBuffer.floorData[x, y].isObstacles = 0;
+                        readBuffer.floorData[x, y].isSlantProtection = 0;
+                        readBuffer.floorData[x, y].isBit1 = reader.ReadByte();
+                        readBuffer.floorData[x, y].isBit2 = reader.ReadByte();
                         // isBit1 packs tile flags: 0x80 door, 0x40 walk, 0x20 teleport, 0x01 haze,
                         // 0x02 fog, 0x04 mist. For example, 0xC1 gives door 1, walk 1, teleport 0,
                         // haze 1, fog 0, mist 0.
-                        at = readBuffer.floorData[y, x].isBit1;
+                        at = readBuffer.floorData[x, y].isBit1;
                         at &= 0x80;
-                        readBuffer.floorData[y, x].isDoorBit = (byte)(at == 0 ? 0 : 1);
-                        at = readBuffer.floorData[y, x].isBit1;
+                        readBuffer.floorData[x, y].isDoorBit = (byte)(at == 0 ? 0 : 1);
+                        at = readBuffer.floorData[x, y].isBit1;
                         at &= 0x40;
-                        readBuffer.floorData[y, x].isWalkBit = (byte)(at == 0 ? 0 : 1);
-                        at = readBuffer.floorData[y, x].isBit1;
+                        readBuffer.floorData[x, y].isWalkBit = (byte)(at == 0 ? 0 : 1);
+                        at = readBuffer.floorData[x, y].isBit1;
                         at &= 0x20;
-                        readBuffer.floorData[y, x].isTeleportBit = (byte)(at == 0 ? 0 : 1);
-                        at = readBuffer.floorData[y, x].isBit1;
+                        readBuffer.floorData[x, y].isTeleportBit = (byte)(at == 0 ? 0 : 1);
+                        at = readBuffer.floorData[x, y].isBit1;
                         at &= 0x01;
-                        readBuffer.floorData[y, x].isHazeBit = (byte)(at == 0 ? 0 : 1);
-                        at = readBuffer.floorData[y, x].isBit1;
+                        readBuffer.floorData[x, y].isHazeBit = (byte)(at == 0 ? 0 : 1);
+                        at = readBuffer.floorData[x, y].isBit1;
                         at &= 0x02;
-                        readBuffer.floorData[y, x].isFogBit = (byte)(at == 0 ? 0 : 1);
-                        at = readBuffer.floorData[y, x].isBit1;
+                        readBuffer.floorData[x, y].isFogBit = (byte)(at == 0 ? 0 : 1);
+                        at = readBuffer.floorData[x, y].isBit1;
                         at &= 0x04;
-                        readBuffer.floorData[y, x].isMistBit = (byte)(at == 0 ? 0 : 1);
+                        readBuffer.floorData[x, y].isMistBit = (byte)(at == 0 ? 0 : 1);
                         // isBit2 packs 0x02 monster house, 0x04 view trap, 0x08 boss house, 0x10
                         // walkmap, 0x20 viewmap, 0x40 minimap, 0x80 plus-turn. Bit 0x01 is not
                         // unpacked here.
-                        at = readBuffer.floorData[y, x].isBit2;
+                        at = readBuffer.floorData[x, y].isBit2;
                         at &= 0x02;
-                        readBuffer.floorData[y, x].isMonsterHouseBit = (byte)(at == 0 ? 0 : 1);
-                        at = readBuffer.floorData[y, x].isBit2;
+                        readBuffer.floorData[x, y].isMonsterHouseBit = (byte)(at == 0 ? 0 : 1);
+                        at = readBuffer.floorData[x, y].isBit2;
                         at &= 0x04;
-                        readBuffer.floorData[y, x].isViewTrapBit = (byte)(at == 0 ? 0 : 1);
-                        at = readBuffer.floorData[y, x].isBit2;
+                        readBuffer.floorData[x, y].isViewTrapBit = (byte)(at == 0 ? 0 : 1);
+                        at = readBuffer.floorData[x, y].isBit2;
                         at &= 0x08;
-                        readBuffer.floorData[y, x].isBossHouseBit = (byte)(at == 0 ? 0 : 1);
-                        at = readBuffer.floorData[y, x].isBit2;
+                        readBuffer.floorData[x, y].isBossHouseBit = (byte)(at == 0 ? 0 : 1);
+                        at = readBuffer.floorData[x, y].isBit2;
                         at &= 0x10;
-                        readBuffer.floorData[y, x].isWalkmapBit = (byte)(at == 0 ? 0 : 1);
-                        at = readBuffer.floorData[y, x].isBit2;
+                        readBuffer.floorData[x, y].isWalkmapBit = (byte)(at == 0 ? 0 : 1);
+                        at = readBuffer.floorData[x, y].isBit2;
                         at &= 0x20;
-                        readBuffer.floorData[y, x].isViewmapBit = (byte)(at == 0 ? 0 : 1);
-                        at = readBuffer.floorData[y, x].isBit2;
+                        readBuffer.floorData[x, y].isViewmapBit = (byte)(at == 0 ? 0 : 1);
+                        at = readBuffer.floorData[x, y].isBit2;
                         at &= 0x40;
-                        readBuffer.floorData[y, x].isMinimapBit = (byte)(at == 0 ? 0 : 1);
-                        at = readBuffer.floorData[y, x].isBit2;
+                        readBuffer.floorData[x, y].isMinimapBit = (byte)(at == 0 ? 0 : 1);
+                        at = readBuffer.floorData[x, y].isBit2;
                         at &= 0x80;
-                        readBuffer.floorData[y, x].isPlusTurnBit = (byte)(at == 0 ? 0 : 1);
+                        readBuffer.floorData[x, y].isPlusTurnBit = (byte)(at == 0 ? 0 : 1);
                     }
                 }
 
@@ -541,8 +541,7 @@ namespace RogueLib {
                     return false;
                 }
                 // This section has one byte per cell: 68 outer iterations × 42 inner = 2856 bytes.
-                // Its loop nesting and point coordinates come from these loop variables, not from
-                // the floor grid above.
+                // Its loop nesting and point coordinates are the same as the floor grid's above.
                 for (int y = 0; y < 68; y++) {
                     for (int x = 0; x < 42; x++) {
                         // Bit 0x10 marks a start point and bit 0x20 a teleport point. The low
