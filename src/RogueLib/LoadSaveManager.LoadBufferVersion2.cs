@@ -452,7 +452,7 @@ namespace RogueLib
 				if ( reader.ReadString() != "mapdata2" ) { return false; }
 				readBuffer.maxRoomNo	= reader.ReadUInt16();
 				MAP.ROOM.DATA			room;
-				int num2, x2, y2;
+				int count, maskKey, maskValue;
 				POINT point;
 				// Room numbers run from 1 to maxRoomNo inclusive, with no room 0. If maxRoomNo is
 				// 0, no rooms are read.
@@ -460,26 +460,26 @@ namespace RogueLib
 				{
 					room					= new MAP.ROOM.DATA();
 					room.eventCommand		= reader.ReadString();
-					num2					= reader.ReadUInt16();
+					count					= reader.ReadUInt16();
 					// Each room stores a UInt16 count followed by that many UInt16 coordinate
 					// pairs; a count of 0 reads nothing.
-					while ( num2 > 0 )
+					while ( count > 0 )
 					{
 						point = new POINT();
 						point.x = reader.ReadUInt16();
 						point.y = reader.ReadUInt16();
 						room.position.Add( point );
-						--num2;
+						--count;
 					}
 					// The mask pattern has the same layout: a UInt16 count followed by UInt16 x
 					// and y pairs.
-					num2					= reader.ReadUInt16();
-					while ( num2 > 0 )
+					count					= reader.ReadUInt16();
+					while ( count > 0 )
 					{
-						x2 = reader.ReadUInt16();
-						y2 = reader.ReadUInt16();
-						room.maskPattern.Add( x2, y2 );
-						--num2;
+						maskKey = reader.ReadUInt16();
+						maskValue = reader.ReadUInt16();
+						room.maskPattern.Add( maskKey, maskValue );
+						--count;
 					}
 
 					// Dictionary.Add throws on a duplicate key. That would happen if roomDict
