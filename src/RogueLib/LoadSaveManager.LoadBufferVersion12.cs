@@ -33,9 +33,9 @@ namespace RogueLib
 				readBuffer.gameHeaderData.isBit1 = reader.ReadByte();
 				// Only bit 0 of this header byte is decoded here; the raw byte is kept in isBit1
 				// as well.
-				int i = readBuffer.gameHeaderData.isBit1;
-				i &= 1;
-				readBuffer.gameHeaderData.isClear = (i == 0) ? false : true;
+				int bits = readBuffer.gameHeaderData.isBit1;
+				bits &= 1;
+				readBuffer.gameHeaderData.isClear = (bits == 0) ? false : true;
 				// Each section starts with a length-prefixed string marker. A mismatch means the
 				// preceding section was read with the wrong length, so loading stops there.
 				if (reader.ReadString() != "stage")
@@ -95,45 +95,45 @@ namespace RogueLib
 						// The flag bytes below are kept raw in isBit1 and isBit2 and also split
 						// into 0/1 bytes. Bits 3 and 4 of isBit1 and bit 0 of isBit2 are not
 						// decoded here.
-						i = readBuffer.floorData[x, y].isBit1;
-						i &= 128;	// 1<<7
-						readBuffer.floorData[x, y].isDoorBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit1;
-						i &= 64;	// 1<<6
-						readBuffer.floorData[x, y].isWalkBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit1;
-						i &= 32;	// 1<<5
-						readBuffer.floorData[x, y].isTeleportBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit1;
-						i &= 1;	// 1<<0
-						readBuffer.floorData[x, y].isHazeBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit1;
-						i &= 2;	// 1<<1
-						readBuffer.floorData[x, y].isFogBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit1;
-						i &= 4;	// 1<<2
-						readBuffer.floorData[x, y].isMistBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit2;
-						i &= 2;	// 1<<1
-						readBuffer.floorData[x, y].isMonsterHouseBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit2;
-						i &= 4;	// 1<<2
-						readBuffer.floorData[x, y].isViewTrapBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit2;
-						i &= 8;	// 1<<3
-						readBuffer.floorData[x, y].isBossHouseBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit2;
-						i &= 16;	// 1<<4
-						readBuffer.floorData[x, y].isWalkmapBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit2;
-						i &= 32;	// 1<<5
-						readBuffer.floorData[x, y].isViewmapBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit2;
-						i &= 64;	// 1<<6
-						readBuffer.floorData[x, y].isMinimapBit = (byte)((i == 0) ? 0 : 1);
-						i = readBuffer.floorData[x, y].isBit2;
-						i &= 128;	// 1<<7
-						readBuffer.floorData[x, y].isPlusTurnBit = (byte)((i == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit1;
+						bits &= 128;	// 1<<7
+						readBuffer.floorData[x, y].isDoorBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit1;
+						bits &= 64;	// 1<<6
+						readBuffer.floorData[x, y].isWalkBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit1;
+						bits &= 32;	// 1<<5
+						readBuffer.floorData[x, y].isTeleportBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit1;
+						bits &= 1;	// 1<<0
+						readBuffer.floorData[x, y].isHazeBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit1;
+						bits &= 2;	// 1<<1
+						readBuffer.floorData[x, y].isFogBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit1;
+						bits &= 4;	// 1<<2
+						readBuffer.floorData[x, y].isMistBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit2;
+						bits &= 2;	// 1<<1
+						readBuffer.floorData[x, y].isMonsterHouseBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit2;
+						bits &= 4;	// 1<<2
+						readBuffer.floorData[x, y].isViewTrapBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit2;
+						bits &= 8;	// 1<<3
+						readBuffer.floorData[x, y].isBossHouseBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit2;
+						bits &= 16;	// 1<<4
+						readBuffer.floorData[x, y].isWalkmapBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit2;
+						bits &= 32;	// 1<<5
+						readBuffer.floorData[x, y].isViewmapBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit2;
+						bits &= 64;	// 1<<6
+						readBuffer.floorData[x, y].isMinimapBit = (byte)((bits == 0) ? 0 : 1);
+						bits = readBuffer.floorData[x, y].isBit2;
+						bits &= 128;	// 1<<7
+						readBuffer.floorData[x, y].isPlusTurnBit = (byte)((bits == 0) ? 0 : 1);
 					}
 				}
 				if (reader.ReadString() != "delayEvent")
@@ -143,7 +143,7 @@ namespace RogueLib
 				}
 				// Exactly delayEventCount entries follow the marker; with a count of 0 the next
 				// marker must come right after this one.
-				for (int i2 = 0; i2 < readBuffer.stageHeaderData.delayEventCount; i2++)
+				for (int i = 0; i < readBuffer.stageHeaderData.delayEventCount; i++)
 				{
 					LOADSAVE.DelayEvent delayEvent = new LOADSAVE.DelayEvent();
 					delayEvent.function = reader.ReadString();
@@ -159,7 +159,7 @@ namespace RogueLib
 					DebugPrint("v12 read中 header not found triggerEvent");
 					return false;
 				}
-				for (int i3 = 0; i3 < readBuffer.stageHeaderData.triggerEventCount; i3++)
+				for (int i = 0; i < readBuffer.stageHeaderData.triggerEventCount; i++)
 				{
 					LOADSAVE.TriggerEvent triggerEvent = new LOADSAVE.TriggerEvent();
 					triggerEvent.targetId = reader.ReadString();
@@ -263,15 +263,15 @@ namespace RogueLib
 				readBuffer.playerData.braveSkillInTurn = reader.ReadBoolean();
 				// Only the low three bits of this byte are used; the byte itself is not stored.
 				byte b = reader.ReadByte();
-				i = b;
-				i &= 1;	// 1<<0
-				readBuffer.playerData.braveSkillsInTurnBit0 = (byte)((i == 0) ? 0 : 1);
-				i = b;
-				i &= 2;	// 1<<1
-				readBuffer.playerData.braveSkillsInTurnBit1 = (byte)((i == 0) ? 0 : 1);
-				i = b;
-				i &= 4;	// 1<<2
-				readBuffer.playerData.braveSkillsInTurnBit2 = (byte)((i == 0) ? 0 : 1);
+				bits = b;
+				bits &= 1;	// 1<<0
+				readBuffer.playerData.braveSkillsInTurnBit0 = (byte)((bits == 0) ? 0 : 1);
+				bits = b;
+				bits &= 2;	// 1<<1
+				readBuffer.playerData.braveSkillsInTurnBit1 = (byte)((bits == 0) ? 0 : 1);
+				bits = b;
+				bits &= 4;	// 1<<2
+				readBuffer.playerData.braveSkillsInTurnBit2 = (byte)((bits == 0) ? 0 : 1);
 				// The remaining player fields follow the statistics and the two flag bytes, and
 				// are decoded only after the fang and element arrays have been read.
 				readBuffer.playerData.killCountInTurn = reader.ReadInt32();
@@ -294,37 +294,37 @@ namespace RogueLib
 				readBuffer.playerData.count9 = reader.ReadInt32();
 				// There are three fang slots, each stored as a full record in turn, not field by
 				// field across slots. The arrays must already hold at least three entries.
-				for (int i4 = 0; i4 < 3; i4++)
+				for (int i = 0; i < 3; i++)
 				{
-					readBuffer.playerData.fangSkillparam[i4] = reader.ReadString();
-					readBuffer.playerData.fangId[i4] = reader.ReadInt32();
-					readBuffer.playerData.fangBurstCost[i4] = reader.ReadInt32();
-					readBuffer.playerData.fangBurstPoint[i4] = reader.ReadInt32();
-					readBuffer.playerData.fangSkillCooldown[i4] = reader.ReadInt32();
-					readBuffer.playerData.fangBursted[i4] = reader.ReadBoolean();
+					readBuffer.playerData.fangSkillparam[i] = reader.ReadString();
+					readBuffer.playerData.fangId[i] = reader.ReadInt32();
+					readBuffer.playerData.fangBurstCost[i] = reader.ReadInt32();
+					readBuffer.playerData.fangBurstPoint[i] = reader.ReadInt32();
+					readBuffer.playerData.fangSkillCooldown[i] = reader.ReadInt32();
+					readBuffer.playerData.fangBursted[i] = reader.ReadBoolean();
 				}
 				// There are eight attack and defense pairs, one pair after another. The arrays
 				// must hold at least eight entries.
-				for (int i5 = 0; i5 < 8; i5++)
+				for (int i = 0; i < 8; i++)
 				{
-					readBuffer.playerData.elementAttack[i5] = reader.ReadInt16();
-					readBuffer.playerData.elementDefense[i5] = reader.ReadInt16();
+					readBuffer.playerData.elementAttack[i] = reader.ReadInt16();
+					readBuffer.playerData.elementDefense[i] = reader.ReadInt16();
 				}
-				i = readBuffer.playerData.isBit1;
-				i &= 1;	// 1<<0
-				readBuffer.playerData.isActiveTurnBit = (byte)((i == 0) ? 0 : 1);
-				i = readBuffer.playerData.isBit2;
-				i &= 1;	// 1<<0
-				readBuffer.playerData.isNightEyeBit = (byte)((i == 0) ? 0 : 1);
-				i = readBuffer.playerData.isBit2;
-				i &= 2;	// 1<<1
-				readBuffer.playerData.isCompulsionTurnRecoveryBit = (byte)((i == 0) ? 0 : 1);
-				i = readBuffer.playerData.isBit2;
-				i &= 4;	// 1<<2
-				readBuffer.playerData.isUsedItemBit = (byte)((i == 0) ? 0 : 1);
-				i = readBuffer.playerData.isBit2;
-				i &= 8;	// 1<<3
-				readBuffer.playerData.isUsedSkillBit = (byte)((i == 0) ? 0 : 1);
+				bits = readBuffer.playerData.isBit1;
+				bits &= 1;	// 1<<0
+				readBuffer.playerData.isActiveTurnBit = (byte)((bits == 0) ? 0 : 1);
+				bits = readBuffer.playerData.isBit2;
+				bits &= 1;	// 1<<0
+				readBuffer.playerData.isNightEyeBit = (byte)((bits == 0) ? 0 : 1);
+				bits = readBuffer.playerData.isBit2;
+				bits &= 2;	// 1<<1
+				readBuffer.playerData.isCompulsionTurnRecoveryBit = (byte)((bits == 0) ? 0 : 1);
+				bits = readBuffer.playerData.isBit2;
+				bits &= 4;	// 1<<2
+				readBuffer.playerData.isUsedItemBit = (byte)((bits == 0) ? 0 : 1);
+				bits = readBuffer.playerData.isBit2;
+				bits &= 8;	// 1<<3
+				readBuffer.playerData.isUsedSkillBit = (byte)((bits == 0) ? 0 : 1);
 				if (reader.ReadString() != "playerBag")
 				{
 					DebugPrint("v12 read中 header not found playerBag");
@@ -332,39 +332,39 @@ namespace RogueLib
 				}
 				// Bag entries use bit 1 for equipment. Floor items below use bit 1 for a different
 				// flag and also decode bit 7, so the two bit layouts must not be merged.
-				for (int i6 = 0; i6 < readBuffer.stageHeaderData.playerBagCount; i6++)
+				for (int i = 0; i < readBuffer.stageHeaderData.playerBagCount; i++)
 				{
-					LOADSAVE.PlayerBag item = new LOADSAVE.PlayerBag();
-					item.exParam = reader.ReadString();
-					item.sortValue = reader.ReadInt64();
-					item.excelId = reader.ReadUInt16();
-					item.itemNo = reader.ReadByte();
-					item.durability = reader.ReadByte();
-					item.attackAdjust = reader.ReadByte();
-					item.defenseAdjust = reader.ReadByte();
-					item.attackPercent = reader.ReadByte();
-					item.defensePercent = reader.ReadByte();
-					item.stackCount = reader.ReadByte();
-					item.isBit = reader.ReadByte();
-					i = item.isBit;
-					i &= 1;	// 1<<0
-					item.isGetNotificationBit = (byte)((i == 0) ? 0 : 1);
-					i = item.isBit;
-					i &= 2;	// 1<<1
-					item.isEquipmentBit = (byte)((i == 0) ? 0 : 1);
-					i = item.isBit;
-					i &= 4;	// 1<<2
-					item.isJudgeBit = (byte)((i == 0) ? 0 : 1);
-					i = item.isBit;
-					i &= 8;	// 1<<3
-					item.isCurseBit = (byte)((i == 0) ? 0 : 1);
-					i = item.isBit;
-					i &= 16;	// 1<<4
-					item.isCoatingBit = (byte)((i == 0) ? 0 : 1);
-					i = item.isBit;
-					i &= 32;	// 1<<5
-					item.isPickupedBit = (byte)((i == 0) ? 0 : 1);
-					readBuffer.playerBagList.Add(item);
+					LOADSAVE.PlayerBag playerBag = new LOADSAVE.PlayerBag();
+					playerBag.exParam = reader.ReadString();
+					playerBag.sortValue = reader.ReadInt64();
+					playerBag.excelId = reader.ReadUInt16();
+					playerBag.itemNo = reader.ReadByte();
+					playerBag.durability = reader.ReadByte();
+					playerBag.attackAdjust = reader.ReadByte();
+					playerBag.defenseAdjust = reader.ReadByte();
+					playerBag.attackPercent = reader.ReadByte();
+					playerBag.defensePercent = reader.ReadByte();
+					playerBag.stackCount = reader.ReadByte();
+					playerBag.isBit = reader.ReadByte();
+					bits = playerBag.isBit;
+					bits &= 1;	// 1<<0
+					playerBag.isGetNotificationBit = (byte)((bits == 0) ? 0 : 1);
+					bits = playerBag.isBit;
+					bits &= 2;	// 1<<1
+					playerBag.isEquipmentBit = (byte)((bits == 0) ? 0 : 1);
+					bits = playerBag.isBit;
+					bits &= 4;	// 1<<2
+					playerBag.isJudgeBit = (byte)((bits == 0) ? 0 : 1);
+					bits = playerBag.isBit;
+					bits &= 8;	// 1<<3
+					playerBag.isCurseBit = (byte)((bits == 0) ? 0 : 1);
+					bits = playerBag.isBit;
+					bits &= 16;	// 1<<4
+					playerBag.isCoatingBit = (byte)((bits == 0) ? 0 : 1);
+					bits = playerBag.isBit;
+					bits &= 32;	// 1<<5
+					playerBag.isPickupedBit = (byte)((bits == 0) ? 0 : 1);
+					readBuffer.playerBagList.Add(playerBag);
 				}
 				if (reader.ReadString() != "enemy")
 				{
@@ -374,7 +374,7 @@ namespace RogueLib
 				// Every enemy record has a fixed field order. Its status-count list also has bind2
 				// and silence2 entries that the player record lacks, so the two lists cannot share
 				// a reader.
-				for (int j = 0; j < readBuffer.stageHeaderData.enemyCount; j++)
+				for (int i = 0; i < readBuffer.stageHeaderData.enemyCount; i++)
 				{
 					LOADSAVE.Enemy enemy = new LOADSAVE.Enemy();
 					enemy.exParam = reader.ReadString();
@@ -448,24 +448,24 @@ namespace RogueLib
 					enemy.isBit1 = reader.ReadByte();
 					enemy.isBit2 = reader.ReadByte();
 					enemy.paramBit = reader.ReadByte();
-					i = enemy.isBit1;
-					i &= 1;	// 1<<0
-					enemy.isActiveTurnBit = (byte)((i == 0) ? 0 : 1);
-					i = enemy.isBit2;
-					i &= 1;	// 1<<0
-					enemy.isViewPlayerBit = (byte)((i == 0) ? 0 : 1);
-					i = enemy.isBit2;
-					i &= 2;	// 1<<1
-					enemy.isAttackedPlayerBit = (byte)((i == 0) ? 0 : 1);
-					i = enemy.isBit2;
-					i &= 4;	// 1<<2
-					enemy.isMinimapBit = (byte)((i == 0) ? 0 : 1);
-					i = enemy.isBit2;
-					i &= 8;	// 1<<3
-					enemy.isEscapePlayerBit = (byte)((i == 0) ? 0 : 1);
-					i = enemy.isBit2;
-					i &= 16;	// 1<<4
-					enemy.isDangerEscapeBit = (byte)((i == 0) ? 0 : 1);
+					bits = enemy.isBit1;
+					bits &= 1;	// 1<<0
+					enemy.isActiveTurnBit = (byte)((bits == 0) ? 0 : 1);
+					bits = enemy.isBit2;
+					bits &= 1;	// 1<<0
+					enemy.isViewPlayerBit = (byte)((bits == 0) ? 0 : 1);
+					bits = enemy.isBit2;
+					bits &= 2;	// 1<<1
+					enemy.isAttackedPlayerBit = (byte)((bits == 0) ? 0 : 1);
+					bits = enemy.isBit2;
+					bits &= 4;	// 1<<2
+					enemy.isMinimapBit = (byte)((bits == 0) ? 0 : 1);
+					bits = enemy.isBit2;
+					bits &= 8;	// 1<<3
+					enemy.isEscapePlayerBit = (byte)((bits == 0) ? 0 : 1);
+					bits = enemy.isBit2;
+					bits &= 16;	// 1<<4
+					enemy.isDangerEscapeBit = (byte)((bits == 0) ? 0 : 1);
 					readBuffer.enemyList.Add(enemy);
 				}
 				if (reader.ReadString() != "item")
@@ -473,43 +473,43 @@ namespace RogueLib
 					DebugPrint("v12 read中 header not found item");
 					return false;
 				}
-				for (int k = 0; k < readBuffer.stageHeaderData.itemCount; k++)
+				for (int i = 0; i < readBuffer.stageHeaderData.itemCount; i++)
 				{
-					LOADSAVE.Item item2 = new LOADSAVE.Item();
-					item2.exParam = reader.ReadString();
-					item2.excelId = reader.ReadUInt16();
+					LOADSAVE.Item item = new LOADSAVE.Item();
+					item.exParam = reader.ReadString();
+					item.excelId = reader.ReadUInt16();
 					// A floor item's stackCount is a UInt16, while a bag entry's stackCount is a
 					// single byte.
-					item2.stackCount = reader.ReadUInt16();
-					item2.itemNo = reader.ReadByte();
-					item2.durability = reader.ReadByte();
-					item2.attackAdjust = reader.ReadByte();
-					item2.defenseAdjust = reader.ReadByte();
-					item2.attackPercent = reader.ReadByte();
-					item2.defensePercent = reader.ReadByte();
-					item2.isBit = reader.ReadByte();
-					i = item2.isBit;
-					i &= 1;	// 1<<0
-					item2.isGetNotificationBit = (byte)((i == 0) ? 0 : 1);
-					i = item2.isBit;
-					i &= 2;	// 1<<1
-					item2.isFloorBit = (byte)((i == 0) ? 0 : 1);
-					i = item2.isBit;
-					i &= 4;	// 1<<2
-					item2.isJudgeBit = (byte)((i == 0) ? 0 : 1);
-					i = item2.isBit;
-					i &= 8;	// 1<<3
-					item2.isCurseBit = (byte)((i == 0) ? 0 : 1);
-					i = item2.isBit;
-					i &= 16;	// 1<<4
-					item2.isCoatingBit = (byte)((i == 0) ? 0 : 1);
-					i = item2.isBit;
-					i &= 32;	// 1<<5
-					item2.isPickupedBit = (byte)((i == 0) ? 0 : 1);
-					i = item2.isBit;
-					i &= 128;	// 1<<7
-					item2.isShowBit = (byte)((i == 0) ? 0 : 1);
-					readBuffer.itemList.Add(item2);
+					item.stackCount = reader.ReadUInt16();
+					item.itemNo = reader.ReadByte();
+					item.durability = reader.ReadByte();
+					item.attackAdjust = reader.ReadByte();
+					item.defenseAdjust = reader.ReadByte();
+					item.attackPercent = reader.ReadByte();
+					item.defensePercent = reader.ReadByte();
+					item.isBit = reader.ReadByte();
+					bits = item.isBit;
+					bits &= 1;	// 1<<0
+					item.isGetNotificationBit = (byte)((bits == 0) ? 0 : 1);
+					bits = item.isBit;
+					bits &= 2;	// 1<<1
+					item.isFloorBit = (byte)((bits == 0) ? 0 : 1);
+					bits = item.isBit;
+					bits &= 4;	// 1<<2
+					item.isJudgeBit = (byte)((bits == 0) ? 0 : 1);
+					bits = item.isBit;
+					bits &= 8;	// 1<<3
+					item.isCurseBit = (byte)((bits == 0) ? 0 : 1);
+					bits = item.isBit;
+					bits &= 16;	// 1<<4
+					item.isCoatingBit = (byte)((bits == 0) ? 0 : 1);
+					bits = item.isBit;
+					bits &= 32;	// 1<<5
+					item.isPickupedBit = (byte)((bits == 0) ? 0 : 1);
+					bits = item.isBit;
+					bits &= 128;	// 1<<7
+					item.isShowBit = (byte)((bits == 0) ? 0 : 1);
+					readBuffer.itemList.Add(item);
 				}
 				if (reader.ReadString() != "mapdata1")
 				{
@@ -520,25 +520,25 @@ namespace RogueLib
 				// grid. Bit 4 marks a start point, bit 5 marks a teleport point, and the low four
 				// bits hold a goal value from 1 to 15, where 0 means no goal. For example, the
 				// byte 0x23 at (5, 7) adds a teleport point (5, 7) and a goal (5, 7, 3).
-				for (int y2 = 0; y2 < 68; y2++)
+				for (int y = 0; y < 68; y++)
 				{
-					for (int x2 = 0; x2 < 42; x2++)
+					for (int x = 0; x < 42; x++)
 					{
-						i = reader.ReadByte();
-						if ((i & 16) != 0)	// 1<<4
+						bits = reader.ReadByte();
+						if ((bits & 16) != 0)	// 1<<4
 						{
-							readBuffer.startPointList.Add(new POINT(x2, y2));
+							readBuffer.startPointList.Add(new POINT(x, y));
 						}
-						if ((i & 32) != 0)	// 1<<5
+						if ((bits & 32) != 0)	// 1<<5
 						{
-							readBuffer.teleportPointList.Add(new POINT(x2, y2));
+							readBuffer.teleportPointList.Add(new POINT(x, y));
 						}
 						// The low nibble is taken only after the bit 4 and bit 5 tests, because
 						// the mask clears those bits.
-						i &= 15;
-						if (i != 0)
+						bits &= 15;
+						if (bits != 0)
 						{
-							readBuffer.goalPointList.Add(new POINTINT(x2, y2, i));
+							readBuffer.goalPointList.Add(new POINTINT(x, y, bits));
 						}
 					}
 				}
@@ -550,31 +550,31 @@ namespace RogueLib
 				// Room numbers run from 1 to maxRoomNo inclusive, and those numbers become the
 				// roomDict keys. A maxRoomNo of 0 reads no rooms.
 				readBuffer.maxRoomNo = reader.ReadUInt16();
-				for (int j2 = 1; j2 <= readBuffer.maxRoomNo; j2++)
+				for (int roomNo = 1; roomNo <= readBuffer.maxRoomNo; roomNo++)
 				{
 					MAP.ROOM.DATA data = new MAP.ROOM.DATA();
 					data.eventCommand = reader.ReadString();
 					// Positions inside a room are stored as UInt16 pairs, while positions
 					// elsewhere in the save use single bytes.
-					int num = reader.ReadUInt16();
-					// num is tested and then decremented, so the loop runs exactly num times and a
-					// count of 0 reads nothing.
-					while (0 < num--)
+					int count = reader.ReadUInt16();
+					// count is tested and then decremented, so the loop runs exactly count times and
+					// a count of 0 reads nothing.
+					while (0 < count--)
 					{
-						POINT item3 = new POINT();
-						item3.x = reader.ReadUInt16();
-						item3.y = reader.ReadUInt16();
-						data.position.Add(item3);
+						POINT position = new POINT();
+						position.x = reader.ReadUInt16();
+						position.y = reader.ReadUInt16();
+						data.position.Add(position);
 					}
-					num = reader.ReadUInt16();
-					while (0 < num--)
+					count = reader.ReadUInt16();
+					while (0 < count--)
 					{
 						int key = reader.ReadUInt16();
 						int value = reader.ReadUInt16();
 						// A repeated mask key in one room throws, and the whole load then fails.
 						data.maskPattern.Add(key, value);
 					}
-					readBuffer.roomDict.Add(j2, data);
+					readBuffer.roomDict.Add(roomNo, data);
 				}
 				if (reader.ReadString() != "mapdata3")
 				{
@@ -584,23 +584,23 @@ namespace RogueLib
 				// The mapdata3 entry count is a single byte, so there are at most 255 entries.
 				// Each entry has a UInt16 key and a UInt16 point count. The points use byte
 				// coordinates followed by an Int32 value.
-				int num2 = reader.ReadByte();
-				for (int j3 = 0; j3 < num2; j3++)
+				int typeCount = reader.ReadByte();
+				for (int i = 0; i < typeCount; i++)
 				{
-					int key2 = reader.ReadUInt16();
-					int num3 = reader.ReadUInt16();
+					int enemyType = reader.ReadUInt16();
+					int count = reader.ReadUInt16();
 					// The count is used as the starting capacity, so the list does not grow while
 					// it is being filled.
-					List<POINTINT> list = new List<POINTINT>(num3);
-					while (0 < num3--)
+					List<POINTINT> list = new List<POINTINT>(count);
+					while (0 < count--)
 					{
-						POINTINT item4 = new POINTINT();
-						item4.x = reader.ReadByte();
-						item4.y = reader.ReadByte();
-						item4.Value = reader.ReadInt32();
-						list.Add(item4);
+						POINTINT point = new POINTINT();
+						point.x = reader.ReadByte();
+						point.y = reader.ReadByte();
+						point.Value = reader.ReadInt32();
+						list.Add(point);
 					}
-					readBuffer.enemyTypeDict.Add(key2, list);
+					readBuffer.enemyTypeDict.Add(enemyType, list);
 				}
 				// Nothing is read after mapdata3. Any bytes left in the stream are ignored.
 				return true;
