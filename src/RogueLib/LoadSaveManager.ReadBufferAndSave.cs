@@ -668,9 +668,9 @@ namespace RogueLib
 				for ( int i_room = 1; i_room <= mm.maxRoomNo; i_room++ ){
 					writer.Write( (string)mm.roomDict[i_room].eventCommand );
 					writer.Write( (ushort)mm.roomDict[i_room].position.Count );
-					for ( int i_po_1 = 0; i_po_1 < mm.roomDict[i_room].position.Count; i_po_1++ ){
-						writer.Write( (ushort)mm.roomDict[i_room].position[i_po_1].x );
-						writer.Write( (ushort)mm.roomDict[i_room].position[i_po_1].y );
+					for ( int i_position = 0; i_position < mm.roomDict[i_room].position.Count; i_position++ ){
+						writer.Write( (ushort)mm.roomDict[i_room].position[i_position].x );
+						writer.Write( (ushort)mm.roomDict[i_room].position[i_position].y );
 					}
 					writer.Write( (ushort)mm.roomDict[i_room].maskPattern.Count );
 					foreach ( KeyValuePair<int, int> mask in mm.roomDict[i_room].maskPattern ){
@@ -687,10 +687,10 @@ namespace RogueLib
 				foreach ( KeyValuePair<int, List<POINTINT>> point in mm.enemyPointDictList ){
 					writer.Write( (ushort)point.Key );
 					writer.Write( (ushort)point.Value.Count );
-					for ( int i_po_2 = 0; i_po_2 < point.Value.Count; i_po_2++ ){
-						writer.Write( (byte)point.Value[i_po_2].x );
-						writer.Write( (byte)point.Value[i_po_2].y );
-						writer.Write( point.Value[i_po_2].Value );
+					for ( int i_placement = 0; i_placement < point.Value.Count; i_placement++ ){
+						writer.Write( (byte)point.Value[i_placement].x );
+						writer.Write( (byte)point.Value[i_placement].y );
+						writer.Write( point.Value[i_placement].Value );
 					}
 				}
 			}
