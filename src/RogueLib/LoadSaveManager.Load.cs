@@ -126,9 +126,9 @@ namespace RogueLib
                 // Tiles are copied field by field into the mapArray that Reset and LoadExcelStage
                 // prepared. Both arrays must be at least 42 by 68, with the first index running
                 // 0..41 and the second 0..67. A smaller array throws and fails the load.
-                for (i = 0; i < 68; i++)
+                for (i = 0; i < MAP.CONST.MAX_HEIGHT; i++)
                 {
-                    for (j = 0; j < 42; j++)
+                    for (j = 0; j < MAP.CONST.MAX_WIDTH; j++)
                     {
                         mm.mapArray[j, i].eventCommand = this.readBuffer.floorData[j, i].eventCommand;
                         mm.mapArray[j, i].goalCommand = this.readBuffer.floorData[j, i].goalCommand;

@@ -72,8 +72,8 @@ namespace RogueLib {
                 // The floor grid is a fixed 42 by 68 tiles, with no size stored in the file. y is
                 // the outer loop and x the inner, so tiles follow each other along a row. The
                 // writer must use the same order, even though the array is indexed [x, y].
-                for (int y = 0; y < 68; ++y) {
-                    for (int x = 0; x < 42; ++x) {
+                for (int y = 0; y < MAP.CONST.MAX_HEIGHT; ++y) {
+                    for (int x = 0; x < MAP.CONST.MAX_WIDTH; ++x) {
                         // Each tile record varies in size because it starts with two
                         // length-prefixed strings. Its numeric tail is 4 UInt16 values (8 bytes)
                         // followed by 16 bytes.
@@ -544,8 +544,8 @@ namespace RogueLib {
 
                 // The marker layer is one byte per tile, in the same y-outer, x-inner order as the
                 // floor grid.
-                for (int y = 0; y < 68; ++y) {
-                    for (int x = 0; x < 42; ++x) {
+                for (int y = 0; y < MAP.CONST.MAX_HEIGHT; ++y) {
+                    for (int x = 0; x < MAP.CONST.MAX_WIDTH; ++x) {
                         // A tile byte of 0x35 adds a start point (0x10) and a teleport point
                         // (0x20). Its low nibble, 5, becomes a goal value. A tile can therefore
                         // appear in all three lists.

@@ -100,9 +100,9 @@ DebugPrint( msg );
             // the inside, while the array is indexed [i,j]. That gives 42 × 68 = 2856 cells. The
             // write side must use the same loop order, or every cell is restored at the wrong
             // position.
-            for( int j=0; j<68; j++ )
+            for( int j=0; j<MAP.CONST.MAX_HEIGHT; j++ )
             {
-                for( int i=0; i<42; i++ )
+                for( int i=0; i<MAP.CONST.MAX_WIDTH; i++ )
                 {
                     readBuffer
                         .floorData[i,j]
@@ -818,9 +818,9 @@ DebugPrint( msg );
             }
             // This uses the same j-outer, i-inner order as the floor section. It reads exactly one
             // mask byte for each of the 2856 cells.
-            for( int j=0; j<68; j++ )
+            for( int j=0; j<MAP.CONST.MAX_HEIGHT; j++ )
             {
-                for( int i=0; i<42; i++ )
+                for( int i=0; i<MAP.CONST.MAX_WIDTH; i++ )
                 {
 // The map mask packs three things into one byte. 0x10 marks a start cell, 0x20 marks a teleport
 // cell, and the low nibble (0x0F) is a goal value from 1 to 15, where 0 means no goal. One cell

@@ -66,9 +66,9 @@ namespace RogueLib
 				// The grid is stored row by row: y runs over 68 rows on the outside and x over 42
 				// columns on the inside, while the array is indexed [x, y]. Swapping the loops
 				// would scramble every cell.
-				for (int y = 0; y < 68; y++)
+				for (int y = 0; y < MAP.CONST.MAX_HEIGHT; y++)
 				{
-					for (int x = 0; x < 42; x++)
+					for (int x = 0; x < MAP.CONST.MAX_WIDTH; x++)
 					{
 						readBuffer.floorData[x, y].eventCommand = reader.ReadString();
 						readBuffer.floorData[x, y].goalCommand = reader.ReadString();
@@ -520,9 +520,9 @@ namespace RogueLib
 				// grid. Bit 4 marks a start point, bit 5 marks a teleport point, and the low four
 				// bits hold a goal value from 1 to 15, where 0 means no goal. For example, the
 				// byte 0x23 at (5, 7) adds a teleport point (5, 7) and a goal (5, 7, 3).
-				for (int y = 0; y < 68; y++)
+				for (int y = 0; y < MAP.CONST.MAX_HEIGHT; y++)
 				{
-					for (int x = 0; x < 42; x++)
+					for (int x = 0; x < MAP.CONST.MAX_WIDTH; x++)
 					{
 						bits = reader.ReadByte();
 						if ((bits & 16) != 0)	// 1<<4

@@ -50,9 +50,9 @@ namespace RogueLib
 				// The outer loop runs over y and the inner over x, so cells are stored row by
 				// row: 68 rows of 42 cells, 2856 cells in all. The array is indexed [x,y],
 				// and swapping the loop order would misplace every cell.
-				for ( int y = 0; y < 68; ++y )
+				for ( int y = 0; y < MAP.CONST.MAX_HEIGHT; ++y )
 				{
-					for ( int x = 0; x < 42; ++x )
+					for ( int x = 0; x < MAP.CONST.MAX_WIDTH; ++x )
 					{
 						readBuffer.floorData[x,y].eventCommand			= reader.ReadString();
 						readBuffer.floorData[x,y].goalCommand			= reader.ReadString();
@@ -432,9 +432,9 @@ namespace RogueLib
 				if ( reader.ReadString() != "mapdata1" ) { return false; }
 				int num;
 				// Same row-by-row order as the floor section: one byte per cell, 2856 bytes.
-				for ( int y = 0; y < 68; ++y )
+				for ( int y = 0; y < MAP.CONST.MAX_HEIGHT; ++y )
 				{
-					for ( int x = 0; x < 42; ++x )
+					for ( int x = 0; x < MAP.CONST.MAX_WIDTH; ++x )
 					{
 						num = reader.ReadByte();
 						// Bit 0x10 adds a start point and bit 0x20 a teleport point. A single cell

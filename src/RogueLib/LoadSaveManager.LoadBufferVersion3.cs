@@ -71,9 +71,9 @@ namespace RogueLib
 				// x the inner loop over 42 columns, so floorData is indexed [x, y]. Changing the
 				// loop order would scramble the tiles. The grid is a fixed 42 by 68 regardless of
 				// stage size.
-				for(j = 0; j < 68; ++j)
+				for(j = 0; j < MAP.CONST.MAX_HEIGHT; ++j)
 				{
-					for(i = 0; i < 42; ++i)
+					for(i = 0; i < MAP.CONST.MAX_WIDTH; ++i)
 					{
 						readBuffer.floorData[i,j].eventCommand			= reader.ReadString();
 						readBuffer.floorData[i,j].goalCommand			= reader.ReadString();
@@ -530,9 +530,9 @@ namespace RogueLib
 					DebugPrint("v3 read中 header not found mapdata1");
 					return false;
 				}
-				for(j = 0; j < 68; ++j)
+				for(j = 0; j < MAP.CONST.MAX_HEIGHT; ++j)
 				{
-					for(i = 0; i < 42; ++i)
+					for(i = 0; i < MAP.CONST.MAX_WIDTH; ++i)
 					{
 						// One byte per cell, in the same y-outer, x-inner order as the floor. Bit
 						// 16 marks a start point and bit 32 marks a teleport point. The low 4 bits

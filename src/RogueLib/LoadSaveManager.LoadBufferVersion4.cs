@@ -77,8 +77,8 @@ namespace RogueLib {
                 // Tiles are stored with y as the outer loop (68 rows) and x as the inner loop
                 // (42 columns), written into floorData[x, y]. Swapping the loops would put every
                 // tile in the wrong place.
-                for (int y = 0; y < 68; y++) {
-                    for (int x = 0; x < 42; x++) {
+                for (int y = 0; y < MAP.CONST.MAX_HEIGHT; y++) {
+                    for (int x = 0; x < MAP.CONST.MAX_WIDTH; x++) {
                         readBuffer.floorData[x, y].eventCommand = reader.ReadString();
                         readBuffer.floorData[x, y].goalCommand = reader.ReadString();
                         readBuffer.floorData[x, y].baseMapChipId = reader.ReadUInt16();
@@ -542,8 +542,8 @@ namespace RogueLib {
                 }
                 // This section has one byte per cell: 68 outer iterations × 42 inner = 2856 bytes.
                 // Its loop nesting and point coordinates are the same as the floor grid's above.
-                for (int y = 0; y < 68; y++) {
-                    for (int x = 0; x < 42; x++) {
+                for (int y = 0; y < MAP.CONST.MAX_HEIGHT; y++) {
+                    for (int x = 0; x < MAP.CONST.MAX_WIDTH; x++) {
                         // Bit 0x10 marks a start point and bit 0x20 a teleport point. The low
                         // nibble is a goal value from 0 to 15, where 0 means no goal. For example,
                         // 0x13 adds a start point and a goal with value 3.

@@ -56,8 +56,8 @@ namespace RogueLib
 				// The floor grid is stored row by row with y outer and x inner, 68 rows of 42
 				// cells, 2856 cells in all; swapping the loop order would scatter cells across the
 				// map.
-				for( int y = 0; y < 68; y++ )
-				for( int x = 0; x < 42; x++ ) {
+				for( int y = 0; y < MAP.CONST.MAX_HEIGHT; y++ )
+				for( int x = 0; x < MAP.CONST.MAX_WIDTH; x++ ) {
 					// Each cell holds two length-prefixed strings followed by fixed-width fields;
 					// an empty string still takes its length byte in the file.
 					readBuffer.floorData[x,y].eventCommand		= reader.ReadString();			// 地面別イベント
@@ -431,8 +431,8 @@ namespace RogueLib
 			// スタートポイント読み込みと設定
 			if( reader.ReadString() != "mapdata1" ) { DebugPrint( "v5 read中 header not found mapdata1" ); return( false ); }
 				// floor42x68
-				for( int y = 0; y < 68; y++ )
-				for( int x = 0; x < 42; x++ ) {
+				for( int y = 0; y < MAP.CONST.MAX_HEIGHT; y++ )
+				for( int x = 0; x < MAP.CONST.MAX_WIDTH; x++ ) {
 					// One special byte per cell, in the same y-outer, x-inner order as the floor
 					// grid.
 					res = reader.ReadByte();		// 特殊マスビット

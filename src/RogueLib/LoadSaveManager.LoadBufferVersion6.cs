@@ -77,9 +77,9 @@ namespace RogueLib
                 // The file stores all 42 j-entries for i = 0 first, then i = 1, and so on, 68 × 42
                 // = 2856 tiles. The mapdata1 loop below must use the same traversal so its bytes
                 // line up with these tiles.
-                for (i = 0; i < 68; ++i)
+                for (i = 0; i < MAP.CONST.MAX_HEIGHT; ++i)
                 {
-                    for (j = 0; j < 42; ++j)
+                    for (j = 0; j < MAP.CONST.MAX_WIDTH; ++j)
                     {
                         readBuffer.floorData[j, i].eventCommand = reader.ReadString();
                         readBuffer.floorData[j, i].goalCommand = reader.ReadString();
@@ -564,9 +564,9 @@ namespace RogueLib
                     DebugPrint("v6 read中 header not found mapdata1");
                     return false;
                 }
-                for (i = 0; i < 68; ++i)
+                for (i = 0; i < MAP.CONST.MAX_HEIGHT; ++i)
                 {
-                    for (j = 0; j < 42; ++j)
+                    for (j = 0; j < MAP.CONST.MAX_WIDTH; ++j)
                     {
                         // One byte per tile, in the same order as the floor loop. Bit 4 marks a
                         // start point and bit 5 marks a teleport point. The low four bits hold a

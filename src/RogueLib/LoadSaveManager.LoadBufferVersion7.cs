@@ -72,9 +72,9 @@ namespace RogueLib
                 // The floor is 42 columns by 68 rows, read row by row (y outer, x inner), so the
                 // file stores tiles in row-major order. floorData must be at least [42, 68] or the
                 // indexing throws, and the whole load fails.
-                for (ybase = 0; ybase < 68; ybase++)
+                for (ybase = 0; ybase < MAP.CONST.MAX_HEIGHT; ybase++)
                 {
-                    for (xbase = 0; xbase < 42; xbase++)
+                    for (xbase = 0; xbase < MAP.CONST.MAX_WIDTH; xbase++)
                     {
                         readBuffer.floorData[xbase, ybase].eventCommand = reader.ReadString();
                         readBuffer.floorData[xbase, ybase].goalCommand = reader.ReadString();
@@ -607,9 +607,9 @@ namespace RogueLib
                 int pointValue;
                 // One byte per tile over the same 42x68 row-major grid as the floor section. A
                 // single tile can be a start point, a teleport point and a goal at once.
-                for (ybase = 0; ybase < 68; ybase++)
+                for (ybase = 0; ybase < MAP.CONST.MAX_HEIGHT; ybase++)
                 {
-                    for (xbase = 0; xbase < 42; xbase++)
+                    for (xbase = 0; xbase < MAP.CONST.MAX_WIDTH; xbase++)
                     {
                         pointValue = reader.ReadByte();
                         // Bit 16 marks a start point and bit 32 marks a teleport point. Bits 64

@@ -91,9 +91,9 @@ namespace RogueLib
 				// The grid is stored row by row: y goes over 68 rows on the outside and x over 42
 				// columns on the inside. Swapping the loops would transpose every cell. The writer
 				// has to use the same 42x68 size and order.
-				for (y = 0; y < 68; y++)
+				for (y = 0; y < MAP.CONST.MAX_HEIGHT; y++)
 				{
-					for (x = 0; x < 42; x++)
+					for (x = 0; x < MAP.CONST.MAX_WIDTH; x++)
 					{
                         readBuffer.floorData[x, y].eventCommand = reader.ReadString();
                         readBuffer.floorData[x, y].goalCommand = reader.ReadString();
@@ -573,9 +573,9 @@ namespace RogueLib
 				}
 				// The point data uses the same y-outer, x-inner 68x42 walk as the floor section,
 				// with one byte per cell.
-				for (y = 0; y < 68; y++)
+				for (y = 0; y < MAP.CONST.MAX_HEIGHT; y++)
 				{
-					for (x = 0; x < 42; x++)
+					for (x = 0; x < MAP.CONST.MAX_WIDTH; x++)
 					{
 						// Bit 0x10 marks a start point and bit 0x20 marks a teleport point. The
 						// low four bits are a goal value from 1 to 15, and 0 means there is no

@@ -64,12 +64,12 @@ namespace RogueLib
                 if (reader.ReadString() != "floor") { DebugPrint("v9 read中 header not found floor"); return false; }
 
                 // 床グリッド情報
-                for (var y = 0; y < 68; ++y)
+                for (var y = 0; y < MAP.CONST.MAX_HEIGHT; ++y)
                 {
                     // The grid is stored row by row, with y outer and x inner, over a fixed 42 by
                     // 68 cells, for 2856 records. A grid saved in a different order or size would
                     // land in the wrong cells, or run into the next marker and fail there.
-                    for (var x = 0; x < 42; ++x)
+                    for (var x = 0; x < MAP.CONST.MAX_WIDTH; ++x)
                     {
                         // A ReadString value has a length prefix, so a cell record has no fixed
                         // size. Even one string that is too short or too long shifts every later
@@ -552,9 +552,9 @@ namespace RogueLib
                 // point. The low four bits, with values 1 to 15, mark a goal point and its value,
                 // where 0 means none. For example, a byte of 0x23 adds a teleport point and a goal
                 // with value 3. Bits 6 and 7 are ignored.
-                for (var y = 0; y < 68; ++y)
+                for (var y = 0; y < MAP.CONST.MAX_HEIGHT; ++y)
                 {
-                    for (var x = 0; x < 42; ++x)
+                    for (var x = 0; x < MAP.CONST.MAX_WIDTH; ++x)
                     {
                         var _b = reader.ReadByte();
                         if ((_b & 0b00010000) != 0) readBuffer.startPointList.Add(new POINT(x, y));

@@ -22,7 +22,7 @@ namespace RogueLib
 		{
 			public LOADSAVE.GameHeader gameHeaderData = new LOADSAVE.GameHeader ();				// ゲーム用ヘッダーデータ
 			public LOADSAVE.StageHeader stageHeaderData = new LOADSAVE.StageHeader ();			// 階層用ヘッダーデータ
-			public LOADSAVE.Floor[,] floorData = new LOADSAVE.Floor[42, 68];	// 床データ
+			public LOADSAVE.Floor[,] floorData = new LOADSAVE.Floor[MAP.CONST.MAX_WIDTH, MAP.CONST.MAX_HEIGHT];	// 床データ
 			public LOADSAVE.Player playerData = new LOADSAVE.Player ();							// プレイヤーデータ
 			public List<LOADSAVE.DelayEvent> delayEventList = new List<LOADSAVE.DelayEvent> ();	// ディレイ処理データ
 			public List<LOADSAVE.TriggerEvent> triggerEventList = new List<LOADSAVE.TriggerEvent> ();	// トリガー処理データ
@@ -43,7 +43,7 @@ namespace RogueLib
   				// still holding a previous list or array keeps the old data.
   				gameHeaderData = new LOADSAVE.GameHeader ();
 				stageHeaderData = new LOADSAVE.StageHeader ();
-				floorData = new LOADSAVE.Floor[42, 68];
+				floorData = new LOADSAVE.Floor[MAP.CONST.MAX_WIDTH, MAP.CONST.MAX_HEIGHT];
 				playerData = new LOADSAVE.Player ();
 				delayEventList = new List<LOADSAVE.DelayEvent> ();
 				triggerEventList = new List<LOADSAVE.TriggerEvent> ();
@@ -248,8 +248,8 @@ namespace RogueLib
 				// The floor grid is written row by row, y outer and x inner, 68 × 42 = 2856
 				// records. The reader has to walk it in the same order, or the tiles end up
 				// transposed.
-				for ( int y = 0; y < 68; y++ ){
-					for ( int x = 0; x < 42; x++ ){
+				for ( int y = 0; y < MAP.CONST.MAX_HEIGHT; y++ ){
+					for ( int x = 0; x < MAP.CONST.MAX_WIDTH; x++ ){
 						var floor = mm.mapArray[x, y];
 						writer.Write( floor.eventCommand );
 						writer.Write( floor.goalCommand );
@@ -647,13 +647,13 @@ namespace RogueLib
 				byte[] b = new byte[num];
 				int i_po;
 				for ( i_po = 0; i_po < mm.startPointList.Count; i_po++ ){
-					b[( mm.startPointList[i_po].y * 42 + mm.startPointList[i_po].x )] |= 0x10;
+					b[( mm.startPointList[i_po].y * MAP.CONST.MAX_WIDTH + mm.startPointList[i_po].x )] |= 0x10;
 				}
 				for ( i_po = 0; i_po < mm.teleportPointList.Count; i_po++ ){
-					b[( mm.teleportPointList[i_po].y * 42 + mm.teleportPointList[i_po].x )] |= 0x20;
+					b[( mm.teleportPointList[i_po].y * MAP.CONST.MAX_WIDTH + mm.teleportPointList[i_po].x )] |= 0x20;
 				}
 				for ( i_po = 0; i_po < mm.goalPointList.Count; i_po++ ){
-					b[( mm.goalPointList[i_po].y * 42 + mm.goalPointList[i_po].x )] |= (byte)mm.goalPointList[i_po].Value;
+					b[( mm.goalPointList[i_po].y * MAP.CONST.MAX_WIDTH + mm.goalPointList[i_po].x )] |= (byte)mm.goalPointList[i_po].Value;
 				}
 				writer.Write( "mapdata1" );
 				for ( i_po = 0; i_po < num; i_po++ ){

@@ -87,8 +87,8 @@ namespace RogueLib {
         // The floor is 68 rows of 42 tiles with the row loop outside, while the array is indexed
         // [column, row]. The stream holds 68 * 42 = 2856 tile records, and swapping the loops
         // would put each tile in the wrong cell.
-        for (y = 0; y < 68; y++) {
-          for (x = 0; x < 42; x++) {
+        for (y = 0; y < MAP.CONST.MAX_HEIGHT; y++) {
+          for (x = 0; x < MAP.CONST.MAX_WIDTH; x++) {
             readBuffer.floorData[x, y].eventCommand = reader.ReadString();
             readBuffer.floorData[x, y].goalCommand = reader.ReadString();
             readBuffer.floorData[x, y].baseMapChipId = reader.ReadUInt16();
@@ -493,8 +493,8 @@ namespace RogueLib {
         // records. Bit 16 marks a start point and bit 32 marks a teleport point. The low 4 bits,
         // in the range 1 to 15, give a goal point that carries that number. For example, 0x23 adds
         // a teleport point and a goal with value 3.
-        for (y = 0; y < 68; y++) {
-          for (x = 0; x < 42; x++) {
+        for (y = 0; y < MAP.CONST.MAX_HEIGHT; y++) {
+          for (x = 0; x < MAP.CONST.MAX_WIDTH; x++) {
             bit = reader.ReadByte();
             if ((bit & 16) != 0) {
               readBuffer.startPointList.Add(new POINT(x, y));
