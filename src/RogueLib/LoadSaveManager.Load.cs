@@ -115,9 +115,9 @@ namespace RogueLib
                 // buffer hold the same object.
                 mm.enemyPointDictList = this.readBuffer.enemyTypeDict;
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                DebugPrint("load展開中 map,iten,trap,event error:" + exception2);
+                DebugPrint("load展開中 map,iten,trap,event error:" + exception);
                 return false;
             }
 
@@ -168,9 +168,9 @@ namespace RogueLib
                     }
                 }
             }
-            catch (Exception exception3)
+            catch (Exception exception)
             {
-                DebugPrint("load展開中 map error:" + exception3);
+                DebugPrint("load展開中 map error:" + exception);
                 return false;
             }
 
@@ -194,9 +194,9 @@ namespace RogueLib
                     mm.delayEventList.Add(cDe);
                 }
             }
-            catch (Exception exception4)
+            catch (Exception exception)
             {
-                DebugPrint("load展開中 delayEvent error:" + exception4);
+                DebugPrint("load展開中 delayEvent error:" + exception);
                 return false;
             }
 
@@ -221,9 +221,9 @@ namespace RogueLib
                     mm.triggerEventList.Add(cTe);
                 }
             }
-            catch (Exception exception5)
+            catch (Exception exception)
             {
-                DebugPrint("load展開中 triggerEvent error:" + exception5);
+                DebugPrint("load展開中 triggerEvent error:" + exception);
                 return false;
             }
 
@@ -232,9 +232,9 @@ namespace RogueLib
                 //落ちているアイテムは再生成する
                 mm.generateFromStateLoad();
             }
-            catch (Exception exception6)
+            catch (Exception exception)
             {
-                DebugPrint("load展開中 MAP初期化 error:" + exception6);
+                DebugPrint("load展開中 MAP初期化 error:" + exception);
                 return false;
             }
 
@@ -272,9 +272,9 @@ namespace RogueLib
                     mm.itemDict.Add(cIt.itemNo, cIt);
                 }
             }
-            catch (Exception exception7)
+            catch (Exception exception)
             {
-                DebugPrint("load展開中 item error:" + exception7);
+                DebugPrint("load展開中 item error:" + exception);
                 return false;
             }
 
@@ -604,9 +604,9 @@ namespace RogueLib
                     EnemyManager.Instance.AddActiveList(cEnemy);
                 }
             }
-            catch (Exception exception9)
+            catch (Exception exception)
             {
-                DebugPrint("load展開中 enemy error:" + exception9);
+                DebugPrint("load展開中 enemy error:" + exception);
                 return false;
             }
 
