@@ -643,13 +643,13 @@ namespace RogueLib
                 // Rooms are numbered from 1 to maxRoomNo inclusive, and room 0 is never read. When
                 // maxRoomNo is 0, no room records follow.
                 readBuffer.maxRoomNo = reader.ReadUInt16();
-                int ii2;
+                int roomNo;
                 MAP.ROOM.DATA roomData;
                 int pointCount;
                 POINT pos;
                 // roomDict.Add throws on a key that already exists, so roomDict must be empty
                 // before loading. Otherwise the exception makes the whole load return false.
-                for (ii2 = 1; ii2 <= readBuffer.maxRoomNo; ii2++)
+                for (roomNo = 1; roomNo <= readBuffer.maxRoomNo; roomNo++)
                 {
                     roomData = new MAP.ROOM.DATA();
                     roomData.eventCommand = reader.ReadString();
@@ -673,7 +673,7 @@ namespace RogueLib
                         // and fails the load.
                         roomData.maskPattern.Add(xx, yy);
                     }
-                    readBuffer.roomDict.Add(ii2, roomData);
+                    readBuffer.roomDict.Add(roomNo, roomData);
                 }
 
                 #endregion
