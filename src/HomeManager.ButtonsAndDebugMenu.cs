@@ -712,9 +712,9 @@ public partial class HomeManager : MonoSingleton<HomeManager> {
 		// modeandnum の分割
 		string mode = modeandnum.Substring(0, modeandnum.IndexOf(":"));
 		string num = modeandnum.Substring(modeandnum.IndexOf(":") + 1);
-		int num1 = int.Parse(num);
+		int gachaNum = int.Parse(num);
 		
-		gachaTicketPlayMulti(mode, num1);
+		gachaTicketPlayMulti(mode, gachaNum);
 	}
 
 
