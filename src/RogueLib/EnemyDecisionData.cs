@@ -163,10 +163,10 @@ namespace RogueLib
                     // A matching key as the last element has no value and is skipped.
                     if ((strArray[i] == name) && ((i + 1) != strArray.Length))
                     {
-                        int num2;
-                        if (int.TryParse(strArray[i + 1], out num2))
+                        int option;
+                        if (int.TryParse(strArray[i + 1], out option))
                         {
-                            this.bootSkillOption = num2;
+                            this.bootSkillOption = option;
                         }
                         // A key with an unparsable value returns without changing the option, so
                         // it is not reset to 0.
