@@ -564,9 +564,9 @@ namespace RogueLib.Specials {
             // Confusion lands with confuse_rate percent chance. With unprotect_rate percent
             // chance, CONFUSE protection is ignored.
             if (RogueDataManager.Random.Probability(num)) {
-                int num2 = (int)this.param["unprotect_rate"];
+                int unprotectRate = (int)this.param["unprotect_rate"];
                 bool flag = false;
-                if (!RogueDataManager.Random.Probability(num2)) {
+                if (!RogueDataManager.Random.Probability(unprotectRate)) {
                     flag = target is EnemyClass && (target as EnemyClass).IsProtectedForElementType(ELEMENT.TYPE.CONFUSE, null);
                 }
                 if (!flag) {
