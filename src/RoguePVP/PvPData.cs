@@ -152,7 +152,7 @@ namespace RoguePVP{
 		/// </summary>
 		/// <returns>登録順序リスト</returns>
 		/// <param name="partys">1:2、2:1</param>
-		public List<int> SequentialByEnemyNo( List<int> partys, out List< int > list1, out List< int > list2 ){
+		public List<int> SequentialByEnemyNo( List<int> partys, out List< int > party1EnemyNos, out List< int > party2EnemyNos ){
 
 			Dictionary< int, List< Character > > charactersDict = new Dictionary<int, List<Character>> ();
 			int columnCount = 0;
@@ -174,14 +174,14 @@ namespace RoguePVP{
 				}
 			}
 
-			list1 = new List< int >();
+			party1EnemyNos = new List< int >();
 			for (int i = 0; i < charactersDict[1].Count; i++) {
-				list1.Add ( charactersDict[1][i].enemyNo );
+				party1EnemyNos.Add ( charactersDict[1][i].enemyNo );
 			}
 
-			list2 = new List< int >();
+			party2EnemyNos = new List< int >();
 			for (int i = 0; i < charactersDict[2].Count; i++) {
-				list2.Add ( charactersDict[2][i].enemyNo );
+				party2EnemyNos.Add ( charactersDict[2][i].enemyNo );
 			}
 
 			return returnList;
