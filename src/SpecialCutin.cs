@@ -54,14 +54,14 @@ public class SpecialCutin : MonoBehaviour
 			bustup.transform.localScale = Vector3.one;
 			bustup.transform.localPosition = Vector3.zero;
 			bustup.SetActive(true);
-			GameObject gameObject = bustup.transform.FindChild("Bustup0000").gameObject;
-			gameObject.SetActive(true);
-			GameObject gameObject2 = gameObject.transform.FindChild("Bustup0000").gameObject;
-			gameObject2.SetActive(true);
+			GameObject outerBustup = bustup.transform.FindChild("Bustup0000").gameObject;
+			outerBustup.SetActive(true);
+			GameObject innerBustup = outerBustup.transform.FindChild("Bustup0000").gameObject;
+			innerBustup.SetActive(true);
 			// Pose 3 becomes "03"; if no child has that name, FindChild returns null and reading
 			// gameObject throws.
-			GameObject gameObject3 = gameObject2.transform.FindChild(string.Format("{0:00}", this.option.Pose)).gameObject;
-			gameObject3.SetActive(true);
+			GameObject pose = innerBustup.transform.FindChild(string.Format("{0:00}", this.option.Pose)).gameObject;
+			pose.SetActive(true);
 			base.gameObject.SetActive(true);
 		});
 	}
