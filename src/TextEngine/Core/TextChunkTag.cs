@@ -27,17 +27,17 @@ namespace TextEngine.Core
 			reader.Skip (1);//skip[
 			string str = reader.ReadToStopChar (']', false);
 			// Tags match without regard to case, but Param keeps the original case.
-			string str2 = str.ToLower();
-			if (IsTagBR (str2))
+			string lowerTag = str.ToLower();
+			if (IsTagBR (lowerTag))
 			{
 				Tag = "br";
 			}
-			else if (IsTagColor (str2))
+			else if (IsTagColor (lowerTag))
 			{
 				Tag = "color";
 				Param = str;
 			}
-			else if (IsTagFontSize (str2))
+			else if (IsTagFontSize (lowerTag))
 			{
 				Tag = "size";
 				Param = str;
