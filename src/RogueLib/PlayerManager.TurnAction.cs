@@ -168,10 +168,10 @@ namespace RogueLib
             // The fallback scan starts from the player's current facing. The order comes from
             // nearSearch8, so when several enemies are adjacent, the first one allowed in that
             // order wins.
-            int num = DirectionHelper.ConvDirectionToIndex(this.playerClass.direction);
+            int directionIndex = DirectionHelper.ConvDirectionToIndex(this.playerClass.direction);
             for (int i = 0; i < 8; i++)
             {
-                DIRECTION direction = DirectionHelper.nearSearch8[num, i];
+                DIRECTION direction = DirectionHelper.nearSearch8[directionIndex, i];
                 POINT point = this.playerClass.position + direction;
                 // Only this stage checks the map bounds before reading a neighbour tile.
                 if (point.InMapArray())
@@ -219,12 +219,12 @@ namespace RogueLib
         /// <summary>
         /// Runs the action queued in commandParams. Element 0 is the action code and element 1 is
         /// its argument, usually a 1-based bag slot or a map item number. Each branch resets the
-        /// code to 0 so the action runs only once. flag marks that the turn was used, which hands
-        /// the phase to the enemies. Otherwise control returns to player decision.
+        /// code to 0 so the action runs only once. isTurnUsed marks that the turn was used, which
+        /// hands the phase to the enemies. Otherwise control returns to player decision.
         /// </summary>
         public void turnAction()
         {
-            bool flag = false;
+            bool isTurnUsed = false;
             bool isMove = false;
             // Code 1 swings a staff. An argument of 0 means the first equipped swing item in the
             // eight bag slots is used.
@@ -232,8 +232,8 @@ namespace RogueLib
             {
                 this.StopDashMode();
                 this.commandParams[0] = 0;
-                int num = this.commandParams[1];
-                if (num == 0)
+                int itemNo = this.commandParams[1];
+                if (itemNo == 0)
                 {
                     for (int i = 0; i < 8; i++)
                     {
@@ -243,22 +243,22 @@ namespace RogueLib
                             if (itemData.isSwing)
                             {
                                 // itemNo is treated as a 1-based bag slot. The bag is then indexed
-                                // with num - 1.
-                                num = this.playerClass.bag[i].itemNo;
+                                // with itemNo - 1.
+                                itemNo = this.playerClass.bag[i].itemNo;
                                 break;
                             }
                         }
                     }
                 }
-                if (num != 0)
+                if (itemNo != 0)
                 {
-                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(this.playerClass.bag[num - 1].excelId);
-                    // Only a staff is handled. If the chosen item is not a staff, flag stays
+                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(this.playerClass.bag[itemNo - 1].excelId);
+                    // Only a staff is handled. If the chosen item is not a staff, isTurnUsed stays
                     // false, no turn is used, and the phase goes back to player decision.
                     if (itemData.isSwing && itemData.fittingType == "staff")
                     {
-                        string inventoryName = this.getInventoryName(num);
-                        if (this.playerClass.bag[num - 1].durability > 0)
+                        string inventoryName = this.getInventoryName(itemNo);
+                        if (this.playerClass.bag[itemNo - 1].durability > 0)
                         {
                             COMMAND.Helper.AddSE(itemData.soundName);
                             this.playerClass.IsUsedItem = true;
@@ -269,14 +269,14 @@ namespace RogueLib
                             this.executeSpecialItem(itemData, null);
                             // Each swing costs one charge. A 50% roll together with a WAND_S fang
                             // makes it free, and the free swing is reported by the P126 message.
-                            int num2 = 1;
+                            int durabilityCost = 1;
                             if (RogueDataManager.Random.Probability(50) && this.fangAppendCheck("WAND_S", true) > 0)
                             {
                                 COMMAND.Helper.AddSE("monsterSkillAttack");
-                                num2 = 0;
+                                durabilityCost = 0;
                             }
-                            this.playerClass.bag[num - 1].durability -= num2;
-                            if (num2 == 0)
+                            this.playerClass.bag[itemNo - 1].durability -= durabilityCost;
+                            if (durabilityCost == 0)
                             {
                                 data = new COMMAND.DATA("P126", "{\"0\":\"" + inventoryName + "\"}");
                                 data.itemNo = itemData.id;
@@ -287,12 +287,12 @@ namespace RogueLib
                         else
                         {
                             COMMAND.Helper.AddSE(itemData.soundName);
-                            COMMAND.DATA data2 = new COMMAND.DATA("P39", "{\"0\":\"" + this.playerClass.name + "\",\"1\":\"" + inventoryName + "\"}");
-                            data2.itemNo = itemData.id;
-                            data2.FromDirection(this.playerClass.position, this.playerClass.direction);
-                            COMMAND.Helper.Add(data2);
+                            COMMAND.DATA data = new COMMAND.DATA("P39", "{\"0\":\"" + this.playerClass.name + "\",\"1\":\"" + inventoryName + "\"}");
+                            data.itemNo = itemData.id;
+                            data.FromDirection(this.playerClass.position, this.playerClass.direction);
+                            COMMAND.Helper.Add(data);
                         }
-                        flag = true;
+                        isTurnUsed = true;
                     }
                 }
             }
@@ -302,24 +302,24 @@ namespace RogueLib
                 // Shooting locks the facing direction.
                 this.playerClass.isLockDirectionFlag = true;
                 this.commandParams[0] = 0;
-                int num2 = this.commandParams[1];
-                if (num2 == -1)
+                int itemNo = this.commandParams[1];
+                if (itemNo == -1)
                 {
                     if (this.playerClass.arrow > 0)
                     {
                         string text = "矢";
                         COMMAND.DATA data = new COMMAND.DATA("P38", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + text + "\"}");
-                        data.itemNo = num2;
+                        data.itemNo = itemNo;
                         // The landing point comes from checkShotArrow before shotArrow runs, so
                         // the message describes the shot as it was planned.
                         data.FromToDirection(this.playerClass.position, this.checkShotArrow(), this.playerClass.direction);
                         COMMAND.Helper.Add(data);
                         this.shotArrow();
                         this.playerClass.arrow -= 1;
-                        flag = true;
+                        isTurnUsed = true;
                     }
                 }
-                else if (num2 == 0)
+                else if (itemNo == 0)
                 {
                     for (int j = 0; j < 8; j++)
                     {
@@ -328,34 +328,34 @@ namespace RogueLib
                             ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(this.playerClass.bag[j].excelId);
                             if (itemData.isShot)
                             {
-                                num2 = this.playerClass.bag[j].itemNo;
+                                itemNo = this.playerClass.bag[j].itemNo;
                                 break;
                             }
                         }
                     }
                 }
-                if (num2 > 0)
+                if (itemNo > 0)
                 {
-                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(this.playerClass.bag[num2 - 1].excelId);
+                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(this.playerClass.bag[itemNo - 1].excelId);
                     if (itemData.isShot && itemData.fittingType == "arrow")
                     {
                         COMMAND.Helper.AddSE(itemData.soundName);
-                        string inventoryName = this.getInventoryName(num2);
+                        string inventoryName = this.getInventoryName(itemNo);
                         COMMAND.DATA data = new COMMAND.DATA("P38", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + inventoryName + "\"}");
-                        data.itemNo = num2;
-                        data.FromToDirection(this.playerClass.position, this.checkSlingEffectItem(num2, itemData), this.playerClass.direction);
+                        data.itemNo = itemNo;
+                        data.FromToDirection(this.playerClass.position, this.checkSlingEffectItem(itemNo, itemData), this.playerClass.direction);
                         COMMAND.Helper.Add(data);
                         if (itemData.attribute == "attack")
                         {
-                            this.slingEffectItem(num2, itemData);
+                            this.slingEffectItem(itemNo, itemData);
                         }
                         // Items with a durability value in the item data are used up one at a
                         // time. Those with zero are never removed.
                         if (itemData.durability != 0)
                         {
-                            this.deleteInventory(num2, 1, false);
+                            this.deleteInventory(itemNo, 1, false);
                         }
-                        flag = true;
+                        isTurnUsed = true;
                     }
                 }
             }
@@ -363,23 +363,23 @@ namespace RogueLib
             {
                 this.StopDashMode();
                 this.commandParams[0] = 0;
-                int num3 = MapManager.Instance.mapArray[this.playerClass.position.x, this.playerClass.position.y].itemNo;
-                if (num3 != 0)
+                int itemNo = MapManager.Instance.mapArray[this.playerClass.position.x, this.playerClass.position.y].itemNo;
+                if (itemNo != 0)
                 {
-                    ITEM.DATA floorItem = MapManager.Instance.itemDict[num3];
+                    ITEM.DATA floorItem = MapManager.Instance.itemDict[itemNo];
                     ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(floorItem.excelId);
                     if (itemData.fittingType.Contains("money"))
                     {
-                        if (this.pickupGold(num3, floorItem, itemData, true, false))
+                        if (this.pickupGold(itemNo, floorItem, itemData, true, false))
                         {
-                            flag = true;
+                            isTurnUsed = true;
                         }
                     }
                     else if (itemData.fittingType.Contains("arrow"))
                     {
-                        if (this.pickupArrow(num3, floorItem, itemData, true))
+                        if (this.pickupArrow(itemNo, floorItem, itemData, true))
                         {
-                            flag = true;
+                            isTurnUsed = true;
                         }
                     }
                     else if (!itemData.fittingType.Contains("fang"))
@@ -389,20 +389,20 @@ namespace RogueLib
                         // slot. pickupItem is then called either way.
                         if (itemData.fittingType.Contains("staff") && !floorItem.IsPickuped)
                         {
-                            int num4 = this.findNewItemNoForBag();
-                            if (num4 != 0)
+                            int newItemNo = this.findNewItemNoForBag();
+                            if (newItemNo != 0)
                             {
-                                int num5 = this.fangAppendCheck("WAND", true);
-                                num5 += this.fangAppendCheck("WAND_S", true);
-                                if (num5 > 0)
+                                int additionalDurability = this.fangAppendCheck("WAND", true);
+                                additionalDurability += this.fangAppendCheck("WAND_S", true);
+                                if (additionalDurability > 0)
                                 {
-                                    floorItem.AddDurability(num5);
-                                    COMMAND.Helper.Add("P125", "{\"0\":\"" + num5.ToString() + "\"}");
+                                    floorItem.AddDurability(additionalDurability);
+                                    COMMAND.Helper.Add("P125", "{\"0\":\"" + additionalDurability.ToString() + "\"}");
                                 }
                             }
                         }
-                        this.pickupItem(num3, floorItem, itemData, true);
-                        flag = true;
+                        this.pickupItem(itemNo, floorItem, itemData, true);
+                        isTurnUsed = true;
                     }
                 }
             }
@@ -412,11 +412,11 @@ namespace RogueLib
                 this.commandParams[0] = 0;
                 if (this.CheckUnderfootForItem())
                 {
-                    flag = true;
+                    isTurnUsed = true;
                 }
                 else if (this.CheckUnderfootForTrap())
                 {
-                    flag = true;
+                    isTurnUsed = true;
                 }
                 else if (MapManager.Instance.ExecuteGoalCommandForPlayerPosition(true))
                 {
@@ -425,56 +425,56 @@ namespace RogueLib
                 }
                 else
                 {
-                    flag = true;
+                    isTurnUsed = true;
                 }
             }
             else if (this.commandParams[0] == 6)
             {
                 this.StopDashMode();
-                int num6 = this.commandParams[1];
+                int itemNo = this.commandParams[1];
                 this.commandParams[0] = 0;
-                if (0 < num6 && num6 <= 8 && this.playerClass.bag[num6 - 1].excelId != 0 && this.playerClass.bag[num6 - 1].isEquipmentBit == 0)
+                if (0 < itemNo && itemNo <= 8 && this.playerClass.bag[itemNo - 1].excelId != 0 && this.playerClass.bag[itemNo - 1].isEquipmentBit == 0)
                 {
-                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(this.playerClass.bag[num6 - 1].excelId);
+                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(this.playerClass.bag[itemNo - 1].excelId);
                     if (itemData.isDrop)
                     {
                         // The slot is copied field by field before deleteInventory clears it. The
                         // thrown item and its name come from this copy.
                         RogueLib.PLAYER.BAG bagItem = new RogueLib.PLAYER.BAG();
-                        bagItem.itemNo = this.playerClass.bag[num6 - 1].itemNo;
-                        bagItem.excelId = this.playerClass.bag[num6 - 1].excelId;
-                        bagItem.durability = this.playerClass.bag[num6 - 1].durability;
-                        bagItem.attackAdjust = this.playerClass.bag[num6 - 1].attackAdjust;
-                        bagItem.defenseAdjust = this.playerClass.bag[num6 - 1].defenseAdjust;
-                        bagItem.attackPercent = this.playerClass.bag[num6 - 1].attackPercent;
-                        bagItem.defensePercent = this.playerClass.bag[num6 - 1].defensePercent;
-                        bagItem.stackCount = this.playerClass.bag[num6 - 1].stackCount;
-                        bagItem.isGetNotificationBit = this.playerClass.bag[num6 - 1].isGetNotificationBit;
-                        string inventoryName = this.getInventoryName(num6);
+                        bagItem.itemNo = this.playerClass.bag[itemNo - 1].itemNo;
+                        bagItem.excelId = this.playerClass.bag[itemNo - 1].excelId;
+                        bagItem.durability = this.playerClass.bag[itemNo - 1].durability;
+                        bagItem.attackAdjust = this.playerClass.bag[itemNo - 1].attackAdjust;
+                        bagItem.defenseAdjust = this.playerClass.bag[itemNo - 1].defenseAdjust;
+                        bagItem.attackPercent = this.playerClass.bag[itemNo - 1].attackPercent;
+                        bagItem.defensePercent = this.playerClass.bag[itemNo - 1].defensePercent;
+                        bagItem.stackCount = this.playerClass.bag[itemNo - 1].stackCount;
+                        bagItem.isGetNotificationBit = this.playerClass.bag[itemNo - 1].isGetNotificationBit;
+                        string inventoryName = this.getInventoryName(itemNo);
                         // The whole stack is thrown together. stackCount 0 counts as 1, and
                         // stackCount 5 removes 5.
-                        int num7 = Mathf.Max(1, bagItem.stackCount);
-                        this.deleteInventory(num6, num7, false);
+                        int count = Mathf.Max(1, bagItem.stackCount);
+                        this.deleteInventory(itemNo, count, false);
                         COMMAND.Helper.AddSE("item_throw");
-                        POINTINT value;
-                        POINTINT value2;
-                        MapManager.Instance.throwPlayer(this.playerClass.position.x, this.playerClass.position.y, this.playerClass.direction, 0, out value, out value2);
+                        POINTINT pointValue;
+                        POINTINT pointValueOrg;
+                        MapManager.Instance.throwPlayer(this.playerClass.position.x, this.playerClass.position.y, this.playerClass.direction, 0, out pointValue, out pointValueOrg);
                         // A Value of 0 from throwPlayer means no enemy was hit. The item then
                         // lands at the returned points. Otherwise Value is the number of the enemy
                         // that was hit.
-                        if (value.Value == 0)
+                        if (pointValue.Value == 0)
                         {
-                            this.throwItemToFloor(bagItem, inventoryName, value.Point, value2.Point);
+                            this.throwItemToFloor(bagItem, inventoryName, pointValue.Point, pointValueOrg.Point);
                         }
                         else
                         {
-                            int value3 = value.Value;
+                            int enemyNo = pointValue.Value;
                             this.playerClass.IsUsedItem = true;
-                            EnemyClass enemyClass = EnemyManager.Instance.enemyClasses[value3];
+                            EnemyClass enemyClass = EnemyManager.Instance.enemyClasses[enemyNo];
                             if (itemData.attribute == "special")
                             {
                                 COMMAND.DATA data = new COMMAND.DATA("P27", "{\"0\":\"" + inventoryName + "\"}");
-                                data.targetNo = value3;
+                                data.targetNo = enemyNo;
                                 data.itemNo = itemData.id;
                                 data.FromToDirection(this.playerClass.position, enemyClass.position, this.playerClass.direction);
                                 data.exPosition = new POINT(enemyClass.position);
@@ -483,56 +483,56 @@ namespace RogueLib
                             }
                             else
                             {
-                                COMMAND.DATA data2 = new COMMAND.DATA("P27", "{\"0\":\"" + inventoryName + "\"}");
-                                data2.targetNo = value3;
-                                data2.itemNo = itemData.id;
-                                data2.FromToDirection(this.playerClass.position, enemyClass.position, this.playerClass.direction);
-                                data2.exPosition = new POINT(enemyClass.position);
-                                COMMAND.Helper.Add(data2);
+                                COMMAND.DATA data = new COMMAND.DATA("P27", "{\"0\":\"" + inventoryName + "\"}");
+                                data.targetNo = enemyNo;
+                                data.itemNo = itemData.id;
+                                data.FromToDirection(this.playerClass.position, enemyClass.position, this.playerClass.direction);
+                                data.exPosition = new POINT(enemyClass.position);
+                                COMMAND.Helper.Add(data);
                                 enemyClass.IsLastAttackedPlayer = true;
                                 // Non-special items hit the enemy with the full stack count, and a
                                 // kill is credited to the player.
                                 enemyClass.WasAttackedEatItem(itemData.id, bagItem.stackCount);
                                 if (enemyClass.IsDead)
                                 {
-                                    this.KilledEnemy(value3, true, true);
+                                    this.KilledEnemy(enemyNo, true, true);
                                 }
                             }
                         }
-                        flag = true;
+                        isTurnUsed = true;
                     }
                 }
             }
             else if (this.commandParams[0] == 7)
             {
                 this.StopDashMode();
-                int num8 = this.commandParams[1];
+                int itemNo = this.commandParams[1];
                 this.commandParams[0] = 0;
-                if (0 < num8 && num8 <= 8 && this.playerClass.bag[num8 - 1].excelId != 0)
+                if (0 < itemNo && itemNo <= 8 && this.playerClass.bag[itemNo - 1].excelId != 0)
                 {
-                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(this.playerClass.bag[num8 - 1].excelId);
+                    ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(this.playerClass.bag[itemNo - 1].excelId);
                     this.playerClass.IsUsedItem = true;
                     COMMAND.Helper.AddSE(itemData.soundName);
-                    int num9 = 0;
+                    int itemKind = 0;
                     if (itemData.fittingType.Contains("posion"))
                     {
-                        COMMAND.DATA data = new COMMAND.DATA("P25", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + this.getInventoryName(num8) + "\"}");
+                        COMMAND.DATA data = new COMMAND.DATA("P25", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + this.getInventoryName(itemNo) + "\"}");
                         data.itemNo = itemData.id;
                         data.FromDirection(this.playerClass.position, this.playerClass.direction);
                         COMMAND.Helper.Add(data);
-                        num9 = 1;
+                        itemKind = 1;
                     }
                     else if (itemData.fittingType.Contains("scrool"))
                     {
-                        COMMAND.DATA data = new COMMAND.DATA("P28", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + this.getInventoryName(num8) + "\"}");
+                        COMMAND.DATA data = new COMMAND.DATA("P28", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + this.getInventoryName(itemNo) + "\"}");
                         data.itemNo = itemData.id;
                         data.FromDirection(this.playerClass.position, this.playerClass.direction);
                         COMMAND.Helper.Add(data);
-                        num9 = 2;
+                        itemKind = 2;
                     }
                     else
                     {
-                        COMMAND.DATA data = new COMMAND.DATA("P28", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + this.getInventoryName(num8) + "\"}");
+                        COMMAND.DATA data = new COMMAND.DATA("P28", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + this.getInventoryName(itemNo) + "\"}");
                         data.itemNo = itemData.id;
                         data.FromDirection(this.playerClass.position, this.playerClass.direction);
                         COMMAND.Helper.Add(data);
@@ -541,7 +541,7 @@ namespace RogueLib
                     // run, but the turn is still used.
                     if (IsUnavailableItem(itemData))
                     {
-                        COMMAND.DATA data = new COMMAND.DATA("P138", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + this.getInventoryName(num8) + "\"}");
+                        COMMAND.DATA data = new COMMAND.DATA("P138", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + this.getInventoryName(itemNo) + "\"}");
                         data.itemNo = itemData.id;
                         data.FromDirection(this.playerClass.position, this.playerClass.direction);
                         COMMAND.Helper.Add(data);
@@ -552,31 +552,31 @@ namespace RogueLib
                         // before the effect runs.
                         if (itemData.isUse)
                         {
-                            this.deleteInventory(num8, 1, false);
+                            this.deleteInventory(itemNo, 1, false);
                         }
                         this.executeSpecialItem(itemData, null);
-                        if (num9 == 1)
+                        if (itemKind == 1)
                         {
                             this.playerClass.CountupDrinkPotion();
                         }
-                        else if (num9 == 2)
+                        else if (itemKind == 2)
                         {
                             this.playerClass.CountupReadScrool();
                         }
                     }
-                    flag = true;
+                    isTurnUsed = true;
                 }
             }
             else if (this.commandParams[0] == 8)
             {
                 this.StopDashMode();
                 this.commandParams[0] = 0;
-                int num10 = this.commandParams[1];
-                Skill skill = this.playerClass.equippedFangs[num10].fang.Skill;
+                int fangIndex = this.commandParams[1];
+                Skill skill = this.playerClass.equippedFangs[fangIndex].fang.Skill;
                 if (skill != null)
                 {
-                    string text2 = (!this.playerClass.equippedFangs[num10].bursted) ? skill.Param : skill.BurstParam;
-                    Special special = SpecialUtil.CreateSpecialFromSkillJson(JsonConvert.DeserializeObject<JObject>(text2), MapManager.Instance, SpecialScope.TargetType.ENEMY, null);
+                    string skillParam = (!this.playerClass.equippedFangs[fangIndex].bursted) ? skill.Param : skill.BurstParam;
+                    Special special = SpecialUtil.CreateSpecialFromSkillJson(JsonConvert.DeserializeObject<JObject>(skillParam), MapManager.Instance, SpecialScope.TargetType.ENEMY, null);
                     List<POINT> list = special.Scope.FindTargets(this.playerClass.position, this.playerClass.direction, 255);
                     // A straight skill locks the facing only if it finds a target on some tile
                     // other than the player's own.
@@ -597,43 +597,43 @@ namespace RogueLib
                     data.FromDirection(this.playerClass.position, this.playerClass.direction);
                     COMMAND.Helper.Add(data);
                     special.Execute(this.playerClass.position, list, this.playerClass.direction);
-                    flag = true;
+                    isTurnUsed = true;
                     this.playerClass.CountupUseSkill();
                 }
             }
             else if (this.commandParams[0] == 9)
             {
                 this.StopDashMode();
-                int num11 = this.commandParams[1];
+                int itemNo = this.commandParams[1];
                 this.commandParams[0] = 0;
-                if (num11 != 0)
+                if (itemNo != 0)
                 {
                     // The floor item is copied because its entry in itemDict is removed below.
-                    ITEM.DATA floorItem = new ITEM.DATA(MapManager.Instance.itemDict[num11]);
+                    ITEM.DATA floorItem = new ITEM.DATA(MapManager.Instance.itemDict[itemNo]);
                     ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(floorItem.excelId);
                     string itemName = floorItem.ItemName;
                     COMMAND.Helper.AddSE("item_throw");
                     COMMAND.Helper.Add(ACTION.MESSAGE, "P171", string.Empty, "{\"pickup\":true}");
-                    POINTINT value3;
-                    POINTINT value4;
-                    MapManager.Instance.throwPlayer(this.playerClass.position.x, this.playerClass.position.y, this.playerClass.direction, 0, out value3, out value4);
+                    POINTINT pointValue;
+                    POINTINT pointValueOrg;
+                    MapManager.Instance.throwPlayer(this.playerClass.position.x, this.playerClass.position.y, this.playerClass.direction, 0, out pointValue, out pointValueOrg);
                     // The item is cleared from the player's tile before throwItemToFloor places it
                     // at the landing point.
-                    if (value3.Value == 0)
+                    if (pointValue.Value == 0)
                     {
                         MapManager.Instance.clearItem(this.playerClass.position.x, this.playerClass.position.y);
-                        this.throwItemToFloor(floorItem, itemName, value3.Point, value4.Point);
-                        MapManager.Instance.itemDict.Remove(num11);
+                        this.throwItemToFloor(floorItem, itemName, pointValue.Point, pointValueOrg.Point);
+                        MapManager.Instance.itemDict.Remove(itemNo);
                     }
                     else
                     {
-                        MapManager.Instance.itemDict.Remove(num11);
+                        MapManager.Instance.itemDict.Remove(itemNo);
                         MapManager.Instance.clearItem(this.playerClass.position.x, this.playerClass.position.y);
-                        int value5 = value3.Value;
-                        EnemyClass enemyClass = EnemyManager.Instance.enemyClasses[value5];
+                        int enemyNo = pointValue.Value;
+                        EnemyClass enemyClass = EnemyManager.Instance.enemyClasses[enemyNo];
                         this.playerClass.IsUsedItem = true;
                         COMMAND.DATA data = new COMMAND.DATA("P27@", "{\"0\":\"" + itemName + "\"}");
-                        data.targetNo = value5;
+                        data.targetNo = enemyNo;
                         data.itemNo = itemData.id;
                         data.FromToDirection(this.playerClass.position, enemyClass.position, this.playerClass.direction);
                         data.exPosition = new POINT(enemyClass.position);
@@ -648,21 +648,21 @@ namespace RogueLib
                             enemyClass.WasAttackedEatItem(itemData.id, floorItem.stackCount);
                             if (enemyClass.IsDead)
                             {
-                                this.KilledEnemy(value5, true, true);
+                                this.KilledEnemy(enemyNo, true, true);
                             }
                         }
                     }
-                    flag = true;
+                    isTurnUsed = true;
                 }
             }
             else if (this.commandParams[0] == 10)
             {
                 this.StopDashMode();
-                int num12 = this.commandParams[1];
+                int itemNo = this.commandParams[1];
                 this.commandParams[0] = 0;
-                if (num12 != 0)
+                if (itemNo != 0)
                 {
-                    ITEM.DATA floorItem = MapManager.Instance.itemDict[num12];
+                    ITEM.DATA floorItem = MapManager.Instance.itemDict[itemNo];
                     ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(floorItem.excelId);
                     if (itemData.isSwing)
                     {
@@ -675,17 +675,17 @@ namespace RogueLib
                                 COMMAND.Helper.AddSE(itemData.soundName);
                                 COMMAND.Helper.Add(ACTION.MESSAGE, "P172", string.Empty, "{\"pickup\":true}");
                                 this.executeSpecialItem(itemData, null);
-                                int num13 = 1;
+                                int durabilityCost = 1;
                                 if (RogueDataManager.Random.Probability(50) && this.fangAppendCheck("WAND_S", true) > 0)
                                 {
                                     COMMAND.Helper.AddSE("monsterSkillAttack");
-                                    num13 = 0;
+                                    durabilityCost = 0;
                                 }
                                 // This changes the durability of the floor item's entry in
                                 // itemDict directly. The same 50% WAND_S rule used for bag staffs
                                 // applies here.
-                                floorItem.durability -= num13;
-                                if (num13 == 0)
+                                floorItem.durability -= durabilityCost;
+                                if (durabilityCost == 0)
                                 {
                                     COMMAND.DATA data = new COMMAND.DATA("P126", "{\"0\":\"" + itemName + "\"}");
                                     data.itemNo = itemData.id;
@@ -696,17 +696,17 @@ namespace RogueLib
                             else
                             {
                                 COMMAND.Helper.AddSE(itemData.soundName);
-                                COMMAND.DATA data2 = new COMMAND.DATA("P39", "{\"0\":\"" + this.playerClass.name + "\",\"1\":\"" + itemName + "\"}");
-                                data2.itemNo = itemData.id;
-                                data2.FromDirection(this.playerClass.position, this.playerClass.direction);
-                                COMMAND.Helper.Add(data2);
+                                COMMAND.DATA data = new COMMAND.DATA("P39", "{\"0\":\"" + this.playerClass.name + "\",\"1\":\"" + itemName + "\"}");
+                                data.itemNo = itemData.id;
+                                data.FromDirection(this.playerClass.position, this.playerClass.direction);
+                                COMMAND.Helper.Add(data);
                             }
                         }
                         else
                         {
                             COMMAND.Helper.Add(ACTION.MESSAGE, "P172", string.Empty, "{\"pickup\":false}");
                         }
-                        flag = true;
+                        isTurnUsed = true;
                     }
                     else
                     {
@@ -715,10 +715,10 @@ namespace RogueLib
                         COMMAND.Helper.Add(ACTION.MESSAGE, "P172", string.Empty, "{\"pickup\":true}");
                         if (this.IsUnavailableItem(itemData))
                         {
-                            COMMAND.DATA data2 = new COMMAND.DATA("P138", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + floorItem.ItemName + "\"}");
-                            data2.itemNo = itemData.id;
-                            data2.FromDirection(this.playerClass.position, this.playerClass.direction);
-                            COMMAND.Helper.Add(data2);
+                            COMMAND.DATA data = new COMMAND.DATA("P138", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + floorItem.ItemName + "\"}");
+                            data.itemNo = itemData.id;
+                            data.FromDirection(this.playerClass.position, this.playerClass.direction);
+                            COMMAND.Helper.Add(data);
                         }
                         else
                         {
@@ -726,7 +726,7 @@ namespace RogueLib
                             // before executeSpecialItem runs.
                             if (itemData.isUse)
                             {
-                                MapManager.Instance.itemDict.Remove(num12);
+                                MapManager.Instance.itemDict.Remove(itemNo);
                                 MapManager.Instance.clearItem(this.playerClass.position.x, this.playerClass.position.y);
                             }
                             if (itemData.fittingType.Contains("posion"))
@@ -739,74 +739,74 @@ namespace RogueLib
                             }
                             this.executeSpecialItem(itemData, null);
                         }
-                        flag = true;
+                        isTurnUsed = true;
                     }
                 }
             }
             else if (this.commandParams[0] == 11 || this.commandParams[0] == 5)
             {
                 this.StopDashMode();
-                int num14 = this.commandParams[1];
+                int itemNo = this.commandParams[1];
                 this.commandParams[0] = 0;
-                if (num14 != 0)
+                if (itemNo != 0)
                 {
                     RogueLib.PLAYER.BAG bagItem = new RogueLib.PLAYER.BAG();
-                    bagItem.itemNo = this.playerClass.bag[num14 - 1].itemNo;
-                    bagItem.excelId = this.playerClass.bag[num14 - 1].excelId;
-                    bagItem.durability = this.playerClass.bag[num14 - 1].durability;
-                    bagItem.attackAdjust = this.playerClass.bag[num14 - 1].attackAdjust;
-                    bagItem.defenseAdjust = this.playerClass.bag[num14 - 1].defenseAdjust;
-                    bagItem.attackPercent = this.playerClass.bag[num14 - 1].attackPercent;
-                    bagItem.defensePercent = this.playerClass.bag[num14 - 1].defensePercent;
-                    bagItem.stackCount = this.playerClass.bag[num14 - 1].stackCount;
-                    bagItem.isGetNotificationBit = this.playerClass.bag[num14 - 1].isGetNotificationBit;
-                    string inventoryName = this.getInventoryName(num14);
-                    int num15 = Mathf.Max(1, bagItem.stackCount);
-                    this.deleteInventory(num14, num15, false);
+                    bagItem.itemNo = this.playerClass.bag[itemNo - 1].itemNo;
+                    bagItem.excelId = this.playerClass.bag[itemNo - 1].excelId;
+                    bagItem.durability = this.playerClass.bag[itemNo - 1].durability;
+                    bagItem.attackAdjust = this.playerClass.bag[itemNo - 1].attackAdjust;
+                    bagItem.defenseAdjust = this.playerClass.bag[itemNo - 1].defenseAdjust;
+                    bagItem.attackPercent = this.playerClass.bag[itemNo - 1].attackPercent;
+                    bagItem.defensePercent = this.playerClass.bag[itemNo - 1].defensePercent;
+                    bagItem.stackCount = this.playerClass.bag[itemNo - 1].stackCount;
+                    bagItem.isGetNotificationBit = this.playerClass.bag[itemNo - 1].isGetNotificationBit;
+                    string inventoryName = this.getInventoryName(itemNo);
+                    int count = Mathf.Max(1, bagItem.stackCount);
+                    this.deleteInventory(itemNo, count, false);
                     // putoffItemToFloor returns the number of the item left on the tile, or 0. A
                     // non-zero result goes through the same pickup routines with their own flag
                     // arguments.
-                    num14 = this.putoffItemToFloor(bagItem, inventoryName, this.playerClass.position);
-                    if (num14 != 0)
+                    itemNo = this.putoffItemToFloor(bagItem, inventoryName, this.playerClass.position);
+                    if (itemNo != 0)
                     {
-                        ITEM.DATA floorItem = MapManager.Instance.itemDict[num14];
+                        ITEM.DATA floorItem = MapManager.Instance.itemDict[itemNo];
                         ExcelItems.Item itemData = ExcelDataManager.Instance.GetItemData(floorItem.excelId);
                         if (itemData.fittingType.Contains("money"))
                         {
-                            this.pickupGold(num14, floorItem, itemData, false, true);
+                            this.pickupGold(itemNo, floorItem, itemData, false, true);
                         }
                         else if (itemData.fittingType.Contains("arrow"))
                         {
-                            this.pickupArrow(num14, floorItem, itemData, false);
+                            this.pickupArrow(itemNo, floorItem, itemData, false);
                         }
                         else
                         {
                             if (itemData.fittingType.Contains("staff") && !floorItem.IsPickuped)
                             {
-                                int num16 = this.findNewItemNoForBag();
-                                if (num16 != 0)
+                                int newItemNo = this.findNewItemNoForBag();
+                                if (newItemNo != 0)
                                 {
-                                    int num17 = this.fangAppendCheck("WAND", true);
-                                    num17 += this.fangAppendCheck("WAND_S", true);
-                                    if (num17 > 0)
+                                    int additionalDurability = this.fangAppendCheck("WAND", true);
+                                    additionalDurability += this.fangAppendCheck("WAND_S", true);
+                                    if (additionalDurability > 0)
                                     {
-                                        floorItem.AddDurability(num17);
-                                        COMMAND.Helper.Add("P125", "{\"0\":\"" + num17.ToString() + "\"}");
+                                        floorItem.AddDurability(additionalDurability);
+                                        COMMAND.Helper.Add("P125", "{\"0\":\"" + additionalDurability.ToString() + "\"}");
                                     }
                                 }
                             }
-                            this.pickupItem(num14, floorItem, itemData, false);
+                            this.pickupItem(itemNo, floorItem, itemData, false);
                         }
                     }
                 }
-                flag = true;
+                isTurnUsed = true;
             }
             // The direction chosen during input takes effect only after the action has run, so the
             // action used the facing from before the change.
             this.playerClass.direction = this.playerClass.saveNewDirection;
             if (!isMove)
             {
-                if (flag)
+                if (isTurnUsed)
                 {
                     RogueEngine.Instance.phase = PHASE.ATTACK_ENEMY_ACTION_DECISION;
                 }
@@ -836,30 +836,30 @@ namespace RogueLib
                 COMMAND.Helper.Add(setDirections);
             }
 
-            int num = MapManager.Instance.mapArray[this.playerClass.saveAttackPosition.x, this.playerClass.saveAttackPosition.y].enemyNo;
+            int enemyNo = MapManager.Instance.mapArray[this.playerClass.saveAttackPosition.x, this.playerClass.saveAttackPosition.y].enemyNo;
             // The facing value is cast to a byte and used directly as the directAttackBit mask.
             // This depends on each DIRECTION value being the same single bit that
             // getSearchDirection tests.
-            if (num > 0 && (MapManager.Instance.mapArray[this.playerClass.position.x, this.playerClass.position.y].directAttackBit & (byte)this.playerClass.direction) == 0)
+            if (enemyNo > 0 && (MapManager.Instance.mapArray[this.playerClass.position.x, this.playerClass.position.y].directAttackBit & (byte)this.playerClass.direction) == 0)
             {
-                num = 0;
+                enemyNo = 0;
             }
-            if (num > 0)
+            if (enemyNo > 0)
             {
-                this.playerClass.lastTargetEnemyNo = num;
-                EnemyClass enemyClass = EnemyManager.Instance.enemyClasses[num];
+                this.playerClass.lastTargetEnemyNo = enemyNo;
+                EnemyClass enemyClass = EnemyManager.Instance.enemyClasses[enemyNo];
                 enemyClass.IsLastAttackedPlayer = true;
-                bool flag = enemyClass.WasAttacked(true);
+                bool wasAttacked = enemyClass.WasAttacked(true);
                 if (enemyClass.IsDead)
                 {
-                    this.KilledEnemy(num, true, true);
+                    this.KilledEnemy(enemyNo, true, true);
                     // A killed target is forgotten, so the next auto-attack search does not look
                     // for it.
                     this.playerClass.lastTargetEnemyNo = 0;
                 }
                 // Enchant effects and AfterAttacked run only when WasAttacked returned true. They
                 // are given the dead state, so they also run on a killing blow.
-                if (flag)
+                if (wasAttacked)
                 {
                     this.InvokeEnchantSoul(enemyClass, enemyClass.IsDead);
                     enemyClass.AfterAttacked();
@@ -869,20 +869,20 @@ namespace RogueLib
             {
                 this.playerClass.lastTargetEnemyNo = 0;
                 COMMAND.Helper.AddSE("playerAttackMiss");
-                bool flag2 = false;
+                bool foundTrap = false;
                 // A miss on a tile with a hidden trap reveals it and shows P53 instead of the idle
                 // action. A trap that was already visible leaves an ordinary miss.
-                int num2 = MapManager.Instance.mapArray[this.playerClass.saveAttackPosition.x, this.playerClass.saveAttackPosition.y].trapExcelId;
-                if (num2 != 0 && MapManager.Instance.mapArray[this.playerClass.saveAttackPosition.x, this.playerClass.saveAttackPosition.y].isViewTrapBit == 0)
+                int trapExcelId = MapManager.Instance.mapArray[this.playerClass.saveAttackPosition.x, this.playerClass.saveAttackPosition.y].trapExcelId;
+                if (trapExcelId != 0 && MapManager.Instance.mapArray[this.playerClass.saveAttackPosition.x, this.playerClass.saveAttackPosition.y].isViewTrapBit == 0)
                 {
-                    flag2 = true;
+                    foundTrap = true;
                     MapManager.Instance.findTrap(this.playerClass.saveAttackPosition.x, this.playerClass.saveAttackPosition.y);
-                    COMMAND.DATA data = new COMMAND.DATA("P53", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + ExcelDataManager.Instance.GetTrapName(num2) + "\"}");
-                    data.trapExcelId = num2;
+                    COMMAND.DATA data = new COMMAND.DATA("P53", "{\"0\":\"" + this.playerClass.Name + "\",\"1\":\"" + ExcelDataManager.Instance.GetTrapName(trapExcelId) + "\"}");
+                    data.trapExcelId = trapExcelId;
                     data.FromToDirection(this.playerClass.position, this.playerClass.saveAttackPosition, this.playerClass.direction);
                     COMMAND.Helper.Add(data);
                 }
-                if (!flag2)
+                if (!foundTrap)
                 {
                     COMMAND.DATA data = new COMMAND.DATA(COMMAND.ACTION.IDLE);
                     data.FromDirection(this.playerClass.position, this.playerClass.direction);
