@@ -39,11 +39,11 @@ namespace RogueLib
 			
 			playerClass = new PlayerClass();
 
-			for(int x = 0; x < MAP.CONST.MAX_HEIGHT; ++x)
+			for(int y = 0; y < MAP.CONST.MAX_HEIGHT; ++y)
 			{
-				for(int y = 0; y < MAP.CONST.MAX_WIDTH; ++y)
+				for(int x = 0; x < MAP.CONST.MAX_WIDTH; ++x)
 				{
-					gridData[y, x] = new RogueLib.Algorithm.AStar.GridData();
+					gridData[x, y] = new RogueLib.Algorithm.AStar.GridData();
 				}
 			}
 		}
