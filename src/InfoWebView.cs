@@ -5,6 +5,12 @@ using System;
 public class InfoWebView : MonoBehaviour {
 	public string Url;
 	WebViewObject webViewObject;
+	// The methods a page may call through "SendMessage,object,method[,argument]": the home's
+	// requests from its web pages and the exchange.
+	static readonly string[] pageMethods = {
+		"OpenStaminaRecoveryDialog", "OpenNoStaminaMaxDialog", "PlayEventGacha", "PlayEventGachaMulti",
+		"ParseUrlScheme", "GotoUrlScheme", "CloseWebView", "CloseWebViewAndOpenDungeonSelect", "CloseWebViewAndOpenEventSelect"
+	};
 
 	// Use this for initialization
 	void Start () {
@@ -36,7 +42,7 @@ public class InfoWebView : MonoBehaviour {
 				var v = msg.Split (new char[]{ ',' });
 				if (v.Length > 2) {
 					GameObject obj = GameObject.Find (v [1]);
-					if (obj != null) {
+					if (obj != null && Array.IndexOf (pageMethods, v [2]) >= 0) {
 						if (v.Length > 3) {
 							obj.SendMessage (v[2], v[3]);
 						} else {
