@@ -139,10 +139,11 @@ namespace RogueLib
 			}
 			int OldHP = hitPoint;
 
-			// When InstantDeathFlag is false the hit leaves exactly 1 HP (HP 40 loses 39); only
-			// when it is true is the full damage.Num subtracted.
+			// When InstantDeathFlag is false the hit takes its damage but leaves at least 1 HP
+			// (HP 40 hit for 10 keeps 30, hit for 50 keeps 1); when it is true the full damage.Num
+			// is subtracted.
 			if (!damage.InstantDeathFlag) {
-				AddHitPoint (-(hitPoint-1));
+				AddHitPoint (-Math.Min(damage.Num, hitPoint-1));
 			} else {
 				AddHitPoint (-damage.Num);
 			}

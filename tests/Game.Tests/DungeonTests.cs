@@ -299,6 +299,21 @@ public class DungeonTests : System.IDisposable
 		Assert.Equal(2, player.bag[0].durability);
 	}
 
+	// a hit that may not kill outright (an attack special's not_dead, a blast between enemies; the shipped data has neither)
+	[Fact]
+	public void AHitThatMayNotKillTakesItsDamageAndLeavesTheRatAtLeastOneHP()
+	{
+		var engine = StartDungeon(5);
+		var player = engine.playerManager.playerClass;
+		var rat = engine.enemyManager.enemyClasses.First(e => !e.IsDead && e.excelId == 1);
+		Play(engine);
+
+		rat.AddDamage(player, new DamageInfo(2) { InstantDeathFlag = false });
+		Assert.Equal(6 - 2, rat.hitPoint);
+		rat.AddDamage(player, new DamageInfo(10) { InstantDeathFlag = false });
+		Assert.Equal(1, rat.hitPoint);
+	}
+
 	[Fact]
 	public void ADroppedItemLiesUnderThePlayerAndLeavesTheBag()
 	{
