@@ -133,11 +133,10 @@ namespace RogueLib {
             int oldHP = _hitPoint;
             _hitPoint += value;
             // Returns the amount HP actually changed. Example: HP 5 with -8 is clamped to 0 and
-            // returns 5, the old HP, as a positive number and not -5. HP 90 of 100 with +20
-            // returns 10.
+            // returns -5. HP 90 of 100 with +20 returns 10.
             if (_hitPoint < 0) {
                 _hitPoint = 0;
-                return oldHP;
+                return -oldHP;
             } else if (_hitPoint > _maxHitPoint ) {
                 _hitPoint = _maxHitPoint;
                 return _hitPoint - oldHP;
