@@ -59,11 +59,11 @@ public class StageTests : System.IDisposable
 		return sb.ToString();
 	}
 
-	static MapManager World()
+	static MapManager World(JObject data = null)
 	{
 		var go = new GameObject("rogue");
 		go.AddComponent<RogueDataManager>();
-		go.AddComponent<StageDataManager>().BindDataMain(StageData());
+		go.AddComponent<StageDataManager>().BindDataMain(data ?? StageData());
 		return go.AddComponent<MapManager>();
 	}
 
@@ -90,5 +90,25 @@ public class StageTests : System.IDisposable
 		Assert.Single(goals);
 		Assert.Equal("{\"type\":\"stairs\",\"stageId\":2}", goals[0].goalCommand);
 		Assert.NotEqual(0, goals[0].roomNo);
+	}
+
+	[Fact]
+	public void AWallNextToAnOpenedDoorIsDrawnByTheRoomCellsAroundIt()
+	{
+		var data = StageData();
+		var floor = (JObject)data["Tmx"]["floor"];
+		floor["mapchipBase"][22 * 42 + 20] = 1;
+		floor["floortype"] = Layer(20, 22, 1, 1, 1);
+		floor["attribute"] = Layer(20, 22, 1, 1, (int)enSWITCH_DATA.ATTR.DOOR);	// a door into the random room's lower-left wall
+		// the random room at (20, 20): walls but its top and right middles, so the middle wall touches room on its top, right and lower-left (the door)
+		var room = new JObject { ["width"] = 3, ["height"] = 3, ["mapchipBase"] = Layer(0, 0, 3, 3, 1, 3, 3), ["floortype"] = new JArray(1, 0, 1, 1, 1, 0, 1, 1, 1) };
+		data["Tmx"]["roomA"] = room;
+		data["Tmx"]["roomB"] = room.DeepClone();
+		data["Mapchips"]["mc"]["mapChipNoDataList"] = new JArray(Enumerable.Range(1000, 48));
+		var map = World(data);
+
+		Generate(map, 1);
+
+		Assert.Equal(1000 + (int)MAPCHIP.P_LB_L_RT, map.mapArray[21, 21].backMapChipId);
 	}
 }
