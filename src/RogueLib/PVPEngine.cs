@@ -472,7 +472,7 @@ namespace RogueLib
             {
               foreach (var chara in chars)
               {
-                if (!chara.enemyClass.IsDriverParam(condparams[1]))
+                if (!chara.enemyClass.IsRaceType(condparams[1]))
                 {
                   isApply = true;
                   break;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -65,6 +66,30 @@ public class PvpTests : IDisposable
 		if (history.Winner != 0) TipsDialog.Instance.CloseButton.OnClick();	// a lost duel shows a tip first
 		BehindTheCheck.RunUntil(() => Application.loadedLevelName == "02_Home" && GameObject.Find("Button(Duel)") != null);
 		Assert.NotNull(GameObject.Find("Button(Duel)"));	// home opens the duel menu again
+	}
+
+	[Fact]
+	public void ARaceUnificationRuleGivesItsSoulToAPartyAllOfThatRace()
+	{
+		OpenDuelMenu();
+		BehindTheCheck.Tap("Button(Duel)");
+		var ready = Frame<PvpReadyManager>();
+		var pvp = UserData.Instance.Pvp;
+		var race = pvp.GetParty(pvp.CurrentParty).Where(f => f != null)
+			.Select(f => ExcelDataManager.Instance.GetEnemyData(f.CardId).raceType.Split(','))
+			.Aggregate((a, b) => a.Intersect(b).ToArray()).First();	// a race every fang of the duel's party has
+		var rules = PvpUnificationRule.Dict;
+		var souls = PvpSoul.Dict;
+		try {
+			PvpUnificationRule.Dict = new Dictionary<int, PvpUnificationRule> { { 1, new PvpUnificationRule { Id = 1, Cond = "raceType:" + race, PvpSoulNo = 1 } } };
+			PvpSoul.Dict = new Dictionary<int, PvpSoul> { { 1, new PvpSoul { Id = 1, Param = "" } } };
+			ready.transform.Find("Button(Battle)").SendMessage("OnClick");
+			BehindTheCheck.RunUntil(() => Application.loadedLevelName == "05_Pvp" && GameManager.Instance != null && GameManager.Instance.IsPVPReady);
+			Assert.Equal(new[] { 1 }, RogueLib.PVPEngine.partys.Get(1).partySoulNo);
+		} finally {
+			PvpUnificationRule.Dict = rules;
+			PvpSoul.Dict = souls;
+		}
 	}
 
 	[Fact]
